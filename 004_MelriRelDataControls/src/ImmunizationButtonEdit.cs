@@ -1,0 +1,61 @@
+namespace MelriRel.DataControls
+{
+    #region Using Directives
+
+    using System;
+    using System.Linq;
+    using System.Windows.Forms;
+    using MelriRel.BussinessManager.Guides;
+    using MelriRel.BussinessManager.ListData;
+    using WinApp;
+    using WinApp.DataAccess.Interfaces;
+    using WinApp.Editors.Controls;
+    using WinApp.GeneralModules.Dictionaries;
+    using WinApp.GeneralModules.Interfaces;
+    using WinApp.UICommon;
+
+    #endregion
+
+    /// <summary>
+    /// Implementation for ImmunizationButtonEdit.
+    /// </summary>
+    public class ImmunizationButtonEdit : BaseButtonEdit
+    {
+        #region Protected Properties
+
+        /// <summary>
+        /// The list is fetched again on each read of this property.
+        /// </summary>
+        protected override object DataSource => ImmunizationList.GetList();
+
+        #endregion
+
+        #region Protected Methods
+
+        protected override INameCodeEntity DoGetEntity(string code)
+        {
+            return ImmunizationMgr.GetSingleByCode(code);
+        }
+
+        /// <summary>
+        /// Get the factory function for creating quick add form, or null when no factory registered.
+        /// </summary>
+        protected override Func<Form> QuickFormFactory
+        {
+            get
+            {
+                // Returns null when no quick-add form is registered for this editor type, because
+                // FirstOrDefault on pairs gives a default pair.
+                var themap = L.Get<IQuickAddHelper>().GetQuickAddForms();
+                return themap.FirstOrDefault(p => p.Key == typeof(ImmunizationButtonEdit)).Value;
+            }
+        }
+
+        /// <summary>
+        /// Gets the form caption which will be display in inherited dialog form.
+        /// </summary>
+        protected override string FormCaption => "Immunizations";
+
+        #endregion
+    }
+}

@@ -1,0 +1,61 @@
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using MelriRel.BussinessManager.Dictionaries;
+using MelriRel.BussinessManager.ListData;
+using WinApp.DataAccess.Interfaces;
+using WinApp.Editors.Controls;
+using WinApp.GeneralModules.Interfaces;
+using WinApp.Objects;
+using WinApp.UICommon;
+
+namespace MelriRel.DataControls
+{
+
+    [ToolboxBitmap(typeof(PharmacyButtonEdit), "PharmacyButtonEdit.bmp")]
+    public class PharmacyButtonEdit : BaseButtonEdit
+    {
+
+        protected override object DataSource
+        {
+            // The list is fetched on every read of the property.
+            get { return PharmacyList.GetList(); }
+        }
+
+
+        protected override INameCodeEntity DoGetEntity(string code)
+        {
+            return PharmacyMgr.GetSingleByCode(code);
+        }
+
+        protected override System.Func<Form> QuickFormFactory
+        {
+            get
+            {
+                // Null factory when no quick-add form is registered for this type.
+                return L.Get<IQuickAddHelper>().GetQuickAddForms().FirstOrDefault(p => p.Key == typeof(PharmacyButtonEdit)).Value;
+            }
+        }
+
+        protected override string FormCaption
+        {
+            get { return "Pharmacies"; }
+        }
+
+    }
+
+    [DevExpress.XtraEditors.Registrator.UserRepositoryItem("Register")]
+    public class RepositoryItemPharmacyButtonEdit : RepositoryItemBaseButtonEdit {
+        static RepositoryItemPharmacyButtonEdit() {
+            // Maps the editor name to control and repository item so grids can create this editor.
+            EditorHelper.RegisterEditor(EditorName, typeof(PharmacyButtonEdit), typeof(RepositoryItemPharmacyButtonEdit));
+        }
+        internal const string EditorName = "PharmacyButtonEdit";
+        public RepositoryItemPharmacyButtonEdit() : base() { }
+
+        public override string EditorTypeName {
+            get { return EditorName; }
+        }
+    }
+
+}

@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using System.Linq;
+using MelriRel.DataAccess;
+using WinApp.Editors.Controls;
+using WinApp.Objects;
+
+namespace MelriRel.DataControls
+{
+    public class PracticeTypeLookUp : BaseLookUpEdit
+    {
+        protected override List<IDName> DataSource
+        {
+            // Returns a sorted copy, so the order of ConstantList.PracticeTypes itself is left
+            // unchanged.
+            get { return ConstantList.PracticeTypes.OrderBy(e => e.Name).ToList(); }
+        }
+
+        protected override string Caption
+        {
+            get { return "Practice Type"; }
+        }
+    }
+}

@@ -1,0 +1,48 @@
+namespace MelriRel.DataControls
+{
+    #region Using Directives
+
+    using DevExpress.XtraEditors.Controls;
+    using DevExpress.XtraEditors.Registrator;
+    using MelriRel.DataControls;
+    using WinApp.Editors.Controls;
+
+    #endregion
+
+    /// <summary>
+    /// This is the repository item implement class for ICD Code field.
+    /// </summary>
+    [UserRepositoryItem("Register")]
+    public class RepositoryItemDiagnosisCodeButtonEdit : RepositoryItemBaseButtonEdit
+    {
+        #region Public Properties
+
+        /// <summary>
+        /// Gets the name of the editor.
+        /// </summary>
+        /// <value>The name of the editor.</value>
+        internal const string EditorName = "DiagnosisCodeButtonEdit";
+
+        /// <summary>
+        /// Initializes the <see cref="RepositoryItemDiagnosisCodeButtonEdit" /> class.
+        /// </summary>
+        static RepositoryItemDiagnosisCodeButtonEdit()
+        {
+            // Runs once per type and registers the editor name with its editor and repository item
+            // types, so designers and grids can create this editor by name.
+            EditorHelper.RegisterEditor(EditorName, typeof(DiagnosisCodeButtonEdit), typeof(RepositoryItemDiagnosisCodeButtonEdit));
+        }
+
+        #endregion
+
+        #region Public Properties
+
+        /// <summary>
+        /// Gets the name of the editor.
+        /// </summary>
+        /// <value>The name of the editor.</value>
+        public override string EditorTypeName => EditorName;
+
+        #endregion
+    }
+}

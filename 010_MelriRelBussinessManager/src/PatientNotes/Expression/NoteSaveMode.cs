@@ -1,0 +1,58 @@
+namespace MelriRel.BussinessManager.PatientNotes.Expression
+{
+    using DevExpress.XtraRichEdit;
+
+    using HL7SDK;
+
+    using Newtonsoft.Json;
+
+    using MelriRel.BussinessManager.PatientNotes.FieldCommandExecutors;
+    using MelriRel.BussinessManager.PatientNotes.Objects;
+    using MelriRel.BussinessManager.PatientNotes.Visitor;
+    using MelriRel.DataAccess;
+    using MelriRel.DataAccess.Consts;
+    using MelriRel.DataAccess.Entities;
+    using MelriRel.DataAccess.MDTableDataAdapters;
+    using MelriRel.DataAccess.Queries;
+    using MelriRel.DataAccess.Settings;
+    using MelriRel.DataAccess.Utilities;
+    using MelriRel.Editors.Document;
+
+    /// <summary>
+    /// Declared order fixes the underlying values 0 to 3, so reordering members changes any mode
+    /// stored or compared as a number.
+    /// </summary>
+    public enum NoteSaveMode
+    {
+        #region SignSaveThenDeleteColorText
+
+        /// <summary>
+        /// Signs, saves, then deletes the colored text.
+        /// </summary>
+        SignSaveThenDeleteColorText,
+
+        #endregion
+
+        #region SaveThenHoldColorText
+
+        SaveThenHoldColorText,
+
+        #endregion
+
+        #region SaveCosignThenDeleteColorText
+
+        SaveCosignThenDeleteColorText,
+
+        #endregion
+
+        #region SaveThenDeleteColorText
+
+        /// <summary>
+        /// Saves and deletes colored text, with no signing or cosigning step.
+        /// </summary>
+        SaveThenDeleteColorText
+
+        #endregion
+
+    }
+}

@@ -1,0 +1,12 @@
+namespace WinApp.DataAccess.Connection
+{
+    using Models;
+
+    /// <summary>
+    /// Lets the DbConnectionExt implementation be swapped out in code that creates connections.
+    /// </summary>
+    public interface IDbConnectionExtFactory
+    {
+        IDbConnectionExt CreateDbConnectionExt(string connectionString);
+    }
+}

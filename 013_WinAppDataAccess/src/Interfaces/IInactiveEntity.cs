@@ -1,0 +1,13 @@
+namespace WinApp.DataAccess.Interfaces
+{
+    /// <summary>
+    /// IInactiveEntity
+    /// </summary>
+    public interface IInactiveEntity
+    {
+        /// <summary>
+        /// get/set Inactive
+        /// </summary>
+        bool Inactive { get; set; }
+    }
+}

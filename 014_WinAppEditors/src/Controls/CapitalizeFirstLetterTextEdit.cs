@@ -1,0 +1,44 @@
+using System.Globalization;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Repository;
+
+using DevExpress.XtraEditors;
+using DevExpress.Data;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.DXErrorProvider;
+
+namespace WinApp.Editors.Controls
+{
+    /// <summary>
+    /// Upper-cases the first character of the text as the value changes, leaving the rest as typed.
+    /// </summary>
+    public class CapitalizeFirstLetterTextEdit : DevExpress.XtraEditors.TextEdit
+    {
+        #region Constructor
+        public CapitalizeFirstLetterTextEdit()
+            : base() 
+        {
+            this.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(CapitalizeFirstLetterTextEdit_EditValueChanging);
+        }
+        #endregion
+
+        #region Handler
+        private void CapitalizeFirstLetterTextEdit_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
+        {
+            if (this.EditValue == null)
+                return;
+
+            if (string.IsNullOrEmpty(this.Text)) return;
+
+            // The handler is detached while setting Text, since that assignment raises
+            // EditValueChanging again and would recurse.
+            this.EditValueChanging -= new DevExpress.XtraEditors.Controls.ChangingEventHandler(CapitalizeFirstLetterTextEdit_EditValueChanging);
+            // ToTitleCase on one character follows the current culture's casing rules.
+            this.Text = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(this.Text.Substring(0, 1)) + this.Text.Substring(1, this.Text.Length - 1);
+            this.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(CapitalizeFirstLetterTextEdit_EditValueChanging);
+            // Caret goes to the end because replacing Text resets it.
+            this.SelectionStart = this.Text.Length;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,22 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace WinApp.Editors.Controls
+{
+    public sealed class ChangeFontNameCommand : BaseInteratableCommand
+    {
+        private readonly string _fontFamilyName;
+
+        public ChangeFontNameCommand(SlimRichTextBox richTextBox, string fontFamilyName)
+            : base(richTextBox)
+        {
+            _fontFamilyName = fontFamilyName;
+        }
+
+        protected override Font ExecuteCore(Font currentFont)
+        {
+            // Keeps the size, but the new font has regular style, so bold or italic is dropped.
+            return new Font(_fontFamilyName, currentFont.Size);
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Linq;
+using AutoMapper;
+using WinApp.GeneralModules.DataAccess;
+using WinApp.GeneralModules.DataAccess.BizEntities;
+using WinApp.GeneralModules.Interfaces;
+using WinApp.GeneralModules.Modules.MessageManagement;
+using DM = WinApp.GeneralModules.DataAccess.Entities;
+
+namespace WinApp.GeneralModules
+{
+    public class DefaultMessageService : IMessageService
+    {
+        public NewMessageDialog CreateNewMessageDialog()
+        {
+            return new NewMessageDialog();
+        }
+
+        public NewMessageDialog CreateNewMessageDialog(int messageID, MessageOperationType operationType)
+        {
+            return new NewMessageDialog(messageID, operationType);
+        }
+
+        public NewMessageDialog CreateNewMessageDialog(bool isPermissionAndAudit, string to)
+        {
+            return new NewMessageDialog(isPermissionAndAudit, to);
+        }
+
+        public ViewMessageDialog CreateViewMessageDialog(SimpleMessage message, Func<SimpleMessage, bool> onDeleted)
+        {
+            return new ViewMessageDialog(message, onDeleted);
+        }
+
+        public Modules.MessageManagement.MessageControl CreateMessageControl()
+        {
+            return new Modules.MessageManagement.MessageControl();
+        }
+
+        /// <summary>
+        /// Does nothing in this implementation.
+        /// </summary>
+        public void RefreshMessage(bool includeMessageListForm)
+        {
+           
+        }
+
+        /// <summary>
+        /// Looks up a message template by ID and maps it into a new MessageTemplateData; returns
+        /// null when no template has that ID.
+        /// </summary>
+        public MessageTemplateDataBase GetGuide(IGMDataContextWrapper dc, int guideID)
+        {
+            DM.MessageTemplate messageTemplate = dc.GetEntities<DM.MessageTemplate>().FirstOrDefault(x => x.ID == guideID);
+            if (messageTemplate != null)
+            {
+                return Mapper.Map<DM.MessageTemplate, MessageTemplateData>(messageTemplate, new MessageTemplateData());
+            }
+            return null;
+        }
+    }
+}

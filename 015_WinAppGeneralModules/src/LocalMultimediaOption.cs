@@ -1,0 +1,35 @@
+using WinApp.DataHelpers;
+using WinApp.GeneralModules.DataAccess;
+using WinApp.GeneralModules.DataAccess.Accessor;
+using WinApp.GeneralModules.DataAccess.Entities;
+using WinApp.GeneralModules.DataAccess.Enums;
+
+namespace WinApp.GeneralModules
+{
+    /// <summary>
+    /// Supplies the local folders used for multimedia and temporary message attachments.
+    /// </summary>
+    public interface ILocalMultimediaOption
+    {
+        string GetMultimediaDir();
+
+        string GetTempMultimediaDir();
+
+        string GetTempMessageAttachmentDir();
+    }
+
+    /// <summary>
+    /// Folder names used under a base directory; changing them moves where existing files are
+    /// looked for.
+    /// </summary>
+    public static class DefaultFolder
+    {
+        public const string MULTIMEDIA = "Multimedia";
+
+        public const string MULTIMEDIA_TEMP = "Multimedia_Temp";
+
+        public const string MESSAGE_ATTACHMENT_TEMP = "MessageAttachments_Temp";
+
+        public const string DATABASE_BACKUP = "Data";
+    }
+}

@@ -1,0 +1,10 @@
+namespace WinApp.UpdateUtil
+{
+	public class RemoteVersionReaderFactory : IRemoteVersionReaderFactory
+	{
+		public IRemoteVersionReader CreateRemoteVersionReader(IUpdateSettingData setting)
+		{
+			return new RemoteVersionReader(setting);
+		}
+	}
+}
