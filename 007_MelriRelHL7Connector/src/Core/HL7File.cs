@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using HL7Lib.Base;
-using HL7Lib.Parse;
 using MelriRel.BussinessManager.HL7;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using HL7Lib.Base;
-using HL7Lib.Parse;
 using MelriRel.BussinessManager.Dictionaries;
 using MelriRel.BussinessManager.HL7;
 using MelriRel.BussinessManager.Security;

@@ -1,7 +1,6 @@
 using System.Linq;
 
 using HL7Lib.Base;
-using HL7Lib.v2._3;
 
 using MelriRel.BussinessManager.HL7;
 using MelriRel.DataAccess;

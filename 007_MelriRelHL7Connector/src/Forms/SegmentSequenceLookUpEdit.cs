@@ -7,7 +7,6 @@ using WinApp.Editors.Controls;
 using WinApp.Objects;
 using HL7Lib;
 using MelriRel.BussinessManager.HL7;
-using HL7Lib.Model;
 using MelriRel.DataAccess.Entities;
 using MelriRel.BussinessManager.Cpoe;
 using DevExpress.XtraEditors.Registrator;

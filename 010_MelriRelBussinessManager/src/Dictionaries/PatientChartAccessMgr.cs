@@ -9,7 +9,6 @@ using MelriRel.DataAccess.Accessor.Dictionaries;
 using MelriRel.DataAccess;
 using Doddle.Linq.Audit;
 using System.Data.Linq;
-using HL7SDK;
 using System.Windows.Forms;
 
 namespace MelriRel.BussinessManager.Dictionaries

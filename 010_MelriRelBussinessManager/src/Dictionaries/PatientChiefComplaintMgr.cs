@@ -12,7 +12,6 @@ using MelriRel.DataAccess;
 using Doddle.Linq.Audit;
 using Doddle.Linq.Audit.LinqToSql;
 using System.Data.Linq;
-using HL7SDK;
 using WinApp.Objects;
 using WinApp.GeneralModules.DataAccess;
 

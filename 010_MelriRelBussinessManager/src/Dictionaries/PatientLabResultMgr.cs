@@ -6,7 +6,6 @@ using DevExpress.Xpo.DB.Helpers;
 using DevExpress.XtraRichEdit.Model;
 using Doddle.Linq.Audit;
 using Doddle.Linq.Audit.LinqToSql;
-using HL7SDK;
 using MelriRel.BussinessManager.Alerts;
 using MelriRel.BussinessManager.Configuration;
 using MelriRel.BussinessManager.Guides;

@@ -20,7 +20,6 @@ using MelriRel.DataAccess.Accessor.HL7;
 using MelriRel.DataAccess.DataAccessCommon.BaseDataAccess;
 using MelriRel.DataAccess.HL7.PatientClasses;
 
-using HL7SDK.HL7TMessage;
 
 using MelriRel.DataAccess.FieldIDs;
 using MelriRel.DataAccess.HL7;

@@ -17,7 +17,6 @@ using MelriRel.DataAccess.Accessor.HL7;
 using MelriRel.DataAccess.DataAccessCommon.BaseDataAccess;
 using MelriRel.DataAccess.HL7.PatientClasses;
 
-using HL7SDK.HL7TMessage;
 
 namespace MelriRel.BussinessManager.HL7
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
-using HL7_SDK.Collections.Concrete.Immunization;
 
 using WinApp.UICommon;
 using WinApp.DataAccess;

@@ -2,7 +2,6 @@ namespace MelriRel.BussinessManager.PatientNotes.Expression
 {
     using DevExpress.XtraRichEdit;
 
-    using HL7SDK;
 
     using Newtonsoft.Json;
 
