@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Antlr4.Runtime;
 using Antlr4.Runtime.Tree;
-using Sharpen;
+using Antlr4.Runtime.Sharpen;
 using WinApp.DataHelpers;
 
 namespace MelriRel.BussinessManager.PatientNotes.Expression
