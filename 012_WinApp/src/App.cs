@@ -1,4 +1,5 @@
 using DevExpress.LookAndFeel;
+using NetSqlAzMan;
 using NetSqlAzMan.Cache;
 using NetSqlAzMan.Interfaces;
 using System;

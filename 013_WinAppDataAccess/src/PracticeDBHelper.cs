@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using WinApp.DataHelpers;
 using WinApp.DataAccess.Connection;
 using WinApp.DataAccess.Interfaces;
-using WinApp.DataAccess.Wrapper;
 using WinApp.Properties;
 using Ninject;
 using Ninject.Parameters;

@@ -7,7 +7,6 @@ namespace WinApp.DataAccess.Connection
     using Exceptions;
     using Resources;
     using DataHelpers;
-    using Interaction;
     using UICommon;
 
 /// <summary>

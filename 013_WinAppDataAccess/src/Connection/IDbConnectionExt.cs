@@ -1,7 +1,6 @@
 namespace WinApp.DataAccess.Connection
 {
     using System.Data.SqlClient;
-    using Interaction;
     using UICommon;
 
     /// <summary>

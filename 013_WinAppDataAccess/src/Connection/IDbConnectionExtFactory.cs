@@ -1,6 +1,5 @@
 namespace WinApp.DataAccess.Connection
 {
-    using Models;
 
     /// <summary>
     /// Lets the DbConnectionExt implementation be swapped out in code that creates connections.

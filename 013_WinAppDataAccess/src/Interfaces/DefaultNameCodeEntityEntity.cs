@@ -2,7 +2,6 @@ namespace WinApp.DataAccess.Interfaces
 {
     using System;
     using DataHelpers;
-    using Interaction;
     using Resources;
     using UICommon;
     using global::System.Data.Linq;

@@ -116,5 +116,17 @@ namespace WinApp.DataAccess.Tooler
             }
             return code; 
         }
+
+        public static string Generate(IGetSequenceNumber dc, string sequenceNumberType)
+        {
+            // The next number of the named sequence, reserved in the database.
+            return dc.spGetSequenceNumber(sequenceNumberType, 1).Single().SequenceNumber.ToString();
+        }
+
+        public static string Generate(IGetSequenceNumber dc, string sequenceNumberType, string code)
+        {
+            // An entity that already has a code keeps it.
+            return StringHelper.IsBlank(code) ? Generate(dc, sequenceNumberType) : code;
+        }
     }
 }

@@ -1,0 +1,12 @@
+namespace PaintDotNet.Menus
+{
+    public class ImagePageGroup
+        : PdnPageGroup
+    {
+        public ImagePageGroup()
+        {
+            this.Name = "ImageGroup";
+            this.Text = "Image";
+        }
+    }
+}

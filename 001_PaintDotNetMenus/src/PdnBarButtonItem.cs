@@ -1,0 +1,9 @@
+using DevExpress.XtraBars;
+
+namespace PaintDotNet.Menus
+{
+    public class PdnBarButtonItem
+        : BarButtonItem
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using DevExpress.XtraBars.Ribbon;
+
+namespace PaintDotNet.Menus
+{
+    public class PdnPageGroup
+        : RibbonPageGroup
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace PaintDotNet.Menus
+{
+    public class ToolConfigPageGroup
+        : PdnPageGroup
+    {
+        public ToolConfigPageGroup()
+        {
+            this.Name = "ToolConfigGroup";
+            this.Text = "Tool Settings";
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace PaintDotNet.Menus
+{
+    public class ViewPageGroup
+        : PdnPageGroup
+    {
+        public ViewPageGroup()
+        {
+            this.Name = "ViewGroup";
+            this.Text = "View";
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace WinApp.Contexts
+{
+    public interface IUserHelper
+    {
+        bool IsAdmin();
+    }
+}

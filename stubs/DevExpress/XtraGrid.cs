@@ -1,0 +1,1562 @@
+// Stands in for DevExpress (DevExpress.XtraGrid and its views, columns, registrator, view infos): GridControl is a DataGridView in
+// virtual mode that shows its data source through the main view's columns, filter and sort; layouts are saved as XML.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using DevExpress.Data;
+using DevExpress.Data.Filtering;
+using DevExpress.LookAndFeel;
+using DevExpress.Utils;
+using DevExpress.Utils.Drawing;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Registrator;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid;
+
+namespace DevExpress.XtraGrid
+{
+    public enum GridMultiSelectMode { RowSelect, CellSelect, CheckBoxRowSelect }
+
+    public class GridControl : DataGridView
+    {
+        private BaseView _mainView;
+        private object _dataSource;
+        private bool _syncing;
+
+        public GridControl()
+        {
+            AutoGenerateColumns = false;
+            VirtualMode = true;
+            AllowUserToAddRows = false;
+            AllowUserToDeleteRows = false;
+            RowHeadersVisible = false;
+            SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            BackgroundColor = SystemColors.Window;
+            AvailableViews = new InfoCollection();
+            RegisterAvailableViewsCore(AvailableViews);
+            MainView = CreateDefaultView();
+            CellValueNeeded += (s, e) => { var c = GridColumnAt(e.ColumnIndex); if (c != null && MainView is ColumnView v) e.Value = v.GetRowCellDisplayValue(e.RowIndex, c); };
+            CellValuePushed += (s, e) => { var c = GridColumnAt(e.ColumnIndex); if (c != null && MainView is ColumnView v) v.SetRowCellValue(e.RowIndex, c, e.Value); };
+            CurrentCellChanged += (s, e) => { if (!_syncing && CurrentCell != null && MainView is ColumnView v) v.SetFocusedRowFromGrid(CurrentCell.RowIndex); };
+            SelectionChanged += (s, e) => { if (!_syncing && MainView is ColumnView v) v.RaiseSelectionChanged(); };
+            CellFormatting += (s, e) => { if (e.RowIndex >= 0 && MainView is GridView gv) gv.ApplyRowCellStyle(e); };
+            ColumnHeaderMouseClick += (s, e) => { if (MainView is ColumnView v) v.OnHeaderClick(GridColumnAt(e.ColumnIndex)); };
+        }
+
+        private GridColumn GridColumnAt(int index) { return index >= 0 && index < Columns.Count ? Columns[index].Tag as GridColumn : null; }
+
+        public InfoCollection AvailableViews { get; }
+        protected virtual void RegisterAvailableViewsCore(InfoCollection collection)
+        {
+            collection.Add(new GridInfoRegistrator());
+            collection.Add(new BandedGridInfoRegistrator());
+        }
+        protected virtual BaseView CreateDefaultView() { return CreateView("GridView"); }
+
+        public BaseView CreateView(string viewName)
+        {
+            var reg = AvailableViews[viewName] ?? AvailableViews["GridView"];
+            return reg.CreateView(this);
+        }
+
+        public ViewCollection ViewCollection { get; } = new ViewCollection();
+        public ViewCollection Views => ViewCollection;
+
+        public BaseView MainView
+        {
+            get { return _mainView; }
+            set
+            {
+                _mainView = value;
+                if (value != null)
+                {
+                    if (!ViewCollection.Contains(value)) ViewCollection.Add(value);
+                    value.SetGridControl(this);
+                }
+                RefreshDataSource();
+            }
+        }
+
+        public BaseView FocusedView { get { return MainView; } set { } }
+        public BaseView DefaultView => MainView;
+        public new virtual object DataSource
+        {
+            get { return _dataSource; }
+            set { _dataSource = value; (MainView as ColumnView)?.OnDataSourceChanged(); RefreshDataSource(); }
+        }
+        public new string DataMember { get; set; }
+        public bool ShowOnlyPredefinedDetails { get; set; }
+        public bool UseEmbeddedNavigator { get; set; }
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+        public ControlNavigator EmbeddedNavigator { get; } = new ControlNavigator();
+        public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
+        public GridLevelTree LevelTree { get; } = new GridLevelTree();
+        public void BeginUpdate() { SuspendLayout(); }
+        public void EndUpdate() { ResumeLayout(); RefreshDataSource(); }
+        public void ForceInitialize() { RefreshDataSource(); }
+
+        internal IEnumerable<object> GetSourceRows()
+        {
+            object src = _dataSource;
+            if (src is IListSource ls) src = ls.GetList();
+            if (src is IEnumerable e && !(src is string)) return e.Cast<object>();
+            return Enumerable.Empty<object>();
+        }
+
+        public void RefreshDataSource()
+        {
+            (MainView as ColumnView)?.RefreshData();
+        }
+
+        // Rebuilds the shown columns and row count from the view.
+        internal void SyncFromView(ColumnView view)
+        {
+            if (view != MainView) return;
+            _syncing = true;
+            try
+            {
+                var visible = view.VisibleColumns.ToList();
+                bool same = Columns.Count == visible.Count && visible.Select((c, i) => Columns[i].Tag == c && Columns[i].HeaderText == c.GetCaption() && Columns[i].Width == c.Width).All(b => b);
+                if (!same)
+                {
+                    Columns.Clear();
+                    foreach (var c in visible)
+                    {
+                        DataGridViewColumn col = c.ColumnEdit is RepositoryItemCheckEdit || (c.ColumnType == typeof(bool) && c.ColumnEdit == null)
+                            ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
+                        col.HeaderText = c.GetCaption();
+                        col.Name = c.Name ?? c.FieldName;
+                        col.Width = c.Width;
+                        col.Tag = c;
+                        col.ReadOnly = !c.IsEditable;
+                        col.SortMode = DataGridViewColumnSortMode.Programmatic;
+                        Columns.Add(col);
+                    }
+                }
+                RowCount = 0;
+                RowCount = view.RowCount;
+                ReadOnly = !(view is GridView gv) || !gv.OptionsBehavior.Editable || gv.OptionsBehavior.ReadOnly;
+                MultiSelect = view is GridView g2 && g2.OptionsSelection.MultiSelect;
+                if (view.FocusedRowHandle >= 0 && view.FocusedRowHandle < RowCount && Columns.Count > 0)
+                    CurrentCell = Rows[view.FocusedRowHandle].Cells[0];
+                Invalidate();
+            }
+            finally { _syncing = false; }
+        }
+
+        internal void SelectRowFromView(int rowHandle)
+        {
+            if (_syncing || rowHandle < 0 || rowHandle >= RowCount || Columns.Count == 0) return;
+            _syncing = true;
+            try { CurrentCell = Rows[rowHandle].Cells[0]; }
+            finally { _syncing = false; }
+        }
+
+        internal int[] SelectedRowIndexes() { return SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).ToArray(); }
+
+        public void ExportToXls(string fileName) { ExportToText(fileName, "\t"); }
+        public void ExportToXlsx(string fileName) { ExportToText(fileName, "\t"); }
+        public void ExportToCsv(string fileName) { ExportToText(fileName, ","); }
+        public void ExportToPdf(string fileName) { ExportToText(fileName, "\t"); }
+        private void ExportToText(string fileName, string sep) { (MainView as ColumnView)?.ExportToText(fileName, new XtraPrinting.TextExportOptions { Separator = sep }); }
+        public void ShowPrintPreview() { }
+        public void Print() { }
+    }
+
+    public class GridLevelTree { public List<GridLevelNode> Nodes { get; } = new List<GridLevelNode>(); }
+    public class GridLevelNode { public string RelationName { get; set; } public BaseView LevelTemplate { get; set; } }
+
+    public class ViewCollection : Collection<BaseView>
+    {
+        public void AddRange(BaseView[] views) { foreach (var v in views) if (!Contains(v)) Add(v); }
+    }
+
+    public enum NavigatorButtonType { Custom, First, PrevPage, Prev, Next, NextPage, Last, Append, Remove, Edit, EndEdit, CancelEdit }
+
+    public class NavigatorButton
+    {
+        public NavigatorButton(NavigatorButtonType type) { ButtonType = type; }
+        public NavigatorButtonType ButtonType { get; }
+        public bool Visible { get; set; } = true;
+        public bool Enabled { get; set; } = true;
+        public string Hint { get; set; }
+    }
+
+    public class NavigatorButtons
+    {
+        public NavigatorButton First { get; } = new NavigatorButton(NavigatorButtonType.First);
+        public NavigatorButton Prev { get; } = new NavigatorButton(NavigatorButtonType.Prev);
+        public NavigatorButton Next { get; } = new NavigatorButton(NavigatorButtonType.Next);
+        public NavigatorButton Last { get; } = new NavigatorButton(NavigatorButtonType.Last);
+        public NavigatorButton Append { get; } = new NavigatorButton(NavigatorButtonType.Append);
+        public NavigatorButton Remove { get; } = new NavigatorButton(NavigatorButtonType.Remove);
+        public NavigatorButton Edit { get; } = new NavigatorButton(NavigatorButtonType.Edit);
+        public NavigatorButton EndEdit { get; } = new NavigatorButton(NavigatorButtonType.EndEdit);
+        public NavigatorButton CancelEdit { get; } = new NavigatorButton(NavigatorButtonType.CancelEdit);
+        public NavigatorButton PrevPage { get; } = new NavigatorButton(NavigatorButtonType.PrevPage);
+        public NavigatorButton NextPage { get; } = new NavigatorButton(NavigatorButtonType.NextPage);
+    }
+
+    public class ControlNavigator
+    {
+        public event NavigatorButtonClickEventHandler ButtonClick;
+        public NavigatorButtons Buttons { get; } = new NavigatorButtons();
+        public void PerformClick(NavigatorButton button) { ButtonClick?.Invoke(this, new NavigatorButtonClickEventArgs(button)); }
+    }
+
+    public class NavigatorButtonClickEventArgs : EventArgs
+    {
+        public NavigatorButtonClickEventArgs(NavigatorButton button) { Button = button; }
+        public NavigatorButton Button { get; }
+        public bool Handled { get; set; }
+    }
+    public delegate void NavigatorButtonClickEventHandler(object sender, NavigatorButtonClickEventArgs e);
+}
+
+namespace DevExpress.XtraGrid.Registrator
+{
+    public abstract class BaseInfoRegistrator
+    {
+        public abstract string ViewName { get; }
+        public abstract BaseView CreateView(GridControl grid);
+    }
+
+    public class GridInfoRegistrator : BaseInfoRegistrator
+    {
+        public override string ViewName => "GridView";
+        public override BaseView CreateView(GridControl grid) { return new GridView(grid); }
+    }
+
+    public class BandedGridInfoRegistrator : GridInfoRegistrator
+    {
+        public override string ViewName => "BandedGridView";
+        public override BaseView CreateView(GridControl grid) { return new Views.BandedGrid.BandedGridView(grid); }
+    }
+
+    public class InfoCollection : Collection<BaseInfoRegistrator>
+    {
+        public BaseInfoRegistrator this[string viewName] => this.LastOrDefault(r => r.ViewName == viewName);
+    }
+}
+
+namespace DevExpress.XtraGrid.Columns
+{
+    public enum FixedStyle { None, Left, Right }
+
+    public class OptionsColumn
+    {
+        public bool AllowEdit { get; set; } = true;
+        public bool ReadOnly { get; set; }
+        public bool AllowFocus { get; set; } = true;
+        public bool AllowSort { get; set; } = true;
+        public DefaultBoolean AllowSort2 { get; set; }
+        public bool AllowMove { get; set; } = true;
+        public bool AllowSize { get; set; } = true;
+        public bool AllowGroup { get; set; } = true;
+        public bool ShowInCustomizationForm { get; set; } = true;
+        public bool FixedWidth { get; set; }
+        public bool ShowCaption { get; set; } = true;
+        public bool Printable { get; set; } = true;
+    }
+
+    public class OptionsColumnFilter
+    {
+        public bool AllowFilter { get; set; } = true;
+        public bool AllowAutoFilter { get; set; } = true;
+    }
+
+    public class GridColumn
+    {
+        private bool _visible;
+        private int _visibleIndex = -1;
+        private string _caption = string.Empty;
+
+        public GridColumn() { }
+        public string Name { get; set; }
+        public string FieldName { get; set; } = string.Empty;
+        public string Caption { get { return _caption; } set { _caption = value ?? string.Empty; View?.LayoutChanged(); } }
+        public string CustomizationCaption { get; set; }
+        public string ToolTip { get; set; }
+        public object Tag { get; set; }
+        public int Width { get; set; } = 75;
+        public int MinWidth { get; set; }
+        public int MaxWidth { get; set; }
+        public FixedStyle Fixed { get; set; }
+        public ColumnView View { get; internal set; }
+        public RepositoryItem ColumnEdit { get; set; }
+        public RepositoryItem RealColumnEdit => ColumnEdit;
+        public FormatInfo DisplayFormat { get; } = new FormatInfo();
+        public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
+        public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
+        public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
+        public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
+        public UnboundColumnType UnboundType { get; set; }
+        public string UnboundExpression { get; set; }
+        public ColumnSortOrder SortOrder { get; set; }
+        public int SortIndex { get; set; } = -1;
+        public int GroupIndex { get; set; } = -1;
+        public Type ColumnType { get; internal set; }
+        public int AbsoluteIndex => View?.Columns.IndexOf(this) ?? -1;
+        public bool ReadOnly => OptionsColumn.ReadOnly;
+        internal bool IsEditable => OptionsColumn.AllowEdit && !OptionsColumn.ReadOnly;
+        public bool IsUnbound => UnboundType != UnboundColumnType.Bound;
+        public GridColumnSummaryItemCollection Summary { get; } = new GridColumnSummaryItemCollection();
+
+        public bool Visible
+        {
+            get { return _visible; }
+            set
+            {
+                if (_visible == value) return;
+                _visible = value;
+                if (value && _visibleIndex < 0) _visibleIndex = View == null ? 0 : View.Columns.Where(c => c != this && c.Visible).Select(c => c.VisibleIndex).DefaultIfEmpty(-1).Max() + 1;
+                if (!value) _visibleIndex = -1;
+                View?.LayoutChanged();
+            }
+        }
+
+        // Setting a visible index moves the column there and shifts the others; a negative index hides it.
+        public int VisibleIndex
+        {
+            get { return _visible ? _visibleIndex : -1; }
+            set
+            {
+                if (value < 0) { Visible = false; return; }
+                if (View != null)
+                {
+                    var others = View.Columns.Where(c => c != this && c.Visible).OrderBy(c => c.VisibleIndex).ToList();
+                    others.Insert(Math.Min(value, others.Count), this);
+                    _visible = true;
+                    for (int i = 0; i < others.Count; i++) others[i]._visibleIndex = i;
+                    View.LayoutChanged();
+                }
+                else { _visible = true; _visibleIndex = value; }
+            }
+        }
+
+        internal void SetVisibleIndexRaw(int index, bool visible) { _visible = visible; _visibleIndex = visible ? index : -1; }
+        internal string GetCaption() { return string.IsNullOrEmpty(_caption) ? SplitName(FieldName) : _caption; }
+        public string GetTextCaption() { return GetCaption(); }
+
+        private static string SplitName(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return string.Empty;
+            var sb = new StringBuilder();
+            for (int i = 0; i < name.Length; i++)
+            {
+                if (i > 0 && char.IsUpper(name[i]) && !char.IsUpper(name[i - 1])) sb.Append(' ');
+                sb.Append(name[i]);
+            }
+            return sb.ToString();
+        }
+
+        public void BestFit() { Width = Math.Max(Width, TextRenderer.MeasureText(GetCaption(), Control.DefaultFont).Width + 16); }
+        public override string ToString() { return GetCaption(); }
+    }
+
+    public class GridColumnSummaryItemCollection : List<object> { }
+
+    public class GridColumnCollection : Collection<GridColumn>
+    {
+        private readonly ColumnView _view;
+        public GridColumnCollection(ColumnView view) { _view = view; }
+        public GridColumn this[string fieldName] => ColumnByFieldName(fieldName);
+        public GridColumn ColumnByFieldName(string fieldName) { return this.FirstOrDefault(c => c.FieldName == fieldName); }
+        public GridColumn ColumnByName(string name) { return this.FirstOrDefault(c => c.Name == name); }
+        public GridColumn AddField(string fieldName) { var c = new GridColumn { FieldName = fieldName }; Add(c); return c; }
+        public GridColumn AddVisible(string fieldName) { var c = AddField(fieldName); c.Visible = true; return c; }
+        public GridColumn AddVisible(string fieldName, string caption) { var c = AddVisible(fieldName); c.Caption = caption; return c; }
+        public void AddRange(GridColumn[] columns) { foreach (var c in columns) Add(c); }
+        protected override void InsertItem(int index, GridColumn item) { item.View = _view; if (item.Name == null) item.Name = "col" + item.FieldName; base.InsertItem(index, item); _view?.LayoutChanged(); }
+        protected override void RemoveItem(int index) { this[index].View = null; base.RemoveItem(index); _view?.LayoutChanged(); }
+        protected override void ClearItems() { foreach (var c in this) c.View = null; base.ClearItems(); _view?.LayoutChanged(); }
+    }
+
+    public class GridColumnReadOnlyCollection : ReadOnlyCollection<GridColumn>
+    {
+        public GridColumnReadOnlyCollection(IList<GridColumn> list) : base(list) { }
+    }
+
+    public class GridColumnSortInfo
+    {
+        public GridColumnSortInfo(GridColumn column, ColumnSortOrder order) { Column = column; SortOrder = order; }
+        public GridColumn Column { get; }
+        public ColumnSortOrder SortOrder { get; }
+    }
+
+    public class GridColumnSortInfoCollection : Collection<GridColumnSortInfo>
+    {
+        private readonly ColumnView _view;
+        public GridColumnSortInfoCollection(ColumnView view) { _view = view; }
+        public void Add(GridColumn column, ColumnSortOrder order) { Add(new GridColumnSortInfo(column, order)); }
+        public void ClearSorting() { Clear(); }
+        protected override void InsertItem(int index, GridColumnSortInfo item) { base.InsertItem(index, item); _view?.OnSortChanged(); }
+        protected override void ClearItems() { base.ClearItems(); _view?.OnSortChanged(); }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public enum ScrollVisibility { Auto, Always, Never }
+
+    public abstract class BaseView : Component, ISupportInitialize
+    {
+        public GridControl GridControl { get; private set; }
+        public string Name { get; set; } = string.Empty;
+        public object Tag { get; set; }
+        public UserLookAndFeel LookAndFeel => GridControl?.LookAndFeel ?? UserLookAndFeel.Default;
+        protected virtual string ViewName => "BaseView";
+        public string BaseInfoName => ViewName;
+        public bool IsLoading { get; protected set; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+        public event EventHandler Click;
+        public event EventHandler DoubleClick;
+        public event MouseEventHandler MouseDown;
+        public event MouseEventHandler MouseUp;
+        public event MouseEventHandler MouseMove;
+        public event KeyEventHandler KeyDown;
+        public event KeyEventHandler KeyUp;
+        public event KeyPressEventHandler KeyPress;
+        public event EventHandler GotFocus;
+        public event EventHandler LostFocus;
+        public event EventHandler DataSourceChanged;
+        public event EventHandler Layout;
+
+        internal virtual void SetGridControl(GridControl grid)
+        {
+            if (GridControl == grid) return;
+            GridControl = grid;
+            if (grid == null) return;
+            grid.MouseDown += (s, e) => { if (grid.MainView == this) MouseDown?.Invoke(this, e); };
+            grid.MouseUp += (s, e) => { if (grid.MainView == this) MouseUp?.Invoke(this, e); };
+            grid.MouseMove += (s, e) => { if (grid.MainView == this) MouseMove?.Invoke(this, e); };
+            grid.Click += (s, e) => { if (grid.MainView == this) Click?.Invoke(this, e); };
+            grid.CellDoubleClick += (s, e) => { if (grid.MainView == this) DoubleClick?.Invoke(this, e); };
+            grid.KeyDown += (s, e) => { if (grid.MainView == this) KeyDown?.Invoke(this, e); };
+            grid.KeyUp += (s, e) => { if (grid.MainView == this) KeyUp?.Invoke(this, e); };
+            grid.KeyPress += (s, e) => { if (grid.MainView == this) KeyPress?.Invoke(this, e); };
+            grid.GotFocus += (s, e) => { if (grid.MainView == this) GotFocus?.Invoke(this, e); };
+            grid.LostFocus += (s, e) => { if (grid.MainView == this) LostFocus?.Invoke(this, e); };
+        }
+
+        internal void RaiseDataSourceChanged() { DataSourceChanged?.Invoke(this, EventArgs.Empty); }
+        protected void RaiseLayout() { Layout?.Invoke(this, EventArgs.Empty); }
+
+        public virtual void PopulateColumns() { }
+        public virtual void RefreshData() { }
+        public virtual void LayoutChanged() { }
+        public void BeginUpdate() { }
+        public void EndUpdate() { LayoutChanged(); }
+        public void BeginDataUpdate() { }
+        public void EndDataUpdate() { RefreshData(); }
+        public void BeginInit() { IsLoading = true; }
+        public void EndInit() { IsLoading = false; RefreshData(); }
+        public bool IsFocusedView => GridControl?.MainView == this;
+        public void Focus() { GridControl?.Focus(); }
+        public virtual void Invalidate() { GridControl?.Invalidate(); }
+        public object GetViewInfo() { return CreateViewInfo(); }
+        protected virtual object CreateViewInfo() { return null; }
+
+        protected virtual bool OnAllowSerializationProperty(OptionsLayoutBase options, string propertyName, int id) { return true; }
+        internal bool AllowSerialize(string propertyName) { return OnAllowSerializationProperty(OptionsLayoutBase.FullLayout, propertyName, 0); }
+
+        public abstract void SaveLayoutToStream(Stream stream);
+        public abstract void RestoreLayoutFromStream(Stream stream);
+        public void SaveLayoutToXml(string xmlFile) { using (var f = File.Create(xmlFile)) SaveLayoutToStream(f); }
+        public void RestoreLayoutFromXml(string xmlFile) { using (var f = File.OpenRead(xmlFile)) RestoreLayoutFromStream(f); }
+        public void SaveLayoutToRegistry(string path) { }
+        public void RestoreLayoutFromRegistry(string path) { }
+    }
+
+    public class ColumnViewOptionsBehavior
+    {
+        public bool Editable { get; set; } = true;
+        public bool ReadOnly { get; set; }
+        public DefaultBoolean AllowAddRows { get; set; }
+        public DefaultBoolean AllowDeleteRows { get; set; }
+        public bool AutoPopulateColumns { get; set; } = true;
+        public bool AllowIncrementalSearch { get; set; }
+        public bool AutoSelectAllInEditor { get; set; } = true;
+        public bool FocusLeaveOnTab { get; set; }
+        public bool EditorShowMode { get; set; }
+        public bool KeepFocusedRowOnUpdate { get; set; } = true;
+        public bool ImmediateUpdateRowPosition { get; set; } = true;
+        public bool AutoExpandAllGroups { get; set; }
+        public bool AllowFixedGroups { get; set; }
+    }
+
+    public class ColumnViewOptionsSelection
+    {
+        public bool MultiSelect { get; set; }
+        public GridMultiSelectMode MultiSelectMode { get; set; }
+        public bool EnableAppearanceFocusedCell { get; set; } = true;
+        public bool EnableAppearanceFocusedRow { get; set; } = true;
+        public bool EnableAppearanceHideSelection { get; set; } = true;
+        public bool InvertSelection { get; set; }
+        public bool UseIndicatorForSelection { get; set; } = true;
+        public bool ShowCheckBoxSelectorInColumnHeader { get; set; }
+    }
+
+    public class ColumnViewOptionsFilter
+    {
+        public bool AllowColumnMRUFilterList { get; set; }
+        public bool AllowMRUFilterList { get; set; }
+        public bool AllowFilterEditor { get; set; } = true;
+        public bool DefaultFilterEditorShowOperandTypeIcon { get; set; }
+        public bool AllowFilterIncrementalSearch { get; set; }
+        public bool ShowAllTableValuesInFilterPopup { get; set; }
+    }
+
+    public class ColumnViewOptionsFind
+    {
+        public bool AlwaysVisible { get; set; }
+        public bool AllowFindPanel { get; set; } = true;
+        public bool ShowCloseButton { get; set; } = true;
+        public bool ShowFindButton { get; set; } = true;
+        public bool ShowClearButton { get; set; } = true;
+        public int FindDelay { get; set; } = 1000;
+        public string FindNullPrompt { get; set; }
+    }
+
+    public class ColumnViewOptionsView
+    {
+        public bool ShowFooter { get; set; }
+        public bool ShowGroupPanel { get; set; } = true;
+        public bool ShowIndicator { get; set; } = true;
+        public bool ShowAutoFilterRow { get; set; }
+        public bool ShowColumnHeaders { get; set; } = true;
+        public bool ShowDetailButtons { get; set; } = true;
+        public bool ShowFilterPanelMode2 { get; set; }
+        public bool ColumnAutoWidth { get; set; } = true;
+        public bool EnableAppearanceEvenRow { get; set; }
+        public bool EnableAppearanceOddRow { get; set; }
+        public bool RowAutoHeight { get; set; }
+        public bool ShowHorizontalLines2 { get; set; }
+        public DefaultBoolean ShowHorizontalLines { get; set; }
+        public DefaultBoolean ShowVerticalLines { get; set; }
+        public bool AllowCellMerge { get; set; }
+        public Views.Grid.NewItemRowPosition NewItemRowPosition { get; set; }
+        public Views.Grid.ShowFilterPanelMode ShowFilterPanelMode { get; set; }
+        public bool ShowGroupedColumns { get; set; }
+        public bool ShowViewCaption { get; set; }
+        public bool ShowButtonMode2 { get; set; }
+        public bool BestFitMaxRowCount2 { get; set; }
+        public int BestFitMaxRowCount { get; set; } = -1;
+    }
+
+    public class ColumnViewOptionsCustomization
+    {
+        public bool AllowFilter { get; set; } = true;
+        public bool AllowSort { get; set; } = true;
+        public bool AllowColumnMoving { get; set; } = true;
+        public bool AllowColumnResizing { get; set; } = true;
+        public bool AllowGroup { get; set; } = true;
+        public bool AllowQuickHideColumns { get; set; } = true;
+        public bool AllowRowSizing { get; set; }
+    }
+
+    public class ColumnViewOptionsDetail
+    {
+        public bool EnableMasterViewMode { get; set; } = true;
+        public bool ShowDetailTabs { get; set; } = true;
+        public bool AllowExpandEmptyDetails { get; set; }
+    }
+
+    public class ColumnViewOptionsPrint
+    {
+        public bool AutoWidth { get; set; } = true;
+        public bool PrintHeader { get; set; } = true;
+        public bool PrintFooter { get; set; } = true;
+        public bool PrintGroupFooter { get; set; } = true;
+        public bool EnableAppearanceEvenRow { get; set; }
+    }
+
+    // A view over the grid's data source: its columns, the rows left by the filter in the sort order, and the focused row.
+    public class ColumnView : BaseView
+    {
+        private List<object> _rows = new List<object>();
+        private int _focusedRowHandle = GridControlConst.InvalidRowHandle;
+        private string _activeFilterString = string.Empty;
+        private string _extraFilter = string.Empty;
+        private readonly Dictionary<object, Dictionary<GridColumn, object>> _unboundValues = new Dictionary<object, Dictionary<GridColumn, object>>();
+        private readonly Dictionary<GridColumn, string> _columnErrors = new Dictionary<GridColumn, string>();
+        private int _sortLock;
+
+        public event FocusedRowChangedEventHandler FocusedRowChanged;
+        public event EventHandler ColumnFilterChanged;
+        public event CustomColumnDataEventHandler CustomUnboundColumnData;
+        public event CellValueChangedEventHandler CellValueChanged;
+        public event CellValueChangedEventHandler CellValueChanging;
+        public event ValidateRowEventHandler ValidateRow;
+        public event InvalidRowExceptionEventHandler InvalidRowException;
+        public event CancelEventHandler ShowingEditor;
+        public event EventHandler ShownEditor;
+        public event EventHandler HiddenEditor;
+        public event RowObjectEventHandler RowUpdated;
+        public event InitNewRowEventHandler InitNewRow;
+        public event RowFilterEventHandler CustomRowFilter;
+        public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
+        public event DevExpress.Data.SelectionChangedEventHandler SelectionChanged;
+        public event EventHandler EndSorting;
+
+        public ColumnView() : this(null) { }
+        public ColumnView(GridControl grid)
+        {
+            Columns = new GridColumnCollection(this);
+            SortInfo = new GridColumnSortInfoCollection(this);
+            if (grid != null) SetGridControl(grid);
+        }
+
+        public GridColumnCollection Columns { get; }
+        public GridColumnSortInfoCollection SortInfo { get; }
+        public GridColumnReadOnlyCollection VisibleColumns => new GridColumnReadOnlyCollection(Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList());
+        public GridColumnReadOnlyCollection SortedColumns => new GridColumnReadOnlyCollection(SortInfo.Select(s => s.Column).ToList());
+        public ColumnViewOptionsBehavior OptionsBehavior { get; } = new ColumnViewOptionsBehavior();
+        public bool Editable => OptionsBehavior.Editable;
+        public ColumnViewOptionsSelection OptionsSelection { get; } = new ColumnViewOptionsSelection();
+        public ColumnViewOptionsFilter OptionsFilter { get; } = new ColumnViewOptionsFilter();
+        public ColumnViewOptionsView OptionsView { get; } = new ColumnViewOptionsView();
+        public ColumnViewOptionsFind OptionsFind { get; } = new ColumnViewOptionsFind();
+        public ColumnViewOptionsCustomization OptionsCustomization { get; } = new ColumnViewOptionsCustomization();
+        public ColumnViewOptionsPrint OptionsPrint { get; } = new ColumnViewOptionsPrint();
+        public OptionsLayoutBase OptionsLayout { get; } = new OptionsLayoutBase();
+        public GridColumn FocusedColumn { get; set; }
+        public DevExpress.XtraEditors.BaseEdit ActiveEditor => null;
+        public bool IsEditing => false;
+        public string FindFilterText { get; set; }
+        public RepositoryItemCollection RepositoryItems => GridControl?.RepositoryItems;
+
+        public string ActiveFilterString
+        {
+            get { return _activeFilterString; }
+            set
+            {
+                var v = value ?? string.Empty;
+                if (v == _activeFilterString) return;
+                _activeFilterString = v;
+                RefreshData();
+                ColumnFilterChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public CriteriaOperator ActiveFilterCriteria
+        {
+            get { return CriteriaOperator.Parse(_activeFilterString); }
+            set { ActiveFilterString = CriteriaOperator.ToString(value); }
+        }
+
+        public bool ActiveFilterEnabled { get; set; } = true;
+        public ViewFilter ActiveFilter => new ViewFilter(this);
+
+        // The filter of an attached filter editor, applied together with the active filter.
+        internal string ExtraFilterString
+        {
+            get { return _extraFilter; }
+            set { _extraFilter = value ?? string.Empty; RefreshData(); }
+        }
+
+        public void ClearColumnsFilter() { ActiveFilterString = string.Empty; }
+
+        public int RowCount => _rows.Count;
+        public int DataRowCount => _rows.Count;
+
+        public int FocusedRowHandle
+        {
+            get { return _focusedRowHandle; }
+            set
+            {
+                int v = _rows.Count == 0 ? GridControlConst.InvalidRowHandle : Math.Max(0, Math.Min(value, _rows.Count - 1));
+                if (value < 0 && value != GridControlConst.NewItemRowHandle) v = value == GridControlConst.InvalidRowHandle ? GridControlConst.InvalidRowHandle : v;
+                if (v == _focusedRowHandle) return;
+                int prev = _focusedRowHandle;
+                _focusedRowHandle = v;
+                GridControl?.SelectRowFromView(v);
+                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, v));
+            }
+        }
+
+        internal void SetFocusedRowFromGrid(int rowHandle) { FocusedRowHandle = rowHandle; }
+        internal void RaiseSelectionChanged() { SelectionChanged?.Invoke(this, new SelectionChangedEventArgs()); }
+
+        public object GetRow(int rowHandle) { return rowHandle >= 0 && rowHandle < _rows.Count ? _rows[rowHandle] : null; }
+        public object GetFocusedRow() { return GetRow(_focusedRowHandle); }
+        public System.Data.DataRow GetDataRow(int rowHandle) { return (GetRow(rowHandle) as System.Data.DataRowView)?.Row; }
+        public System.Data.DataRow GetFocusedDataRow() { return GetDataRow(_focusedRowHandle); }
+        public bool IsDataRow(int rowHandle) { return rowHandle >= 0 && rowHandle < _rows.Count; }
+        public bool IsValidRowHandle(int rowHandle) { return IsDataRow(rowHandle); }
+        public virtual bool IsNewItemRow(int rowHandle) { return rowHandle == GridControlConst.NewItemRowHandle; }
+        public int GetRowHandle(int dataSourceIndex)
+        {
+            var src = GridControl?.GetSourceRows().ToList();
+            if (src == null || dataSourceIndex < 0 || dataSourceIndex >= src.Count) return GridControlConst.InvalidRowHandle;
+            return _rows.IndexOf(src[dataSourceIndex]);
+        }
+        public int GetDataSourceRowIndex(int rowHandle)
+        {
+            var row = GetRow(rowHandle);
+            return row == null ? -1 : GridControl.GetSourceRows().ToList().IndexOf(row);
+        }
+
+        public object GetRowCellValue(int rowHandle, GridColumn column)
+        {
+            var row = GetRow(rowHandle);
+            if (row == null || column == null) return null;
+            return GetCellValueCore(row, column);
+        }
+
+        public object GetRowCellValue(int rowHandle, string fieldName)
+        {
+            var col = Columns.ColumnByFieldName(fieldName);
+            if (col != null) return GetRowCellValue(rowHandle, col);
+            return DataHelper.GetValue(GetRow(rowHandle), fieldName);
+        }
+
+        public object GetFocusedRowCellValue(GridColumn column) { return GetRowCellValue(_focusedRowHandle, column); }
+        public object GetFocusedRowCellValue(string fieldName) { return GetRowCellValue(_focusedRowHandle, fieldName); }
+        public string GetRowCellDisplayText(int rowHandle, GridColumn column) { return Convert.ToString(GetRowCellDisplayValue(rowHandle, column)); }
+        public string GetRowCellDisplayText(int rowHandle, string fieldName) { return GetRowCellDisplayText(rowHandle, Columns.ColumnByFieldName(fieldName)); }
+        public string GetFocusedRowCellDisplayText(GridColumn column) { return GetRowCellDisplayText(_focusedRowHandle, column); }
+        public string GetFocusedDisplayText() { return GetFocusedRowCellDisplayText(FocusedColumn); }
+
+        internal object GetRowCellDisplayValue(int rowHandle, GridColumn column)
+        {
+            var value = GetRowCellValue(rowHandle, column);
+            if (column == null) return value;
+            if (column.ColumnEdit is RepositoryItemCheckEdit || value is bool) return value is bool b ? b : Equals(value, (column.ColumnEdit as RepositoryItemCheckEdit)?.ValueChecked ?? true);
+            string text = column.ColumnEdit != null ? column.ColumnEdit.GetDisplayText(column.DisplayFormat.FormatString.Length > 0 ? column.DisplayFormat : column.ColumnEdit.DisplayFormat, value) : column.DisplayFormat.GetDisplayText(value);
+            if (CustomColumnDisplayText != null)
+            {
+                var e = new CustomColumnDisplayTextEventArgs(column, value, text, GetDataSourceRowIndex(rowHandle));
+                CustomColumnDisplayText(this, e);
+                text = e.DisplayText;
+            }
+            return text;
+        }
+
+        private object GetCellValueCore(object row, GridColumn column)
+        {
+            if (column.IsUnbound)
+            {
+                var e = new CustomColumnDataEventArgs(column, IndexInSource(row), null, true, row);
+                CustomUnboundColumnData?.Invoke(this, e);
+                if (e.Value != null) return e.Value;
+                Dictionary<GridColumn, object> vals;
+                object v;
+                return _unboundValues.TryGetValue(row, out vals) && vals.TryGetValue(column, out v) ? v : null;
+            }
+            return DataHelper.GetValue(row, column.FieldName);
+        }
+
+        internal object GetCellValueForRow(object row, GridColumn column) { return GetCellValueCore(row, column); }
+
+        private int IndexInSource(object row)
+        {
+            int i = 0;
+            foreach (var r in GridControl?.GetSourceRows() ?? Enumerable.Empty<object>()) { if (ReferenceEquals(r, row)) return i; i++; }
+            return -1;
+        }
+
+        public void SetRowCellValue(int rowHandle, GridColumn column, object value)
+        {
+            var row = GetRow(rowHandle);
+            if (row == null || column == null) return;
+            if (column.IsUnbound)
+            {
+                var e = new CustomColumnDataEventArgs(column, IndexInSource(row), value, false, row);
+                CustomUnboundColumnData?.Invoke(this, e);
+                Dictionary<GridColumn, object> vals;
+                if (!_unboundValues.TryGetValue(row, out vals)) _unboundValues[row] = vals = new Dictionary<GridColumn, object>();
+                vals[column] = value;
+            }
+            else
+            {
+                var prop = TypeDescriptor.GetProperties(row).Find(column.FieldName, true);
+                object converted = value;
+                if (prop != null && value != null && !prop.PropertyType.IsInstanceOfType(value))
+                {
+                    var t = Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType;
+                    try { converted = string.IsNullOrEmpty(Convert.ToString(value)) && prop.PropertyType != t ? null : Convert.ChangeType(value, t); } catch { converted = value; }
+                }
+                DataHelper.SetValue(row, column.FieldName, converted);
+            }
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
+            var vr = new ValidateRowEventArgs(rowHandle, row);
+            ValidateRow?.Invoke(this, vr);
+            if (!vr.Valid)
+            {
+                var ie = new InvalidRowExceptionEventArgs(vr.ErrorText, row) { ExceptionMode = ExceptionMode.DisplayError };
+                InvalidRowException?.Invoke(this, ie);
+            }
+            else RowUpdated?.Invoke(this, new RowObjectEventArgs(rowHandle, row));
+        }
+
+        public void SetFocusedRowCellValue(GridColumn column, object value) { SetRowCellValue(_focusedRowHandle, column, value); }
+        public void SetFocusedRowCellValue(string fieldName, object value) { SetRowCellValue(_focusedRowHandle, Columns.ColumnByFieldName(fieldName), value); }
+
+        public void SetColumnError(GridColumn column, string errorText) { SetColumnError(column, errorText, DevExpress.XtraEditors.DXErrorProvider.ErrorType.Default); }
+        public void SetColumnError(GridColumn column, string errorText, DevExpress.XtraEditors.DXErrorProvider.ErrorType type)
+        {
+            var key = column ?? RowErrorKey;
+            if (string.IsNullOrEmpty(errorText)) _columnErrors.Remove(key); else _columnErrors[key] = errorText;
+        }
+        private static readonly GridColumn RowErrorKey = new GridColumn();
+        public string GetColumnError(GridColumn column) { string e; return _columnErrors.TryGetValue(column ?? RowErrorKey, out e) ? e : string.Empty; }
+        public bool HasColumnErrors => _columnErrors.Count > 0;
+        public void ClearColumnErrors() { _columnErrors.Clear(); }
+
+        public bool PostEditor() { return true; }
+        public bool UpdateCurrentRow() { return true; }
+        public void CloseEditor() { }
+        public void ShowEditor() { var e = new CancelEventArgs(); ShowingEditor?.Invoke(this, e); if (!e.Cancel) ShownEditor?.Invoke(this, EventArgs.Empty); }
+        public void HideEditor() { HiddenEditor?.Invoke(this, EventArgs.Empty); }
+        public void CancelUpdateCurrentRow() { }
+        public void RefreshRow(int rowHandle) { GridControl?.InvalidateRow(Math.Max(0, Math.Min(rowHandle, (GridControl?.RowCount ?? 1) - 1))); }
+
+        public void AddNewRow()
+        {
+            object src = GridControl?.DataSource;
+            if (src is IListSource ls) src = ls.GetList();
+            var list = src as IList;
+            var type = DataHelper.GetElementType(src);
+            if (list == null || type == null || type.IsAbstract) return;
+            var row = src is System.Data.DataView dv ? dv.AddNew() : Activator.CreateInstance(type);
+            if (!(src is System.Data.DataView)) list.Add(row);
+            RefreshData();
+            int handle = _rows.IndexOf(row);
+            InitNewRow?.Invoke(this, new InitNewRowEventArgs(handle));
+            FocusedRowHandle = handle;
+        }
+
+        public void DeleteRow(int rowHandle)
+        {
+            var row = GetRow(rowHandle);
+            if (row == null) return;
+            object src = GridControl?.DataSource;
+            if (src is IListSource ls) src = ls.GetList();
+            if (row is System.Data.DataRowView drv) drv.Delete();
+            else (src as IList)?.Remove(row);
+            RefreshData();
+        }
+
+        public virtual int[] GetSelectedRows()
+        {
+            var sel = GridControl?.SelectedRowIndexes() ?? new int[0];
+            if (sel.Length == 0 && IsDataRow(_focusedRowHandle)) return new[] { _focusedRowHandle };
+            return sel;
+        }
+        public int SelectedRowsCount => GridControl?.SelectedRows.Count ?? 0;
+        public bool IsRowSelected(int rowHandle) { return GetSelectedRows().Contains(rowHandle); }
+        public void DeleteSelectedRows() { foreach (var h in GetSelectedRows().OrderByDescending(h => h)) DeleteRow(h); }
+        public void SelectRow(int rowHandle) { if (GridControl != null && rowHandle >= 0 && rowHandle < GridControl.RowCount) GridControl.Rows[rowHandle].Selected = true; }
+        public void UnselectRow(int rowHandle) { if (GridControl != null && rowHandle >= 0 && rowHandle < GridControl.RowCount) GridControl.Rows[rowHandle].Selected = false; }
+        public void SelectAll() { GridControl?.SelectAll(); }
+        public void ClearSelection() { GridControl?.ClearSelection(); }
+        public void SelectRange(int start, int end) { for (int i = Math.Min(start, end); i <= Math.Max(start, end); i++) SelectRow(i); }
+
+        public void MoveFirst() { FocusedRowHandle = 0; }
+        public void MoveLast() { FocusedRowHandle = _rows.Count - 1; }
+        public void MoveNext() { FocusedRowHandle = _focusedRowHandle + 1; }
+        public void MovePrev() { FocusedRowHandle = Math.Max(0, _focusedRowHandle - 1); }
+        public void MoveNextPage() { FocusedRowHandle = _focusedRowHandle + 20; }
+        public void MovePrevPage() { FocusedRowHandle = Math.Max(0, _focusedRowHandle - 20); }
+        public void MakeRowVisible(int rowHandle) { if (GridControl != null && rowHandle >= 0 && rowHandle < GridControl.RowCount) GridControl.FirstDisplayedScrollingRowIndex = rowHandle; }
+        public int LocateByValue(string fieldName, object value) { return _rows.FindIndex(r => CriteriaEvaluator2.Same(DataHelper.GetValue(r, fieldName), value)); }
+        public int LocateByValue(int startRowHandle, GridColumn column, object value) { for (int i = Math.Max(0, startRowHandle); i < _rows.Count; i++) if (CriteriaEvaluator2.Same(GetRowCellValue(i, column), value)) return i; return GridControlConst.InvalidRowHandle; }
+
+        public void BeginSort() { _sortLock++; }
+        public void EndSort() { if (--_sortLock <= 0) { _sortLock = 0; RefreshData(); EndSorting?.Invoke(this, EventArgs.Empty); } }
+        internal void OnSortChanged() { if (_sortLock == 0) RefreshData(); }
+
+        internal void OnHeaderClick(GridColumn column)
+        {
+            if (column == null || !column.OptionsColumn.AllowSort || !OptionsCustomization.AllowSort) return;
+            var current = SortInfo.FirstOrDefault(s => s.Column == column)?.SortOrder ?? ColumnSortOrder.None;
+            BeginSort();
+            SortInfo.ClearSorting();
+            SortInfo.Add(column, current == ColumnSortOrder.Ascending ? ColumnSortOrder.Descending : ColumnSortOrder.Ascending);
+            EndSort();
+        }
+
+        internal void OnDataSourceChanged()
+        {
+            _unboundValues.Clear();
+            if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns) PopulateColumnsCore();
+            RaiseDataSourceChanged();
+        }
+
+        // Creates one column for each property of the data source's rows.
+        public override void PopulateColumns()
+        {
+            Columns.Clear();
+            PopulateColumnsCore();
+        }
+
+        private void PopulateColumnsCore()
+        {
+            var grid = GridControl;
+            if (grid == null) return;
+            PropertyDescriptorCollection props;
+            object src = grid.DataSource;
+            if (src is IListSource ls) src = ls.GetList();
+            if (src is ITypedList tl) props = tl.GetItemProperties(null);
+            else
+            {
+                var type = DataHelper.GetElementType(src);
+                var first = grid.GetSourceRows().FirstOrDefault();
+                props = type != null && type != typeof(object) ? TypeDescriptor.GetProperties(type) : first != null ? TypeDescriptor.GetProperties(first) : PropertyDescriptorCollection.Empty;
+            }
+            int i = 0;
+            foreach (PropertyDescriptor p in props)
+            {
+                if (!p.IsBrowsable) continue;
+                var c = new GridColumn { FieldName = p.Name, ColumnType = p.PropertyType };
+                c.SetVisibleIndexRaw(i++, true);
+                Columns.Add(c);
+            }
+            LayoutChanged();
+        }
+
+        // Recomputes the shown rows: the data source's rows that pass the filters, in the sort order.
+        public override void RefreshData()
+        {
+            var grid = GridControl;
+            if (grid == null) { _rows = new List<object>(); return; }
+            var focused = GetFocusedRow();
+            IEnumerable<object> rows = grid.GetSourceRows().ToList();
+            if (grid.DataSource != null && Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns) PopulateColumnsCore();
+            var crit = ActiveFilterEnabled ? CriteriaOperator.Parse(_activeFilterString) : null;
+            var extra = CriteriaOperator.Parse(_extraFilter);
+            var find = string.IsNullOrWhiteSpace(FindFilterText) ? null : FindFilterText.Trim();
+            var list = new List<object>();
+            int index = 0;
+            foreach (var row in rows)
+            {
+                bool visible = (ReferenceEquals(crit, null) || CriteriaEvaluator2.Fit(crit, row, this)) && (ReferenceEquals(extra, null) || CriteriaEvaluator2.Fit(extra, row, this));
+                if (visible && find != null) visible = VisibleColumns.Any(c => (Convert.ToString(GetCellValueCore(row, c)) ?? string.Empty).IndexOf(find, StringComparison.CurrentCultureIgnoreCase) >= 0);
+                if (CustomRowFilter != null)
+                {
+                    var e = new RowFilterEventArgs(index, visible);
+                    CustomRowFilter(this, e);
+                    if (e.Handled) visible = e.Visible;
+                }
+                if (visible) list.Add(row);
+                index++;
+            }
+            if (SortInfo.Count > 0)
+            {
+                IOrderedEnumerable<object> ordered = null;
+                foreach (var s in SortInfo)
+                {
+                    var col = s.Column;
+                    Func<object, object> key = r => GetCellValueCore(r, col);
+                    var cmp = Comparer<object>.Create(CriteriaEvaluator2.Compare);
+                    if (ordered == null) ordered = s.SortOrder == ColumnSortOrder.Descending ? list.OrderByDescending(key, cmp) : list.OrderBy(key, cmp);
+                    else ordered = s.SortOrder == ColumnSortOrder.Descending ? ordered.ThenByDescending(key, cmp) : ordered.ThenBy(key, cmp);
+                }
+                list = ordered.ToList();
+            }
+            _rows = list;
+            int newFocus = focused != null ? _rows.IndexOf(focused) : -1;
+            if (newFocus < 0) newFocus = _rows.Count > 0 ? Math.Max(0, Math.Min(_focusedRowHandle, _rows.Count - 1)) : GridControlConst.InvalidRowHandle;
+            int prev = _focusedRowHandle;
+            _focusedRowHandle = newFocus;
+            grid.SyncFromView(this);
+            if (prev != newFocus) FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, newFocus));
+        }
+
+        public override void LayoutChanged() { GridControl?.SyncFromView(this); }
+
+        public void BestFitColumns() { foreach (var c in Columns) c.BestFit(); LayoutChanged(); }
+        public void ExpandAllGroups() { }
+        public void CollapseAllGroups() { }
+
+        public void ExportToText(string fileName, XtraPrinting.TextExportOptions options)
+        {
+            var sep = options?.Separator ?? "\t";
+            var sb = new StringBuilder();
+            var cols = VisibleColumns;
+            sb.AppendLine(string.Join(sep, cols.Select(c => Quote(c.GetCaption(), sep, options))));
+            for (int i = 0; i < RowCount; i++) sb.AppendLine(string.Join(sep, cols.Select(c => Quote(GetRowCellDisplayText(i, c), sep, options))));
+            File.WriteAllText(fileName, sb.ToString());
+        }
+
+        private static string Quote(string s, string sep, XtraPrinting.TextExportOptions o)
+        {
+            s = s ?? string.Empty;
+            return o != null && o.QuoteStringsWithSeparators && s.Contains(sep) ? "\"" + s.Replace("\"", "\"\"") + "\"" : s;
+        }
+        public void ExportToXls(string fileName) { ExportToText(fileName, new XtraPrinting.TextExportOptions { Separator = "\t" }); }
+        public void ExportToXlsx(string fileName) { ExportToXls(fileName); }
+        public void ExportToCsv(string fileName) { ExportToText(fileName, new XtraPrinting.TextExportOptions { Separator = "," }); }
+
+        // The layout as XML: each column's place, width and sort, and the properties the view allows to be saved.
+        public override void SaveLayoutToStream(Stream stream)
+        {
+            var root = new XElement("XtraSerializer", new XAttribute("version", "1.0"), new XAttribute("application", "View"), new XAttribute("name", Name ?? string.Empty));
+            var cols = new XElement("Columns");
+            foreach (var c in Columns)
+            {
+                cols.Add(new XElement("Column",
+                    new XAttribute("FieldName", c.FieldName ?? string.Empty), new XAttribute("Name", c.Name ?? string.Empty),
+                    new XAttribute("Visible", c.Visible), new XAttribute("VisibleIndex", c.VisibleIndex), new XAttribute("Width", c.Width),
+                    new XAttribute("Caption", c.Caption ?? string.Empty),
+                    new XAttribute("SortOrder", SortInfo.FirstOrDefault(s => s.Column == c)?.SortOrder ?? ColumnSortOrder.None),
+                    new XAttribute("SortIndex", SortInfo.Select(s => s.Column).ToList().IndexOf(c))));
+            }
+            root.Add(cols);
+            if (AllowSerialize("ActiveFilterString")) root.Add(new XElement("ActiveFilterString", _activeFilterString));
+            if (AllowSerialize("FindFilterText")) root.Add(new XElement("FindFilterText", FindFilterText ?? string.Empty));
+            var w = new StreamWriter(stream, new UTF8Encoding(false));
+            new XDocument(root).Save(w);
+            w.Flush();
+        }
+
+        public override void RestoreLayoutFromStream(Stream stream)
+        {
+            var root = XDocument.Load(stream).Root;
+            if (root == null) return;
+            var sorts = new List<Tuple<int, GridColumn, ColumnSortOrder>>();
+            foreach (var x in root.Element("Columns")?.Elements("Column") ?? Enumerable.Empty<XElement>())
+            {
+                var field = (string)x.Attribute("FieldName");
+                var name = (string)x.Attribute("Name");
+                var c = Columns.FirstOrDefault(col => col.Name == name && !string.IsNullOrEmpty(name)) ?? Columns.ColumnByFieldName(field);
+                if (c == null) continue;
+                c.Width = (int)x.Attribute("Width");
+                var caption = (string)x.Attribute("Caption");
+                if (!string.IsNullOrEmpty(caption)) c.Caption = caption;
+                c.SetVisibleIndexRaw((int)x.Attribute("VisibleIndex"), (bool)x.Attribute("Visible"));
+                ColumnSortOrder so;
+                if (Enum.TryParse((string)x.Attribute("SortOrder"), out so) && so != ColumnSortOrder.None) sorts.Add(Tuple.Create((int)x.Attribute("SortIndex"), c, so));
+            }
+            BeginSort();
+            SortInfo.ClearSorting();
+            foreach (var s in sorts.OrderBy(t => t.Item1)) SortInfo.Add(s.Item2, s.Item3);
+            var filter = root.Element("ActiveFilterString");
+            if (filter != null && AllowSerialize("ActiveFilterString")) _activeFilterString = filter.Value;
+            var findText = root.Element("FindFilterText");
+            if (findText != null && AllowSerialize("FindFilterText")) FindFilterText = findText.Value;
+            EndSort();
+            RaiseLayout();
+        }
+    }
+
+    internal static class CriteriaEvaluator2
+    {
+        public static bool Fit(CriteriaOperator crit, object row, ColumnView view)
+        {
+            return crit.Fit(new UnboundRow(row, view));
+        }
+        public static int Compare(object a, object b)
+        {
+            if (a == null || b == null) return a == null && b == null ? 0 : (a == null ? -1 : 1);
+            if (a is IComparable c && a.GetType() == b.GetType()) return c.CompareTo(b);
+            return string.Compare(Convert.ToString(a), Convert.ToString(b), StringComparison.CurrentCultureIgnoreCase);
+        }
+        public static bool Same(object a, object b) { return Compare(a, b) == 0 || Equals(a, b); }
+    }
+
+    // Exposes a row's fields plus the view's unbound columns to the criteria evaluator.
+    internal class UnboundRow : ICustomTypeDescriptor
+    {
+        private readonly object _row;
+        private readonly ColumnView _view;
+        public UnboundRow(object row, ColumnView view) { _row = row; _view = view; }
+        public PropertyDescriptorCollection GetProperties()
+        {
+            var list = new List<PropertyDescriptor>();
+            foreach (var c in _view.Columns) list.Add(new ColumnDescriptor(c, _view, _row));
+            var inner = _row is ICustomTypeDescriptor ctd ? ctd.GetProperties() : TypeDescriptor.GetProperties(_row);
+            foreach (PropertyDescriptor p in inner) if (!list.Any(l => l.Name == p.Name)) list.Add(new InnerDescriptor(p, _row));
+            return new PropertyDescriptorCollection(list.ToArray());
+        }
+        public PropertyDescriptorCollection GetProperties(Attribute[] attributes) { return GetProperties(); }
+        public AttributeCollection GetAttributes() { return AttributeCollection.Empty; }
+        public string GetClassName() { return null; }
+        public string GetComponentName() { return null; }
+        public TypeConverter GetConverter() { return null; }
+        public EventDescriptor GetDefaultEvent() { return null; }
+        public PropertyDescriptor GetDefaultProperty() { return null; }
+        public object GetEditor(Type editorBaseType) { return null; }
+        public EventDescriptorCollection GetEvents() { return EventDescriptorCollection.Empty; }
+        public EventDescriptorCollection GetEvents(Attribute[] attributes) { return EventDescriptorCollection.Empty; }
+        public object GetPropertyOwner(PropertyDescriptor pd) { return this; }
+
+        private class ColumnDescriptor : PropertyDescriptor
+        {
+            private readonly GridColumn _c; private readonly ColumnView _v; private readonly object _row;
+            public ColumnDescriptor(GridColumn c, ColumnView v, object row) : base(c.FieldName ?? string.Empty, null) { _c = c; _v = v; _row = row; }
+            public override object GetValue(object component) { return _v.GetCellValueForRow(_row, _c); }
+            public override Type ComponentType => typeof(UnboundRow);
+            public override bool IsReadOnly => true;
+            public override Type PropertyType => typeof(object);
+            public override bool CanResetValue(object component) { return false; }
+            public override void ResetValue(object component) { }
+            public override void SetValue(object component, object value) { }
+            public override bool ShouldSerializeValue(object component) { return false; }
+        }
+
+        private class InnerDescriptor : PropertyDescriptor
+        {
+            private readonly PropertyDescriptor _p; private readonly object _row;
+            public InnerDescriptor(PropertyDescriptor p, object row) : base(p.Name, null) { _p = p; _row = row; }
+            public override object GetValue(object component) { return _p.GetValue(_row); }
+            public override Type ComponentType => typeof(UnboundRow);
+            public override bool IsReadOnly => true;
+            public override Type PropertyType => _p.PropertyType;
+            public override bool CanResetValue(object component) { return false; }
+            public override void ResetValue(object component) { }
+            public override void SetValue(object component, object value) { }
+            public override bool ShouldSerializeValue(object component) { return false; }
+        }
+    }
+
+    public class ViewFilter
+    {
+        private readonly ColumnView _view;
+        internal ViewFilter(ColumnView view) { _view = view; }
+        public void Clear() { _view.ActiveFilterString = string.Empty; }
+        public bool IsEmpty => string.IsNullOrEmpty(_view.ActiveFilterString);
+        public string Expression => _view.ActiveFilterString;
+    }
+
+    public static class GridControlConst
+    {
+        public const int InvalidRowHandle = int.MinValue + 1;
+        public const int NewItemRowHandle = int.MinValue + 2;
+        public const int AutoFilterRowHandle = int.MinValue + 3;
+    }
+
+    public class FocusedRowChangedEventArgs : EventArgs
+    {
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle) { PrevFocusedRowHandle = prevFocusedRowHandle; FocusedRowHandle = focusedRowHandle; }
+        public int PrevFocusedRowHandle { get; }
+        public int FocusedRowHandle { get; }
+    }
+    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
+
+    public class CustomColumnDataEventArgs : EventArgs
+    {
+        public CustomColumnDataEventArgs(GridColumn column, int listSourceRowIndex, object value, bool isGetAction, object row)
+        { Column = column; ListSourceRowIndex = listSourceRowIndex; Value = value; IsGetData = isGetAction; Row = row; }
+        public GridColumn Column { get; }
+        public int ListSourceRowIndex { get; }
+        public object Value { get; set; }
+        public bool IsGetData { get; }
+        public bool IsSetData => !IsGetData;
+        public object Row { get; }
+    }
+    public delegate void CustomColumnDataEventHandler(object sender, CustomColumnDataEventArgs e);
+
+    public class CustomColumnDisplayTextEventArgs : EventArgs
+    {
+        public CustomColumnDisplayTextEventArgs(GridColumn column, object value, string displayText, int listSourceRowIndex) { Column = column; Value = value; DisplayText = displayText; ListSourceRowIndex = listSourceRowIndex; }
+        public GridColumn Column { get; }
+        public object Value { get; }
+        public string DisplayText { get; set; }
+        public int ListSourceRowIndex { get; }
+    }
+    public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
+
+    public class RowEventArgs : EventArgs
+    {
+        public RowEventArgs(int rowHandle) { RowHandle = rowHandle; }
+        public int RowHandle { get; }
+    }
+
+    public class RowObjectEventArgs : RowEventArgs
+    {
+        public RowObjectEventArgs(int rowHandle, object row) : base(rowHandle) { Row = row; }
+        public object Row { get; }
+    }
+    public delegate void RowObjectEventHandler(object sender, RowObjectEventArgs e);
+
+    public class CellValueChangedEventArgs : RowEventArgs
+    {
+        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value) : base(rowHandle) { Column = column; Value = value; }
+        public GridColumn Column { get; }
+        public object Value { get; }
+    }
+    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
+
+    public class ValidateRowEventArgs : RowObjectEventArgs
+    {
+        public ValidateRowEventArgs(int rowHandle, object row) : base(rowHandle, row) { }
+        public bool Valid { get; set; } = true;
+        public string ErrorText { get; set; }
+    }
+    public delegate void ValidateRowEventHandler(object sender, ValidateRowEventArgs e);
+
+    public class ExceptionEventArgs : EventArgs
+    {
+        public ExceptionEventArgs(string errorText, Exception exception) { ErrorText = errorText; Exception = exception; }
+        public string ErrorText { get; set; }
+        public Exception Exception { get; }
+        public ExceptionMode ExceptionMode { get; set; }
+        public string WindowCaption { get; set; }
+    }
+
+    public class InvalidRowExceptionEventArgs : ExceptionEventArgs
+    {
+        public InvalidRowExceptionEventArgs(string errorText, object row) : base(errorText, null) { Row = row; }
+        public object Row { get; }
+        public int RowHandle { get; set; }
+    }
+    public delegate void InvalidRowExceptionEventHandler(object sender, InvalidRowExceptionEventArgs e);
+
+    public class InitNewRowEventArgs : RowEventArgs { public InitNewRowEventArgs(int rowHandle) : base(rowHandle) { } }
+    public delegate void InitNewRowEventHandler(object sender, InitNewRowEventArgs e);
+
+    public class RowFilterEventArgs : EventArgs
+    {
+        public RowFilterEventArgs(int listSourceRow, bool visible) { ListSourceRow = listSourceRow; Visible = visible; }
+        public int ListSourceRow { get; }
+        public bool Visible { get; set; }
+        public bool Handled { get; set; }
+    }
+    public delegate void RowFilterEventHandler(object sender, RowFilterEventArgs e);
+
+    public class CustomDrawEventArgs : EventArgs
+    {
+        public CustomDrawEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance) { Cache = cache; Bounds = bounds; Appearance = appearance; }
+        public GraphicsCache Cache { get; }
+        public Graphics Graphics => Cache?.Graphics;
+        public Rectangle Bounds { get; }
+        public AppearanceObject Appearance { get; }
+        public bool Handled { get; set; }
+    }
+
+    public class CustomDrawObjectEventArgs : CustomDrawEventArgs
+    {
+        public CustomDrawObjectEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance, ObjectPainterEx painter, ObjectInfoArgs info) : base(cache, bounds, appearance) { Painter = painter; Info = info; }
+        public ObjectPainterEx Painter { get; }
+        public ObjectInfoArgs Info { get; }
+    }
+
+    public class RowObjectCustomDrawEventArgs : CustomDrawObjectEventArgs
+    {
+        public RowObjectCustomDrawEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance, ObjectPainterEx painter, ObjectInfoArgs info, int rowHandle) : base(cache, bounds, appearance, painter, info) { RowHandle = rowHandle; }
+        public int RowHandle { get; }
+    }
+    public delegate void RowObjectCustomDrawEventHandler(object sender, RowObjectCustomDrawEventArgs e);
+
+    public class ObjectPainterEx : ObjectPainter
+    {
+        public virtual void DrawObject(ObjectInfoArgs e) { }
+    }
+}
+
+namespace DevExpress.Data
+{
+    public class SelectionChangedEventArgs : EventArgs
+    {
+        public SelectionChangedEventArgs() { }
+        public System.ComponentModel.CollectionChangeAction Action { get; set; }
+        public int ControllerRow { get; set; }
+    }
+    public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
+}
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+    using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+
+    public enum NewItemRowPosition { None, Top, Bottom }
+    public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
+    public enum ShowFilterPanelMode { Default, ShowAlways, Never }
+
+    public class GridOptionsView : ColumnViewOptionsView { }
+    public class GridOptionsBehavior : ColumnViewOptionsBehavior { }
+    public class GridOptionsSelection : ColumnViewOptionsSelection { }
+
+    public class GridViewAppearances
+    {
+        public AppearanceObject FooterPanel { get; } = new AppearanceObject();
+        public AppearanceObject Row { get; } = new AppearanceObject();
+        public AppearanceObject EvenRow { get; } = new AppearanceObject();
+        public AppearanceObject OddRow { get; } = new AppearanceObject();
+        public AppearanceObject FocusedRow { get; } = new AppearanceObject();
+        public AppearanceObject SelectedRow { get; } = new AppearanceObject();
+        public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
+        public AppearanceObject GroupPanel { get; } = new AppearanceObject();
+        public AppearanceObject Empty { get; } = new AppearanceObject();
+    }
+
+    public class GridView : ColumnView
+    {
+        public event RowCellStyleEventHandler RowCellStyle;
+        public event RowStyleEventHandler RowStyle;
+        public event RowObjectCustomDrawEventHandler CustomDrawFooter;
+        public event RowIndicatorCustomDrawEventHandler CustomDrawRowIndicator;
+        public event RowCellCustomDrawEventHandler CustomDrawCell;
+        public event DragObjectOverEventHandler DragObjectOver;
+        public event PopupMenuShowingEventHandler PopupMenuShowing;
+
+        public GridView() : this(null) { }
+        public GridView(GridControl grid) : base(grid) { }
+
+        protected override string ViewName => "GridView";
+        public GridOptionsDetail OptionsDetail { get; } = new GridOptionsDetail();
+        public GridViewAppearances Appearance2 { get; } = new GridViewAppearances();
+        public new GridViewAppearances Appearance => Appearance2;
+        public GridViewAppearances PaintAppearance => Appearance2;
+        public int IndicatorWidth { get; set; } = -1;
+        public DrawFocusRectStyle FocusRectStyle { get; set; }
+        public ScrollVisibility HorzScrollVisibility { get; set; }
+        public ScrollVisibility VertScrollVisibility { get; set; }
+        public int RowHeight { get; set; } = -1;
+        public string ViewCaption { get; set; }
+        public GridColumn GroupedColumns => null;
+        public int GroupCount => 0;
+
+        protected override object CreateViewInfo() { return new GridViewInfo(this); }
+
+        public GridHitInfo CalcHitInfo(Point pt)
+        {
+            var info = new GridHitInfo();
+            var grid = GridControl;
+            if (grid == null) return info;
+            var hit = grid.HitTest(pt.X, pt.Y);
+            info.RowHandle = hit.RowIndex >= 0 ? hit.RowIndex : GridControlConst.InvalidRowHandle;
+            info.Column = hit.ColumnIndex >= 0 && hit.ColumnIndex < grid.Columns.Count ? grid.Columns[hit.ColumnIndex].Tag as GridColumn : null;
+            info.HitTest = hit.Type == DataGridViewHitTestType.Cell ? GridHitTest.RowCell : hit.Type == DataGridViewHitTestType.ColumnHeader ? GridHitTest.Column : GridHitTest.None;
+            return info;
+        }
+        public GridHitInfo CalcHitInfo(int x, int y) { return CalcHitInfo(new Point(x, y)); }
+
+        protected virtual void RaiseDragObjectOver(DragObjectOverEventArgs e) { DragObjectOver?.Invoke(this, e); }
+
+        internal void ApplyRowCellStyle(DataGridViewCellFormattingEventArgs e)
+        {
+            if (RowCellStyle == null && RowStyle == null) return;
+            var col = GridControl.Columns[e.ColumnIndex].Tag as GridColumn;
+            var app = new AppearanceObject();
+            RowStyle?.Invoke(this, new RowStyleEventArgs(e.RowIndex, app));
+            RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(e.RowIndex, col, app));
+            if (!app.BackColor.IsEmpty) e.CellStyle.BackColor = app.BackColor;
+            if (!app.ForeColor.IsEmpty) e.CellStyle.ForeColor = app.ForeColor;
+            if (app.Options.UseFont) e.CellStyle.Font = app.Font;
+        }
+
+        public void ShowCustomization() { }
+        public void HideCustomization() { }
+        public void ShowFilterEditor(GridColumn column) { }
+        public void ShowFindPanel() { }
+        public void HideFindPanel() { }
+        public void ApplyFindFilter(string text) { FindFilterText = text; RefreshData(); }
+        public bool IsGroupRow(int rowHandle) { return false; }
+        public void ExpandMasterRow(int rowHandle) { }
+        public void CollapseMasterRow(int rowHandle) { }
+        public void FocusInvalidRow() { }
+    }
+
+    public class GridOptionsDetail : ColumnViewOptionsDetail { }
+
+    public class RowCellStyleEventArgs : EventArgs
+    {
+        public RowCellStyleEventArgs(int rowHandle, GridColumn column, AppearanceObject appearance) { RowHandle = rowHandle; Column = column; Appearance = appearance; }
+        public int RowHandle { get; }
+        public GridColumn Column { get; }
+        public AppearanceObject Appearance { get; }
+        public int CellValue => 0;
+    }
+    public delegate void RowCellStyleEventHandler(object sender, RowCellStyleEventArgs e);
+
+    public class RowStyleEventArgs : EventArgs
+    {
+        public RowStyleEventArgs(int rowHandle, AppearanceObject appearance) { RowHandle = rowHandle; Appearance = appearance; }
+        public int RowHandle { get; }
+        public AppearanceObject Appearance { get; }
+        public bool HighPriority { get; set; }
+    }
+    public delegate void RowStyleEventHandler(object sender, RowStyleEventArgs e);
+
+    public class RowIndicatorCustomDrawEventArgs : CustomDrawEventArgs
+    {
+        public RowIndicatorCustomDrawEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance) : base(cache, bounds, appearance) { }
+    }
+    public delegate void RowIndicatorCustomDrawEventHandler(object sender, RowIndicatorCustomDrawEventArgs e);
+
+    public class RowCellCustomDrawEventArgs : CustomDrawEventArgs
+    {
+        public RowCellCustomDrawEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance, int rowHandle, GridColumn column) : base(cache, bounds, appearance) { RowHandle = rowHandle; Column = column; }
+        public int RowHandle { get; }
+        public GridColumn Column { get; }
+        public string DisplayText { get; set; }
+    }
+    public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
+
+    public class DragObjectDropInfo
+    {
+        public int Index { get; set; }
+        public bool Valid { get; set; } = true;
+    }
+
+    public class DragObjectOverEventArgs : EventArgs
+    {
+        public DragObjectOverEventArgs(object dragObject, DragObjectDropInfo dropInfo) { DragObject = dragObject; DropInfo = dropInfo; }
+        public object DragObject { get; }
+        public DragObjectDropInfo DropInfo { get; }
+    }
+    public delegate void DragObjectOverEventHandler(object sender, DragObjectOverEventArgs e);
+
+    public class PopupMenuShowingEventArgs : EventArgs
+    {
+        public bool Allow { get; set; } = true;
+        public GridHitInfo HitInfo { get; set; }
+    }
+    public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
+}
+
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
+{
+    public enum GridHitTest { None, RowCell, Row, Column, ColumnEdge, RowIndicator, Footer, GroupPanel, EmptyRow }
+
+    public class GridHitInfo
+    {
+        public int RowHandle { get; set; } = GridControlConst.InvalidRowHandle;
+        public GridColumn Column { get; set; }
+        public GridHitTest HitTest { get; set; }
+        public bool InRow => RowHandle >= 0;
+        public bool InRowCell => HitTest == GridHitTest.RowCell;
+        public bool InColumn => HitTest == GridHitTest.Column;
+        public bool InColumnPanel => HitTest == GridHitTest.Column;
+        public bool InDataRow => RowHandle >= 0;
+        public bool IsValid => true;
+    }
+
+    public class GridElementsPainter
+    {
+        public ObjectPainterEx FooterCell { get; } = new ObjectPainterEx();
+    }
+
+    public class GridPainter
+    {
+        public GridElementsPainter ElementsPainter { get; } = new GridElementsPainter();
+    }
+
+    public class GridViewInfo : Views.Base.ViewInfo.BaseViewInfo
+    {
+        public GridViewInfo(GridView view) { View = view; }
+        public GridView View { get; }
+        public GridPainter Painter { get; } = new GridPainter();
+        protected bool IsPrinting => false;
+    }
+
+    public class FooterCellInfoArgs : ObjectInfoArgs
+    {
+        public FooterCellInfoArgs(GraphicsCache cache) { Cache = cache; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public string DisplayText { get; set; }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Base.ViewInfo
+{
+    public class BaseViewInfo { }
+}
+
+namespace DevExpress.XtraGrid.Views.BandedGrid
+{
+    public class GridBand
+    {
+        public string Caption { get; set; }
+        public bool Visible { get; set; } = true;
+        public int Width { get; set; }
+        public string Name { get; set; }
+        public List<GridBand> Children { get; } = new List<GridBand>();
+        public List<BandedGridColumn> Columns { get; } = new List<BandedGridColumn>();
+    }
+
+    public class GridBandCollection : Collection<GridBand>
+    {
+        public void AddRange(GridBand[] bands) { foreach (var b in bands) Add(b); }
+    }
+
+    public class BandedGridColumn : GridColumn { }
+
+    public class BandedGridView : GridView
+    {
+        public BandedGridView() : this(null) { }
+        public BandedGridView(GridControl grid) : base(grid) { }
+        protected override string ViewName => "BandedGridView";
+        public GridBandCollection Bands { get; } = new GridBandCollection();
+    }
+}
+
+namespace DevExpress.XtraGrid.Localization
+{
+    public enum GridStringId { FindControlFindButton, FindControlClearButton, FindNullPrompt }
+
+    public class GridLocalizer
+    {
+        public static GridLocalizer Active { get; set; } = new GridLocalizer();
+        public virtual string GetLocalizedString(GridStringId id)
+        {
+            switch (id)
+            {
+                case GridStringId.FindControlFindButton: return "Find";
+                case GridStringId.FindControlClearButton: return "Clear";
+                default: return "Enter text to search...";
+            }
+        }
+    }
+}
+
+namespace DevExpress.XtraGrid.Controls
+{
+    using DevExpress.XtraEditors;
+    using DevExpress.XtraLayout;
+
+    // The grid's find panel: a text box whose text filters the view, with find, clear and close buttons.
+    public class FindControl : XtraUserControl
+    {
+        protected LayoutControlGroup lcGroupMain;
+        protected LayoutControlItem lciCloseButton, lciFindButton, lciClearButton, lciFindEdit;
+        private readonly GridView _view;
+
+        public FindControl(GridView view, object findPanelProperties)
+        {
+            _view = view;
+            lcGroupMain = new LayoutControlGroup();
+            FindEdit = new TextEdit { Dock = DockStyle.Fill };
+            FindButton = new SimpleButton { Text = "Find", Dock = DockStyle.Right, Width = 60 };
+            ClearButton = new SimpleButton { Text = "Clear", Dock = DockStyle.Right, Width = 60 };
+            CloseButton = new SimpleButton { Text = "x", Dock = DockStyle.Left, Width = 24 };
+            lciCloseButton = new LayoutControlItem { Control = CloseButton };
+            lciFindButton = new LayoutControlItem { Control = FindButton };
+            lciClearButton = new LayoutControlItem { Control = ClearButton };
+            lciFindEdit = new LayoutControlItem { Control = FindEdit };
+            Controls.Add(FindEdit);
+            Controls.Add(FindButton);
+            Controls.Add(ClearButton);
+            Controls.Add(CloseButton);
+            Height = 30;
+            FindButton.Click += (s, e) => ApplyFind();
+            ClearButton.Click += (s, e) => { FindEdit.EditValue = null; ApplyFind(); };
+            CloseButton.Click += (s, e) => { Visible = false; };
+            FindEdit.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) ApplyFind(); };
+        }
+
+        public GridView View => _view;
+        public TextEdit FindEdit { get; }
+        public SimpleButton FindButton { get; }
+        public SimpleButton ClearButton { get; }
+        public SimpleButton CloseButton { get; }
+        public LayoutControlGroup LayoutControlGroup => lcGroupMain;
+        public new System.Windows.Forms.BorderStyle BorderStyle { get; set; }
+        public void ApplyFind() { _view?.ApplyFindFilter(FindEdit.Text); }
+        public void FocusFindEdit() { FindEdit.Focus(); }
+    }
+}
