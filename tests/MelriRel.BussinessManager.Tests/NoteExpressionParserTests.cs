@@ -7,16 +7,6 @@ namespace MelriRel.BussinessManager.Tests
 {
     public class NoteExpressionParserTests
     {
-        private class SyntaxErrors : BaseErrorListener
-        {
-            public readonly List<string> Messages = new List<string>();
-
-            public override void SyntaxError(IRecognizer recognizer, IToken offendingSymbol, int line, int charPositionInLine, string msg, RecognitionException e)
-            {
-                Messages.Add(msg);
-            }
-        }
-
         private class VisitedRules : NoteExpressionParserBaseVisitor<object>
         {
             public readonly List<string> Names = new List<string>();
@@ -32,14 +22,14 @@ namespace MelriRel.BussinessManager.Tests
             public override object VisitGetFieldValue(NoteExpressionParser.GetFieldValueContext context) { Names.Add(context.GET_FIELD_VALUE().GetText()); return null; }
         }
 
-        private static NoteExpressionParser.ProgramContext Parse(string template, out NoteExpressionParser parser, out NoteExpressionLexerErrorListener lexerErrors, out SyntaxErrors parserErrors)
+        private static NoteExpressionParser.ProgramContext Parse(string template, out NoteExpressionParser parser, out NoteExpressionLexerErrorListener lexerErrors, out NoteExpressionParserErrorListener parserErrors)
         {
             var lexer = new NoteExpressionLexer(new AntlrInputStream(template));
             lexerErrors = new NoteExpressionLexerErrorListener();
             lexer.RemoveErrorListeners();
             lexer.AddErrorListener(lexerErrors);
             parser = new NoteExpressionParser(new CommonTokenStream(lexer));
-            parserErrors = new SyntaxErrors();
+            parserErrors = new NoteExpressionParserErrorListener();
             parser.RemoveErrorListeners();
             parser.AddErrorListener(parserErrors);
             return parser.program();
@@ -58,7 +48,7 @@ namespace MelriRel.BussinessManager.Tests
             var tree = Parse(template, out var parser, out var lexerErrors, out var parserErrors);
 
             Assert.Empty(lexerErrors.Errors);
-            Assert.Empty(parserErrors.Messages);
+            Assert.Empty(parserErrors.Errors);
             Assert.Equal(
                 "(program (statements" +
                 " (assignOrGetFieldValue (getFieldValue {Age}))" +
@@ -86,7 +76,7 @@ namespace MelriRel.BussinessManager.Tests
         {
             Parse(template, out _, out _, out var parserErrors);
 
-            Assert.NotEmpty(parserErrors.Messages);
+            Assert.NotEmpty(parserErrors.Errors);
         }
     }
 }
