@@ -83,6 +83,8 @@ namespace DevExpress.Utils
             cache.Graphics.DrawString(text, Font, foreBrush, bounds, format);
         }
 
+        public void AssignInternal(AppearanceObject source) { Assign(source); }
+
         public virtual void Assign(AppearanceObject source)
         {
             if (source == null) return;

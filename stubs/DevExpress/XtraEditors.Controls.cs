@@ -19,7 +19,7 @@ namespace DevExpress.XtraEditors.Controls
     public enum PopupCloseMode { Normal, Cancel, Immediate, ButtonClick, CloseUpKey }
     public enum HorzAlignmentEx { Default }
 
-    public class EditorButton
+    public partial class EditorButton
     {
         private bool _visible = true, _enabled = true;
         public EditorButton() : this(ButtonPredefines.Ellipsis) { }
@@ -71,8 +71,9 @@ namespace DevExpress.XtraEditors.Controls
 
     public class EditorButtonImageOptions { public Image Image { get; set; } public ImageLocation Location { get; set; } }
 
-    public class EditorButtonCollection : CollectionBase
+    public class EditorButtonCollection : CollectionBase, IEnumerable<EditorButton>
     {
+        IEnumerator<EditorButton> IEnumerable<EditorButton>.GetEnumerator() { return List.Cast<EditorButton>().GetEnumerator(); }
         public event CollectionChangeEventHandler CollectionChanged;
         public EditorButton this[int index] => (EditorButton)List[index];
         public int Add(EditorButton button) { return List.Add(button); }

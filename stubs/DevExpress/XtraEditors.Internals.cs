@@ -26,6 +26,7 @@ namespace DevExpress.XtraEditors.ViewInfo
         public Rectangle ContentRect { get; set; }
         public Rectangle ClientRect { get; set; }
         public bool IsReady { get; set; }
+        public TextOptions DefaultTextOptions { get; } = new TextOptions();
         public virtual void CalcViewInfo(Graphics g) { IsReady = true; }
         public virtual void Reset() { IsReady = false; }
         protected virtual void Assign(BaseControlViewInfo info) { Bounds = info.Bounds; ContentRect = info.ContentRect; ClientRect = info.ClientRect; }
@@ -52,7 +53,6 @@ namespace DevExpress.XtraEditors.ViewInfo
         public RepositoryItem Item { get; }
         public BaseEdit OwnerEdit => Item?.OwnerEdit;
         public AppearanceObject PaintAppearance { get; } = new AppearanceObject();
-        public TextOptions DefaultTextOptions { get; } = new TextOptions();
         public FormatInfo Format { get; set; }
         public bool RefreshDisplayText { get; set; }
         public string DisplayText => fDisplayText;
@@ -115,6 +115,7 @@ namespace DevExpress.XtraEditors.Drawing
     public class ButtonEditPainter : TextEditPainter { }
     public class CheckEditPainter : BaseEditPainter { }
     public class MemoEditPainter : TextEditPainter { }
+    public class HyperLinkEditPainter : ButtonEditPainter { }
 
     public class EditorButtonObjectInfoArgs : ObjectInfoArgs
     {

@@ -61,8 +61,12 @@ namespace DevExpress.XtraEditors.Repository
             return (format ?? DisplayFormat).GetDisplayText(editValue);
         }
 
+        private bool _initialized;
+        protected bool IsFirstInit => !_initialized;
+        protected bool IsDesignMode => DesignMode;
+
         public virtual void BeginInit() { _updateCount++; }
-        public virtual void EndInit() { EndUpdate(); }
+        public virtual void EndInit() { _initialized = true; EndUpdate(); }
 
         // The view info and painter registered for this item's editor name.
         public virtual ViewInfo.BaseEditViewInfo CreateViewInfo()
@@ -191,7 +195,6 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName => "ButtonEdit";
         protected override BaseEdit DefaultEditor() { return new ButtonEdit(); }
         public EditorButtonCollection Buttons { get; }
-        public bool ShowDropDown { get; set; } = true;
         public bool ButtonsStyle { get; set; }
 
         public virtual void CreateDefaultButton() { Buttons.Add(new EditorButton()); }
@@ -221,7 +224,7 @@ namespace DevExpress.XtraEditors.Repository
         public bool ShowPopupCloseButton { get; set; } = true;
         public bool CloseOnOuterMouseClick { get; set; } = true;
         public PopupFilterMode PopupFilterMode { get; set; }
-        public ShowDropDown ShowDropDownMode { get; set; }
+        public ShowDropDown ShowDropDown { get; set; }
         public bool ImmediatePopup { get; set; }
         public bool CloseUpKey { get; set; }
     }
@@ -363,6 +366,17 @@ namespace DevExpress.XtraEditors.Repository
             set { _view = value; }
         }
         protected virtual XtraGrid.Views.Base.ColumnView CreateViewInstance() { return new XtraGrid.Views.Grid.GridView(); }
+
+        // Makes the popup view's columns from the properties of the data source's rows.
+        public void PopulateViewColumns()
+        {
+            View.Columns.Clear();
+            var type = Data.DataHelper.GetElementType(DataSource);
+            var first = GetRows().FirstOrDefault();
+            var props = type != null && type != typeof(object) ? TypeDescriptor.GetProperties(type) : first != null ? TypeDescriptor.GetProperties(first) : PropertyDescriptorCollection.Empty;
+            foreach (PropertyDescriptor p in props)
+                if (p.IsBrowsable) View.Columns.AddVisible(p.Name);
+        }
         public bool ShowAddNewButton { get; set; }
         public bool AutoComplete { get; set; }
         public DefaultBoolean PopupFilterModeEnabled { get; set; }
@@ -510,7 +524,7 @@ namespace DevExpress.XtraEditors.Repository
     }
 
     public class RepositoryItemPictureEdit : RepositoryItem { }
-    public class RepositoryItemProgressBar : RepositoryItem { }
+    public partial class RepositoryItemProgressBar : RepositoryItem { }
     public class RepositoryItemImageEdit : RepositoryItem { }
     public class RepositoryItemColorEdit : RepositoryItemPopupBase { }
     public class RepositoryItemRadioGroup : RepositoryItem { public RadioGroupItemCollection Items { get; } = new RadioGroupItemCollection(); }

@@ -23,11 +23,13 @@ namespace DevExpress.XtraEditors
     public enum ImageLocation { Default, TopCenter, TopLeft, TopRight, MiddleCenter, MiddleLeft, MiddleRight, BottomCenter, BottomLeft, BottomRight }
     public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
 
+    public enum SettingsCompatibilityMode { Latest, v18_2, v19_1, v19_2, v20_1, v20_2 }
+
     public static class WindowsFormsSettings
     {
+        public static SettingsCompatibilityMode DefaultSettingsCompatibilityMode { get; set; }
         public static bool AllowDpiScale { get; set; }
         public static DefaultBoolean AllowAutoFilterConditionChange { get; set; }
-        public static void DefaultSettingsCompatibilityMode(object mode) { }
         public static void EnableFormSkins() { }
         public static void SetDPIAware() { }
     }
@@ -53,7 +55,7 @@ namespace DevExpress.XtraEditors
     [DefaultBindingProperty("EditValue")]
     public class BaseEdit : BaseControl, ISupportInitialize
     {
-        private RepositoryItem _properties;
+        protected RepositoryItem fProperties;
         private object _editValue;
         private Control _inner;
         private int _lockUpdate;
@@ -71,6 +73,7 @@ namespace DevExpress.XtraEditors
         public BaseEdit()
         {
             SetStyle(ControlStyles.Selectable, true);
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             _inner = CreateInnerEditor();
             if (_inner != null)
             {
@@ -102,12 +105,12 @@ namespace DevExpress.XtraEditors
         {
             get
             {
-                if (_properties == null)
+                if (fProperties == null)
                 {
-                    _properties = CreateRepositoryItem();
-                    _properties.SetOwnerEdit(this);
+                    fProperties = CreateRepositoryItem();
+                    fProperties.SetOwnerEdit(this);
                 }
-                return _properties;
+                return fProperties;
             }
         }
 
@@ -422,8 +425,10 @@ namespace DevExpress.XtraEditors
             foreach (EditorButton b in Properties.Buttons)
             {
                 if (!b.Visible) continue;
+                // A combo box shows its own drop-down arrow.
+                if (Editor is ComboBox && (b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown)) continue;
                 var eb = b;
-                var btn = new Button { Width = b.Width > 0 ? b.Width : 20, Dock = DockStyle.None, Height = Math.Max(18, Height - 2), Margin = Padding.Empty, TabStop = false, Enabled = b.Enabled, Text = b.GetDisplayCaption(), Image = b.Image, FlatStyle = FlatStyle.Flat };
+                var btn = new Button { Width = b.Width > 0 ? b.Width : 20, Dock = DockStyle.None, Height = Math.Max(18, Height - 2), Margin = Padding.Empty, TabStop = false, Enabled = b.Enabled, Text = b.GetDisplayCaption(), Image = b.Image, FlatStyle = FlatStyle.Flat, Padding = Padding.Empty, Font = new Font(Font.FontFamily, 7f) };
                 btn.Click += (s, e) => PerformClick(eb);
                 _buttonPanel.Controls.Add(btn);
             }
@@ -974,7 +979,7 @@ namespace DevExpress.XtraEditors
         protected override void UpdateEditorFromValue() { if (Editor is TrackBar t) t.Value = Math.Max(t.Minimum, Math.Min(t.Maximum, Value)); }
     }
 
-    public class ProgressBarControl : BaseEdit
+    public partial class ProgressBarControl : BaseEdit
     {
         protected override Control CreateInnerEditor() { return new ProgressBar(); }
         public int Position { get { return Convert.ToInt32(EditValue ?? 0); } set { EditValue = value; } }
@@ -1026,6 +1031,7 @@ namespace DevExpress.XtraEditors
     public class DropDownButton : SimpleButton
     {
         public object DropDownControl { get; set; }
+        public object MenuManager { get; set; }
         public bool ShowArrowButton { get; set; } = true;
         public bool ActAsDropDown { get; set; }
         public event EventHandler ArrowButtonClick;
@@ -1183,6 +1189,7 @@ namespace DevExpress.XtraEditors
 
         public new event Controls.ItemCheckEventHandler ItemCheckChanged;
         public new CheckedListBoxItemCollection Items => _items;
+        public int ItemCount => _items.Count;
         public CheckedListBoxItemCollection ItemsEx => _items;
         public new object DataSource { get; set; }
         public string DisplayMember2 { get; set; }
@@ -1224,6 +1231,8 @@ namespace DevExpress.XtraEditors
         public event EventHandler FilterChanged;
         public event EventHandler FilterTextChanged;
 
+        public event EventHandler FilterStringChanged;
+
         public FilterControl()
         {
             Controls.Add(_text);
@@ -1244,7 +1253,7 @@ namespace DevExpress.XtraEditors
         public string FilterString
         {
             get { return _text.Text; }
-            set { _text.Text = value ?? string.Empty; FilterChanged?.Invoke(this, EventArgs.Empty); }
+            set { _text.Text = value ?? string.Empty; FilterChanged?.Invoke(this, EventArgs.Empty); FilterStringChanged?.Invoke(this, EventArgs.Empty); }
         }
 
         private XtraGrid.Views.Base.ColumnView SourceView

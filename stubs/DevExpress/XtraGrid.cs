@@ -29,7 +29,7 @@ namespace DevExpress.XtraGrid
 
     public class GridControl : DataGridView
     {
-        private BaseView _mainView;
+        private BaseView _mainView, _defaultView;
         private object _dataSource;
         private bool _syncing;
 
@@ -44,7 +44,7 @@ namespace DevExpress.XtraGrid
             BackgroundColor = SystemColors.Window;
             AvailableViews = new InfoCollection();
             RegisterAvailableViewsCore(AvailableViews);
-            MainView = CreateDefaultView();
+            MainView = _defaultView = CreateDefaultView();
             CellValueNeeded += (s, e) => { var c = GridColumnAt(e.ColumnIndex); if (c != null && MainView is ColumnView v) e.Value = v.GetRowCellDisplayValue(e.RowIndex, c); };
             CellValuePushed += (s, e) => { var c = GridColumnAt(e.ColumnIndex); if (c != null && MainView is ColumnView v) v.SetRowCellValue(e.RowIndex, c, e.Value); };
             CurrentCellChanged += (s, e) => { if (!_syncing && CurrentCell != null && MainView is ColumnView v) v.SetFocusedRowFromGrid(CurrentCell.RowIndex); };
@@ -77,6 +77,8 @@ namespace DevExpress.XtraGrid
             get { return _mainView; }
             set
             {
+                // A view set in place of the one the grid made for itself replaces it.
+                if (_mainView != null && _mainView == _defaultView && value != _defaultView) ViewCollection.Remove(_defaultView);
                 _mainView = value;
                 if (value != null)
                 {
@@ -107,8 +109,7 @@ namespace DevExpress.XtraGrid
 
         internal IEnumerable<object> GetSourceRows()
         {
-            object src = _dataSource;
-            if (src is IListSource ls) src = ls.GetList();
+            object src = _dataSource == null ? null : ListBindingHelper.GetList(_dataSource, DataMember);
             if (src is IEnumerable e && !(src is string)) return e.Cast<object>();
             return Enumerable.Empty<object>();
         }
@@ -143,8 +144,8 @@ namespace DevExpress.XtraGrid
                         Columns.Add(col);
                     }
                 }
-                RowCount = 0;
-                RowCount = view.RowCount;
+                if (Rows.Count > 0) Rows.Clear();
+                if (Columns.Count > 0 && view.RowCount > 0) RowCount = view.RowCount;
                 ReadOnly = !(view is GridView gv) || !gv.OptionsBehavior.Editable || gv.OptionsBehavior.ReadOnly;
                 MultiSelect = view is GridView g2 && g2.OptionsSelection.MultiSelect;
                 if (view.FocusedRowHandle >= 0 && view.FocusedRowHandle < RowCount && Columns.Count > 0)
@@ -408,10 +409,12 @@ namespace DevExpress.XtraGrid.Columns
 namespace DevExpress.XtraGrid.Views.Base
 {
     public enum ScrollVisibility { Auto, Always, Never }
+    public enum ShowFilterPanelMode { Default, ShowAlways, Never }
 
     public abstract class BaseView : Component, ISupportInitialize
     {
-        public GridControl GridControl { get; private set; }
+        public GridControl GridControl { get { return _grid; } set { SetGridControl(value); } }
+        private GridControl _grid;
         public string Name { get; set; } = string.Empty;
         public object Tag { get; set; }
         public UserLookAndFeel LookAndFeel => GridControl?.LookAndFeel ?? UserLookAndFeel.Default;
@@ -435,8 +438,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal virtual void SetGridControl(GridControl grid)
         {
-            if (GridControl == grid) return;
-            GridControl = grid;
+            if (_grid == grid) return;
+            _grid = grid;
             if (grid == null) return;
             grid.MouseDown += (s, e) => { if (grid.MainView == this) MouseDown?.Invoke(this, e); };
             grid.MouseUp += (s, e) => { if (grid.MainView == this) MouseUp?.Invoke(this, e); };
@@ -547,7 +550,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public DefaultBoolean ShowVerticalLines { get; set; }
         public bool AllowCellMerge { get; set; }
         public Views.Grid.NewItemRowPosition NewItemRowPosition { get; set; }
-        public Views.Grid.ShowFilterPanelMode ShowFilterPanelMode { get; set; }
+        public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
         public bool ShowGroupedColumns { get; set; }
         public bool ShowViewCaption { get; set; }
         public bool ShowButtonMode2 { get; set; }
@@ -1274,7 +1277,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public enum NewItemRowPosition { None, Top, Bottom }
     public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
-    public enum ShowFilterPanelMode { Default, ShowAlways, Never }
 
     public class GridOptionsView : ColumnViewOptionsView { }
     public class GridOptionsBehavior : ColumnViewOptionsBehavior { }

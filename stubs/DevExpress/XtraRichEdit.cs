@@ -636,6 +636,7 @@ namespace DevExpress.XtraRichEdit
         public void CreateNewDocument() { Document.Text = string.Empty; }
         public void LoadDocument(string fileName) { var s = new RichEditDocumentServer(); s.LoadDocument(fileName); RtfText = s.RtfText; DocumentLoaded?.Invoke(this, EventArgs.Empty); }
         public void SaveDocument(string fileName, DocumentFormat format) { var s = new RichEditDocumentServer { RtfText = RtfText }; s.SaveDocument(fileName, format); }
+        public void ExportToPdf(string fileName) { throw new NotSupportedException("PDF export is not available in the DevExpress stand-in."); }
         protected void RaiseStartHeaderFooterEditing() { StartHeaderFooterEditing?.Invoke(this, new HeaderFooterEditingEventArgs()); }
         protected void RaiseFinishHeaderFooterEditing() { FinishHeaderFooterEditing?.Invoke(this, new HeaderFooterEditingEventArgs()); }
     }

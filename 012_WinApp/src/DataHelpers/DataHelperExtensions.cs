@@ -20,6 +20,8 @@ namespace WinApp.DataHelpers
 
         public static int GetInt(this object obj) => NumericHelper.GetInt(obj);
 
+        public static bool GetBool(this object obj) => BoolHelper.GetBool(obj);
+
         public static long GetLong(this object obj) => NumericHelper.GetLong(obj);
 
         public static decimal GetDecimal(this object obj) => NumericHelper.GetDecimal(obj);

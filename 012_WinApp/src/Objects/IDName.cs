@@ -67,6 +67,9 @@ namespace WinApp.Objects
       : this(entity.ID, entity.Name, entity.Code)
     {
     }
+
+    // The row the entity was picked from, when the picker passes it on.
+    public object Data { get; set; }
   }
 
   public class NameCode

@@ -39,7 +39,7 @@ namespace WinApp.UICommon
     public static class ExceptionHelper
     {
         // Records an exception that the caller has caught and handled.
-        public static void HandleCatched(Exception ex)
+        public static void HandleCatched(this Exception ex)
         {
             if (ex != null)
                 Trace.TraceError(ex.ToString());

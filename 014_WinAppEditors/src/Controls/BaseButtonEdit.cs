@@ -1,5 +1,4 @@
 using WinApp.Editors.DXUtil;
-using WinApp.Utilz.ReflectionToManager;
 
 namespace WinApp.Editors.Controls
 {
@@ -13,6 +12,7 @@ namespace WinApp.Editors.Controls
     using DevExpress.XtraEditors.Repository;
     using WinApp.DataAccess;
     using WinApp.DataAccess.Interfaces;
+    using WinApp.DataAccess.Tooler;
     using WinApp.DataHelpers;
     using WinApp.Editors.Forms;
     using WinApp.Exceptions;

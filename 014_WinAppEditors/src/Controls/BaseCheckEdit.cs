@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using DevExpress.XtraEditors;
-using WinApp.Utilz.ReflectionToManager;
 
 namespace WinApp.Editors.Controls
 {

@@ -3,7 +3,6 @@ using WinApp.Editors.DXUtil.Extensions;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
-using WinApp.Objects.DataEntities;
 using System.ComponentModel;
 
 namespace WinApp.Editors.Controls

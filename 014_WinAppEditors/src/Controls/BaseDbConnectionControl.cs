@@ -55,7 +55,7 @@ namespace WinApp.Editors.Controls
                 {
                     var va = new ValidateDatabaseArgs(type);
                     ValidateDatabaseWhenTesting(this, va);
-                    if(va.Result == ValidateDatabaseResultType.NotAValidDatabase)
+                    if(va.Result == ValidateDatabaseResultType.Invalid)
                     {
                         Messager.ShowOk(this.FindForm(),
                             StringResources.THE_DATABASE_IS_NOT_A_VALID_DATABASE,

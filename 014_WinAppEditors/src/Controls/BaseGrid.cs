@@ -9,7 +9,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using WinApp.Exceptions;
 using WinApp.Resources;
 using WinApp.UICommon;
-using WinApp.Utilz.ReflectionToManager;
 
 namespace WinApp.Editors.Controls
 {

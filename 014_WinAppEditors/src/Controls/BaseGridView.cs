@@ -18,7 +18,6 @@ using WinApp.DataHelpers;
 using WinApp.Editors.DXUtil.Extensions;
 using DevExpress.XtraGrid;
 using WinApp.UICommon;
-using WinApp.DXUtil.Common;
 using WinApp.Objects;
 
 namespace WinApp.Editors.Controls

@@ -1,4 +1,3 @@
-using WinApp.Editors.Common;
 using WinApp.Editors.DXUtil.Extensions;
 using WinApp.Objects;
 using DevExpress.Utils;

@@ -5,7 +5,6 @@ using DevExpress.XtraEditors.Repository;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using WinApp.DXUtil.Common;
 using WinApp.Editors.DXUtil.Extensions;
 using WinApp.Objects;
 

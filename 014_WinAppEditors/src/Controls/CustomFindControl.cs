@@ -17,7 +17,7 @@ using DevExpress.XtraEditors;
 namespace WinApp.Editors.Controls
 {
     [ToolboxItem(true)]
-    public class CustomFindControl : FindControl
+    public class CustomFindControl : DevExpress.XtraGrid.Controls.FindControl
     {
         public CustomFindControl(GridView view, object findPanelProperties)
             : base(view, findPanelProperties)

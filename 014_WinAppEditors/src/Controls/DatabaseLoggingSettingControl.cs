@@ -11,7 +11,7 @@ using WinApp.DataHelpers;
 using WinApp.Enums;
 using WinApp.Editors.Controls;
 
-namespace WinApp.Editors.Controls
+namespace WinApp.Editors.Forms
 {
     /// <summary>
     /// Edits the connection string used by the database trace listener in the logging

@@ -20,6 +20,8 @@ namespace WinApp.Editors.Controls
         public EmailTextEdit() : base()
         {
         }
+
+        public override string EditorTypeName => EmailRepositoryItemTextEdit.EditorName;
     }
 
     [DevExpress.XtraEditors.Registrator.UserRepositoryItem("Register")]

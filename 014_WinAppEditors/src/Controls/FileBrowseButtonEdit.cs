@@ -34,7 +34,7 @@ namespace WinApp.Editors.Controls
         /// <summary>
         ///  A value indicating whether the control is currently in design mode.
         /// </summary>
-        public bool DesignMode { get { return WinApp.UICommon.DesignHelper.IsDesignMode(); } }
+        public bool DesignMode { get { return DesignHelper.IsDesignMode(); } }
 
         static FileBrowseButtonEdit()
         {

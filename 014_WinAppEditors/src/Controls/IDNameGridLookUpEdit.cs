@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WinApp.DataHelpers;
-using WinApp.Editors.Utils;
 using WinApp.Objects;
 using WinApp.Editors.DXUtil.Extensions;
 using DevExpress.XtraPrinting;

@@ -1,6 +1,5 @@
 using System;
 using DevExpress.XtraEditors.Repository;
-using WinApp.Utilities;
 using WinApp.Enums;
 
 namespace WinApp.Editors.Controls

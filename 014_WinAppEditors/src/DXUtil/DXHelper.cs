@@ -385,7 +385,6 @@ namespace WinApp.Editors.DXUtil {
                 PdfCopy pdf = new PdfCopy(doc, stream);
                 PdfReader reader = null;
                 try {
-                    PdfReader.unethicalreading = true;
                     doc.Open();
 
                     foreach (string file in fileNames) {

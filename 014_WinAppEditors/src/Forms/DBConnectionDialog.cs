@@ -7,8 +7,6 @@ using DevExpress.Xpo.DB;
 using DevExpress.Xpo;
 using WinApp.DataAccess.Connection;
 using WinApp.Editors.Panels;
-using WinApp.Utilities;
-using WinApp.DataAccess.ConnectionProviders;
 using WinApp.Enums;
 
 namespace WinApp.Editors.Forms

@@ -4,9 +4,7 @@ using System.ComponentModel;
 using WinApp.Editors.Panels;
 using DevExpress.XtraEditors;
 using WinApp.UICommon;
-using WinApp.DataHelpers.Exceptions;
 using System.Collections.Generic;
-using WinApp.Utilities;
 
 namespace WinApp.Editors.Forms
 {

@@ -36,7 +36,7 @@ namespace WinApp.Editors.Forms
         }
         private void pnlOkCancel_ApplyNewClick(object sender, EventArgs e)
         {
-            // Only a Success result runs the Apply New hook. NoChanged or a failed save leaves the
+            // Only a Success result runs the Apply New hook. NoAction or a failed save leaves the
             // form unchanged.
             if (this.Save(null) == OperationResult.Success)
             {
@@ -58,9 +58,9 @@ namespace WinApp.Editors.Forms
         protected virtual void HandleOkClick()
         {
             OperationResult result = Save(null);
-            // NoChanged also closes with OK, so OK on an unedited form is not blocked. Any other
+            // NoAction also closes with OK, so OK on an unedited form is not blocked. Any other
             // result keeps the dialog open.
-            if (OperationResult.Success == result || OperationResult.NoChanged == result)
+            if (OperationResult.Success == result || OperationResult.NoAction == result)
             {
                 DialogResult = DialogResult.OK;
                 Close();
@@ -133,7 +133,7 @@ namespace WinApp.Editors.Forms
 
         #endregion
         #region Windows Form Designer Generated Code
-        private WinApp.Editors.Panels.OKCancelPanel pnlOkCancel;
+        protected WinApp.Editors.Panels.OKCancelPanel pnlOkCancel;
 
         /// <summary>
 		/// Required method for Designer support - do not modify

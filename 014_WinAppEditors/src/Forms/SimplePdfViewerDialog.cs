@@ -2,8 +2,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WinApp.Editors.Panels;
-using WinApp.Common.Model;
-using WinApp.DataAccess.Entity;
 
 namespace WinApp.Editors.Forms
 {

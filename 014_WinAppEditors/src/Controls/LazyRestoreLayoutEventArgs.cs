@@ -1,0 +1,8 @@
+using System;
+
+namespace WinApp.Editors.Controls
+{
+    public class LazyRestoreLayoutEventArgs : EventArgs
+    {
+    }
+}

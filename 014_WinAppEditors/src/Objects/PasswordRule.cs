@@ -1,0 +1,7 @@
+namespace WinApp.Objects
+{
+    // The password rule a change-password form enforces.
+    public class PasswordRule
+    {
+    }
+}

@@ -1,0 +1,20 @@
+// Stands in for DevExpress (DevExpress.XtraScheduler settings): plain WinForms, no painting.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.LookAndFeel;
+using DevExpress.Utils;
+
+namespace DevExpress.XtraScheduler
+{
+    public static class SchedulerCompatibility
+    {
+        public static bool Base64XmlObjectSerialization { get; set; } = true;
+    }
+}
