@@ -1,4 +1,5 @@
 using DevExpress.XtraEditors;
+using System;
 using System.Windows.Forms;
 using WinApp.Editors;
 using WinApp.Editors.Controls;
@@ -81,6 +82,10 @@ namespace WinApp.UpdateUtil
                 return false;
             }
             return base.DoValidation(out errorText);
+        }
+        private void btnValidate_Click(object sender, EventArgs e)
+        {
+            ucUpdateSetting.TryConnect(ppValidate, ucProxy.ProxyData, DoValidation, FTPConnectionTestingType.AutoUpdate, null, _dbVersionType);
         }
         #endregion
     }

@@ -1,5 +1,3 @@
-using AlexPilotti.FTPS.Common;
-
 using DevExpress.LookAndFeel;
 using DevExpress.Skins;
 using DevExpress.UserSkins;
@@ -15,8 +13,8 @@ using WinApp.UICommon;
 using WinApp.UICommon.DevexpressUtil;
 using WinApp.UpdateUtil.Controls;
 using WinApp.UpdateUtil.DownloadUpload;
+using WinApp.UpdateUtil.Enums;
 using WinApp.UpdateUtil.Properties;
-using WinApp.UpdateUtil.WebAccess;
 
 using System;
 using System.Collections.ObjectModel;
@@ -24,8 +22,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-
-using F = WinApp.UICommon.WinFormValidationHelper;
 
 namespace WinApp.UpdateUtil
 {
@@ -130,7 +126,7 @@ namespace WinApp.UpdateUtil
                 try
                 {
 
-                    if (L.Get<IUpdateSettingHelper>().GetUpdateSetting(false).UpdateMethod == UpdateMethod.None)
+                    if (L.Get<IUpdateSettingHelper>().GetUpdateSetting(false).UpdateMethod == UpdateMethod.Unknown)
                     {
                         ucUpdateResult.ShowMessage(StringResources.THE_SETTING_FOR_UPDATE_IS_BLANK, false, wizardControl, null);
                     }

@@ -1,6 +1,7 @@
 using AlexPilotti.FTPS.Client.Proxy;
 using System;
 using System.IO;
+using WinApp.DataHelpers;
 using WinApp.UpdateUtil.DownloadUpload;
 using WinApp.UpdateUtil.DownloadUpload.Protocol;
 

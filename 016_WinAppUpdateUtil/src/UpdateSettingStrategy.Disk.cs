@@ -1,5 +1,6 @@
 using System.IO;
 using System.Xml;
+using WinApp.DataHelpers;
 
 namespace WinApp.UpdateUtil
 {
@@ -74,6 +75,11 @@ namespace WinApp.UpdateUtil
                 }
                 // 4. 若未加密则加密并重新调用自身函数
                 EncryptXml(doc);
+                if (!HasEncrypted(doc))
+                {
+                    ParserDocument(doc, setting);
+                    return setting;
+                }
                 doc.Save(filePath);
                 return GetInstance();
             }

@@ -1,114 +1,12 @@
-// Stands in for DevExpress (DevExpress.XtraWizard view info, painters and command-button events, and the RadioGroup
-// editor): the wizard's header is drawn by its client painter; RadioGroup hosts one RadioButton per item.
+// Stands in for DevExpress (DevExpress.XtraWizard view info, painters and command-button events): the wizard's header is
+// drawn by its client painter, and a Finish button of its own replaces Next on the last page.
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
-using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraWizard.Handlers;
-
-namespace DevExpress.XtraEditors
-{
-    public class RadioGroup : BaseEdit
-    {
-        public event EventHandler SelectedIndexChanged;
-
-        public override string EditorTypeName => "RadioGroup";
-        protected override RepositoryItem CreateDefaultRepositoryItem() { return new RepositoryItemRadioGroup(); }
-        public new RepositoryItemRadioGroup Properties => base.Properties as RepositoryItemRadioGroup;
-
-        public int SelectedIndex
-        {
-            get { return Properties.Items.FindIndex(i => Equals(i.Value, EditValue)); }
-            set { EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value].Value : null; }
-        }
-
-        protected override void OnPropertiesChanged()
-        {
-            base.OnPropertiesChanged();
-            UpdateEditorFromValue();
-        }
-
-        protected override void UpdateEditorFromValue()
-        {
-            if (Controls.Count != Properties.Items.Count)
-            {
-                Controls.Clear();
-                int width = Math.Max(1, Width / Math.Max(1, Properties.Items.Count));
-                for (int i = 0; i < Properties.Items.Count; i++)
-                {
-                    int index = i;
-                    var button = new RadioButton { Text = Properties.Items[i].Description, Left = i * width, Width = width, Height = Height };
-                    button.CheckedChanged += (s, e) => { if (button.Checked && !IsUpdatingEditor) SetValueFromEditor(Properties.Items[index].Value); };
-                    Controls.Add(button);
-                }
-            }
-            int selected = SelectedIndex;
-            for (int i = 0; i < Controls.Count; i++)
-                ((RadioButton)Controls[i]).Checked = i == selected;
-        }
-
-        protected override void OnEditValueChanged()
-        {
-            base.OnEditValueChanged();
-            SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
-        }
-    }
-}
-
-namespace DevExpress.XtraEditors.Repository
-{
-    public partial class RepositoryItemProgressBar
-    {
-        public bool ShowTitle { get; set; }
-        public int Minimum { get; set; }
-        public int Maximum { get; set; } = 100;
-    }
-}
-
-namespace DevExpress.XtraEditors
-{
-    public partial class ProgressBarControl
-    {
-        public event EventHandler PositionChanged;
-        public override string EditorTypeName => "ProgressBarControl";
-        protected override RepositoryItem CreateDefaultRepositoryItem() { return new RepositoryItemProgressBar(); }
-        public new RepositoryItemProgressBar Properties => base.Properties as RepositoryItemProgressBar;
-
-        protected override void OnEditValueChanged()
-        {
-            if (Editor is ProgressBar p)
-            {
-                p.Minimum = Properties.Minimum;
-                p.Maximum = Properties.Maximum;
-            }
-            base.OnEditValueChanged();
-            PositionChanged?.Invoke(this, EventArgs.Empty);
-        }
-    }
-}
-
-namespace DevExpress.XtraEditors.Controls
-{
-    public partial class EditorButton
-    {
-        public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, ImageLocation imageLocation, Image image,
-            KeyShortcut shortcut, SerializableAppearanceObject appearance, string toolTip, object tag, SuperToolTip superTip, bool enableImageTransparency)
-            : this(kind, caption, width, enabled, visible, isLeft, imageLocation, image, shortcut, toolTip)
-        {
-            Tag = tag;
-        }
-    }
-}
-
-namespace DevExpress.Utils
-{
-    public class SerializableAppearanceObject : AppearanceObject { }
-}
 
 namespace DevExpress.XtraWizard
 {
@@ -193,14 +91,6 @@ namespace DevExpress.XtraWizard.Painter
     }
 }
 
-namespace DevExpress.Utils.Drawing
-{
-    public class GraphicsInfoArgs : ObjectInfoArgs
-    {
-        public GraphicsInfoArgs(GraphicsCache cache) { Cache = cache; }
-    }
-}
-
 namespace DevExpress.XtraWizard
 {
     public partial class BaseWizardPage
@@ -257,25 +147,33 @@ namespace DevExpress.XtraWizard
 
         private void OnSelectedPageChanged(BaseWizardPage page)
         {
-            if (_finish == null)
-            {
-                _finish = new Button { Text = "Finish", Width = 75, Top = 8, Anchor = AnchorStyles.Top | AnchorStyles.Right };
-                _finish.Click += (s, e) => OnFinishClick();
-                _buttons.Controls.Add(_finish);
-            }
-            bool last = Pages.IndexOf(page) == Pages.Count - 1;
-            _finish.Location = _next.Location;
-            _finish.Visible = last;
-            _next.Visible = !last;
-            _back.Visible = _cancel.Visible = true;
-            _cancel.Enabled = page?.AllowCancel ?? true;
             var previous = _shownPage;
             _shownPage = page;
             previous?.OnHide();
             page?.OnShow();
             SelectedPageChanged?.Invoke(this, new WizardPageChangedEventArgs(previous, page));
-            CustomizeCommandButtons?.Invoke(this, new CustomizeCommandButtonsEventArgs(new ButtonInfo(_back), new ButtonInfo(_next), new ButtonInfo(_finish), new ButtonInfo(_cancel)));
+            UpdateCommandButtons();
             Invalidate();
+        }
+
+        // Lays the buttons out for the shown page, then lets CustomizeCommandButtons move or hide them; runs again
+        // whenever the button bar is laid out.
+        private void UpdateCommandButtons()
+        {
+            if (_finish == null)
+            {
+                _finish = new Button { Text = "Finish", Width = 75, Top = 8 };
+                _finish.Click += (s, e) => OnFinishClick();
+                _buttons.Controls.Add(_finish);
+                _buttons.Layout += (s, e) => UpdateCommandButtons();
+            }
+            bool last = Pages.IndexOf(_shownPage) == Pages.Count - 1;
+            _finish.Location = _next.Location;
+            _finish.Visible = last;
+            _next.Visible = !last;
+            _back.Visible = _cancel.Visible = true;
+            _cancel.Enabled = _shownPage?.AllowCancel ?? true;
+            CustomizeCommandButtons?.Invoke(this, new CustomizeCommandButtonsEventArgs(new ButtonInfo(_back), new ButtonInfo(_next), new ButtonInfo(_finish), new ButtonInfo(_cancel)));
         }
 
         public void BeginInit() { SuspendLayout(); }
@@ -291,6 +189,11 @@ namespace DevExpress.XtraWizard
 
 namespace DevExpress.Utils.Drawing
 {
+    public class GraphicsInfoArgs : ObjectInfoArgs
+    {
+        public GraphicsInfoArgs(GraphicsCache cache) { Cache = cache; }
+    }
+
     public static class AppearanceDrawingExtensions
     {
         public static void DrawString(this AppearanceObject appearance, GraphicsCache cache, string text, Rectangle bounds)

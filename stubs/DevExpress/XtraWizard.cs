@@ -1,4 +1,4 @@
-// Stands in for DevExpress (DevExpress.XtraWizard (a wizard control that shows one page at a time)): plain WinForms, no painting.
+// Stands in for DevExpress (DevExpress.XtraWizard (a wizard control that shows one page at a time)): plain WinForms; its header is painted by the client painter in XtraWizard.Painters.cs.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -81,7 +81,7 @@ namespace DevExpress.XtraWizard
             Pages = new WizardPageCollection();
             Controls.Add(_buttons);
             _buttons.Controls.AddRange(new Control[] { _back, _next, _cancel });
-            _buttons.Resize += (s, e) => { _cancel.Left = _buttons.Width - 85; _next.Left = _cancel.Left - 85; _back.Left = _next.Left - 80; _back.Top = _next.Top = _cancel.Top = 8; };
+            _buttons.Layout += (s, e) => { _cancel.Left = _buttons.Width - 85; _next.Left = _cancel.Left - 85; _back.Left = _next.Left - 80; _back.Top = _next.Top = _cancel.Top = 8; };
             _back.Click += (s, e) => { var a = new WizardCommandButtonClickEventArgs { Page = _selected }; PrevClick?.Invoke(this, a); if (!a.Handled) Move(-1); };
             _next.Click += (s, e) =>
             {

@@ -1,7 +1,7 @@
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraWizard;
 using DevExpress.XtraWizard.Painter;
-using DevExpress.XtraWizard.WizardViewInfo;
+using static DevExpress.XtraWizard.WizardViewInfo;
 
 namespace WinApp.UpdateUtil.Controls
 {

@@ -1,5 +1,5 @@
 using DevExpress.XtraWizard;
-using DevExpress.XtraWizard.WizardViewInfo;
+using static DevExpress.XtraWizard.WizardViewInfo;
 using System.Drawing;
 
 namespace WinApp.UpdateUtil.Controls

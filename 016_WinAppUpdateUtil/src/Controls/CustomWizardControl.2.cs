@@ -1,10 +1,10 @@
+using System;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Drawing.Text;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
-using DevExpress.Utils.Svg;
 using DevExpress.XtraEditors;
 using DevExpress.XtraWizard;
 using WinApp.UpdateUtil.Controls;
@@ -28,6 +28,10 @@ namespace WinApp.UpdateUtil.Controls
         protected override WizardPainter CreatePainter()
         {
             return new CustomWizardPainter();
+        }
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
         }
     }
     class CustomWizardViewInfo : WizardViewInfo

@@ -1,6 +1,6 @@
 using DevExpress.XtraWizard;
 using DevExpress.XtraWizard.Handlers;
-using DevExpress.XtraWizard.WizardViewInfo;
+using static DevExpress.XtraWizard.WizardViewInfo;
 
 namespace WinApp.UpdateUtil.Controls
 {

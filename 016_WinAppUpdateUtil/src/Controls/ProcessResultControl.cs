@@ -59,12 +59,12 @@ namespace WinApp.UpdateUtil.Controls
                 if (sucess)
                 {
                     lblResult.ForeColor = Color.Blue;
-                    peResult.Image = Resources.computer_accept_icon;
+                    peResult.Image = Properties.Resources.computer_accept_icon;
                 }
                 else
                 {
                     lblResult.ForeColor = Color.Red; 
-                    peResult.Image = Resources.computer_wrong_icon;
+                    peResult.Image = Properties.Resources.computer_wrong_icon;
                 }
             };
             ControlHelper.BeginInvoke(this, action);

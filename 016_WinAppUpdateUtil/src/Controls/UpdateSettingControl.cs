@@ -9,7 +9,6 @@ using System.Web;
 using System.Windows;
 using System.Windows.Forms;
 using AlexPilotti.FTPS.Client.Proxy;
-using Tamir.SharpSsh;
 using WinApp.DataHelpers;
 using WinApp.UICommon;
 using WinApp.UpdateUtil.Enums;
@@ -184,10 +183,10 @@ namespace WinApp.UpdateUtil.Controls
                     pnlProgress.Visible = true;
                 });
 
-                // GetVersion reads the remote version and, for scripts kept in a folder, also the
+                // AutoUpdate reads the remote version and, for scripts kept in a folder, also the
                 // DB version file; CreateDirectoryAndWrite tests directory creation under
                 // testingDir; any other type only shows the success message.
-                if (testingType == FTPConnectionTestingType.GetVersion)
+                if (testingType == FTPConnectionTestingType.AutoUpdate)
                 {
                     var reader = L.Get<IRemoteVersionReaderFactory>().CreateRemoteVersionReader(updateSetting);
                     reader.GetRemoteVersion();

@@ -79,9 +79,8 @@ namespace WinApp.UpdateUtil.DownloadUpload
             // The stream is opened for reading so that its length can be passed with the upload.
             using (var localFileStream = new FileStream(localPath, FileMode.Open))
             {
-                _sftpClient.UploadFile(localFileStream, remotePath,
-                    (ulong)new FileInfo(localPath).Length,
-                    callback);
+                ulong length = (ulong)new FileInfo(localPath).Length;
+                _sftpClient.UploadFile(localFileStream, remotePath, transferred => callback(transferred, length));
             }
         }
 
@@ -91,7 +90,8 @@ namespace WinApp.UpdateUtil.DownloadUpload
             // FileMode.Create truncates any existing local file before the download writes to it.
             using (var localFileStream = new FileStream(localPath, FileMode.Create))
             {
-                _sftpClient.DownloadFile(remotePath, localFileStream, callback);
+                ulong length = (ulong)_sftpClient.GetAttributes(remotePath).Size;
+                _sftpClient.DownloadFile(remotePath, localFileStream, transferred => callback(transferred, length));
             }
         }
 
@@ -129,7 +129,7 @@ namespace WinApp.UpdateUtil.DownloadUpload
         }
 
         /// <summary>
-        /// SSH.NET reports progress through this callback as bytes transferred and total length.
+        /// Hands the bytes transferred and the total length on to the caller's callback.
         /// </summary>
         private static Action<ulong, ulong> GetCallback(TransferCallback fileTransferCallback)
         {

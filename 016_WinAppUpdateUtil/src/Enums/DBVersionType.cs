@@ -7,6 +7,6 @@ namespace WinApp.UpdateUtil.Enums
     {
         WithoutDBVersion = 0,
         DBScriptInFolder,
-        DBScriptEmbededInMsp
+        DBScriptEmbeddedInMsp
     }
 }

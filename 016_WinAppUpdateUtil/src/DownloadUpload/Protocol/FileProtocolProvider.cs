@@ -4,6 +4,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using AlexPilotti.FTPS.Client;
 using AlexPilotti.FTPS.Client.Proxy;
+using WinApp.DataHelpers;
 using WinApp.Exceptions;
 using System.Linq;
 
@@ -86,7 +87,8 @@ namespace WinApp.UpdateUtil.DownloadUpload.Protocol
         private static string RemoveSchema(string path)
         {
             var regex = new Regex("^" + Regex.Escape("file://"));
-            return regex.Replace(path, "").TrimStart('/', '\\');
+            path = regex.Replace(path, "");
+            return Path.DirectorySeparatorChar == '/' ? "/" + path.TrimStart('/') : path.TrimStart('/', '\\');
         }
 
         public void DoUpload(IFtpClient ftpClient, TransferCallback fileTransferCallback, string localFile, string remoteFile)

@@ -229,7 +229,9 @@ namespace WinApp.UpdateUtil.DownloadUpload.Protocol
             // FtpPort must be set. A null port makes .Value throw InvalidOperationException.
             return
                 new SFtpClient(new SftpClient(new ConnectionInfo(resourceLocation.FtpHost, resourceLocation.FtpPort.Value,
-                                                                 resourceLocation.Login, proxyData, auth)));
+                                                                 resourceLocation.Login,
+                                                                 proxyData?.ProxyType == ProxyType.Http ? ProxyTypes.Http : proxyData?.ProxyType == ProxyType.Socks5 ? ProxyTypes.Socks5 : ProxyTypes.None,
+                                                                 proxyData?.Host, proxyData?.Port ?? 0, proxyData?.UserName, proxyData?.Password, auth)));
         }
     }
 }
