@@ -513,7 +513,7 @@ namespace BelneTor.CCDA
                 return null;
             }
             var hasScheme = value.StartsWith("tel:", StringComparison.OrdinalIgnoreCase) || value.StartsWith("mailto:", StringComparison.OrdinalIgnoreCase);
-            return H("telecom", A("use", use), A("value", hasScheme ? value : "tel:" + value));
+            return H("telecom", A("use", use), A("value", hasScheme ? value : (value.Contains("@") ? "mailto:" : "tel:") + value));
         }
     }
 }

@@ -72,6 +72,8 @@ namespace DevExpress.Utils
         public bool UseBackColor { get { return Options.UseBackColor; } set { Options.UseBackColor = value; } }
         public bool UseTextOptions { get { return Options.UseTextOptions; } set { Options.UseTextOptions = value; } }
 
+        public FontStyle FontStyleDelta { get; set; }
+        public Font GetFont() { return FontStyleDelta == FontStyle.Regular ? Font : new Font(Font, Font.Style | FontStyleDelta); }
         public TextOptions GetTextOptions() { return TextOptions; }
         public StringFormat GetStringFormat() { return TextOptions.GetStringFormat(); }
         public Brush GetBackBrush(Drawing.GraphicsCache cache) { return new SolidBrush(BackColor.IsEmpty ? SystemColors.Window : BackColor); }
@@ -164,6 +166,54 @@ namespace DevExpress.Utils
         public int InitialDelay { get; set; }
         public int AutoPopDelay { get; set; }
         public bool AllowHtmlText { get; set; }
+        public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
+        // Asks the handlers which object is under the pointer of the control and what its tip says.
+        public ToolTipControlInfo RequestInfo(Control control, Point position)
+        {
+            var e = new ToolTipControllerGetActiveObjectInfoEventArgs(control, position);
+            GetActiveObjectInfo?.Invoke(this, e);
+            return e.Info;
+        }
+    }
+
+    public enum ToolTipType { Default, Standard, SuperTip, Flyout }
+
+    public class ToolTipControlInfo
+    {
+        public ToolTipControlInfo(object obj, string text) { Object = obj; Text = text; }
+        public object Object { get; }
+        public string Text { get; set; }
+        public ToolTipType ToolTipType { get; set; }
+        public SuperToolTip SuperTip { get; set; }
+    }
+
+    public class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs
+    {
+        public ToolTipControllerGetActiveObjectInfoEventArgs(Control control, Point position) { SelectedControl = control; ControlMousePosition = position; }
+        public Control SelectedControl { get; }
+        public Point ControlMousePosition { get; }
+        public ToolTipControlInfo Info { get; set; }
+    }
+    public delegate void ToolTipControllerGetActiveObjectInfoEventHandler(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e);
+
+    // Hooks every control it is given to the default controller: hovering asks for the tip and shows its text.
+    public class DefaultToolTipController : Component
+    {
+        private readonly ToolTip _tip = new ToolTip();
+        public DefaultToolTipController() { }
+        public DefaultToolTipController(IContainer container) { container?.Add(this); }
+        public ToolTipController DefaultController { get; } = new ToolTipController();
+        public void SetAllowHtmlText(Control control, DefaultBoolean value)
+        {
+            if (control == null) return;
+            control.MouseHover += (s, e) =>
+            {
+                var info = DefaultController.RequestInfo(control, control.PointToClient(Control.MousePosition));
+                var text = info?.SuperTip != null ? string.Join(Environment.NewLine, info.SuperTip.Items) : info?.Text;
+                if (text != null) _tip.Show(text, control, control.PointToClient(Control.MousePosition), 3000);
+            };
+        }
+        protected override void Dispose(bool disposing) { if (disposing) _tip.Dispose(); base.Dispose(disposing); }
     }
 
     public class SuperToolTip
@@ -175,8 +225,38 @@ namespace DevExpress.Utils
     {
         public ImageCollection() { }
         public ImageCollection(IContainer container) { container?.Add(this); }
-        public List<Image> Images { get; } = new List<Image>();
+        public ImageCollectionImages Images { get; } = new ImageCollectionImages();
         public Size ImageSize { get; set; } = new Size(16, 16);
+        public ImageCollectionStreamer ImageStream { get { return new ImageCollectionStreamer(Images); } set { if (value != null) { Images.Clear(); Images.AddRange(value.Images); } } }
+    }
+
+    public class ImageCollectionImages : List<Image>
+    {
+        private readonly Dictionary<int, string> _keys = new Dictionary<int, string>();
+        public void SetKeyName(int index, string name) { _keys[index] = name; }
+        public Image this[string key] { get { foreach (var kv in _keys) if (kv.Value == key && kv.Key < Count) return this[kv.Key]; return null; } }
+    }
+
+    // The serialised image list of an ImageCollection (kept as PNG bytes).
+    [Serializable]
+    public class ImageCollectionStreamer : System.Runtime.Serialization.ISerializable
+    {
+        private readonly List<byte[]> _data = new List<byte[]>();
+        public ImageCollectionStreamer(IEnumerable<Image> images)
+        {
+            foreach (var i in images) using (var ms = new System.IO.MemoryStream()) { i.Save(ms, System.Drawing.Imaging.ImageFormat.Png); _data.Add(ms.ToArray()); }
+        }
+        protected ImageCollectionStreamer(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+        {
+            int n = info.GetInt32("Count");
+            for (int i = 0; i < n; i++) _data.Add((byte[])info.GetValue("Image" + i, typeof(byte[])));
+        }
+        public void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+        {
+            info.AddValue("Count", _data.Count);
+            for (int i = 0; i < _data.Count; i++) info.AddValue("Image" + i, _data[i]);
+        }
+        public IEnumerable<Image> Images { get { foreach (var d in _data) yield return Image.FromStream(new System.IO.MemoryStream(d)); } }
     }
 
     public static class DeserializationSettings
@@ -227,6 +307,7 @@ namespace DevExpress.Utils.Drawing
         public GraphicsCache(PaintEventArgs e) { Graphics = e.Graphics; }
         public Graphics Graphics { get; }
         public XPaint Paint { get; } = XPaint.Graphics;
+        public void DrawString(string text, Font font, Brush brush, Rectangle bounds) { Graphics.DrawString(text, font, brush, bounds); }
         public void Dispose() { }
     }
 
@@ -303,4 +384,7 @@ namespace DevExpress.Accessibility
 namespace DevExpress.Utils
 {
     public enum Locations { Default, Top, Bottom, Left, Right }
+
+    // A value type that converts to and from its integer ID (command IDs).
+    public interface IConvertToInt<T> { int ToInt(); T FromInt(int value); }
 }

@@ -125,6 +125,8 @@ namespace DevExpress.XtraBars
             get { return largeImage; }
             set { largeImage = value; item.UpdateView(); }
         }
+
+        public int ImageIndex { get; set; } = -1;
     }
 
     // Appearances are kept as set: Mono's tool strips draw captions on one line, so wrapping is not applied.
@@ -138,6 +140,11 @@ namespace DevExpress.XtraBars
 
 namespace DevExpress.XtraBars.Ribbon
 {
+    public class RibbonControl : Panel
+    {
+        public Collection<BarItem> Items { get; } = new Collection<BarItem>();
+    }
+
     [Flags]
     public enum RibbonItemStyles
     {

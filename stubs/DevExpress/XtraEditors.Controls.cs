@@ -10,6 +10,16 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors.Controls
 {
+    public class DateRange
+    {
+        public DateRange(DateTime startDate, DateTime endDate) { StartDate = startDate; EndDate = endDate; }
+        public DateTime StartDate { get; set; }
+        public DateTime EndDate { get; set; }
+    }
+
+    public class QueryResultValueEventArgs : EventArgs { public object Value { get; set; } }
+    public delegate void QueryResultValueEventHandler(object sender, QueryResultValueEventArgs e);
+
     public enum ButtonPredefines { Glyph, Close, Right, Left, Up, Down, Ellipsis, Combo, SpinRight, SpinLeft, SpinUp, SpinDown, OK, Plus, Minus, Undo, Redo, Delete, Search, Clear, Separator, DropDown }
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
     public enum InplaceType { Standalone, Grid, Bars, Layout }

@@ -235,6 +235,13 @@ namespace DevExpress.XtraEditors.Repository
         protected override BaseEdit DefaultEditor() { return new PopupContainerEdit(); }
         public PopupContainerControl PopupControl { get; set; }
         public bool ShowPopupShadow { get; set; }
+        public event QueryResultValueEventHandler QueryResultValue;
+        internal object RaiseQueryResultValue(object sender, object value)
+        {
+            var e = new QueryResultValueEventArgs { Value = value };
+            QueryResultValue?.Invoke(sender, e);
+            return e.Value;
+        }
     }
 
     public class ComboBoxItemCollection : CollectionBase

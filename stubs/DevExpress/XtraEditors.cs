@@ -428,7 +428,7 @@ namespace DevExpress.XtraEditors
                 // A combo box shows its own drop-down arrow.
                 if (Editor is ComboBox && (b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown)) continue;
                 var eb = b;
-                var btn = new Button { Width = b.Width > 0 ? b.Width : 20, Dock = DockStyle.None, Height = Math.Max(18, Height - 2), Margin = Padding.Empty, TabStop = false, Enabled = b.Enabled, Text = b.GetDisplayCaption(), Image = b.Image, FlatStyle = FlatStyle.Flat, Padding = Padding.Empty, Font = new Font(Font.FontFamily, 7f) };
+                var btn = new Button { Width = b.Width > 0 ? b.Width : 20, Dock = DockStyle.None, Height = Math.Max(18, Height - 2), Margin = Padding.Empty, TabStop = false, Enabled = b.Enabled, Text = b.GetDisplayCaption(), Image = b.Image, FlatStyle = FlatStyle.Flat, Padding = Padding.Empty, Font = new Font(Font.FontFamily, Font.Size * 0.85f) };
                 btn.Click += (s, e) => PerformClick(eb);
                 _buttonPanel.Controls.Add(btn);
             }
@@ -515,7 +515,14 @@ namespace DevExpress.XtraEditors
         protected override RepositoryItem CreateDefaultRepositoryItem() { return new RepositoryItemPopupContainerEdit(); }
         public new RepositoryItemPopupContainerEdit Properties => base.Properties as RepositoryItemPopupContainerEdit;
         protected override PopupBaseForm CreatePopupForm() { return new PopupContainerForm(this); }
+        public override void ClosePopup()
+        {
+            if (IsPopupOpen) EditValue = Properties.RaiseQueryResultValue(this, EditValue);
+            base.ClosePopup();
+        }
     }
+
+    public class ImageEdit : PictureEdit { }
 
     [ToolboxItem(true)]
     public class PopupContainerControl : PanelControl
@@ -1004,10 +1011,22 @@ namespace DevExpress.XtraEditors
     // A push button: a WinForms Button with DevExpress's image options.
     public class SimpleButton : Button
     {
-        public SimpleButton() { }
+        private ImageLocation _imageLocation;
+        public SimpleButton() { TextImageRelation = TextImageRelation.ImageBeforeText; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public SimpleButtonImageOptions ImageOptions { get; } = new SimpleButtonImageOptions();
-        public ImageLocation ImageLocation { get; set; }
+        // The image sits beside the text on the side named (left unless told otherwise), or over it when centred.
+        public ImageLocation ImageLocation
+        {
+            get { return _imageLocation; }
+            set
+            {
+                _imageLocation = value;
+                var name = value.ToString();
+                TextImageRelation = name.StartsWith("Top") ? TextImageRelation.ImageAboveText : name.StartsWith("Bottom") ? TextImageRelation.TextAboveImage
+                    : name.EndsWith("Right") ? TextImageRelation.TextBeforeImage : value == ImageLocation.MiddleCenter ? TextImageRelation.Overlay : TextImageRelation.ImageBeforeText;
+            }
+        }
         public new Image Image { get { return base.Image; } set { base.Image = value; } }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public bool AllowFocus { get { return TabStop; } set { TabStop = value; SetStyle(ControlStyles.Selectable, value); } }
@@ -1130,14 +1149,37 @@ namespace DevExpress.XtraEditors
 
     public class XtraUserControl : UserControl
     {
-        public XtraUserControl() { }
+        public XtraUserControl() { Font = XtraForm.DesignFont; }
+        public override Font Font { get { return base.Font; } set { base.Font = XtraForm.Substitute(value); } }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
     }
 
     public class XtraForm : Form
     {
-        public XtraForm() { }
+        public XtraForm() { Font = DesignFont; }
+        public override Font Font { get { return base.Font; } set { base.Font = Substitute(value); } }
+
+        // DevExpress draws in Tahoma 8.25, whose 6x13 metrics the designs are laid out in. Without Tahoma the substitute is
+        // taken at the largest size with those metrics (and a Tahoma font asked for is shrunk alike), so designs are not
+        // rescaled (Mono rescales nested and inherited containers twice or not at all, cutting labels and pushing fields
+        // and buttons past the edges).
+        internal static Font DesignFont => _designFont ?? (_designFont = PickDesignFont());
+        internal static Font Substitute(Font font)
+        {
+            return font != null && font.OriginalFontName == "Tahoma" && font.Name != "Tahoma" ? new Font(font.FontFamily, font.Size * DesignFont.Size / 8.25f, font.Style) : font;
+        }
+        private static Font _designFont;
+        private static Font PickDesignFont()
+        {
+            for (float size = 8.25f; ; size -= 0.25f)
+            {
+                var font = new Font("Tahoma", size);
+                using (var probe = new ContainerControl { AutoScaleMode = AutoScaleMode.Font, Font = font })
+                    if (size <= 6 || probe.CurrentAutoScaleDimensions.Width <= 6 && probe.CurrentAutoScaleDimensions.Height <= 13) return font;
+                font.Dispose();
+            }
+        }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public FormShowMode FormShowMode { get; set; }

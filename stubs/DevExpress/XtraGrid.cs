@@ -16,6 +16,7 @@ using DevExpress.Data.Filtering;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
+using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
@@ -51,6 +52,8 @@ namespace DevExpress.XtraGrid
             SelectionChanged += (s, e) => { if (!_syncing && MainView is ColumnView v) v.RaiseSelectionChanged(); };
             CellFormatting += (s, e) => { if (e.RowIndex >= 0 && MainView is GridView gv) gv.ApplyRowCellStyle(e); };
             ColumnHeaderMouseClick += (s, e) => { if (MainView is ColumnView v) v.OnHeaderClick(GridColumnAt(e.ColumnIndex)); };
+            // A text cell is edited in the view's in-place editor rather than the DataGridView's own text box.
+            CellBeginEdit += (s, e) => { if (!(Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) && MainView is ColumnView v) { e.Cancel = true; v.FocusedColumn = GridColumnAt(e.ColumnIndex); v.ShowEditor(); } };
         }
 
         private GridColumn GridColumnAt(int index) { return index >= 0 && index < Columns.Count ? Columns[index].Tag as GridColumn : null; }
@@ -182,6 +185,12 @@ namespace DevExpress.XtraGrid
         public void AddRange(BaseView[] views) { foreach (var v in views) if (!Contains(v)) Add(v); }
     }
 
+}
+
+namespace DevExpress.XtraEditors
+{
+    public enum NavigatorButtonsTextLocation { None, Begin, Center, End, Near, Far }
+
     public enum NavigatorButtonType { Custom, First, PrevPage, Prev, Next, NextPage, Last, Append, Remove, Edit, EndEdit, CancelEdit }
 
     public class NavigatorButton
@@ -212,6 +221,7 @@ namespace DevExpress.XtraGrid
     {
         public event NavigatorButtonClickEventHandler ButtonClick;
         public NavigatorButtons Buttons { get; } = new NavigatorButtons();
+        public NavigatorButtonsTextLocation TextLocation { get; set; }
         public void PerformClick(NavigatorButton button) { ButtonClick?.Invoke(this, new NavigatorButtonClickEventArgs(button)); }
     }
 
@@ -635,8 +645,10 @@ namespace DevExpress.XtraGrid.Views.Base
         public ColumnViewOptionsPrint OptionsPrint { get; } = new ColumnViewOptionsPrint();
         public OptionsLayoutBase OptionsLayout { get; } = new OptionsLayoutBase();
         public GridColumn FocusedColumn { get; set; }
-        public DevExpress.XtraEditors.BaseEdit ActiveEditor => null;
-        public bool IsEditing => false;
+        private DevExpress.XtraEditors.BaseEdit _activeEditor;
+        private GridColumn _editColumn;
+        public DevExpress.XtraEditors.BaseEdit ActiveEditor => _activeEditor;
+        public bool IsEditing => _activeEditor != null;
         public string FindFilterText { get; set; }
         public RepositoryItemCollection RepositoryItems => GridControl?.RepositoryItems;
 
@@ -682,6 +694,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 int v = _rows.Count == 0 ? GridControlConst.InvalidRowHandle : Math.Max(0, Math.Min(value, _rows.Count - 1));
                 if (value < 0 && value != GridControlConst.NewItemRowHandle) v = value == GridControlConst.InvalidRowHandle ? GridControlConst.InvalidRowHandle : v;
                 if (v == _focusedRowHandle) return;
+                CloseEditor();
                 int prev = _focusedRowHandle;
                 _focusedRowHandle = v;
                 GridControl?.SelectRowFromView(v);
@@ -818,11 +831,40 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool HasColumnErrors => _columnErrors.Count > 0;
         public void ClearColumnErrors() { _columnErrors.Clear(); }
 
-        public bool PostEditor() { return true; }
+        public bool PostEditor() { if (_activeEditor != null) SetRowCellValue(_focusedRowHandle, _editColumn, _activeEditor.EditValue); return true; }
         public bool UpdateCurrentRow() { return true; }
-        public void CloseEditor() { }
-        public void ShowEditor() { var e = new CancelEventArgs(); ShowingEditor?.Invoke(this, e); if (!e.Cancel) ShownEditor?.Invoke(this, EventArgs.Empty); }
-        public void HideEditor() { HiddenEditor?.Invoke(this, EventArgs.Empty); }
+        public void CloseEditor() { PostEditor(); HideEditor(); }
+
+        protected virtual RepositoryItem GetCellEditor(int rowHandle, GridColumn column) { return column.ColumnEdit; }
+
+        // Opens the focused cell's editor (its column's repository item, else a text editor) over the cell, holding the cell's value.
+        public void ShowEditor()
+        {
+            var column = FocusedColumn ?? VisibleColumns.FirstOrDefault();
+            int index = VisibleColumns.IndexOf(column);
+            if (_activeEditor != null || GridControl == null || index < 0 || !IsDataRow(_focusedRowHandle) || !Editable || OptionsBehavior.ReadOnly || !column.IsEditable) return;
+            var e = new CancelEventArgs();
+            ShowingEditor?.Invoke(this, e);
+            if (e.Cancel) return;
+            _editColumn = column;
+            _activeEditor = GetCellEditor(_focusedRowHandle, column)?.CreateEditor() ?? new DevExpress.XtraEditors.TextEdit();
+            _activeEditor.EditValue = GetRowCellValue(_focusedRowHandle, column);
+            _activeEditor.Bounds = GridControl.GetCellDisplayRectangle(index, _focusedRowHandle, false);
+            _activeEditor.KeyDown += (s, k) => { if (k.KeyCode == Keys.Enter) CloseEditor(); else if (k.KeyCode == Keys.Escape) HideEditor(); };
+            GridControl.Controls.Add(_activeEditor);
+            _activeEditor.Focus();
+            ShownEditor?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void HideEditor()
+        {
+            var editor = _activeEditor;
+            if (editor == null) return;
+            _activeEditor = null;
+            GridControl?.Controls.Remove(editor);
+            editor.Dispose();
+            HiddenEditor?.Invoke(this, EventArgs.Empty);
+        }
         public void CancelUpdateCurrentRow() { }
         public void RefreshRow(int rowHandle) { GridControl?.InvalidateRow(Math.Max(0, Math.Min(rowHandle, (GridControl?.RowCount ?? 1) - 1))); }
 
@@ -1218,8 +1260,6 @@ namespace DevExpress.XtraGrid.Views.Base
     }
     public delegate void InvalidRowExceptionEventHandler(object sender, InvalidRowExceptionEventArgs e);
 
-    public class InitNewRowEventArgs : RowEventArgs { public InitNewRowEventArgs(int rowHandle) : base(rowHandle) { } }
-    public delegate void InitNewRowEventHandler(object sender, InitNewRowEventArgs e);
 
     public class RowFilterEventArgs : EventArgs
     {
@@ -1304,9 +1344,27 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event RowCellCustomDrawEventHandler CustomDrawCell;
         public event DragObjectOverEventHandler DragObjectOver;
         public event PopupMenuShowingEventHandler PopupMenuShowing;
+        public event CustomRowCellEditEventHandler CustomRowCellEdit;
+
+        protected override RepositoryItem GetCellEditor(int rowHandle, GridColumn column)
+        {
+            var e = new CustomRowCellEditEventArgs(rowHandle, column, column.ColumnEdit);
+            CustomRowCellEdit?.Invoke(this, e);
+            return e.RepositoryItem;
+        }
 
         public GridView() : this(null) { }
-        public GridView(GridControl grid) : base(grid) { }
+        public GridView(GridControl grid) : base(grid)
+        {
+            MouseUp += (s, e) =>
+            {
+                if (e.Button != MouseButtons.Right || PopupMenuShowing == null || GridControl == null) return;
+                var hit = CalcHitInfo(e.Location);
+                var args = new PopupMenuShowingEventArgs { HitInfo = hit, MenuType = hit.InRow ? GridMenuType.Row : GridMenuType.User, Menu = new GridViewMenu(this) };
+                PopupMenuShowing(this, args);
+                if (args.Allow && args.Menu.Items.Count > 0) args.Menu.ToContextMenu().Show(GridControl, e.Location);
+            };
+        }
 
         protected override string ViewName => "GridView";
         public GridOptionsDetail OptionsDetail { get; } = new GridOptionsDetail();
@@ -1319,8 +1377,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public ScrollVisibility VertScrollVisibility { get; set; }
         public int RowHeight { get; set; } = -1;
         public string ViewCaption { get; set; }
-        public GridColumn GroupedColumns => null;
-        public int GroupCount => 0;
+        public GridColumnReadOnlyCollection GroupedColumns => new GridColumnReadOnlyCollection(Columns.Where(c => c.GroupIndex >= 0).OrderBy(c => c.GroupIndex).ToList());
+        public int GroupCount => GroupedColumns.Count;
 
         protected override object CreateViewInfo() { return new GridViewInfo(this); }
 
@@ -1345,7 +1403,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var col = GridControl.Columns[e.ColumnIndex].Tag as GridColumn;
             var app = new AppearanceObject();
             RowStyle?.Invoke(this, new RowStyleEventArgs(e.RowIndex, app));
-            RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(e.RowIndex, col, app));
+            RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(e.RowIndex, col, app, GetRowCellValue(e.RowIndex, col)));
             if (!app.BackColor.IsEmpty) e.CellStyle.BackColor = app.BackColor;
             if (!app.ForeColor.IsEmpty) e.CellStyle.ForeColor = app.ForeColor;
             if (app.Options.UseFont) e.CellStyle.Font = app.Font;
@@ -1367,11 +1425,11 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class RowCellStyleEventArgs : EventArgs
     {
-        public RowCellStyleEventArgs(int rowHandle, GridColumn column, AppearanceObject appearance) { RowHandle = rowHandle; Column = column; Appearance = appearance; }
+        public RowCellStyleEventArgs(int rowHandle, GridColumn column, AppearanceObject appearance, object cellValue) { RowHandle = rowHandle; Column = column; Appearance = appearance; CellValue = cellValue; }
         public int RowHandle { get; }
         public GridColumn Column { get; }
         public AppearanceObject Appearance { get; }
-        public int CellValue => 0;
+        public object CellValue { get; }
     }
     public delegate void RowCellStyleEventHandler(object sender, RowCellStyleEventArgs e);
 
@@ -1413,10 +1471,32 @@ namespace DevExpress.XtraGrid.Views.Grid
     }
     public delegate void DragObjectOverEventHandler(object sender, DragObjectOverEventArgs e);
 
+    public class InitNewRowEventArgs : RowEventArgs { public InitNewRowEventArgs(int rowHandle) : base(rowHandle) { } }
+    public delegate void InitNewRowEventHandler(object sender, InitNewRowEventArgs e);
+
+    public class CustomRowCellEditEventArgs : EventArgs
+    {
+        public CustomRowCellEditEventArgs(int rowHandle, GridColumn column, RepositoryItem item) { RowHandle = rowHandle; Column = column; RepositoryItem = item; }
+        public int RowHandle { get; }
+        public GridColumn Column { get; }
+        public RepositoryItem RepositoryItem { get; set; }
+    }
+    public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
+
+    public enum GridMenuType { User, Summary, Column, Group, Row }
+
+    public class GridViewMenu : DevExpress.Utils.Menu.DXPopupMenu
+    {
+        public GridViewMenu(GridView view) { View = view; }
+        public GridView View { get; }
+    }
+
     public class PopupMenuShowingEventArgs : EventArgs
     {
         public bool Allow { get; set; } = true;
         public GridHitInfo HitInfo { get; set; }
+        public GridMenuType MenuType { get; set; }
+        public GridViewMenu Menu { get; set; }
     }
     public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
 }

@@ -260,10 +260,11 @@ namespace DevExpress.XtraRichEdit.API.Native
 
     public class DocumentRange
     {
-        internal DocumentRange(SubDocument doc, int start, int length) { Document = doc; StartInt = start; LengthInt = length; }
+        // A range is live: it moves and grows with the text inserted or deleted around it, as the note engine expects.
+        internal DocumentRange(SubDocument doc, int start, int length) { Document = doc; StartInt = start; LengthInt = length; doc?.Track(this); }
         internal SubDocument Document { get; }
-        internal int StartInt { get; }
-        internal int LengthInt { get; }
+        internal int StartInt { get; set; }
+        internal int LengthInt { get; set; }
         public DocumentPosition Start => new DocumentPosition(Document, StartInt);
         public DocumentPosition End => new DocumentPosition(Document, StartInt + LengthInt);
         public int Length => LengthInt;
@@ -458,6 +459,7 @@ namespace DevExpress.XtraRichEdit.API.Native
         {
             int s = range.StartInt, l = range.LengthInt;
             Model.Delete(s, l);
+            foreach (var r in LiveRanges()) { int rs = r.StartInt, rl = r.LengthInt; Adjust(ref rs, ref rl, s, l, () => { rl = 0; rs = s; }); r.StartInt = rs; r.LengthInt = Math.Max(0, rl); }
             foreach (var h in Hyperlinks.Items.ToList()) Adjust(ref h.StartInt, ref h.LengthInt, s, l, () => Hyperlinks.Items.Remove(h));
             foreach (var f in Fields.Items.ToList()) Adjust(ref f.StartInt, ref f.LengthInt, s, l, () => Fields.Items.Remove(f));
         }
@@ -480,8 +482,17 @@ namespace DevExpress.XtraRichEdit.API.Native
             return InsertText(CreatePosition(range.StartInt), text);
         }
 
+        private readonly List<WeakReference<DocumentRange>> _liveRanges = new List<WeakReference<DocumentRange>>();
+        internal void Track(DocumentRange range)
+        {
+            if (_liveRanges.Count > 256 && _liveRanges.Count % 256 == 0) _liveRanges.RemoveAll(w => !w.TryGetTarget(out _));
+            _liveRanges.Add(new WeakReference<DocumentRange>(range));
+        }
+        private IEnumerable<DocumentRange> LiveRanges() { foreach (var w in _liveRanges.ToList()) if (w.TryGetTarget(out var r)) yield return r; }
+
         private void ShiftMarks(int pos, int len, bool alreadyInserted = false)
         {
+            foreach (var r in LiveRanges()) { if (r.StartInt >= pos) r.StartInt += len; else if (r.StartInt + r.LengthInt >= pos) r.LengthInt += len; }
             foreach (var h in Hyperlinks.Items) { if (h.StartInt >= pos) h.StartInt += len; else if (h.StartInt + h.LengthInt > pos) h.LengthInt += len; }
             foreach (var f in Fields.Items) { if (f.StartInt >= pos) f.StartInt += len; else if (f.StartInt + f.LengthInt > pos) f.LengthInt += len; }
         }
@@ -531,8 +542,115 @@ namespace DevExpress.XtraRichEdit.API.Native
         public string RtfText { get { return Model.ToRtf(); } set { Model.SetRtf(value); Hyperlinks.Items.Clear(); Fields.Items.Clear(); } }
         public string HtmlText { get { return Model.ToHtml(); } set { Model.SetHtml(value); Hyperlinks.Items.Clear(); Fields.Items.Clear(); } }
         public int Length => Model.Length;
+        public ParagraphCollection Paragraphs => new ParagraphCollection(this);
+        public SectionCollection Sections => _sections ?? (_sections = new SectionCollection { new Section() });
+        private SectionCollection _sections;
+        public TableCollection Tables { get; } = new TableCollection();
         public void Delete() { Delete(Range); }
         public void SetSelection(DocumentPosition start, int length) { Selection = CreateRange(start, length); }
+    }
+}
+
+namespace DevExpress.XtraRichEdit.API.Native
+{
+    // A paragraph runs from the character after the previous paragraph mark up to and including its own mark.
+    public class Paragraph
+    {
+        internal Paragraph(DocumentRange range) { Range = range; }
+        public DocumentRange Range { get; }
+    }
+
+    public class ParagraphCollection
+    {
+        private readonly SubDocument _doc;
+        internal ParagraphCollection(SubDocument doc) { _doc = doc; }
+        public Paragraph Get(DocumentPosition pos)
+        {
+            var text = _doc.Model.Text;
+            int p = Math.Max(0, Math.Min(pos.ToInt(), text.Length));
+            int start = p;
+            while (start > 0 && text[start - 1] != '\r') start--;
+            int end = p;
+            while (end < text.Length && text[end] != '\r') end++;
+            if (end < text.Length) end++;
+            return new Paragraph(_doc.CreateRange(start, end - start));
+        }
+    }
+
+    public enum HeaderFooterType { Primary, FirstPage, Even }
+
+    // A section keeps its headers and footers as separate sub-documents, made on first update.
+    public class Section
+    {
+        private readonly Dictionary<HeaderFooterType, SubDocument> _headers = new Dictionary<HeaderFooterType, SubDocument>();
+        private readonly Dictionary<HeaderFooterType, SubDocument> _footers = new Dictionary<HeaderFooterType, SubDocument>();
+        public bool HasHeader(HeaderFooterType type) { return _headers.ContainsKey(type); }
+        public bool HasFooter(HeaderFooterType type) { return _footers.ContainsKey(type); }
+        public SubDocument BeginUpdateHeader(HeaderFooterType type) { if (!_headers.TryGetValue(type, out var d)) _headers[type] = d = new SubDocument(new TextModel()); d.BeginUpdate(); return d; }
+        public SubDocument BeginUpdateHeader() { return BeginUpdateHeader(HeaderFooterType.Primary); }
+        public void EndUpdateHeader(SubDocument document) { document?.EndUpdate(); }
+        public SubDocument BeginUpdateFooter(HeaderFooterType type) { if (!_footers.TryGetValue(type, out var d)) _footers[type] = d = new SubDocument(new TextModel()); d.BeginUpdate(); return d; }
+        public SubDocument BeginUpdateFooter() { return BeginUpdateFooter(HeaderFooterType.Primary); }
+        public void EndUpdateFooter(SubDocument document) { document?.EndUpdate(); }
+    }
+
+    public class SectionCollection : List<Section> { }
+
+    // Tables: the text model keeps no grid, so a document loaded from text or RTF holds none; cells are ranges of its text.
+    public class TableCell
+    {
+        public TableRow Row { get; internal set; }
+        public DocumentRange Range { get; internal set; }
+        public void Delete() { Range?.Document.Delete(Range); Row.Cells.Items.Remove(this); }
+    }
+
+    public class TableCellCollection : IEnumerable<TableCell>
+    {
+        internal readonly List<TableCell> Items = new List<TableCell>();
+        public int Count => Items.Count;
+        public TableCell this[int index] => Items[index];
+        public IEnumerator<TableCell> GetEnumerator() { return Items.ToList().GetEnumerator(); }
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
+
+    public class TableRow
+    {
+        public Table Table { get; internal set; }
+        public TableCellCollection Cells { get; } = new TableCellCollection();
+        public void Delete() { foreach (var c in Cells) c.Delete(); Table.Rows.Items.Remove(this); }
+    }
+
+    public class TableRowCollection : IEnumerable<TableRow>
+    {
+        internal readonly List<TableRow> Items = new List<TableRow>();
+        public int Count => Items.Count;
+        public TableRow this[int index] => Items[index];
+        public IEnumerator<TableRow> GetEnumerator() { return Items.ToList().GetEnumerator(); }
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
+
+    public class Table
+    {
+        public TableRowCollection Rows { get; } = new TableRowCollection();
+        public DocumentRange Range { get; internal set; }
+        public void ForEachCell(Action<TableCell, int, int> action)
+        {
+            for (int r = 0; r < Rows.Count; r++)
+                for (int c = 0; c < Rows[r].Cells.Count; c++) action(Rows[r].Cells[c], r, c);
+        }
+    }
+
+    public class TableCollection : IEnumerable<Table>
+    {
+        private readonly List<Table> _items = new List<Table>();
+        public int Count => _items.Count;
+        public Table this[int index] => _items[index];
+        public TableCell GetTableCell(DocumentPosition pos)
+        {
+            return _items.SelectMany(t => t.Rows.SelectMany(r => r.Cells)).FirstOrDefault(c => c.Range.Contains(pos));
+        }
+        public IEnumerator<Table> GetEnumerator() { return _items.GetEnumerator(); }
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 }
 
@@ -575,7 +693,9 @@ namespace DevExpress.XtraRichEdit
     public delegate void HeaderFooterEditingEventHandler(object sender, HeaderFooterEditingEventArgs e);
 
     // The rich edit control: a RichTextBox that shows the document; the document stays the source of the text.
-    public class RichEditControl : UserControl
+    public interface IRichEditControl { Document Document { get; } }
+
+    public class RichEditControl : UserControl, IRichEditControl
     {
         private readonly RichTextBox _box = new RichTextBox { Dock = DockStyle.Fill, BorderStyle = BorderStyle.None };
         private bool _updating;
@@ -590,6 +710,7 @@ namespace DevExpress.XtraRichEdit
         {
             Document = new Document();
             Controls.Add(_box);
+            _box.LinkClicked += (s, e) => OnLinkClicked(e.LinkText);
             Document.Model.Changed += (s, e) => RenderFromModel();
             _box.TextChanged += (s, e) =>
             {
@@ -623,7 +744,16 @@ namespace DevExpress.XtraRichEdit
         public string HtmlText { get { return Document.HtmlText; } set { Document.HtmlText = value; } }
         public bool ReadOnly { get { return _box.ReadOnly; } set { _box.ReadOnly = value; } }
         public RichEditControlOptions Options { get; } = new RichEditControlOptions();
-        public RichEditView ActiveViewType { get; set; }
+        public RichEditViewType ActiveViewType { get; set; }
+        public event HyperlinkClickEventHandler HyperlinkClick;
+        // A click on a link of the box: the document's hyperlink whose text or address it is.
+        private void OnLinkClicked(string text)
+        {
+            var link = Document.Hyperlinks.FirstOrDefault(h => h.NavigateUri == text || h.Range.Start.ToInt() >= 0 && Document.GetText(h.Range) == text) ?? new API.Native.Hyperlink { NavigateUri = text };
+            var e = new HyperlinkClickEventArgs(link);
+            HyperlinkClick?.Invoke(this, e);
+            if (!e.Handled && Uri.IsWellFormedUriString(link.NavigateUri ?? string.Empty, UriKind.Absolute)) System.Diagnostics.Process.Start(link.NavigateUri);
+        }
         public bool Modified { get; set; }
         public bool IsSelectionInHeaderOrFooter => false;
         public void Copy() { _box.Copy(); }
@@ -642,7 +772,17 @@ namespace DevExpress.XtraRichEdit
     }
 
     public enum RichEditView { Simple, Draft, PrintLayout }
-    public class RichEditControlOptions { public bool ShowHiddenText { get; set; } }
+    public enum RichEditViewType { Simple, Draft, PrintLayout }
+    public class HyperlinkClickEventArgs : EventArgs
+    {
+        public HyperlinkClickEventArgs(API.Native.Hyperlink hyperlink) { Hyperlink = hyperlink; }
+        public API.Native.Hyperlink Hyperlink { get; }
+        public bool Handled { get; set; }
+    }
+    public delegate void HyperlinkClickEventHandler(object sender, HyperlinkClickEventArgs e);
+    public class FieldOptions { public bool UseCurrentCultureDateTimeFormat { get; set; } = true; }
+    public class MailMergeOptions { public bool KeepLastParagraph { get; set; } = true; }
+    public class RichEditControlOptions { public bool ShowHiddenText { get; set; } public FieldOptions Fields { get; } = new FieldOptions(); public MailMergeOptions MailMerge { get; } = new MailMergeOptions(); }
 }
 
 namespace DevExpress.XtraRichEdit.Model

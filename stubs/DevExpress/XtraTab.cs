@@ -18,11 +18,19 @@ namespace DevExpress.XtraTab
     public class XtraTabPageCollection
     {
         private readonly TabControl _owner;
-        internal XtraTabPageCollection(TabControl owner) { _owner = owner; }
+        public XtraTabPageCollection(TabControl owner) { _owner = owner; }
+        protected virtual XtraTabPage CreatePage() { return new XtraTabPage(); }
+        public void Move(int newIndex, XtraTabPage page)
+        {
+            if (!_owner.TabPages.Contains(page)) return;
+            _owner.TabPages.Remove(page);
+            _owner.TabPages.Insert(Math.Min(newIndex, _owner.TabPages.Count), page);
+        }
         public int Count => _owner.TabPages.Count;
         public XtraTabPage this[int index] => (XtraTabPage)_owner.TabPages[index];
         public void Add(XtraTabPage page) { _owner.TabPages.Add(page); }
-        public XtraTabPage Add(string text) { var p = new XtraTabPage(text); Add(p); return p; }
+        public XtraTabPage Add(string text) { var p = CreatePage(); p.Text = text; Add(p); return p; }
+        public XtraTabPage Add() { var p = CreatePage(); Add(p); return p; }
         public void AddRange(XtraTabPage[] pages) { _owner.TabPages.AddRange(pages); }
         public void Remove(XtraTabPage page) { _owner.TabPages.Remove(page); }
         public void Insert(int index, XtraTabPage page) { _owner.TabPages.Insert(index, page); }
@@ -46,8 +54,22 @@ namespace DevExpress.XtraTab
         public void EndInit() { }
         private XtraTabPage _prev;
         public event TabPageChangedEventHandler SelectedPageChanged;
-        public XtraTabControl() { TabPages = new XtraTabPageCollection(this); }
+        private ViewInfo.BaseTabControlViewInfo _viewInfo;
+        public XtraTabControl() { TabPages = CreateTabCollection(); }
+        protected virtual XtraTabPageCollection CreateTabCollection() { return new XtraTabPageCollection(this); }
         public new XtraTabPageCollection TabPages { get; }
+        public DefaultBoolean MultiLine { get { return Multiline ? DefaultBoolean.True : DefaultBoolean.False; } set { Multiline = value == DefaultBoolean.True; CheckInfo(); } }
+        public virtual Registrator.BaseViewInfoRegistrator View { get; } = new Registrator.SkinViewInfoRegistrator();
+        public ViewInfo.BaseTabControlViewInfo ViewInfo => _viewInfo;
+        protected virtual void CheckInfo() { CreateView(); }
+        protected void CreateView() { _viewInfo = new ViewInfo.BaseTabControlViewInfo(this); _viewInfo.HeaderInfo = View?.CreateHeaderViewInfo(_viewInfo); }
+        public ViewInfo.XtraTabHitInfo CalcHitInfo(System.Drawing.Point point)
+        {
+            var hit = new ViewInfo.XtraTabHitInfo();
+            for (int i = 0; i < TabCount; i++)
+                if (GetTabRect(i).Contains(point)) hit.Page = (XtraTabPage)base.TabPages[i];
+            return hit;
+        }
         public XtraTabPage SelectedTabPage { get { return SelectedTab as XtraTabPage; } set { SelectedTab = value; } }
         public int SelectedTabPageIndex { get { return SelectedIndex; } set { SelectedIndex = value; } }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
@@ -58,5 +80,51 @@ namespace DevExpress.XtraTab
             SelectedPageChanged?.Invoke(this, new TabPageChangedEventArgs(_prev, SelectedTabPage));
             _prev = SelectedTabPage;
         }
+    }
+}
+
+namespace DevExpress.XtraTab.ViewInfo
+{
+    public class XtraTabHitInfo { public XtraTabPage Page { get; set; } }
+
+    public class BaseTabRowViewInfoCollection : System.Collections.Generic.List<object>
+    {
+        public virtual void MakeSelectedRowLast() { }
+    }
+
+    public class BaseTabControlViewInfo
+    {
+        public BaseTabControlViewInfo(XtraTabControl owner) { Owner = owner; }
+        public XtraTabControl Owner { get; }
+        public BaseTabHeaderViewInfo HeaderInfo { get; set; }
+        public void ResetDefaultAppearances() { }
+    }
+
+    public class BaseTabHeaderViewInfo
+    {
+        public BaseTabHeaderViewInfo(BaseTabControlViewInfo viewInfo) { ViewInfo = viewInfo; }
+        public BaseTabControlViewInfo ViewInfo { get; }
+        public virtual BaseTabRowViewInfoCollection Rows { get; } = new BaseTabRowViewInfoCollection();
+        protected virtual bool UpdateFillPageBounds() { return true; }
+    }
+
+    public class SkinTabHeaderViewInfo : BaseTabHeaderViewInfo
+    {
+        public SkinTabHeaderViewInfo(BaseTabControlViewInfo viewInfo) : base(viewInfo) { }
+    }
+}
+
+namespace DevExpress.XtraTab.Registrator
+{
+    using DevExpress.XtraTab.ViewInfo;
+
+    public class BaseViewInfoRegistrator
+    {
+        public virtual BaseTabHeaderViewInfo CreateHeaderViewInfo(BaseTabControlViewInfo viewInfo) { return new BaseTabHeaderViewInfo(viewInfo); }
+    }
+
+    public class SkinViewInfoRegistrator : BaseViewInfoRegistrator
+    {
+        public override BaseTabHeaderViewInfo CreateHeaderViewInfo(BaseTabControlViewInfo viewInfo) { return new SkinTabHeaderViewInfo(viewInfo); }
     }
 }

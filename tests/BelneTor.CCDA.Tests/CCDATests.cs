@@ -142,6 +142,16 @@ namespace BelneTor.CCDA.Tests
         }
 
         [Fact]
+        public void GenerateCCDA_WritesABareEmailAsMailtoAndParsesItBack()
+        {
+            var document = SampleDocument();
+            document.patientRoleObj.patientAddress.email = "ann@example.org";
+            var patient = CCDAParser.ParseCCDA(Load(document.GenerateCCDA())).patientRoleObj;
+            Assert.Equal("mailto:ann@example.org", patient.patientAddress.email);
+            Assert.Equal("tel:+1(217)555-0100", patient.patientAddress.phone);
+        }
+
+        [Fact]
         public void ParseCCDA_ReadsAGeneratedDocumentBackIntoTheSameValues()
         {
             var xml = Load(SampleDocument().GenerateCCDA());

@@ -86,6 +86,18 @@ namespace HL7Lib.Tests
         }
 
         [Fact]
+        public void WritesABackslashOfAValueAsAnEscapedEscapeCharacter()
+        {
+            const string text = "MSH|^~\\&|LAB||||||ORU^R01|1|P|2.5\rNTE|1||\\E\\H\\E\\ is text, \\H\\bold\\N\\ is not";
+            var message = new HL7Message(text);
+            Assert.Equal("\\H\\ is text, \\H\\bold\\N\\ is not", message.GetByID("NTE-3")[0].Value);
+            Assert.Equal(text, message.GetMessage());
+
+            message.GetByID("NTE-3")[0].Value = "\\H\\";
+            Assert.EndsWith("NTE|1||\\E\\H\\E\\", message.GetMessage());
+        }
+
+        [Fact]
         public void SplitsAFileHoldingSeveralMessages()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));

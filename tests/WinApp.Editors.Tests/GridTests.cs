@@ -67,6 +67,48 @@ namespace WinApp.Editors.Tests
         }
 
         [Fact]
+        public void GridViewAnswersItsCellValuesOpenEditorAndGroupsFromTheGrid()
+        {
+            object styled = null, edited = null;
+            bool editing = false, editingAfterMove = true, hasChanges = false;
+            string posted = null;
+            int groups = -1;
+            UiTest.Run(() =>
+            {
+                using (var form = new GridForm())
+                {
+                    var drugs = Drugs();
+                    form.Grid.DataSource = drugs;
+                    form.Show();
+                    var view = form.View;
+                    view.RowCellStyle += (s, e) => { if (e.RowHandle == 1 && e.Column.FieldName == "Name") styled = e.CellValue; };
+                    _ = form.Grid.Rows[1].Cells[view.VisibleColumns.IndexOf(view.Columns["Name"])].FormattedValue;
+                    view.OptionsBehavior.Editable = true;
+                    view.OptionsBehavior.ReadOnly = false;
+                    view.FocusedRowHandle = 1;
+                    view.FocusedColumn = view.Columns["Name"];
+                    view.ShowEditor();
+                    editing = view.IsEditing;
+                    edited = view.ActiveEditor?.EditValue;
+                    view.ActiveEditor.EditValue = "Ampicillin";
+                    view.MoveNext();
+                    editingAfterMove = view.ActiveEditor != null;
+                    posted = drugs[1].Name;
+                    hasChanges = ((BaseGridView)view).HasChanges;
+                    view.Columns["Code"].GroupIndex = 0;
+                    groups = view.GroupCount;
+                }
+            });
+            Assert.Equal("Amoxicillin", styled);
+            Assert.True(editing);
+            Assert.Equal("Amoxicillin", edited);
+            Assert.False(editingAfterMove);
+            Assert.Equal("Ampicillin", posted);
+            Assert.True(hasChanges);
+            Assert.Equal(1, groups);
+        }
+
+        [Fact]
         public void FindDialogHidesInactiveEntitiesUntilAskedAndReturnsTheChosenOne()
         {
             string[] shownByDefault = null, shownWithInactive = null, shownFiltered = null;

@@ -73,6 +73,12 @@ namespace WinApp.Tests
             Assert.Equal(25.4m, Math.Round(inch.Value, 10));
         }
 
+        [Fact]
+        public void UnitConverter_DocumentUnitIsA300thOfAnInch()
+        {
+            Assert.Equal(1m, new UnitConverter(300m, MeasurementUnits.Document).To(MeasurementUnits.Inches));
+        }
+
         private class Room
         {
             [Column(DbType = "NVarChar(50) NOT NULL")]

@@ -92,9 +92,7 @@ namespace WinApp.DataHelpers
 
                 //Document units (1/300 of inch) per PostScript point
                 case MeasurementUnits.Document:
-                    // 72 points divided over 300 document units gives 72/300 = 0.24, which is not
-                    // this value; units after conversion follow this number as written.
-                    return 4.1666666666666666666666666667M;
+                    return 0.24M;
 
                 //1 point per point
                 default:

@@ -86,6 +86,9 @@ namespace HL7Lib.Base
     {
         private string _value;
 
+        // The escaped text the component was parsed from; written back while its value stays unchanged.
+        internal string Raw;
+
         public Field Field { get; internal set; }
 
         // null for a component that has no sub-components.
@@ -104,6 +107,7 @@ namespace HL7Lib.Base
             {
                 SubComponents = null;
                 _value = value;
+                Raw = null;
             }
         }
 

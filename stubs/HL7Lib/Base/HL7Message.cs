@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Text.RegularExpressions;
 
 namespace HL7Lib.Base
 {
@@ -12,6 +11,7 @@ namespace HL7Lib.Base
     {
         private int _groupID;
         private EncodingCharacters _encoding = new EncodingCharacters('|', "^~\\&");
+        private readonly string _parsedEncoding;
 
         public SegmentCollection Segments { get; } = new SegmentCollection();
 
@@ -30,6 +30,7 @@ namespace HL7Lib.Base
             }
             int end = msh.IndexOf(msh[3], 4);
             _encoding = new EncodingCharacters(msh[3], end < 0 ? msh.Substring(4) : msh.Substring(4, end - 4));
+            _parsedEncoding = FieldSeparator + _encoding;
 
             foreach (string line in lines)
             {
@@ -151,10 +152,10 @@ namespace HL7Lib.Base
             foreach (string component in text.Split(_encoding.ComponentSeparator))
             {
                 string[] subs = component.Split(_encoding.SubcomponentSeparator);
-                var item = new Component(Unescape(subs[0]));
+                var item = new Component(Unescape(subs[0])) { Raw = subs[0] };
                 if (subs.Length > 1)
                 {
-                    item.SetSubComponents(subs.Select(x => new Component(Unescape(x))));
+                    item.SetSubComponents(subs.Select(x => new Component(Unescape(x)) { Raw = x }));
                 }
                 components.Add(item);
             }
@@ -185,8 +186,8 @@ namespace HL7Lib.Base
         private string WriteField(Field field)
         {
             return JoinTrimmed(field.Components.Select(x => x.SubComponents == null
-                ? Escape(x.Value)
-                : JoinTrimmed(x.SubComponents.Select(s => Escape(s.Value)), SubComponentSeperator)), ComponentSeperator);
+                ? Escape(x)
+                : JoinTrimmed(x.SubComponents.Select(Escape), SubComponentSeperator)), ComponentSeperator);
         }
 
         private static string JoinTrimmed(IEnumerable<string> values, string separator)
@@ -223,27 +224,21 @@ namespace HL7Lib.Base
             return sb.ToString();
         }
 
-        private string Escape(string value)
+        // A component read from the message and left unchanged is written as it was read; other values escape
+        // their separators and every escape character (a backslash is written \E\).
+        private string Escape(Component component)
         {
-            if (string.IsNullOrEmpty(value))
+            if (component.Raw != null && FieldSeparator + _encoding == _parsedEncoding)
             {
-                return string.Empty;
+                return component.Raw;
             }
-            char e = _encoding.EscapeCharacter;
+            string value = component.Value ?? string.Empty;
             string separators = FieldSeparator + ComponentSeperator + SubComponentSeperator + RepeatFieldSeperator + EscapeCharacter;
-            var kept = value.IndexOf(e) < 0 ? null : new Regex(Regex.Escape(EscapeCharacter) + @"(H|N|\.[a-z]{2}[^" + Regex.Escape(EscapeCharacter) + @"]*|X[0-9A-Fa-f]+|Z[^" + Regex.Escape(EscapeCharacter) + @"]*|C[0-9A-Fa-f]{4}|M[0-9A-Fa-f]{4,6})" + Regex.Escape(EscapeCharacter));
             var sb = new StringBuilder();
-            for (int i = 0; i < value.Length; i++)
+            foreach (char c in value)
             {
-                Match match = value[i] == e ? kept.Match(value, i) : Match.Empty;
-                if (match.Success && match.Index == i)
-                {
-                    sb.Append(match.Value);
-                    i += match.Length - 1;
-                    continue;
-                }
-                int known = separators.IndexOf(value[i]);
-                sb.Append(known < 0 ? value[i].ToString() : e.ToString() + "FSTRE"[known] + e);
+                int known = separators.IndexOf(c);
+                sb.Append(known < 0 ? c.ToString() : EscapeCharacter + "FSTRE"[known] + EscapeCharacter);
             }
             return sb.ToString();
         }
