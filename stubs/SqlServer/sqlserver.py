@@ -105,6 +105,17 @@ def column_type(oid, values):
     return b'\xe7\xff\xff' + COLLATION, lambda v: plp(None if v is None else str(v).encode('utf-16le'))
 
 
+def return_value(ordinal, name, kind, v):
+    """RETURNVALUE token of an OUTPUT parameter, typed as the client declared it where that is simple."""
+    t, n = kind
+    if t == 0x26:
+        ti, w = bytes([0x26, n]), lambda v: b'\0' if v is None else bytes([n]) + int(v).to_bytes(n, 'little', signed=True)
+    else:
+        oid = {0x68: 16, 0x6D: 701, 0x24: 2950, 0x28: 1082, 0x6F: 1114, 0x2A: 1114, 0x29: 1083, 0x6A: 1700, 0x6C: 1700, 0xA5: 17, 0xAD: 17}.get(t, 25)
+        ti, w = column_type(oid, [v])
+    return b'\xac' + struct.pack('<H', ordinal) + bv(name) + b'\x01' + struct.pack('<IH', 0, 0) + ti + w(v)
+
+
 def result_set(description, rows):
     out = bytearray(b'\x81' + struct.pack('<H', len(description)))
     writers = []
@@ -139,8 +150,9 @@ class Reader:
 
     def param(self):
         name = self.take(self.u8() * 2).decode('utf-16le')
-        self.u8()
+        self.status = self.u8()
         t = self.u8()
+        self.kind = (t, self.b[self.i])
         if t in (0x26, 0x68, 0x6D, 0x6E, 0x6F, 0x24):
             self.u8(); n = self.u8(); b = self.take(n)
             if n == 0:
@@ -208,7 +220,7 @@ class Reader:
 
 
 # ---------------------------------------------------------------- T-SQL statements
-TOKEN = re.compile(r"""(--[^\n]*|/\*.*?\*/)|(N?'(?:[^']|'')*')|(\[[^\]]*\]|"[^"]*")|(@@?\w+|#\w+|\w+)|(\s+)|(.)""", re.S)
+TOKEN = re.compile(r"""(--[^\n]*|/\*.*?\*/)|(N?'(?:[^']|'')*')|(\[[^\]]*\]|"[^"]*")|(@@?\w+|#\w+|\w+)|(\s+)|(<>|<=|>=|!=|.)""", re.S)
 STARTS = {'SELECT', 'INSERT', 'UPDATE', 'DELETE', 'CREATE', 'DROP', 'ALTER', 'DECLARE', 'SET', 'IF', 'ELSE', 'BEGIN',
           'END', 'EXEC', 'EXECUTE', 'USE', 'WITH', 'TRUNCATE', 'PRINT', 'RETURN', 'BACKUP', 'RESTORE', 'WHILE', 'GO', 'COMMIT', 'ROLLBACK'}
 
@@ -236,7 +248,6 @@ def split(toks):
             or (u == 'SET' and first == 'UPDATE' and 'SET' not in words)
             or (u in ('DELETE', 'UPDATE') and words[-1] == 'ON')
             or (u == 'SET' and words[-1] in ('ON', 'DELETE', 'UPDATE'))
-            or (first in ('BEGIN', 'COMMIT', 'ROLLBACK') and len(cur) == 1 and u not in ('BEGIN', 'END'))
             or (first == 'CREATE' and len(cur) > 1 and cur[1][0] in ('PROCEDURE', 'PROC', 'FUNCTION', 'TRIGGER'))
             or (first == 'CREATE' and u == 'SELECT' and 'SELECT' not in words)
             or (u == 'WITH' and not (i + 2 < len(toks) and toks[i + 2][0] in ('AS', '('))))
@@ -441,9 +452,11 @@ class Session(socketserver.BaseRequestHandler):
         n = r.u16()
         name = 'sp_executesql' if n == 0xFFFF and r.u16() == 10 else r.take(n * 2).decode('utf-16le') if n != 0xFFFF else 'sp_%d' % 0
         r.u16()
-        params = []
+        params, outputs = [], []
         while r.more():
             params.append(r.param())
+            if r.status & 1:
+                outputs.append((len(params) - 1, params[-1][0], r.kind))
         out = bytearray()
         self.dones = []
         try:
@@ -453,14 +466,16 @@ class Session(socketserver.BaseRequestHandler):
                 self.run(stmt, values, out, 0xFF)
                 status = 0
             else:
-                status = self.call(name, {k.lstrip('@').lower(): v for k, v in params}, out)
+                values = {k.lstrip('@').lower(): v for k, v in params}
+                status = self.call(name, values, out)
         except SqlError as e:
             return self.close_out(out, True) + error(e.number, str(e), e.cls) + done(0xFE, 2)
-        return self.close_out(out, True) + b'\x79' + struct.pack('<i', status or 0) + done(0xFE, 0)
+        returned = b''.join(return_value(i, n, kind, values.get(n.lstrip('@').lower())) for i, n, kind in outputs)
+        return self.close_out(out, True) + b'\x79' + struct.pack('<i', status or 0) + returned + done(0xFE, 0)
 
     # -- the T-SQL engine
     def run(self, sql, values, out, token):
-        vars_ = dict(values)
+        vars_ = values
         stmts = split(tokens(sql))
         if stmts and stmts[0][0][0] == 'CREATE' and len(stmts[0]) > 1 and stmts[0][1][0] in ('PROCEDURE', 'PROC'):
             self.create_procedure(sql)
@@ -556,13 +571,16 @@ class Session(socketserver.BaseRequestHandler):
         name, args = rest[0][1], rest[1:]
         while args and args[0][0] == '.':
             name, args = args[1][1], args[2:]
-        values, pos, cur = {}, [], []
+        values, pos, cur, outputs = {}, [], [], []
         for a in args + [(',', ',')]:
             if a[0] == ',':
                 t = text(cur)
                 m = re.match(r'@(\w+)\s*=\s*(.*)$', t, re.S)
                 expr = m.group(2) if m else t
-                expr = re.sub(r'\s+OUTPUT$', '', expr, flags=re.I)
+                o = re.match(r'@(\w+)\s+OUT(?:PUT)?$', expr, re.I)
+                if o and m:
+                    outputs.append((m.group(1).lower(), o.group(1).lower()))
+                expr = re.sub(r'\s+OUT(?:PUT)?$', '', expr, flags=re.I)
                 if expr:
                     v = self.query('SELECT ' + expr, vars_)[1][0][0]
                     (values.__setitem__(m.group(1).lower(), v) if m else pos.append(v))
@@ -570,6 +588,8 @@ class Session(socketserver.BaseRequestHandler):
             else:
                 cur.append(a)
         status = self.call(name, values, out, pos)
+        for param, var in outputs:
+            vars_[var] = values.get(param)
         if target:
             vars_[target] = status
 
@@ -586,16 +606,20 @@ class Session(socketserver.BaseRequestHandler):
             m = re.match(r'\s*@(\w+)[^=]*(?:=\s*(.*))?', p)
             key = m.group(1).lower()
             local[key] = values[key] if key in values else pos[i] if i < len(pos) else (self.query('SELECT ' + m.group(2), {})[1][0][0] if m.group(2) else None)
+        status = 0
         try:
             self.run(r[1], local, out, 0xFF)
         except Return as ret:
-            return ret.value
-        return 0
+            status = ret.value
+        values.update(local)
+        return status
 
     def create_procedure(self, sql):
-        m = re.match(r'\s*CREATE\s+PROC(?:EDURE)?\s+([\[\]\w.]+)\s*\(?(.*?)\)?\s+AS\s+(.*)$', sql, re.S | re.I)
+        sql = re.sub(r'^(\s*(--[^\n]*|/\*.*?\*/))*', '', sql, flags=re.S)
+        m = re.match(r'\s*CREATE\s+PROC(?:EDURE)?\s+([\[\]\w.]+)\s*(.*?)\s+AS\s+(.*)$', sql, re.S | re.I)
         name = m.group(1).replace('[', '').replace(']', '').split('.')[-1]
-        params = ','.join(p.strip() for p in re.split(r',(?![^(]*\))', m.group(2)) if p.strip())
+        params = re.sub(r'^\((.*)\)$', r'\1', m.group(2).strip(), flags=re.S)
+        params = ','.join(p.strip() for p in re.split(r',(?![^(]*\))', params) if p.strip())
         body = re.sub(r'^\s*BEGIN\b(.*)\bEND\s*;?\s*$', r'\1', m.group(3), flags=re.S | re.I)
         self.module(name, 'P', params, body)
 
@@ -702,6 +726,7 @@ class Session(socketserver.BaseRequestHandler):
         if re.search(r'SCOPE_IDENTITY\s*\(\s*\)|@@IDENTITY', sql, re.I):
             sql = re.sub(r'SCOPE_IDENTITY\s*\(\s*\)|@@IDENTITY', 'NULL' if self.identity is None else str(self.identity), sql, flags=re.I)
         sql = re.sub(r'\bmaster\s*\.\s*(sys|dbo)\s*\.', r'\1.', sql, flags=re.I)
+        sql = re.sub(r'\bREFERENCES\s+\[?dbo\]?\s*\.\s*', 'REFERENCES ', sql, flags=re.I)
         try:
             tree = sqlglot.parse_one(sql, read='tsql')
         except Exception as e:
@@ -717,6 +742,13 @@ class Session(socketserver.BaseRequestHandler):
             node.set('hints', None)
         for node in list(tree.find_all(exp.National)):
             node.replace(exp.Literal.string(node.this.this if isinstance(node.this, exp.Expression) else node.this))
+        for node in list(tree.find_all(exp.DateAdd)):
+            unit = node.args.get('unit')
+            unit = str((unit.name if isinstance(unit, exp.Expression) else unit) or 'day').lower()
+            unit = {'yy': 'year', 'yyyy': 'year', 'mm': 'month', 'm': 'month', 'wk': 'week', 'ww': 'week', 'dd': 'day', 'd': 'day',
+                    'hh': 'hour', 'mi': 'minute', 'n': 'minute', 'ss': 'second', 's': 'second', 'ms': 'millisecond'}.get(unit, unit)
+            step = exp.Interval(this=exp.Literal.string('1'), unit=exp.Var(this=unit))
+            node.replace(exp.Add(this=exp.Paren(this=node.this.copy()), expression=exp.Mul(this=exp.Paren(this=node.expression.copy()), expression=step)))
         for node in list(tree.find_all(exp.Count)):
             if not isinstance(node.parent, exp.Cast):
                 node.replace(exp.Cast(this=node.copy(), to=exp.DataType.build('int')))
