@@ -101,7 +101,7 @@ namespace MelriRel.DataControls
             this.Controls.Add(this.UserControl);
         }
 
-        protected override WinApp.Editors.Controls.BaseCompositeEditUserControl CreateUserControlInstance()
+        protected virtual WinApp.Editors.Controls.BaseCompositeEditUserControl CreateUserControlInstance()
         {
             return new AgeCalculatorUserControl();
         }

@@ -1,7 +1,5 @@
 using WinApp.Editors.Controls;
 using WinApp.GeneralModules.DataAccess;
-using WinApp.Navigation.DataAccess;
-using WinApp.QueryProvider;
 using System.Windows;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;

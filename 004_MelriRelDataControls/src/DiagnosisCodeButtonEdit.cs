@@ -21,8 +21,6 @@ namespace MelriRel.DataControls
     using WinApp.Editors.Controls;
     using WinApp.Editors.DXUtil.Extensions;
     using WinApp.Editors.Forms;
-    using WinApp.Editors.Renderers;
-    using WinApp.GeneralModules.Dictionaries;
     using WinApp.GeneralModules.Interfaces;
     using WinApp.UICommon;
 

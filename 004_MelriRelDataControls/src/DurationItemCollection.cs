@@ -1,4 +1,5 @@
 using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraScheduler.Native;
 using System;
 

@@ -14,8 +14,6 @@ namespace MelriRel.DataControls
     using WinApp;
     using WinApp.DataAccess.Interfaces;
     using WinApp.Editors.Controls;
-    using WinApp.Editors.Renderers;
-    using WinApp.GeneralModules.Dictionaries;
     using WinApp.GeneralModules.Interfaces;
     using WinApp.UICommon;
 

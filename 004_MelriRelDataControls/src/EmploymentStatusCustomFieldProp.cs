@@ -2,7 +2,6 @@ using System;
 using MelriRel.DataAccess.Enums;
 using WinApp.GeneralModules.DataAccess;
 using WinApp.Objects;
-using WinApp.QueryProvider;
 using WinApp.DataHelpers;
 using WinApp.GeneralModules.DataAccess.Enums;
 using System.Linq;

@@ -13,10 +13,7 @@ namespace MelriRel.DataControls
     using MelriRel.BussinessManager.ListData;
     using WinApp;
     using WinApp.DataAccess.Interfaces;
-    using WinApp.DataAccess.Xpo;
     using WinApp.Editors.Controls;
-    using WinApp.Editors.Renderers;
-    using WinApp.GeneralModules.Dictionaries;
     using WinApp.GeneralModules.Interfaces;
     using WinApp.UICommon;
 

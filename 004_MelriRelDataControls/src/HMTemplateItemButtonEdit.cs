@@ -35,7 +35,7 @@ namespace MelriRel.DataControls
         {
             // The quick-add form is looked up by this control's exact type, so the helper must
             // hold an entry keyed by HMTemplateItemButtonEdit.
-            get { return UICommon.L.Get<IQuickAddHelper>().GetQuickAddForms()[typeof(HMTemplateItemButtonEdit)]; }
+            get { return L.Get<IQuickAddHelper>().GetQuickAddForms()[typeof(HMTemplateItemButtonEdit)]; }
         }
 
         protected override INameCodeEntity DoGetEntity(string code)

@@ -5,7 +5,6 @@ using System.Linq;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Enums;
 using MelriRel.DataAccess.FieldIDs;
-using MelriRel.DataAccess.FieldIDsHL7;
 
 namespace MelriRel.DataControls
 {

@@ -16,8 +16,6 @@ namespace MelriRel.DataControls
     using WinApp.DataAccess;
     using WinApp.DataAccess.Interfaces;
     using WinApp.Editors.Controls;
-    using WinApp.Editors.Renderers;
-    using WinApp.GeneralModules.Dictionaries;
     using WinApp.GeneralModules.Interfaces;
     using WinApp.Objects;
     using WinApp.UICommon;

@@ -10,7 +10,6 @@ namespace MelriRel.DataControls
     using WinApp;
     using WinApp.DataAccess.Interfaces;
     using WinApp.Editors.Controls;
-    using WinApp.GeneralModules.Dictionaries;
     using WinApp.GeneralModules.Interfaces;
     using WinApp.UICommon;
 

@@ -1,19 +1,13 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraPrinting.BarCode.Native;
-using DrFirstServices;
-using MelriRel.BussinessManager.DrFirst;
 using MelriRel.DataAccess.DrFirstTool;
 using MelriRel.DataAccess.Entities;
-using MelriRel.DataAccess.Entities.DrFirst;
-using MelriRel.DataAccess.Entities.DrFirstWrapper;
 using WinApp.DataAccess;
 using WinApp.DataAccess.Interfaces;
 using WinApp.Editors.Controls;
 using WinApp.Editors.DXUtil.Extensions;
 using WinApp.GeneralModules.Interfaces;
-using WinApp.GeneralModules.Utils.Json;
 using WinApp.Objects;
 using WinApp.UICommon;
 

@@ -1,6 +1,5 @@
 using MelriRel.DataAccess.Enums;
 using WinApp.Editors.Controls;
-using WinApp.GeneralModules.Utils;
 
 namespace MelriRel.DataControls
 {

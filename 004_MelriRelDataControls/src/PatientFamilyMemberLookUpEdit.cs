@@ -4,7 +4,6 @@ using WinApp.Objects;
 using WinApp.UICommon;
 using MelriRel.DataAccess;
 using System.Collections.Generic;
-using MelriRel.DataAccess.ExtensionMethods;
 using System.ComponentModel;
 
 namespace MelriRel.DataControls

@@ -1,5 +1,5 @@
 using DevExpress.XtraBars;
-using WinApp.CheckAccessHelper;
+using static WinApp.CheckAccessHelper;
 
 namespace MelriRel.DataControls
 {

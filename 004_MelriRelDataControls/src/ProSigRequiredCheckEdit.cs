@@ -13,7 +13,7 @@ namespace MelriRel.DataControls
 
             // The access check is skipped in the designer; at run time the box stays disabled
             // without the EditProviderSignatureRequired right.
-            if (!DesignMode) Enabled = App.CheckAccess(Operation.EditProviderSignatureRequired, false);
+            if (!DesignMode) Enabled = App.CheckAccess(Operation.Edit_Provider_Signature_Required, false);
         }
     }
 }

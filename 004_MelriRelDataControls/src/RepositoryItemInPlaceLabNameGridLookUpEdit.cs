@@ -12,9 +12,7 @@ using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;
 using WinApp.DataHelpers;
 using WinApp.Editors.Controls;
-using WinApp.Editors.Controls.Editors;
 using WinApp.Editors.DXUtil.Extensions;
-using WinApp.Editors.DXUtil.LookupProvider;
 using WinApp.Objects;
 using WinApp.UICommon;
 

@@ -1,6 +1,4 @@
 using BindingOriented.Adapters;
-using BindingOriented.XpoAdapters.DevExpress;
-using BindingOriented.XpoAdapters.DevExpress.Repository;
 using DevExpress.Xpo;
 using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraEditors.Repository;
@@ -10,7 +8,6 @@ using System.Linq;
 using MelriRel.BussinessManager.ListData;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;
-using WinApp.DataAccess.Enums;
 using WinApp.Editors.Controls;
 using WinApp.GeneralModules.Interfaces;
 using WinApp.Objects;

@@ -4,7 +4,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraEditors.ViewInfo;
-using MelriRel.DataAccess.FieldIDsHL7;
 using DevExpress.XtraEditors.Popup;
 
 namespace MelriRel.DataControls

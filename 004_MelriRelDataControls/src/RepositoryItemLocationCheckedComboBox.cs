@@ -1,5 +1,4 @@
 using BindingOriented.Adapters;
-using BindingOriented.XpoAdapters.DevExpress;
 using DevExpress.Xpo;
 using DevExpress.XtraEditors.Repository;
 using System.Collections.Generic;
@@ -8,7 +7,6 @@ using System.Linq;
 using MelriRel.BussinessManager.ListData;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;
-using WinApp.DataAccess.Enums;
 using WinApp.Editors.Controls;
 using WinApp.GeneralModules.Interfaces;
 using WinApp.Objects;

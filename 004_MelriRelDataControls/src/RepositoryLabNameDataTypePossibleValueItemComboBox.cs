@@ -1,6 +1,5 @@
 using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraExport;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -16,7 +15,6 @@ using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraGrid.Columns;
 using System.Windows.Forms;
 using MelriRel.DataAccess.Enums;
-using MelriRel.BussinessManager.Sources.MedicationIngredients;
 using MelriRel.BussinessManager.ListData;
 using MelriRel.BussinessManager.Guides;
 

@@ -13,27 +13,20 @@ using DevExpress.XtraEditors;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataControls.HL7.Controls;
 using DevExpress.XtraEditors.DXErrorProvider;
-using MelriRel.DataAccess.FieldIDsHL7;
 using MelriRel.DataAccess.HL7;
-using MelriRel.DataAccess.Visit;
 using MelriRel.BussinessManager.Guides;
 using MelriRel.DataAccess;
 using MelriRel.BussinessManager;
 using System.Windows.Forms;
 using MelriRel.DataAccess.FieldIDs;
 using WinApp;
-using WinApp.CheckAccessHelper;
-using WinApp.DataAccess.Entities;
-using WinApp.Editors.All;
+using static WinApp.CheckAccessHelper;
 using WinApp.Editors.DXUtil.Extensions;
 using WinApp.Editors.Forms;
-using WinApp.Utils;
-using MelriRel.DataAccess.HL7Market;
 using WinApp.GeneralModules;
 using WinApp.UICommon;
 
 using MelriRel.DataAccess.Interfaces;
-using MelriRel.DataAccess.Interfaces.HL7Interface;
 using WinApp.Editors.Controls;
 
 

@@ -77,7 +77,7 @@ namespace MelriRel.DataExchange
             // scheduling.
             if (!schedulerData.Scheduler.IsStarted)
             {
-                schedulerData.Scheduler.Start();
+                schedulerData.Scheduler.Start().Wait();
             }
             var jobDetail = GetJobDetail<TCalendarJob>(schedulerTrigger, schedulerData.PracticeInfo, scheduleType);
             schedulerData.Scheduler?.DeleteJob(schedulerData.Logger, jobDetail.Key, schedulerData.PracticeInfo.PracticeDatabaseName);
@@ -86,8 +86,8 @@ namespace MelriRel.DataExchange
             jobTrigger.JobKey = jobDetail.Key;
             // Passing true replaces any stored job with this key; AddJob must come before
             // ScheduleJob.
-            schedulerData.Scheduler.AddJob(jobDetail, true);
-            schedulerData.Scheduler.ScheduleJob(jobTrigger);
+            schedulerData.Scheduler.AddJob(jobDetail, true, true).Wait();
+            schedulerData.Scheduler.ScheduleJob(jobTrigger).Wait();
             schedulerData.Logger?.Debug($"Schedule trigger to {typeof(TCalendarJob).Name}, trigger.StartTimeUtc.ToLocalTime: {jobTrigger.StartTimeUtc.ToLocalTime():yyyy-MM-dd HH:mm:ss}", schedulerData.PracticeInfo.PracticeDatabaseName);
         }
 

@@ -22,6 +22,7 @@ namespace MelriRel.DataExchange
             Bind<IRcopiaEntityDAO>().To<RcopiaEntityDAO>();
             Bind<IRcopiaChangedEntityDAO>().To<RcopiaChangedEntityDAO>();
             Bind<LytecSynchronizers.ILytecHelper>().To<LytecSynchronizers.LytecHelper>();
+            Bind<LytecSynchronizers.ILytecLogger>().To<LytecSynchronizers.LytecLogger>();
         }
     }
 }

@@ -17,7 +17,7 @@ namespace MelriRel.BussinessManager
             // ToConstant shares this one instance with every consumer. The To<> bindings build a
             // new object per request.
             this.Rebind<MelriRel.BussinessManager.Configuration.IUserMgr>().ToConstant(new MelriRel.BussinessManager.Configuration.UserMgr());
-            this.Rebind<WinApp.IShowHelp>().ToConstant(new ApplicationShowHelp());
+            this.Rebind<WinApp.UICommon.IShowHelp>().ToConstant(new ApplicationShowHelp());
             this.Rebind<MelriRel.BussinessManager.Configuration.ICyreVelMgr>().To<MelriRel.BussinessManager.Configuration.CyreVelMgr>();
             this.Rebind<MelriRel.BussinessManager.CyreVel.ISSOAccessor>().To<MelriRel.BussinessManager.CyreVel.SSOAccessor>();
             this.Rebind<MelriRel.BussinessManager.CyreVel.IAPIAccessor>().To<MelriRel.BussinessManager.CyreVel.APIAccessor>();

@@ -1,16 +1,12 @@
 using System.Collections.Generic;
 
-using BelneTor.DataAccess;
 
 using WinApp.DataAccess;
-using WinApp.DataExchange;
 
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.Enums;
 using MelriRel.DataAccess.Accessor.Guides;
-using MelriRel.DataAccess.Accessor.PatientNotes;
-using MelriRel.DataAccess.Accessor.Schedules;
 
 namespace MelriRel.BussinessManager
 {

@@ -619,6 +619,24 @@ namespace WinApp
             Value_Mapping,
             View_Patient_Letter,
             View_Patient_Notes,
+            Edit_Provider_Signature_Required,
+            // Operations of the general modules (schedule, task and membership screens); their item names are the member names.
+            AMScheduleStatusAdd,
+            AMScheduleStatusDelete,
+            AMScheduleStatusEdit,
+            Administration_Schedule_CanInsert,
+            Administration_Schedule_CanUpdate,
+            Administration_Schedule_CanView,
+            Delete,
+            EDIT_MEMBERSHIP_SETTING,
+            Read,
+            SCHEDULE_ADMIN,
+            SCHEDULE_EDIT,
+            Task_Create,
+            Task_Delete,
+            Task_Retrieve,
+            Task_Update,
+            Write,
         }
         #endregion
 
@@ -2259,8 +2277,27 @@ namespace WinApp
                     return "View_Patient_Letter";
                 case Operation.View_Patient_Notes: 
                     return "View_Patient_Notes";
+                case Operation.Edit_Provider_Signature_Required: 
+                    return "Edit_Provider_Signature_Required";
                 // This is reached only for values outside the listed members. It throws before any
                 // storage call, so callers see ArgumentException, not a Deny.
+                case Operation.AMScheduleStatusAdd:
+                case Operation.AMScheduleStatusDelete:
+                case Operation.AMScheduleStatusEdit:
+                case Operation.Administration_Schedule_CanInsert:
+                case Operation.Administration_Schedule_CanUpdate:
+                case Operation.Administration_Schedule_CanView:
+                case Operation.Delete:
+                case Operation.EDIT_MEMBERSHIP_SETTING:
+                case Operation.Read:
+                case Operation.SCHEDULE_ADMIN:
+                case Operation.SCHEDULE_EDIT:
+                case Operation.Task_Create:
+                case Operation.Task_Delete:
+                case Operation.Task_Retrieve:
+                case Operation.Task_Update:
+                case Operation.Write:
+                    return operation.ToString();
                 default:
                     throw new System.ArgumentException("Unknown Operation name", "operation");
             }

@@ -10,6 +10,12 @@ namespace WinApp.Editors
     {
         NoAction = 0,
         Success = 1,
-        Fail = 2
+        Fail = 2,
+        Succeed = Success,
+        Failed = Fail,
+        // The failure was already explained to the user.
+        Failed_with_known_error_message = Fail,
+        // The input did not pass validation.
+        Invalid = Fail
     }
 }

@@ -6,6 +6,7 @@ using System;
 using System.Resources;
 using System.Windows.Forms;
 using WinApp.Resources;
+using WinApp.GeneralModules.Modules.ScanningHelper;
 
 namespace WinApp.GeneralModules
 {

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using WinApp.GeneralModules.Modules.ScanningHelper;
 
 namespace WinApp.GeneralModules
 {

@@ -4,7 +4,5 @@ namespace DevExpress.Utils.Commands
     public interface ICommandUIState
     {
         bool Enabled { get; set; }
-        bool Visible { get; set; }
-        bool Checked { get; set; }
     }
 }

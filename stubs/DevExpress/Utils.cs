@@ -162,6 +162,8 @@ namespace DevExpress.Utils
     public class ToolTipController : Component
     {
         public static ToolTipController DefaultController { get; } = new ToolTipController();
+        public ToolTipController() { }
+        public ToolTipController(IContainer container) { container?.Add(this); }
         public bool Active { get; set; } = true;
         public int InitialDelay { get; set; }
         public int AutoPopDelay { get; set; }
@@ -216,17 +218,23 @@ namespace DevExpress.Utils
         protected override void Dispose(bool disposing) { if (disposing) _tip.Dispose(); base.Dispose(disposing); }
     }
 
+    public class ToolTipItem { public string Text { get; set; } public override string ToString() { return Text; } }
+    public class ToolTipTitleItem : ToolTipItem { }
+
     public class SuperToolTip
     {
         public List<object> Items { get; } = new List<object>();
     }
 
-    public class ImageCollection : Component
+    public class ImageCollection : Component, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public ImageCollection() { }
         public ImageCollection(IContainer container) { container?.Add(this); }
         public ImageCollectionImages Images { get; } = new ImageCollectionImages();
         public Size ImageSize { get; set; } = new Size(16, 16);
+        public void InsertImage(Image image, string name, Type resourceType, int index) { Images.Insert(Math.Min(index, Images.Count), image); Images.SetKeyName(Math.Min(index, Images.Count - 1), name); }
         public ImageCollectionStreamer ImageStream { get { return new ImageCollectionStreamer(Images); } set { if (value != null) { Images.Clear(); Images.AddRange(value.Images); } } }
     }
 

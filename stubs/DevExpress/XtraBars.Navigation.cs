@@ -70,8 +70,10 @@ namespace DevExpress.XtraBars.Navigation
     public class AccordionElementCollection : List<AccordionControlElement> { }
 
     // Headers are panels that raise CustomDrawElement when painted; a click expands or collapses the element.
-    public class AccordionControl : Panel
+    public class AccordionControl : Panel, System.ComponentModel.ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         private readonly Dictionary<AccordionControlElement, Panel> _headers = new Dictionary<AccordionControlElement, Panel>();
         public event CustomDrawElementEventHandler CustomDrawElement;
         public AccordionControl() { AutoScroll = true; }

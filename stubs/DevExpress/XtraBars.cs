@@ -78,6 +78,7 @@ namespace DevExpress.XtraBars
         public BarItemImageOptions ImageOptions { get; private set; }
 
         public int Id { get; set; }
+        public int ImageIndex { get { return ImageOptions.ImageIndex; } set { ImageOptions.ImageIndex = value; } }
 
         public BarItemVisibility Visibility
         {

@@ -17,6 +17,8 @@ namespace DevExpress.XtraEditors.Controls
         public DateTime EndDate { get; set; }
     }
 
+    public enum PictureSizeMode { Clip, Stretch, Zoom, StretchHorizontal, StretchVertical, Squeeze }
+
     public class QueryResultValueEventArgs : EventArgs { public object Value { get; set; } }
     public delegate void QueryResultValueEventHandler(object sender, QueryResultValueEventArgs e);
 
@@ -24,7 +26,9 @@ namespace DevExpress.XtraEditors.Controls
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
     public enum InplaceType { Standalone, Grid, Bars, Layout }
     public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
-    public enum CheckStyles { Standard, Radio, UserDefined, Style1, Style2, Style3, Style4, Style5, Style6, Style7, Style8, Style9, Style10, Style11, Style12, Style13, Style14, Style15, Style16 }
+    public enum BestFitMode { None, BestFit, BestFitResizePopup }
+    public enum EditValueChangedFiringMode { Default, Buffered }
+    public enum CheckStyles { Standard, Radio, UserDefined, CheckBox, Style1, Style2, Style3, Style4, Style5, Style6, Style7, Style8, Style9, Style10, Style11, Style12, Style13, Style14, Style15, Style16 }
     public enum ExceptionMode { DisplayError, ThrowException, NoAction, Ignore }
     public enum PopupCloseMode { Normal, Cancel, Immediate, ButtonClick, CloseUpKey }
     public enum HorzAlignmentEx { Default }
@@ -83,7 +87,7 @@ namespace DevExpress.XtraEditors.Controls
 
     public class EditorButtonCollection : CollectionBase, IEnumerable<EditorButton>
     {
-        IEnumerator<EditorButton> IEnumerable<EditorButton>.GetEnumerator() { return List.Cast<EditorButton>().GetEnumerator(); }
+        IEnumerator<EditorButton> IEnumerable<EditorButton>.GetEnumerator() { return InnerList.Cast<EditorButton>().GetEnumerator(); }
         public event CollectionChangeEventHandler CollectionChanged;
         public EditorButton this[int index] => (EditorButton)List[index];
         public int Add(EditorButton button) { return List.Add(button); }
@@ -202,8 +206,9 @@ namespace DevExpress.XtraEditors.Controls
         public override string ToString() { return Description ?? base.ToString(); }
     }
 
-    public class CheckedListBoxItemCollection : CollectionBase
+    public class CheckedListBoxItemCollection : CollectionBase, IEnumerable<CheckedListBoxItem>
     {
+        public new IEnumerator<CheckedListBoxItem> GetEnumerator() { return InnerList.Cast<CheckedListBoxItem>().GetEnumerator(); }
         public event CollectionChangeEventHandler CollectionChanged;
         public CheckedListBoxItem this[int index] => (CheckedListBoxItem)List[index];
         public CheckedListBoxItem this[object value] => List.Cast<CheckedListBoxItem>().FirstOrDefault(i => Equals(i.Value, value));

@@ -87,6 +87,7 @@ namespace DevExpress.XtraEditors.ViewInfo
     public class ButtonEditViewInfo : TextEditViewInfo { public ButtonEditViewInfo(RepositoryItem item) : base(item) { } }
     public class PopupBaseEditViewInfo : ButtonEditViewInfo { public PopupBaseEditViewInfo(RepositoryItem item) : base(item) { } }
     public class PopupContainerEditViewInfo : PopupBaseEditViewInfo { public PopupContainerEditViewInfo(RepositoryItem item) : base(item) { } }
+    public class RadioGroupViewInfo : BaseEditViewInfo { public RadioGroupViewInfo(RepositoryItem item) : base(item) { } }
     public class LookUpEditViewInfo : PopupBaseEditViewInfo { public LookUpEditViewInfo(RepositoryItem item) : base(item) { } }
     public class GridLookUpEditBaseViewInfo : LookUpEditViewInfo { public GridLookUpEditBaseViewInfo(RepositoryItem item) : base(item) { } }
     public class CheckEditViewInfo : BaseEditViewInfo { public CheckEditViewInfo(RepositoryItem item) : base(item) { } }
@@ -111,6 +112,7 @@ namespace DevExpress.XtraEditors.Drawing
     }
 
     public class BaseEditPainter : BaseControlPainter { }
+    public class RadioGroupPainter : BaseEditPainter { }
     public class TextEditPainter : BaseEditPainter { }
     public class ButtonEditPainter : TextEditPainter { }
     public class CheckEditPainter : BaseEditPainter { }
@@ -138,6 +140,8 @@ namespace DevExpress.XtraEditors.Registrator
     {
         public EditorClassInfo(string name, Type editorType, Type propertiesType, Type viewInfoType, BaseEditPainter painter, bool designTimeVisible)
             : this(name, editorType, propertiesType, viewInfoType, painter, designTimeVisible, null) { }
+        public EditorClassInfo(string name, Type editorType, Type propertiesType, Type viewInfoType, BaseEditPainter painter, bool designTimeVisible, Image image, Type accessibleType)
+            : this(name, editorType, propertiesType, viewInfoType, painter, designTimeVisible, image) { }
         public EditorClassInfo(string name, Type editorType, Type propertiesType, Type viewInfoType, BaseEditPainter painter, bool designTimeVisible, Image image)
         {
             Name = name; EditorType = editorType; PropertiesType = propertiesType; ViewInfoType = viewInfoType; Painter = painter; DesignTimeVisible = designTimeVisible; Image = image;
@@ -171,6 +175,19 @@ namespace DevExpress.XtraEditors.Registrator
 
 namespace DevExpress.XtraEditors.Popup
 {
+    // The colour list of a colour editor's popup: one entry per colour.
+    public class ColorListBox : ListBox
+    {
+        public ColorListBox() { DrawMode = DrawMode.OwnerDrawFixed; }
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            if (e.Index >= 0 && Items[e.Index] is Color c)
+                using (var b = new SolidBrush(c)) e.Graphics.FillRectangle(b, e.Bounds.X + 2, e.Bounds.Y + 2, 20, e.Bounds.Height - 4);
+            if (e.Index >= 0) e.Graphics.DrawString(Items[e.Index].ToString(), e.Font, Brushes.Black, e.Bounds.X + 26, e.Bounds.Y);
+        }
+    }
+
     // A popup form: a borderless top-level form shown below its owner editor.
     public class PopupBaseForm : Form
     {
@@ -204,6 +221,48 @@ namespace DevExpress.XtraEditors.Popup
         public virtual void HidePopupForm() { Hide(); }
         public void ClosePopup() { OwnerEdit.ClosePopup(); }
         protected override void OnResize(EventArgs e) { base.OnResize(e); if (_viewInfo != null) { _viewInfo.Calc(ClientRectangle); UpdateControlPositionsCore(); } }
+    }
+
+    // A look-up's popup: the owner's items in a list, picked by double click, and an optional OK button below.
+    public class PopupLookUpEditForm : PopupBaseForm
+    {
+        protected bool fShowOkButton;
+        private readonly ListBox _list = new ListBox { Dock = DockStyle.Fill };
+
+        public PopupLookUpEditForm(LookUpEdit ownerEdit) : base(ownerEdit)
+        {
+            OkButton = new SimpleButton { Dock = DockStyle.Bottom, Text = "OK" };
+            OkButton.Click += (s, e) => OnOkButtonClick();
+            _list.DoubleClick += (s, e) => { if (_list.SelectedItem is ListItem i) { OwnerEdit.EditValue = i.Value; OwnerEdit.ClosePopup(); } };
+            Controls.Add(_list);
+            Controls.Add(OkButton);
+        }
+
+        public SimpleButton OkButton { get; }
+        protected virtual void SetupButtons() { fShowOkButton = false; }
+        protected virtual void OnOkButtonClick() { OwnerEdit.ClosePopup(); }
+
+        public override void ShowPopupForm()
+        {
+            SetupButtons();
+            OkButton.Visible = fShowOkButton;
+            var props = ((LookUpEdit)OwnerEdit).Properties;
+            _list.Items.Clear();
+            foreach (var row in (props.DataSource as System.Collections.IEnumerable ?? new object[0]))
+            {
+                var value = string.IsNullOrEmpty(props.ValueMember) ? row : TypeDescriptor.GetProperties(row)[props.ValueMember]?.GetValue(row);
+                var text = string.IsNullOrEmpty(props.DisplayMember) ? row : TypeDescriptor.GetProperties(row)[props.DisplayMember]?.GetValue(row);
+                _list.Items.Add(new ListItem { Value = value, Text = Convert.ToString(text) });
+            }
+            base.ShowPopupForm();
+        }
+
+        private class ListItem
+        {
+            public object Value;
+            public string Text;
+            public override string ToString() { return Text; }
+        }
     }
 
     public class SimplePopupBaseForm : PopupBaseForm

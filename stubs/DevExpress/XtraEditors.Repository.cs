@@ -41,7 +41,7 @@ namespace DevExpress.XtraEditors.Repository
         public BorderStyles BorderStyle { get; set; }
         public DefaultBoolean AllowFocused { get; set; }
         public bool AllowHtmlDraw { get; set; }
-        public string NullText { get; set; }
+        public virtual string NullText { get; set; }
         public virtual AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
         public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
@@ -90,7 +90,9 @@ namespace DevExpress.XtraEditors.Repository
             PropertiesChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        internal void RaiseCustomDisplayText(CustomDisplayTextEventArgs e) { CustomDisplayText?.Invoke(this, e); }
+        public virtual bool IsNullValue(object value) { return value == null || value == DBNull.Value; }
+        protected internal virtual string GetNullEditText() { return NullText ?? string.Empty; }
+        protected internal virtual void RaiseCustomDisplayText(CustomDisplayTextEventArgs e) { CustomDisplayText?.Invoke(this, e); }
         internal void RaiseEditValueChanged(object sender) { EditValueChanged?.Invoke(sender, EventArgs.Empty); }
         internal void RaiseEditValueChanging(object sender, ChangingEventArgs e) { EditValueChanging?.Invoke(sender, e); }
 
@@ -219,7 +221,7 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName => "PopupBaseEdit";
         public override void CreateDefaultButton() { Buttons.Add(new EditorButton(ButtonPredefines.Combo)); }
         public Size PopupFormSize { get; set; }
-        public Size PopupFormMinSize { get; set; }
+        public virtual Size PopupFormMinSize { get; set; }
         public bool PopupSizeable { get; set; } = true;
         public bool ShowPopupCloseButton { get; set; } = true;
         public bool CloseOnOuterMouseClick { get; set; } = true;
@@ -236,6 +238,12 @@ namespace DevExpress.XtraEditors.Repository
         public PopupContainerControl PopupControl { get; set; }
         public bool ShowPopupShadow { get; set; }
         public event QueryResultValueEventHandler QueryResultValue;
+        public event CancelEventHandler QueryPopUp;
+        public event ClosedEventHandler Closed;
+        public event EventHandler Enter;
+        internal bool RaiseQueryPopUp(object sender) { var e = new CancelEventArgs(); QueryPopUp?.Invoke(sender, e); return !e.Cancel; }
+        internal void RaiseClosed(object sender) { Closed?.Invoke(sender, new ClosedEventArgs(PopupCloseMode.Normal)); }
+        internal void RaiseEnter(object sender) { Enter?.Invoke(sender, EventArgs.Empty); }
         internal object RaiseQueryResultValue(object sender, object value)
         {
             var e = new QueryResultValueEventArgs { Value = value };
@@ -246,6 +254,10 @@ namespace DevExpress.XtraEditors.Repository
 
     public class ComboBoxItemCollection : CollectionBase
     {
+        public ComboBoxItemCollection() { }
+        public ComboBoxItemCollection(RepositoryItemComboBox properties) { Properties = properties; }
+        public RepositoryItemComboBox Properties { get; }
+        public virtual string GetItemDescription(object item) { return item?.ToString() ?? string.Empty; }
         public event CollectionChangeEventHandler CollectionChanged;
         public object this[int index] { get { return List[index]; } set { List[index] = value; } }
         public int Add(object item) { return List.Add(item); }
@@ -267,7 +279,9 @@ namespace DevExpress.XtraEditors.Repository
     {
         public override string EditorTypeName => "ComboBoxEdit";
         protected override BaseEdit DefaultEditor() { return new ComboBoxEdit(); }
-        public ComboBoxItemCollection Items { get; } = new ComboBoxItemCollection();
+        private ComboBoxItemCollection _items;
+        public ComboBoxItemCollection Items => _items ?? (_items = CreateItemCollection());
+        protected virtual ComboBoxItemCollection CreateItemCollection() { return new ComboBoxItemCollection(this); }
         public bool CaseSensitiveSearch { get; set; }
         public int DropDownRows { get; set; } = 7;
         public bool Sorted { get; set; }
@@ -281,7 +295,7 @@ namespace DevExpress.XtraEditors.Repository
         }
     }
 
-    public class RepositoryItemImageComboBox : RepositoryItemComboBox { }
+    public class RepositoryItemImageComboBox : RepositoryItemComboBox { public object SmallImages { get; set; } public HorzAlignment GlyphAlignment { get; set; } }
     public class RepositoryItemMRUEdit : RepositoryItemComboBox { }
 
     public class RepositoryItemLookUpEditBase : RepositoryItemPopupBase
@@ -292,8 +306,8 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName => "LookUpEditBase";
 
         public object DataSource { get { return _dataSource; } set { _dataSource = value; OnPropertiesChanged(); } }
-        public string DisplayMember { get { return _displayMember; } set { _displayMember = value ?? string.Empty; OnPropertiesChanged(); } }
-        public string ValueMember { get { return _valueMember; } set { _valueMember = value ?? string.Empty; OnPropertiesChanged(); } }
+        public virtual string DisplayMember { get { return _displayMember; } set { _displayMember = value ?? string.Empty; OnPropertiesChanged(); } }
+        public virtual string ValueMember { get { return _valueMember; } set { _valueMember = value ?? string.Empty; OnPropertiesChanged(); } }
         public TextEditStyles TextEditStyleDefault => TextEditStyles.DisableTextEditor;
         public bool ThrowExceptionOnInvalidLookUpEditValueType { get; set; }
         public bool ShowFooter { get; set; }
@@ -353,6 +367,13 @@ namespace DevExpress.XtraEditors.Repository
     {
         public override string EditorTypeName => "LookUpEdit";
         protected override BaseEdit DefaultEditor() { return new LookUpEdit(); }
+        // Makes the columns from the data source now instead of on first display.
+        public void ForceInitialize()
+        {
+            if (Columns.Count > 0) return;
+            var row = GetRows().FirstOrDefault();
+            if (row != null) foreach (PropertyDescriptor p in TypeDescriptor.GetProperties(row)) Columns.Add(new LookUpColumnInfo(p.Name));
+        }
         public LookUpColumnInfoCollection Columns { get; } = new LookUpColumnInfoCollection();
         public bool AllowDropDownWhenReadOnly { get; set; }
         public LookUpColumnInfo SortColumnIndex { get; set; }
@@ -391,9 +412,16 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemGridLookUpEdit : RepositoryItemGridLookUpEditBase
     {
+        public XtraGrid.Views.Grid.GridView PopupView { get { return View; } set { View = value; } }
+        public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
         public override string EditorTypeName => "GridLookUpEdit";
         protected override BaseEdit DefaultEditor() { return new GridLookUpEdit(); }
+        public GridLookUpViewType ViewType { get; set; }
+        public event EventHandler Popup;
+        internal void RaisePopup(object sender) { Popup?.Invoke(sender, EventArgs.Empty); }
     }
+
+    public enum GridLookUpViewType { Default, GridView, BandedView, AdvBandedView }
 
     public class RepositoryItemSearchLookUpEdit : RepositoryItemGridLookUpEdit
     {
@@ -404,6 +432,7 @@ namespace DevExpress.XtraEditors.Repository
     {
         public override string EditorTypeName => "CheckedComboBoxEdit";
         protected override BaseEdit DefaultEditor() { return new CheckedComboBoxEdit(); }
+        public int DropDownRows { get; set; } = 7;
         public CheckedListBoxItemCollection Items { get; } = new CheckedListBoxItemCollection();
         public char SeparatorChar { get; set; } = ',';
         public object DataSource { get; set; }
@@ -465,6 +494,9 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemDateEdit : RepositoryItemPopupBase
     {
+        private RepositoryItemTimeEdit _calendarTime, _vistaTime;
+        public RepositoryItemTimeEdit CalendarTimeProperties => _calendarTime ?? (_calendarTime = new RepositoryItemTimeEdit());
+        public RepositoryItemTimeEdit VistaTimeProperties => _vistaTime ?? (_vistaTime = new RepositoryItemTimeEdit());
         public override string EditorTypeName => "DateEdit";
         protected override BaseEdit DefaultEditor() { return new DateEdit(); }
         public DateTime MinValue { get; set; }
@@ -486,6 +518,7 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
     {
+        public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
         public override string EditorTypeName => "SpinEdit";
         protected override BaseEdit DefaultEditor() { return new SpinEdit(); }
         public decimal MinValue { get; set; }
@@ -530,10 +563,24 @@ namespace DevExpress.XtraEditors.Repository
         internal void RaiseOpenLink(OpenLinkEventArgs e) { OpenLink?.Invoke(OwnerEdit ?? (object)this, e); }
     }
 
-    public class RepositoryItemPictureEdit : RepositoryItem { }
+    public class RepositoryItemPictureEdit : RepositoryItem
+    {
+        public bool ShowMenu { get; set; } = true;
+        public PictureSizeMode SizeMode { get; set; }
+    }
     public partial class RepositoryItemProgressBar : RepositoryItem { }
-    public class RepositoryItemImageEdit : RepositoryItem { }
-    public class RepositoryItemColorEdit : RepositoryItemPopupBase { }
+    public class RepositoryItemImageEdit : RepositoryItemPictureEdit { public bool HideSelection { get; set; } = true; public object Images { get; set; } }
+    public class RepositoryItemTrackBar : RepositoryItem { public AppearanceObject LabelAppearance { get; } = new AppearanceObject(); }
+    public class RepositoryItemColorEdit : RepositoryItemPopupBase
+    {
+        public override string EditorTypeName => "ColorEdit";
+        protected override BaseEdit DefaultEditor() { return new ColorEdit(); }
+        public HorzAlignment ColorAlignment { get; set; }
+        public bool ShowSystemColors { get; set; } = true;
+        public bool ShowCustomColors { get; set; } = true;
+        public event EventHandler Popup;
+        internal void RaisePopup(object sender) { Popup?.Invoke(sender, EventArgs.Empty); }
+    }
     public class RepositoryItemRadioGroup : RepositoryItem { public RadioGroupItemCollection Items { get; } = new RadioGroupItemCollection(); }
     public class RadioGroupItemCollection : List<RadioGroupItem> { }
 
@@ -549,7 +596,6 @@ namespace DevExpress.XtraEditors.Repository
 
     public enum PopupFilterMode { Default, StartsWith, Contains }
     public enum ShowDropDown { SingleClick, DoubleClick, Never }
-    public enum BestFitMode { None, BestFit, BestFitResizePopup }
     public enum SearchMode { OnlyInPopup, AutoFilter, AutoComplete, AutoSearch }
     public enum ExportMode { Default, Value, DisplayText }
 }

@@ -245,6 +245,9 @@ namespace DevExpress.XtraEditors
         protected virtual int CalcMinHeight() { return Font.Height + 6; }
         public Size CalcBestSize() { return new Size(Width, CalcMinHeight()); }
 
+        protected EditorContainerKeys EditorContainer => new EditorContainerKeys(this);
+        internal void ProcessContainerKey(KeyEventArgs e) { OnEditorKeyDown(e); }
+
         protected virtual void OnEditorKeyDown(KeyEventArgs e)
         {
             OnKeyDown(e);
@@ -460,6 +463,18 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    // What holds an editor: Tab moves the focus on from it, other keys go to the editor.
+    public class EditorContainerKeys
+    {
+        private readonly BaseEdit _edit;
+        internal EditorContainerKeys(BaseEdit edit) { _edit = edit; }
+        public void OnEditorKeyDown(KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Tab) { _edit.Parent?.SelectNextControl(_edit, !e.Shift, true, true, true); e.Handled = true; }
+            else _edit.ProcessContainerKey(e);
+        }
+    }
+
     public class PopupBaseEdit : ButtonEdit
     {
         public event EventHandler Popup;
@@ -475,9 +490,11 @@ namespace DevExpress.XtraEditors
         public PopupBaseForm PopupForm => _popupForm;
 
         protected virtual PopupBaseForm CreatePopupForm() { return null; }
+        protected virtual bool CanShowPopup => true;
 
         public virtual void ShowPopup()
         {
+            if (!CanShowPopup) return;
             var q = new CancelEventArgs();
             QueryPopUp?.Invoke(this, q);
             if (q.Cancel) return;
@@ -517,17 +534,55 @@ namespace DevExpress.XtraEditors
         protected override PopupBaseForm CreatePopupForm() { return new PopupContainerForm(this); }
         public override void ClosePopup()
         {
-            if (IsPopupOpen) EditValue = Properties.RaiseQueryResultValue(this, EditValue);
+            bool open = IsPopupOpen;
+            if (open) EditValue = Properties.RaiseQueryResultValue(this, EditValue);
             base.ClosePopup();
+            if (open) Properties.RaiseClosed(this);
         }
+        public override void ShowPopup() { if (Properties.RaiseQueryPopUp(this)) base.ShowPopup(); }
+        protected override void OnEnter(EventArgs e) { base.OnEnter(e); Properties.RaiseEnter(this); }
+        public new PopupContainerEditViewInfo GetViewInfo() { return new PopupContainerEditViewInfo(Properties) { Bounds = Bounds }; }
     }
 
-    public class ImageEdit : PictureEdit { }
+    // A colour picked from a list of the known colours; the popup raises the properties' Popup event with the list filled.
+    public class ColorEdit : PopupBaseEdit
+    {
+        public override string EditorTypeName => "ColorEdit";
+        protected override RepositoryItem CreateDefaultRepositoryItem() { return new RepositoryItemColorEdit(); }
+        public new RepositoryItemColorEdit Properties => base.Properties as RepositoryItemColorEdit;
+        public Color Color { get { return EditValue is Color c ? c : Color.Empty; } set { EditValue = value; } }
+        protected override PopupBaseForm CreatePopupForm() { return new ColorPopupForm(this); }
+        public override void ShowPopup() { base.ShowPopup(); Properties.RaisePopup(this); }
+    }
+
+    public class ColorPopupForm : PopupBaseForm
+    {
+        public ColorPopupForm(ColorEdit owner) : base(owner)
+        {
+            Size = new Size(Math.Max(160, owner.Width), 220);
+            var list = new Popup.ColorListBox { Dock = DockStyle.Fill };
+            foreach (KnownColor k in Enum.GetValues(typeof(KnownColor)))
+            {
+                var c = Color.FromKnownColor(k);
+                if (!c.IsSystemColor || owner.Properties.ShowSystemColors) list.Items.Add(c);
+            }
+            list.Click += (s, e) => { if (list.SelectedItem is Color c) { owner.Color = c; ClosePopup(); } };
+            Controls.Add(list);
+        }
+        public Popup.ColorListBox ColorList => Controls.OfType<Popup.ColorListBox>().FirstOrDefault();
+    }
+
+    public class ImageEdit : PictureEdit
+    {
+        protected override RepositoryItem CreateDefaultRepositoryItem() { return new RepositoryItemImageEdit(); }
+        public new RepositoryItemImageEdit Properties => base.Properties as RepositoryItemImageEdit;
+    }
 
     [ToolboxItem(true)]
     public class PopupContainerControl : PanelControl
     {
         public PopupContainerEdit OwnerEdit { get; internal set; }
+        public RepositoryItemPopupContainerEdit PopupContainerProperties => OwnerEdit?.Properties;
     }
 
     // A combo-style editor: hosts a ComboBox instead of a text box.
@@ -568,6 +623,7 @@ namespace DevExpress.XtraEditors
         public ComboBoxEdit()
         {
             Properties.Items.CollectionChanged += (s, e) => FillItems();
+            if (Combo != null) { Combo.FormattingEnabled = true; Combo.Format += (s, e) => e.Value = Properties.Items.GetItemDescription(e.ListItem); }
             FillItems();
         }
 
@@ -707,6 +763,8 @@ namespace DevExpress.XtraEditors
     public class GridLookUpEdit : GridLookUpEditBase
     {
         public override string EditorTypeName => "GridLookUpEdit";
+        public PopupBaseForm PopupWindow => PopupForm;
+        public override void ShowPopup() { base.ShowPopup(); (base.Properties as RepositoryItemGridLookUpEdit)?.RaisePopup(this); }
     }
 
     public class SearchLookUpEdit : GridLookUpEdit
@@ -971,11 +1029,15 @@ namespace DevExpress.XtraEditors
     {
         protected override Control CreateInnerEditor() { return new PictureBox { SizeMode = PictureBoxSizeMode.Zoom }; }
         public Image Image { get { return EditValue as Image; } set { EditValue = value; } }
+        protected override RepositoryItem CreateDefaultRepositoryItem() { return new RepositoryItemPictureEdit(); }
+        public new RepositoryItemPictureEdit Properties => base.Properties as RepositoryItemPictureEdit;
         protected override void UpdateEditorFromValue() { if (Editor is PictureBox p) p.Image = EditValue as Image; }
     }
 
     public class TrackBarControl : BaseEdit
     {
+        protected override RepositoryItem CreateDefaultRepositoryItem() { return new RepositoryItemTrackBar(); }
+        public new RepositoryItemTrackBar Properties => base.Properties as RepositoryItemTrackBar;
         protected override Control CreateInnerEditor()
         {
             var t = new TrackBar();
@@ -1009,8 +1071,10 @@ namespace DevExpress.XtraEditors
     }
 
     // A push button: a WinForms Button with DevExpress's image options.
-    public class SimpleButton : Button
+    public class SimpleButton : Button, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         private ImageLocation _imageLocation;
         public SimpleButton() { TextImageRelation = TextImageRelation.ImageBeforeText; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
@@ -1027,7 +1091,7 @@ namespace DevExpress.XtraEditors
                     : name.EndsWith("Right") ? TextImageRelation.TextBeforeImage : value == ImageLocation.MiddleCenter ? TextImageRelation.Overlay : TextImageRelation.ImageBeforeText;
             }
         }
-        public new Image Image { get { return base.Image; } set { base.Image = value; } }
+        public new virtual Image Image { get { return base.Image; } set { base.Image = value; } }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public bool AllowFocus { get { return TabStop; } set { TabStop = value; SetStyle(ControlStyles.Selectable, value); } }
         public string ToolTip { get; set; }
@@ -1071,8 +1135,10 @@ namespace DevExpress.XtraEditors
         public bool Checked { get; set; }
     }
 
-    public class LabelControl : Label
+    public class LabelControl : Label, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public LabelControl() { AutoSize = true; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public LabelAutoSizeMode AutoSizeMode { get { return AutoSize ? LabelAutoSizeMode.Default : LabelAutoSizeMode.None; } set { AutoSize = value != LabelAutoSizeMode.None; } }
@@ -1129,8 +1195,11 @@ namespace DevExpress.XtraEditors
         public Utils.Locations CaptionLocation { get; set; }
     }
 
+    public enum SplitCollapsePanel { None, Panel1, Panel2 }
+
     public class SplitContainerControl : SplitContainer
     {
+        public SplitCollapsePanel CollapsePanel { get; set; }
         public SplitGroupPanel Panel1Ex => null;
         public bool Horizontal { get { return Orientation == Orientation.Vertical; } set { Orientation = value ? Orientation.Vertical : Orientation.Horizontal; } }
         public int SplitterPosition { get { return SplitterDistance; } set { SplitterDistance = value; } }
@@ -1145,6 +1214,9 @@ namespace DevExpress.XtraEditors
     public class XtraScrollableControl : ScrollableControl
     {
         public XtraScrollableControl() { AutoScroll = true; }
+        // The scroll bars' sizes (the system's scroll bar width and height).
+        public ScrollBar VScrollBar { get; } = new VScrollBar();
+        public ScrollBar HScrollBar { get; } = new HScrollBar();
     }
 
     public class XtraUserControl : UserControl
@@ -1188,7 +1260,7 @@ namespace DevExpress.XtraEditors
         public FormIconOptions IconOptions { get; } = new FormIconOptions();
     }
 
-    public class FormIconOptions { public Image Image { get; set; } public bool ShowIcon { get; set; } = true; }
+    public class FormIconOptions { public Image Image { get; set; } public Icon Icon { get; set; } public bool ShowIcon { get; set; } = true; }
     public enum FormShowMode { Default, AfterInitialization }
 
     public class XtraMessageBoxArgs
@@ -1216,8 +1288,10 @@ namespace DevExpress.XtraEditors
         public static DialogResult Show(UserLookAndFeel lookAndFeel, IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { return Show(owner, text, caption, buttons, icon); }
     }
 
-    public class CheckedListBoxControl : CheckedListBox
+    public class CheckedListBoxControl : CheckedListBox, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         private readonly CheckedListBoxItemCollection _items = new CheckedListBoxItemCollection();
         private bool _filling;
 
@@ -1259,8 +1333,11 @@ namespace DevExpress.XtraEditors
         public IEnumerable<object> CheckedItemValues => _items.Cast<CheckedListBoxItem>().Where(i => i.CheckState == CheckState.Checked).Select(i => i.Value);
     }
 
-    public class ListBoxControl : ListBox
+    public class ListBoxControl : ListBox, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
+        public object GetItem(int index) { return index >= 0 && index < Items.Count ? Items[index] : null; }
         public new object DataSource { get { return base.DataSource; } set { base.DataSource = value; } }
     }
 

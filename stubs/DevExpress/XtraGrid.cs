@@ -28,8 +28,31 @@ namespace DevExpress.XtraGrid
 {
     public enum GridMultiSelectMode { RowSelect, CellSelect, CheckBoxRowSelect }
 
+    // A summary shown in group rows or footers; the stand-in keeps the settings only.
+    public class GridSummaryItem
+    {
+        public GridSummaryItem() { }
+        public GridSummaryItem(DevExpress.Data.SummaryItemType summaryType, string fieldName, string displayFormat) { SummaryType = summaryType; FieldName = fieldName; DisplayFormat = displayFormat; }
+        public DevExpress.Data.SummaryItemType SummaryType { get; set; }
+        public string FieldName { get; set; }
+        public string DisplayFormat { get; set; }
+    }
+
+    public class GridGroupSummaryItem : GridSummaryItem
+    {
+        public GridGroupSummaryItem() { }
+        public GridGroupSummaryItem(DevExpress.Data.SummaryItemType summaryType, string fieldName, Columns.GridColumn showInGroupColumnFooter, string displayFormat) : base(summaryType, fieldName, displayFormat) { ShowInGroupColumnFooter = showInGroupColumnFooter; }
+        public Columns.GridColumn ShowInGroupColumnFooter { get; set; }
+    }
+
+    public class GridGroupSummaryItemCollection : List<GridSummaryItem> { }
+    public enum ColumnGroupInterval { Default, Value, Date, DateMonth, DateYear, DateRange, Alphabetical, DisplayText }
+
     public class GridControl : DataGridView
     {
+        public const int NewItemRowHandle = GridControlConst.NewItemRowHandle;
+        public const int AutoFilterRowHandle = GridControlConst.AutoFilterRowHandle;
+        public object MenuManager { get; set; }
         private BaseView _mainView, _defaultView;
         private object _dataSource;
         private bool _syncing;
@@ -75,6 +98,7 @@ namespace DevExpress.XtraGrid
         public ViewCollection ViewCollection { get; } = new ViewCollection();
         public ViewCollection Views => ViewCollection;
 
+        public DevExpress.Utils.ToolTipController ToolTipController { get; set; }
         public BaseView MainView
         {
             get { return _mainView; }
@@ -222,6 +246,9 @@ namespace DevExpress.XtraEditors
         public event NavigatorButtonClickEventHandler ButtonClick;
         public NavigatorButtons Buttons { get; } = new NavigatorButtons();
         public NavigatorButtonsTextLocation TextLocation { get; set; }
+        public string TextStringFormat { get; set; }
+        public string Name { get; set; }
+        public System.Windows.Forms.Padding Margin { get; set; }
         public void PerformClick(NavigatorButton button) { ButtonClick?.Invoke(this, new NavigatorButtonClickEventArgs(button)); }
     }
 
@@ -264,12 +291,22 @@ namespace DevExpress.XtraGrid.Columns
 {
     public enum FixedStyle { None, Left, Right }
 
+    // A column's sort switch, set as true/false or as a DefaultBoolean (Default allows sorting).
+    public struct ColumnAllowSort
+    {
+        private readonly bool _denied;
+        private ColumnAllowSort(bool allow) { _denied = !allow; }
+        public static implicit operator ColumnAllowSort(bool allow) { return new ColumnAllowSort(allow); }
+        public static implicit operator ColumnAllowSort(DefaultBoolean allow) { return new ColumnAllowSort(allow != DefaultBoolean.False); }
+        public static implicit operator bool(ColumnAllowSort value) { return !value._denied; }
+    }
+
     public class OptionsColumn
     {
         public bool AllowEdit { get; set; } = true;
         public bool ReadOnly { get; set; }
         public bool AllowFocus { get; set; } = true;
-        public bool AllowSort { get; set; } = true;
+        public ColumnAllowSort AllowSort { get; set; } = true;
         public DefaultBoolean AllowSort2 { get; set; }
         public bool AllowMove { get; set; } = true;
         public bool AllowSize { get; set; } = true;
@@ -280,8 +317,25 @@ namespace DevExpress.XtraGrid.Columns
         public bool Printable { get; set; } = true;
     }
 
+    public enum FilterPopupMode { Default, List, CheckedList, Date, DateSmart, DateAlt, Excel, Value }
+
+    // A column's filter: its criteria (e.g. "[Status] = 1") and the text shown for it.
+    public class ColumnFilterInfo
+    {
+        public ColumnFilterInfo() : this(string.Empty, string.Empty) { }
+        public ColumnFilterInfo(string filterString, string displayText) { FilterString = filterString ?? string.Empty; DisplayText = displayText; }
+        public string FilterString { get; }
+        public string DisplayText { get; }
+    }
+
+    public class GridColumnImageOptions { public Image Image { get; set; } public int ImageIndex { get; set; } = -1; public StringAlignment Alignment { get; set; } }
+
+    public enum AutoFilterCondition { Default, Like, Equals, Contains, BeginsWith }
+
     public class OptionsColumnFilter
     {
+        public AutoFilterCondition AutoFilterCondition { get; set; }
+        public FilterPopupMode FilterPopupMode { get; set; }
         public bool AllowFilter { get; set; } = true;
         public bool AllowAutoFilter { get; set; } = true;
     }
@@ -293,6 +347,22 @@ namespace DevExpress.XtraGrid.Columns
         private string _caption = string.Empty;
 
         public GridColumn() { }
+        private ColumnFilterInfo _filterInfo = new ColumnFilterInfo();
+        public GridColumnImageOptions ImageOptions { get; } = new GridColumnImageOptions();
+        public ColumnGroupInterval GroupInterval { get; set; }
+        // Setting a column's filter makes the view's active filter the AND of all column filters.
+        public ColumnFilterInfo FilterInfo
+        {
+            get { return _filterInfo; }
+            set
+            {
+                _filterInfo = value ?? new ColumnFilterInfo();
+                var view = View as Views.Base.ColumnView;
+                if (view == null) return;
+                var parts = view.Columns.Cast<GridColumn>().Select(c => c.FilterInfo.FilterString).Where(f => !string.IsNullOrEmpty(f)).ToList();
+                view.ActiveFilterString = parts.Count == 1 ? parts[0] : string.Join(" AND ", parts.Select(f => "(" + f + ")"));
+            }
+        }
         public string Name { get; set; }
         public string FieldName { get; set; } = string.Empty;
         public string Caption { get { return _caption; } set { _caption = value ?? string.Empty; View?.LayoutChanged(); } }
@@ -410,6 +480,7 @@ namespace DevExpress.XtraGrid.Columns
         private readonly ColumnView _view;
         public GridColumnSortInfoCollection(ColumnView view) { _view = view; }
         public void Add(GridColumn column, ColumnSortOrder order) { Add(new GridColumnSortInfo(column, order)); }
+        public void AddRange(GridColumnSortInfo[] infos) { foreach (var i in infos) Add(i); }
         public void ClearSorting() { Clear(); }
         protected override void InsertItem(int index, GridColumnSortInfo item) { base.InsertItem(index, item); _view?.OnSortChanged(); }
         protected override void ClearItems() { base.ClearItems(); _view?.OnSortChanged(); }
@@ -425,6 +496,8 @@ namespace DevExpress.XtraGrid.Views.Base
     {
         public GridControl GridControl { get { return _grid; } set { SetGridControl(value); } }
         private GridControl _grid;
+        public virtual object GetRow(int rowHandle) { return null; }
+        public virtual bool PostEditor() { return true; }
         public string Name { get; set; } = string.Empty;
         public object Tag { get; set; }
         public UserLookAndFeel LookAndFeel => GridControl?.LookAndFeel ?? UserLookAndFeel.Default;
@@ -529,10 +602,16 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool DefaultFilterEditorShowOperandTypeIcon { get; set; }
         public bool AllowFilterIncrementalSearch { get; set; }
         public bool ShowAllTableValuesInFilterPopup { get; set; }
+        public bool UseNewCustomFilterDialog { get; set; }
+        public bool ShowAllTableValuesInCheckedFilterPopup { get; set; }
+        public bool FilterEditorUseMenuForOperandsAndOperators { get; set; }
+        public bool AllowMultiSelectInCheckedFilterPopup { get; set; }
     }
 
     public class ColumnViewOptionsFind
     {
+        public bool ClearFindOnClose { get; set; } = true;
+        public string FindFilterColumns { get; set; } = "*";
         public bool AlwaysVisible { get; set; }
         public bool AllowFindPanel { get; set; } = true;
         public bool ShowCloseButton { get; set; } = true;
@@ -544,6 +623,9 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class ColumnViewOptionsView
     {
+        public Views.Grid.GroupFooterShowMode GroupFooterShowMode { get; set; }
+        public bool ShowBands { get; set; } = true;
+        public Views.Grid.GroupDrawMode GroupDrawMode { get; set; }
         public bool ShowFooter { get; set; }
         public bool ShowGroupPanel { get; set; } = true;
         public bool ShowIndicator { get; set; } = true;
@@ -705,7 +787,10 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void SetFocusedRowFromGrid(int rowHandle) { FocusedRowHandle = rowHandle; }
         internal void RaiseSelectionChanged() { SelectionChanged?.Invoke(this, new SelectionChangedEventArgs()); }
 
-        public object GetRow(int rowHandle) { return rowHandle >= 0 && rowHandle < _rows.Count ? _rows[rowHandle] : null; }
+        public override object GetRow(int rowHandle) { return rowHandle >= 0 && rowHandle < _rows.Count ? _rows[rowHandle] : null; }
+        public int GetVisibleRowHandle(int rowVisibleIndex) { return rowVisibleIndex >= 0 && rowVisibleIndex < _rows.Count ? rowVisibleIndex : GridControlConst.InvalidRowHandle; }
+        public int GetFocusedDataSourceRowIndex() { var row = GetRow(FocusedRowHandle); return row == null ? -1 : (DataSource as System.Collections.IList)?.IndexOf(row) ?? -1; }
+        public object DataSource => GridControl?.DataSource;
         public object GetFocusedRow() { return GetRow(_focusedRowHandle); }
         public System.Data.DataRow GetDataRow(int rowHandle) { return (GetRow(rowHandle) as System.Data.DataRowView)?.Row; }
         public System.Data.DataRow GetFocusedDataRow() { return GetDataRow(_focusedRowHandle); }
@@ -923,8 +1008,12 @@ namespace DevExpress.XtraGrid.Views.Base
         public void EndSort() { if (--_sortLock <= 0) { _sortLock = 0; RefreshData(); EndSorting?.Invoke(this, EventArgs.Empty); } }
         internal void OnSortChanged() { if (_sortLock == 0) RefreshData(); }
 
+        // A click on a column header (before sorting by it).
+        public event Action<GridColumn> HeaderClicked;
+
         internal void OnHeaderClick(GridColumn column)
         {
+            if (column != null) HeaderClicked?.Invoke(column);
             if (column == null || !column.OptionsColumn.AllowSort || !OptionsCustomization.AllowSort) return;
             var current = SortInfo.FirstOrDefault(s => s.Column == column)?.SortOrder ?? ColumnSortOrder.None;
             BeginSort();
@@ -1318,7 +1407,11 @@ namespace DevExpress.XtraGrid.Views.Grid
     public enum NewItemRowPosition { None, Top, Bottom }
     public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
 
+    public enum GroupFooterShowMode { Hidden, VisibleIfExpanded, VisibleAlways }
     public class GridOptionsView : ColumnViewOptionsView { }
+    public enum GroupDrawMode { Default, Standard, Office2003, Office }
+    public class GridOptionsMenu { public bool ShowSplitItem { get; set; } = true; public bool EnableColumnMenu { get; set; } = true; public bool EnableFooterMenu { get; set; } = true; public bool EnableGroupPanelMenu { get; set; } = true; public bool ShowDateTimeGroupIntervalItems { get; set; } = true; public bool ShowGroupSortSummaryItems { get; set; } = true; public bool ShowAutoFilterRowItem { get; set; } = true; }
+    public class GridOptionsNavigation { public bool AutoFocusNewRow { get; set; } public bool AutoMoveRowFocus { get; set; } = true; public bool EnterMoveNextColumn { get; set; } public bool UseTabKey { get; set; } = true; }
     public class GridOptionsBehavior : ColumnViewOptionsBehavior { }
     public class GridOptionsSelection : ColumnViewOptionsSelection { }
 
@@ -1337,19 +1430,24 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridView : ColumnView
     {
+        public GridGroupSummaryItemCollection GroupSummary { get; } = new GridGroupSummaryItemCollection();
         public event RowCellStyleEventHandler RowCellStyle;
         public event RowStyleEventHandler RowStyle;
         public event RowObjectCustomDrawEventHandler CustomDrawFooter;
         public event RowIndicatorCustomDrawEventHandler CustomDrawRowIndicator;
         public event RowCellCustomDrawEventHandler CustomDrawCell;
+        public event ColumnHeaderCustomDrawEventHandler CustomDrawColumnHeader;
         public event DragObjectOverEventHandler DragObjectOver;
         public event PopupMenuShowingEventHandler PopupMenuShowing;
         public event CustomRowCellEditEventHandler CustomRowCellEdit;
+        // Raised for the editor of a cell being edited, after CustomRowCellEdit.
+        public event CustomRowCellEditEventHandler CustomRowCellEditForEditing;
 
         protected override RepositoryItem GetCellEditor(int rowHandle, GridColumn column)
         {
             var e = new CustomRowCellEditEventArgs(rowHandle, column, column.ColumnEdit);
             CustomRowCellEdit?.Invoke(this, e);
+            CustomRowCellEditForEditing?.Invoke(this, e);
             return e.RepositoryItem;
         }
 
@@ -1367,6 +1465,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         protected override string ViewName => "GridView";
+        public GridOptionsMenu OptionsMenu { get; } = new GridOptionsMenu();
+        public GridOptionsNavigation OptionsNavigation { get; } = new GridOptionsNavigation();
+        public int DetailHeight { get; set; } = 350;
+        public int FixedLineWidth { get; set; } = 2;
+        public object Images { get; set; }
+        public Rectangle CustomizationFormBounds { get; set; }
         public GridOptionsDetail OptionsDetail { get; } = new GridOptionsDetail();
         public GridViewAppearances Appearance2 { get; } = new GridViewAppearances();
         public new GridViewAppearances Appearance => Appearance2;
@@ -1378,7 +1482,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         public int RowHeight { get; set; } = -1;
         public string ViewCaption { get; set; }
         public GridColumnReadOnlyCollection GroupedColumns => new GridColumnReadOnlyCollection(Columns.Where(c => c.GroupIndex >= 0).OrderBy(c => c.GroupIndex).ToList());
-        public int GroupCount => GroupedColumns.Count;
+        // Setting it groups by the first columns in their visible order.
+        public int GroupCount
+        {
+            get { return GroupedColumns.Count; }
+            set { var cols = Columns.Cast<GridColumn>().OrderBy(c => c.VisibleIndex).ToList(); for (int i = 0; i < cols.Count && i < value; i++) if (cols[i].GroupIndex < 0) cols[i].GroupIndex = i; }
+        }
 
         protected override object CreateViewInfo() { return new GridViewInfo(this); }
 
@@ -1447,6 +1556,19 @@ namespace DevExpress.XtraGrid.Views.Grid
         public RowIndicatorCustomDrawEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance) : base(cache, bounds, appearance) { }
     }
     public delegate void RowIndicatorCustomDrawEventHandler(object sender, RowIndicatorCustomDrawEventArgs e);
+
+    public class ColumnHeaderCustomDrawEventArgs : CustomDrawObjectEventArgs
+    {
+        public ColumnHeaderCustomDrawEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance, ObjectPainterEx painter, GridColumnInfoArgs info, GridColumn column) : base(cache, bounds, appearance, painter, info) { Column = column; }
+        public GridColumn Column { get; }
+        public new GridColumnInfoArgs Info => (GridColumnInfoArgs)base.Info;
+    }
+    public delegate void ColumnHeaderCustomDrawEventHandler(object sender, ColumnHeaderCustomDrawEventArgs e);
+
+    public class GridColumnInfoArgs : ObjectInfoArgs
+    {
+        public List<ObjectInfoArgs> InnerElements { get; } = new List<ObjectInfoArgs>();
+    }
 
     public class RowCellCustomDrawEventArgs : CustomDrawEventArgs
     {

@@ -17,6 +17,8 @@ using DevExpress.XtraRichEdit.API.Native;
 
 namespace DevExpress.XtraRichEdit.API.Native
 {
+    public enum UnderlineType { None, Single }
+
     [Flags]
     public enum CharStyle : byte { None = 0, Bold = 1, Italic = 2, Underline = 4 }
 
@@ -349,7 +351,13 @@ namespace DevExpress.XtraRichEdit.API.Native
         public DocumentRange CodeRange => new DocumentRange(Doc, StartInt, 0);
         public bool ShowCodes { get; set; }
         public bool Locked { get; set; }
-        public void Update() { }
+        // DATE and TIME fields show the current date or time; other codes keep their result.
+        public void Update()
+        {
+            var code = (Code ?? string.Empty).Trim().Split(' ')[0].ToUpperInvariant();
+            string result = code == "DATE" ? DateTime.Now.ToShortDateString() : code == "TIME" ? DateTime.Now.ToShortTimeString() : null;
+            if (result != null && !Locked && Doc != null) Doc.SetFieldResult(this, result);
+        }
     }
 
     public class FieldCollection : IEnumerable<Field>
@@ -361,7 +369,7 @@ namespace DevExpress.XtraRichEdit.API.Native
         public Field this[int index] => Items[index];
         public Field Create(DocumentPosition start, string code) { var f = new Field { Doc = _doc, StartInt = start.Position, Code = code }; Items.Add(f); return f; }
         public Field Create(DocumentRange range) { var f = new Field { Doc = _doc, StartInt = range.StartInt, LengthInt = range.LengthInt, Code = _doc.GetText(range) }; Items.Add(f); return f; }
-        public void Update() { }
+        public void Update() { foreach (var f in Items.ToList()) f.Update(); }
         public ReadOnlyFieldCollection Get(DocumentRange range) { return new ReadOnlyFieldCollection(Items.Where(f => f.StartInt >= range.StartInt && f.StartInt + f.LengthInt <= range.StartInt + range.LengthInt).ToList()); }
         public IEnumerator<Field> GetEnumerator() { return Items.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
@@ -380,6 +388,7 @@ namespace DevExpress.XtraRichEdit.API.Native
         private void Set(CharStyle s, bool? v) { for (int i = _range.StartInt; i < _range.StartInt + _range.LengthInt && i < _doc.Model.Styles.Count; i++) _doc.Model.Styles[i] = v == true ? _doc.Model.Styles[i] | s : _doc.Model.Styles[i] & ~s; }
         public bool? Bold { get { return Get(CharStyle.Bold); } set { Set(CharStyle.Bold, value); } }
         public bool? Italic { get { return Get(CharStyle.Italic); } set { Set(CharStyle.Italic, value); } }
+        public UnderlineType? Underline { get { var u = Get(CharStyle.Underline); return u == null ? (UnderlineType?)null : u.Value ? UnderlineType.Single : UnderlineType.None; } set { Set(CharStyle.Underline, value == null ? (bool?)null : value != UnderlineType.None); } }
         public string FontName { get; set; }
         public float? FontSize { get; set; }
         public Color? ForeColor { get; set; }
@@ -431,6 +440,8 @@ namespace DevExpress.XtraRichEdit.API.Native
         }
 
         public DocumentRange AppendText(string text) { return InsertText(CreatePosition(Model.Length), text); }
+        // Text without paragraph marks: line breaks in it become spaces.
+        public DocumentRange InsertSingleLineText(DocumentPosition pos, string text) { return InsertText(pos, (text ?? string.Empty).Replace("\r\n", " ").Replace('\r', ' ').Replace('\n', ' ')); }
 
         public DocumentRange InsertHtmlText(DocumentPosition pos, string html)
         {
@@ -490,6 +501,18 @@ namespace DevExpress.XtraRichEdit.API.Native
         }
         private IEnumerable<DocumentRange> LiveRanges() { foreach (var w in _liveRanges.ToList()) if (w.TryGetTarget(out var r)) yield return r; }
 
+        // Writes a field's result in place of the old one; what follows the field moves by the difference.
+        internal void SetFieldResult(Field field, string text)
+        {
+            int s = field.StartInt, l = field.LengthInt, d = text.Length - l;
+            Model.Delete(s, l);
+            Model.Insert(s, text);
+            foreach (var h in Hyperlinks.Items) if (h.StartInt >= s + l) h.StartInt += d;
+            foreach (var f in Fields.Items) if (f != field && f.StartInt >= s + l) f.StartInt += d;
+            foreach (var r in LiveRanges()) { if (r.StartInt >= s + l) r.StartInt += d; else if (r.StartInt <= s && r.StartInt + r.LengthInt >= s + l) r.LengthInt += d; }
+            field.LengthInt = text.Length;
+        }
+
         private void ShiftMarks(int pos, int len, bool alreadyInserted = false)
         {
             foreach (var r in LiveRanges()) { if (r.StartInt >= pos) r.StartInt += len; else if (r.StartInt + r.LengthInt >= pos) r.LengthInt += len; }
@@ -514,6 +537,7 @@ namespace DevExpress.XtraRichEdit.API.Native
             return result.ToArray();
         }
         public DocumentRange[] FindAll(Regex regex) { return regex.Matches(Model.Text.ToString()).Cast<Match>().Select(m => new DocumentRange(this, m.Index, m.Length)).ToArray(); }
+        public DocumentRange[] FindAll(Regex regex, DocumentRange range) { return regex.Matches(Model.GetText(range.StartInt, range.LengthInt)).Cast<Match>().Select(m => new DocumentRange(this, range.StartInt + m.Index, m.Length)).ToArray(); }
         public int ReplaceAll(string text, string replaceWith, SearchOptions options)
         {
             var ranges = FindAll(text, options);
@@ -542,12 +566,16 @@ namespace DevExpress.XtraRichEdit.API.Native
         public string RtfText { get { return Model.ToRtf(); } set { Model.SetRtf(value); Hyperlinks.Items.Clear(); Fields.Items.Clear(); } }
         public string HtmlText { get { return Model.ToHtml(); } set { Model.SetHtml(value); Hyperlinks.Items.Clear(); Fields.Items.Clear(); } }
         public int Length => Model.Length;
+        public CharacterProperties DefaultCharacterProperties => _defaultCharacterProperties ?? (_defaultCharacterProperties = new CharacterProperties(this, CreateRange(0, 0)));
+        private CharacterProperties _defaultCharacterProperties;
         public ParagraphCollection Paragraphs => new ParagraphCollection(this);
         public SectionCollection Sections => _sections ?? (_sections = new SectionCollection { new Section() });
         private SectionCollection _sections;
         public TableCollection Tables { get; } = new TableCollection();
         public void Delete() { Delete(Range); }
         public void SetSelection(DocumentPosition start, int length) { Selection = CreateRange(start, length); }
+        // Whether even pages take the Even header and footer.
+        public bool DifferentOddAndEvenPages { get; set; }
     }
 }
 
@@ -586,6 +614,8 @@ namespace DevExpress.XtraRichEdit.API.Native
         private readonly Dictionary<HeaderFooterType, SubDocument> _footers = new Dictionary<HeaderFooterType, SubDocument>();
         public bool HasHeader(HeaderFooterType type) { return _headers.ContainsKey(type); }
         public bool HasFooter(HeaderFooterType type) { return _footers.ContainsKey(type); }
+        // Whether the first page takes the FirstPage header and footer.
+        public bool DifferentFirstPage { get; set; }
         public SubDocument BeginUpdateHeader(HeaderFooterType type) { if (!_headers.TryGetValue(type, out var d)) _headers[type] = d = new SubDocument(new TextModel()); d.BeginUpdate(); return d; }
         public SubDocument BeginUpdateHeader() { return BeginUpdateHeader(HeaderFooterType.Primary); }
         public void EndUpdateHeader(SubDocument document) { document?.EndUpdate(); }
@@ -661,6 +691,7 @@ namespace DevExpress.XtraRichEdit
     public class RichEditDocumentServer : IDisposable
     {
         public RichEditDocumentServer() { Document = new Document(); }
+        public void ExportToPdf(string fileName) { throw new NotSupportedException("PDF export is not available in the DevExpress stand-in."); }
         public Document Document { get; }
         public string Text { get { return Document.Text; } set { Document.Text = value; } }
         public string RtfText { get { return Document.RtfText; } set { Document.RtfText = value; } }
@@ -693,7 +724,7 @@ namespace DevExpress.XtraRichEdit
     public delegate void HeaderFooterEditingEventHandler(object sender, HeaderFooterEditingEventArgs e);
 
     // The rich edit control: a RichTextBox that shows the document; the document stays the source of the text.
-    public interface IRichEditControl { Document Document { get; } }
+    public interface IRichEditControl { Document Document { get; } void ScrollToCaret(); }
 
     public class RichEditControl : UserControl, IRichEditControl
     {
@@ -763,6 +794,13 @@ namespace DevExpress.XtraRichEdit
         public void Redo() { _box.Redo(); }
         public bool CanUndo => _box.CanUndo;
         public void SelectAll() { _box.SelectAll(); }
+        public void ScrollToCaret() { _box.SelectionStart = Math.Min(Document.CaretPosition.ToInt(), _box.TextLength); _box.ScrollToCaret(); }
+        public void BeginUpdate() { Document.BeginUpdate(); }
+        public void EndUpdate() { Document.EndUpdate(); }
+        private readonly Dictionary<Type, object> _services = new Dictionary<Type, object>();
+        public void AddService(Type serviceType, object serviceInstance) { _services[serviceType] = serviceInstance; }
+        public void RemoveService(Type serviceType) { _services.Remove(serviceType); }
+        public object GetService(Type serviceType) { return _services.TryGetValue(serviceType, out var s) ? s : base.GetService(serviceType); }
         public void CreateNewDocument() { Document.Text = string.Empty; }
         public void LoadDocument(string fileName) { var s = new RichEditDocumentServer(); s.LoadDocument(fileName); RtfText = s.RtfText; DocumentLoaded?.Invoke(this, EventArgs.Empty); }
         public void SaveDocument(string fileName, DocumentFormat format) { var s = new RichEditDocumentServer { RtfText = RtfText }; s.SaveDocument(fileName, format); }
@@ -781,7 +819,7 @@ namespace DevExpress.XtraRichEdit
     }
     public delegate void HyperlinkClickEventHandler(object sender, HyperlinkClickEventArgs e);
     public class FieldOptions { public bool UseCurrentCultureDateTimeFormat { get; set; } = true; }
-    public class MailMergeOptions { public bool KeepLastParagraph { get; set; } = true; }
+    public class MailMergeOptions { public bool KeepLastParagraph { get; set; } = true; public bool ViewMergedData { get; set; } }
     public class RichEditControlOptions { public bool ShowHiddenText { get; set; } public FieldOptions Fields { get; } = new FieldOptions(); public MailMergeOptions MailMerge { get; } = new MailMergeOptions(); }
 }
 
@@ -791,8 +829,16 @@ namespace DevExpress.XtraRichEdit.Model
     public class PieceTable
     {
         public PieceTable(TextModel model) { Model = model; }
-        public PieceTable(Document document) : this(document.Model) { }
+        public PieceTable(Document document) : this(document.Model) { _doc = document; }
+        private readonly Document _doc;
         internal TextModel Model { get; }
+        // Replaces through the document when there is one, so its ranges and hyperlinks follow.
+        public void ReplaceText(int start, int length, string text)
+        {
+            if (_doc != null) { _doc.Replace(_doc.CreateRange(start, length), text); return; }
+            Model.Delete(start, length); Model.Insert(start, text);
+        }
+        private string GetPlainText(DocumentModelPosition start, DocumentModelPosition end) { return Model.GetText(start.LogPosition, end.LogPosition - start.LogPosition); }
         public int Length => Model.Length;
         public char this[int index] => Model.Text[index];
     }
@@ -833,8 +879,8 @@ namespace DevExpress.XtraRichEdit.Model
         public WordsDocumentModelIterator(PieceTable pieceTable) : base(pieceTable) { }
 
         protected bool IsSpace(char c) { return Spaces.Contains(c); }
-        protected bool IsWordsDelimiter(char c) { return Delimiters.Contains(c); }
-        protected bool IsNotNonWordsSymbols(char c) { return !IsSpace(c) && !IsWordsDelimiter(c) && c != '\r' && c != '\t' && c != '\f' && c != '\v' && c != '\0'; }
+        protected virtual bool IsWordsDelimiter(char c) { return Delimiters.Contains(c); }
+        protected virtual bool IsNotNonWordsSymbols(char c) { return !IsSpace(c) && !IsWordsDelimiter(c) && c != '\r' && c != '\t' && c != '\f' && c != '\v' && c != '\0'; }
 
         protected void SkipForward(CharactersDocumentModelIterator iterator, DocumentModelPosition pos, Predicate<char> predicate)
         {

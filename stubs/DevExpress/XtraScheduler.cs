@@ -395,6 +395,8 @@ namespace DevExpress.XtraScheduler.UI
         public string FormCaption => UpdateFormCaption();
     }
 
+    public class SchedulerTimeEdit : TimeEdit { }
+
     public class AppointmentResourcesEdit : CheckedComboBoxEdit
     {
         public CheckedListBoxControl ResourcesCheckedListBoxControl { get; } = new CheckedListBoxControl();
@@ -491,4 +493,56 @@ namespace DevExpress.XtraScheduler.UI
             _controller.End = edtEndDate.DateTime.Date + edtEndTime.Time.TimeOfDay;
         }
     }
+}
+
+namespace DevExpress.XtraScheduler.Native
+{
+    using System.Globalization;
+
+    // Durations as words ("15 minutes", "2 hours", "1 day", "2 weeks") and back.
+    public static class HumanReadableTimeSpanHelper
+    {
+        private static readonly (string Name, TimeSpan Unit)[] Units =
+        {
+            ("week", TimeSpan.FromDays(7)), ("day", TimeSpan.FromDays(1)), ("hour", TimeSpan.FromHours(1)), ("minute", TimeSpan.FromMinutes(1))
+        };
+
+        public static string ToString(TimeSpan value)
+        {
+            foreach (var u in Units)
+            {
+                if (value.Ticks != 0 && value.Ticks % u.Unit.Ticks == 0 || u.Name == "minute")
+                {
+                    double n = Math.Round(value.TotalMinutes / u.Unit.TotalMinutes, 2);
+                    return n.ToString(CultureInfo.InvariantCulture) + " " + u.Name + (n == 1 ? "" : "s");
+                }
+            }
+            return value.ToString();
+        }
+
+        // TimeSpan.MinValue when the text is not a duration; a bare number counts minutes.
+        public static TimeSpan Parse(string text)
+        {
+            var parts = (text ?? string.Empty).Trim().ToLowerInvariant().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            double n;
+            if (parts.Length == 0 || parts.Length > 2 || !double.TryParse(parts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out n) || n < 0)
+            {
+                TimeSpan t;
+                return parts.Length == 1 && TimeSpan.TryParse(parts[0], CultureInfo.InvariantCulture, out t) ? t : TimeSpan.MinValue;
+            }
+            if (parts.Length == 1) return TimeSpan.FromMinutes(n);
+            var unit = parts[1] == "hr" || parts[1] == "hrs" || parts[1] == "h" ? "hour" : parts[1] == "min" || parts[1] == "mins" || parts[1] == "m" ? "minute" : parts[1].TrimEnd('s');
+            foreach (var u in Units)
+                if (u.Name == unit) return TimeSpan.FromMinutes(n * u.Unit.TotalMinutes);
+            return TimeSpan.MinValue;
+        }
+    }
+}
+
+namespace DevExpress.XtraScheduler
+{
+    public enum RecurrenceType { Daily, Weekly, Monthly, Yearly, Minutely, Hourly }
+
+    [Flags]
+    public enum WeekDays { Sunday = 1, Monday = 2, Tuesday = 4, Wednesday = 8, Thursday = 16, Friday = 32, Saturday = 64, WeekendDays = 65, WorkDays = 62, EveryDay = 127 }
 }

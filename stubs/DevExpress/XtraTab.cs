@@ -15,8 +15,11 @@ namespace DevExpress.XtraTab
         public new string Tooltip { get { return ToolTipText; } set { ToolTipText = value; } }
     }
 
-    public class XtraTabPageCollection
+    public enum TabHeaderLocation { Top, Bottom, Left, Right }
+
+    public class XtraTabPageCollection : System.Collections.Generic.IEnumerable<XtraTabPage>
     {
+        System.Collections.Generic.IEnumerator<XtraTabPage> System.Collections.Generic.IEnumerable<XtraTabPage>.GetEnumerator() { foreach (XtraTabPage p in _owner.TabPages) yield return p; }
         private readonly TabControl _owner;
         public XtraTabPageCollection(TabControl owner) { _owner = owner; }
         protected virtual XtraTabPage CreatePage() { return new XtraTabPage(); }
@@ -74,6 +77,11 @@ namespace DevExpress.XtraTab
         public int SelectedTabPageIndex { get { return SelectedIndex; } set { SelectedIndex = value; } }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public DefaultBoolean ShowTabHeader { get; set; }
+        public TabHeaderLocation HeaderLocation
+        {
+            get { return Alignment == TabAlignment.Bottom ? TabHeaderLocation.Bottom : Alignment == TabAlignment.Left ? TabHeaderLocation.Left : Alignment == TabAlignment.Right ? TabHeaderLocation.Right : TabHeaderLocation.Top; }
+            set { Alignment = value == TabHeaderLocation.Bottom ? TabAlignment.Bottom : value == TabHeaderLocation.Left ? TabAlignment.Left : value == TabHeaderLocation.Right ? TabAlignment.Right : TabAlignment.Top; }
+        }
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);

@@ -35,17 +35,147 @@ namespace DevExpress.XtraTreeList
     }
     public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
 
+    public enum HitInfoType { None, Empty, Cell, Column, Button }
+    public enum TreeListState { Regular, Editing, NodeDragging, ColumnDragging }
+
+    public class TreeListHitInfo
+    {
+        public TreeListHitInfo(HitInfoType hitInfoType, TreeListNode node, Columns.TreeListColumn column) { HitInfoType = hitInfoType; Node = node; Column = column; }
+        public HitInfoType HitInfoType { get; }
+        public TreeListNode Node { get; }
+        public Columns.TreeListColumn Column { get; }
+    }
+
+    public class TreeListOptionsBehavior { public bool Editable { get; set; } = true; public bool PopulateServiceColumns { get; set; } public bool AutoPopulateColumns { get; set; } = true; }
+    public class TreeListOptionsView { public bool ShowVertLines { get; set; } = true; public bool ShowHorzLines { get; set; } = true; public bool ShowIndicator { get; set; } = true; }
+
+    public class GetStateImageEventArgs : EventArgs
+    {
+        public GetStateImageEventArgs(TreeListNode node) { Node = node; }
+        public TreeListNode Node { get; }
+        public int NodeImageIndex { get; set; } = -1;
+    }
+    public delegate void GetStateImageEventHandler(object sender, GetStateImageEventArgs e);
+
+    public class GetCustomNodeCellEditEventArgs : EventArgs
+    {
+        public GetCustomNodeCellEditEventArgs(TreeListNode node, Columns.TreeListColumn column, DevExpress.XtraEditors.Repository.RepositoryItem item) { Node = node; Column = column; RepositoryItem = item; }
+        public TreeListNode Node { get; }
+        public Columns.TreeListColumn Column { get; }
+        public DevExpress.XtraEditors.Repository.RepositoryItem RepositoryItem { get; set; }
+    }
+    public delegate void GetCustomNodeCellEditEventHandler(object sender, GetCustomNodeCellEditEventArgs e);
+
+    public class CustomColumnDisplayTextEventArgs : EventArgs
+    {
+        public CustomColumnDisplayTextEventArgs(TreeListNode node, Columns.TreeListColumn column, object value) { Node = node; Column = column; Value = value; DisplayText = value?.ToString() ?? string.Empty; }
+        public TreeListNode Node { get; }
+        public Columns.TreeListColumn Column { get; }
+        public object Value { get; }
+        public string DisplayText { get; set; }
+    }
+    public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
+
     // A tree view: a right click raises PopupMenuShowing with the node's menu; check changes raise NodeChanged.
     public class TreeList : TreeView, ISupportInitialize
     {
         public event PopupMenuShowingEventHandler PopupMenuShowing;
         public event NodeChangedEventHandler NodeChanged;
-        public object DataSource { get; set; }
         public TreeListNode FocusedNode { get { return SelectedNode as TreeListNode; } set { SelectedNode = value; } }
         public void BeginUnboundLoad() { BeginUpdate(); }
         public void EndUnboundLoad() { EndUpdate(); }
         public void BeginInit() { }
         public void EndInit() { }
+
+        // Data binding: a list of records becomes nodes, nested by KeyFieldName/ParentFieldName; the first visible column gives the text.
+        private object _dataSource;
+        public object DataSource { get { return _dataSource; } set { _dataSource = value; RefreshDataSource(); } }
+        public string KeyFieldName { get; set; } = "ID";
+        public string ParentFieldName { get; set; } = "ParentID";
+        public string ImageIndexFieldName { get; set; }
+        public Columns.TreeListColumnCollection Columns { get; } = new Columns.TreeListColumnCollection();
+        public TreeListOptionsBehavior OptionsBehavior { get; } = new TreeListOptionsBehavior();
+        public TreeListOptionsView OptionsView { get; } = new TreeListOptionsView();
+        public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; } = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
+        public new object StateImageList { get; set; }
+        public TreeListState State => TreeListState.Regular;
+        public DevExpress.Utils.ToolTipController ToolTipController { get; set; }
+        public event GetStateImageEventHandler GetStateImage;
+        public event GetCustomNodeCellEditEventHandler CustomNodeCellEdit;
+        public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
+
+        public virtual void RefreshDataSource()
+        {
+            var selected = GetDataRecordByNode(FocusedNode);
+            BeginUpdate();
+            Nodes.Clear();
+            var records = (_dataSource as System.Collections.IEnumerable)?.Cast<object>().ToList() ?? new List<object>();
+            var nodes = records.Select(r => new TreeListNode { Tag = r }).ToList();
+            for (int i = 0; i < records.Count; i++)
+            {
+                var parentKey = Read(records[i], ParentFieldName);
+                var parent = parentKey == null ? null : nodes.FirstOrDefault(n => n != nodes[i] && Equals(Read(n.Tag, KeyFieldName), parentKey));
+                (parent == null ? Nodes : parent.Nodes).Add(nodes[i]);
+                var column = Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).FirstOrDefault();
+                nodes[i].Text = GetDisplayText(nodes[i], column);
+                var args = new GetStateImageEventArgs(nodes[i]);
+                GetStateImage?.Invoke(this, args);
+                nodes[i].StateImageIndex = args.NodeImageIndex;
+            }
+            EndUpdate();
+            FocusedNode = nodes.FirstOrDefault(n => n.Tag == selected && selected != null);
+        }
+
+        private string GetDisplayText(TreeListNode node, Columns.TreeListColumn column)
+        {
+            if (column == null) return node.Tag?.ToString();
+            var value = Read(node.Tag, column.FieldName);
+            var args = new CustomColumnDisplayTextEventArgs(node, column, value);
+            CustomColumnDisplayText?.Invoke(this, args);
+            return args.DisplayText;
+        }
+
+        private static object Read(object record, string field)
+        {
+            if (record == null || string.IsNullOrEmpty(field)) return null;
+            return record.GetType().GetProperty(field)?.GetValue(record, null);
+        }
+
+        public object GetDataRecordByNode(TreeListNode node) { return node?.Tag; }
+        public object GetRowCellValue(TreeListNode node, Columns.TreeListColumn column) { return Read(node?.Tag, column?.FieldName); }
+        public TreeListNode FindNodeByKeyID(object key) { return AllNodes(Nodes).FirstOrDefault(n => Equals(Read(n.Tag, KeyFieldName)?.ToString(), key?.ToString())); }
+        public void SetFocusedNode(TreeListNode node) { FocusedNode = node; }
+        public void DeleteNode(TreeListNode node) { node?.Remove(); }
+        public int FocusedRowIndex
+        {
+            get { return AllNodes(Nodes).ToList().IndexOf(FocusedNode); }
+            set { var all = AllNodes(Nodes).ToList(); FocusedNode = value >= 0 && value < all.Count ? all[value] : null; }
+        }
+
+        private static IEnumerable<TreeListNode> AllNodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode n in nodes)
+            {
+                if (n is TreeListNode t) yield return t;
+                foreach (var c in AllNodes(n.Nodes)) yield return c;
+            }
+        }
+
+        // The node under the point; the column is the first visible one (the stand-in shows one text per node).
+        public TreeListHitInfo CalcHitInfo(Point point)
+        {
+            var node = GetNodeAt(point) as TreeListNode;
+            var column = Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).FirstOrDefault();
+            return new TreeListHitInfo(node == null ? HitInfoType.Empty : HitInfoType.Cell, node, node == null ? null : column);
+        }
+
+        // The editor a cell of the node uses.
+        public DevExpress.XtraEditors.Repository.RepositoryItem GetNodeCellEditor(TreeListNode node, Columns.TreeListColumn column)
+        {
+            var args = new GetCustomNodeCellEditEventArgs(node, column, column?.ColumnEdit);
+            CustomNodeCellEdit?.Invoke(this, args);
+            return args.RepositoryItem;
+        }
 
         protected override void OnAfterCheck(TreeViewEventArgs e)
         {
@@ -95,7 +225,44 @@ namespace DevExpress.XtraTreeList.Nodes
         public object this[int column] { get { return _values.TryGetValue(column, out var v) ? v : null; } set { _values[column] = value; if (column == 0) Text = value?.ToString(); } }
         public TreeListNode ParentNode => Parent as TreeListNode;
         public int Id => Index;
+        public bool HasChildren => Nodes.Count > 0;
+        public new TreeListNode PrevNode => base.PrevNode as TreeListNode;
+        public new TreeListNode NextNode => base.NextNode as TreeListNode;
     }
 }
 
-namespace DevExpress.XtraTreeList.Columns { public class TreeListColumn { public string FieldName { get; set; } public string Caption { get; set; } } }
+namespace DevExpress.XtraTreeList.Columns
+{
+    public class TreeListColumn
+    {
+        public string FieldName { get; set; }
+        public string Caption { get; set; }
+        public string Name { get; set; }
+        public bool Visible { get; set; } = true;
+        public int VisibleIndex { get; set; }
+        public int Width { get; set; }
+        public int MinWidth { get; set; }
+        public System.Windows.Forms.SortOrder SortOrder { get; set; }
+        public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }
+        public TreeListOptionsColumn OptionsColumn { get; } = new TreeListOptionsColumn();
+    }
+
+    public class TreeListOptionsColumn { public bool AllowEdit { get; set; } = true; public bool AllowSort { get; set; } = true; public bool AllowMove { get; set; } = true; public bool ReadOnly { get; set; } }
+
+    public class TreeListColumnCollection : System.Collections.Generic.List<TreeListColumn>
+    {
+        public TreeListColumn this[string fieldName] => Find(c => c.FieldName == fieldName);
+        public TreeListColumn ColumnByFieldName(string fieldName) => this[fieldName];
+    }
+}
+
+namespace DevExpress.XtraTreeList.ViewInfo
+{
+    public class TreeListCellToolTipInfo
+    {
+        public TreeListCellToolTipInfo(DevExpress.XtraTreeList.Nodes.TreeListNode node, DevExpress.XtraTreeList.Columns.TreeListColumn column, object obj) { Node = node; Column = column; Object = obj; }
+        public DevExpress.XtraTreeList.Nodes.TreeListNode Node { get; }
+        public DevExpress.XtraTreeList.Columns.TreeListColumn Column { get; }
+        public object Object { get; }
+    }
+}

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using MelriRel.DataAccess;
-using MelriRel.BelneTor.CCDA;
+using BelneTor.CCDA;
 using WinApp;
 using WinApp.UICommon;
 using MelriRel.DataAccess.Entities;

@@ -43,6 +43,13 @@ namespace MelriRel.DataExchange.DrFirstDataExchanger
 			get { return DrFirstRequestCommand.UpdateAllergy; }
 		}
 
+		protected override string GenerateRequestXml(IDataContextWrapper dc)
+		{
+			var rcExtRequest = RCExtRequestFactory.Create(dc, RequestCommand);
+			(rcExtRequest.Request as UpdateAllergyRequest)?.Update(dc, _patientID, EntityType);
+			return rcExtRequest.Serialize(dc);
+		}
+
 		protected override bool HandleDrFirstEntity(string connectionString, IList<long> handledRcopiaIDs, DateTime? xmlLastUpdatedDate, DrFirstRequestAllergy drFirstRequestAllergy, out int patientID)
 		{
 			// An allergy with no allergen name is skipped and reports patient 0, which the base

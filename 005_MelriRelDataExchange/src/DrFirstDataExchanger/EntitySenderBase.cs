@@ -122,7 +122,7 @@ namespace MelriRel.DataExchange.DrFirstDataExchanger
 
 				if (wasUploadBefores.Any(x => !x.WasUploadedBefore))
 				{
-					PatientSender.Send(connectionString, wasUploadBefores.Where(x => !x.WasUploadedBefore).Select(x => x.EntityID).ToList());
+					PatientSender.Send(connectionString, wasUploadBefores.Where(x => !x.WasUploadedBefore).Select(x => x.EntityID).ToList(), null);
 				}
 			}
 		}

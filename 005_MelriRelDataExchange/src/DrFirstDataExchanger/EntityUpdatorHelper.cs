@@ -10,7 +10,7 @@ namespace MelriRel.DataExchange.DrFirstDataExchanger
 {
 	public class EntityUpdatorHelper
 	{
-		public static void  DownloadFromDrFirst(string connectionString, bool showHMAlert, ToggleWaitingForm toggleWaitingForm, Action<DownloadedDrFirstRecord> drFirstRecordsDownloadSuccess = null)
+		public static void  DownloadFromDrFirst(string connectionString, bool showHMAlert, ToggleWaitingForm toggleWaitingForm = null, Action<DownloadedDrFirstRecord> drFirstRecordsDownloadSuccess = null)
 		{
 			try
 			{

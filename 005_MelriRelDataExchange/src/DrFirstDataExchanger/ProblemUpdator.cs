@@ -37,6 +37,13 @@ namespace MelriRel.DataExchange.DrFirstDataExchanger
 
         protected override DrFirstRequestCommand RequestCommand => DrFirstRequestCommand.CmdCommand_UpdateProblem;
 
+        protected override string GenerateRequestXml(IDataContextWrapper dc)
+        {
+            var rcExtRequest = RCExtRequestFactory.Create(dc, RequestCommand);
+            (rcExtRequest.Request as UpdateProblemRequest)?.Update(dc, _patientID, EntityType);
+            return rcExtRequest.Serialize(dc);
+        }
+
         protected override bool HandleDrFirstEntity(
             string connectionString,
             IList<long> handledRcopiaIDs,

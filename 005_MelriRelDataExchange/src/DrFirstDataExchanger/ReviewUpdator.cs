@@ -39,6 +39,13 @@ namespace MelriRel.DataExchange.DrFirstDataExchanger
             get { return DrFirstRequestCommand.UpdateReview; }
         }
 
+        protected override string GenerateRequestXml(IDataContextWrapper dc)
+        {
+            var rcExtRequest = RCExtRequestFactory.Create(dc, RequestCommand);
+            (rcExtRequest.Request as UpdateReviewRequest)?.Update(dc, _patientID, EntityType);
+            return rcExtRequest.Serialize(dc);
+        }
+
         /// <summary>
         /// Opens one data context for the whole response. A status whose patient cannot be resolved
         /// is skipped and is not added to the handled IDs.

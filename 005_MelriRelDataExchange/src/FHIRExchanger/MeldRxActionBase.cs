@@ -142,7 +142,7 @@ namespace MelriRel.DataExchange.FHIRExchanger
         {
             // MaxJsonLength is raised to int.MaxValue so large responses such as patient lists do
             // not exceed the default limit.
-            return new JavaScriptSerializer { MaxJsonLength = int.MaxValue }.Deserialize<T>(responseJson);
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(responseJson);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers {
           ["quartz.threadPool.threadCount"] = "300"
         }
       );
-      var scheduler = schedFact.GetScheduler();
+      var scheduler = schedFact.GetScheduler().Result;
       var listenManager = scheduler.ListenerManager;
       // Each listener type is added only if one of that type is not already registered, so
       // repeated calls to GetScheduler do not stack duplicate listeners.

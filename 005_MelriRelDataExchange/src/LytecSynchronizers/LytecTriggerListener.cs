@@ -2,7 +2,7 @@ using System.Reflection;
 using Quartz;
 
 namespace MelriRel.DataExchange.LytecSynchronizers {
-  public class LytecTriggerListener : LytecListenerBase,  ITriggerListener {
+  public partial class LytecTriggerListener : LytecListenerBase,  ITriggerListener {
     public void TriggerFired(ITrigger trigger, IJobExecutionContext context) {
       Debug(MethodBase.GetCurrentMethod(), trigger, context);
     }

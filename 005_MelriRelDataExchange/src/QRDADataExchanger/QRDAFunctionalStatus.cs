@@ -6,7 +6,7 @@ using MelriRel.DataAccess;
 using MelriRel.DataAccess.Enums;
 using WinApp.DataHelpers;
 using BelneTor.CCDA;
-using BelneTor.BussinessManager;
+using MelriRel.BussinessManager;
 
 namespace MelriRel.DataExchange.QRDADataExchanger
 {

@@ -6,7 +6,7 @@ using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Enums;
 using BelneTor.CCDA;
-using BelneTor.BussinessManager;
+using MelriRel.BussinessManager;
 
 namespace MelriRel.DataExchange.QRDADataExchanger
 {

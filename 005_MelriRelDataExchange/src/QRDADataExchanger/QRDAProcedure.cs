@@ -6,7 +6,7 @@ using MelriRel.DataAccess;
 using MelriRel.DataAccess.Enums;
 using WinApp.DataHelpers;
 using BelneTor.CCDA;
-using BelneTor.BussinessManager;
+using MelriRel.BussinessManager;
 
 namespace MelriRel.DataExchange.QRDADataExchanger
 {
@@ -14,7 +14,7 @@ namespace MelriRel.DataExchange.QRDADataExchanger
     /// Builds procedure entries from undeleted procedure problems whose primary procedure code is
     /// set and is not marked as an encounter.
     /// </summary>
-    public class QRDAProcedure : QRDABase<PatientProblem, Procedure>
+    public class QRDAProcedure : QRDABase<PatientProblem, QRDAGenerator.Procedure>
     {
         public QRDAProcedure(Patient patient, string strMeasureTitle, DataContextWrapper dc) : base(patient, strMeasureTitle, dc) { }
 
@@ -71,9 +71,9 @@ namespace MelriRel.DataExchange.QRDADataExchanger
             c.procedureColl.AddRange(GenerateQRDACommentList(outsideEntities));
         }
 
-        protected override Procedure GenerateQRDACommentObject(PatientProblem item, Valueset currentValueSet, string strCode, string strID)
+        protected override QRDAGenerator.Procedure GenerateQRDACommentObject(PatientProblem item, Valueset currentValueSet, string strCode, string strID)
         {
-            var qrdaComment = new Procedure();
+            var qrdaComment = new QRDAGenerator.Procedure();
             qrdaComment.text = !string.IsNullOrEmpty(currentValueSet.QualityDataElement) ? currentValueSet.QualityDataElement : GetText(EntryTitle, item.Description);
             qrdaComment.id = strID;
             qrdaComment.procedurecode = strCode;

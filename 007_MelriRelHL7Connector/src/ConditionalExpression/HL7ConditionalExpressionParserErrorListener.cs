@@ -7,6 +7,7 @@ using Antlr4.Runtime;
 using Antlr4.Runtime.Atn;
 using Antlr4.Runtime.Dfa;
 using Antlr4.Runtime.Misc;
+using Sharpen = Antlr4.Runtime.Sharpen;
 using MelriRel.DataAccess.HL7;
 using WinApp.DataHelpers;
 

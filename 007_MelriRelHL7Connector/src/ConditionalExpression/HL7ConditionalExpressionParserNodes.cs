@@ -5,6 +5,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 
 using HL7Lib.Base;
+using MelriRel.DataAccess;
 using MelriRel.DataAccess.FieldIDs;
 using MelriRel.DataAccess.BizEntities;
 using WinApp.DataHelpers;

@@ -6,7 +6,6 @@ using MelriRel.BussinessManager.HL7;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.BizEntities;
 using MelriRel.DataAccess.Entities;
-using MelriRel.DataAccess.Entities.TreeListEntities;
 using MelriRel.DataAccess.Enums;
 using WinApp.DataAccess;
 using WinApp.DataAccess.Connection;

@@ -131,7 +131,7 @@ namespace MelriRel.HL7Connector.Core
                 // Parses file.
                 var result = parser.Parse();
 
-                if(result.Type == SegmentParserResultType.Successful)
+                if(result.Type == ParseResultType.Complete)
                 {
                     // Moves the temp file to the archive directory.
                     hl7File.MoveTempFileToArchive(connection, logger);

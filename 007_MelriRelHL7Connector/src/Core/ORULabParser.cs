@@ -9,7 +9,6 @@ using MelriRel.DataAccess.BizEntities;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.HL7;
 using WinApp.DataHelpers;
-using WinApp.DataHelpers.Messages;
 
 
 namespace MelriRel.HL7Connector.Core

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DevExpress.XtraRichEdit;
 using WinApp.DataHelpers;
-using WinApp.Extensions;
 
-using WinApp.ExtensionMethods.DateTimeMethods;
 using MelriRel.BussinessManager.Dictionaries;
 using MelriRel.BussinessManager.Guides;
 using MelriRel.BussinessManager.Security;
@@ -13,7 +11,6 @@ using MelriRel.DataAccess;
 using MelriRel.BussinessManager.HL7;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.HL7;
-using MelriRel.Extensions;
 
 namespace MelriRel.HL7Connector.Core
 {

@@ -1,5 +1,4 @@
 using MelriRel.BussinessManager.HL7;
-using MelriRel.BussinessManager.HL7.Parser;
 using MelriRel.DataAccess.HL7;
 
 namespace MelriRel.HL7Connector.Core

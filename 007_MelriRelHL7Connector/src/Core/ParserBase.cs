@@ -96,7 +96,7 @@ namespace MelriRel.HL7Connector.Core
                 var result = new ParseResult(matchedPatient, traverse, ParseResultType.None);
                 result = Parse(matchedPatient, traverse);
 
-                if (result.Type == ParseResultType.Success)
+                if (result.Type == ParseResultType.Complete)
                 {
                     // In error-recon mode a successful parse leaves the temp file where it is and
                     // notifies no provider.
@@ -363,7 +363,7 @@ namespace MelriRel.HL7Connector.Core
 
             foreach (var command in allCommands)
             {
-                var entity = command.EntityFactory?.Invoke();
+                var entity = command.EntityFactory?.Invoke() as IEntity;
                 if (entity != null)
                     return entity;
             }

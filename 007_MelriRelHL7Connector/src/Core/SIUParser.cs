@@ -13,10 +13,8 @@ using WinApp.Objects;
 using System.Linq;
 using MelriRel.BussinessManager.HL7;
 using WinApp.DataHelpers;
-using WinApp.GeneralModules.BussinessManager;
 using WinApp.GeneralModules.DataAccess.Accessor;
 using WinApp.GeneralModules.DataAccess.Entities;
-using WinApp.GeneralModules.DataAccess.FieldIDs;
 
 namespace MelriRel.HL7Connector.Core
 {

@@ -15,5 +15,10 @@ namespace MelriRel.HL7Connector.Core
         /// When creating HL7 File, each target e.g. "REF_PROVIDER" will be created for each segment
         /// </summary>
         NewPerSegment,
+
+        /// <summary>
+        /// One target entity is shared by every segment.
+        /// </summary>
+        FixedNewOne,
     }
 }

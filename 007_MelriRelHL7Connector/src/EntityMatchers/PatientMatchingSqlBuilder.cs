@@ -207,6 +207,18 @@ namespace MelriRel.HL7Connector.EntityMatchers
                     return PatientFieldID.MaidenName;
                 }
             }
+
+            protected override IQueryable<vPatientList> Filter(ValueDataFormat value, IQueryable<vPatientList> patients, CompareOp op)
+            {
+                if (op == CompareOp.Equal)
+                {
+                    return patients.Where(x => x.MaidenName == value.Value.ToString());
+                }
+                else
+                {
+                    return patients.Where(x => x.MaidenName != value.Value.ToString());
+                }
+            }
         }
 
         private class MiddleName : PatientMatchingTextSqlBuilder
@@ -216,6 +228,18 @@ namespace MelriRel.HL7Connector.EntityMatchers
                 get
                 {
                     return PatientFieldID.MiddleName;
+                }
+            }
+
+            protected override IQueryable<vPatientList> Filter(ValueDataFormat value, IQueryable<vPatientList> patients, CompareOp op)
+            {
+                if (op == CompareOp.Equal)
+                {
+                    return patients.Where(x => x.MiddleName == value.Value.ToString());
+                }
+                else
+                {
+                    return patients.Where(x => x.MiddleName != value.Value.ToString());
                 }
             }
         }
@@ -278,6 +302,18 @@ namespace MelriRel.HL7Connector.EntityMatchers
                     return PatientFieldID.AddressLine1;
                 }
             }
+
+            protected override IQueryable<vPatientList> Filter(ValueDataFormat value, IQueryable<vPatientList> patients, CompareOp op)
+            {
+                if (op == CompareOp.Equal)
+                {
+                    return patients.Where(x => x.AddressLine1 == value.Value.ToString());
+                }
+                else
+                {
+                    return patients.Where(x => x.AddressLine1 != value.Value.ToString());
+                }
+            }
         }
 
         private class AddressLine2 : PatientMatchingTextSqlBuilder
@@ -287,6 +323,18 @@ namespace MelriRel.HL7Connector.EntityMatchers
                 get
                 {
                     return PatientFieldID.AddressLine2;
+                }
+            }
+
+            protected override IQueryable<vPatientList> Filter(ValueDataFormat value, IQueryable<vPatientList> patients, CompareOp op)
+            {
+                if (op == CompareOp.Equal)
+                {
+                    return patients.Where(x => x.AddressLine2 == value.Value.ToString());
+                }
+                else
+                {
+                    return patients.Where(x => x.AddressLine2 != value.Value.ToString());
                 }
             }
         }
@@ -531,6 +579,18 @@ namespace MelriRel.HL7Connector.EntityMatchers
                     return PatientFieldID.ContactAlias;
                 }
             }
+
+            protected override IQueryable<vPatientList> Filter(ValueDataFormat value, IQueryable<vPatientList> patients, CompareOp op)
+            {
+                if (op == CompareOp.Equal)
+                {
+                    return patients.Where(x => x.ContactAlias == value.Value.ToString());
+                }
+                else
+                {
+                    return patients.Where(x => x.ContactAlias != value.Value.ToString());
+                }
+            }
         }
 
         private class ContactNickName : PatientMatchingTextSqlBuilder
@@ -540,6 +600,18 @@ namespace MelriRel.HL7Connector.EntityMatchers
                 get
                 {
                     return PatientFieldID.ContactNickName;
+                }
+            }
+
+            protected override IQueryable<vPatientList> Filter(ValueDataFormat value, IQueryable<vPatientList> patients, CompareOp op)
+            {
+                if (op == CompareOp.Equal)
+                {
+                    return patients.Where(x => x.ContactNickName == value.Value.ToString());
+                }
+                else
+                {
+                    return patients.Where(x => x.ContactNickName != value.Value.ToString());
                 }
             }
         }

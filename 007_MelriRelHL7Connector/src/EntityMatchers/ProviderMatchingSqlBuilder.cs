@@ -136,11 +136,21 @@ namespace MelriRel.HL7Connector.EntityMatchers
         private class AddressLine1 : ProviderMatchingTextSqlBuilder
         {
             protected override ProviderFieldID FieldID { get { return ProviderFieldID.AddressLine1; } }
+
+            protected override IQueryable<vProvider> Filter(ValueDataFormat value, IQueryable<vProvider> providers)
+            {
+                return providers.Where(x => x.AddressLine1 == value.Value.ToString());
+            }
         }
 
         private class AddressLine2 : ProviderMatchingTextSqlBuilder
         {
             protected override ProviderFieldID FieldID { get { return ProviderFieldID.AddressLine2; } }
+
+            protected override IQueryable<vProvider> Filter(ValueDataFormat value, IQueryable<vProvider> providers)
+            {
+                return providers.Where(x => x.AddressLine2 == value.Value.ToString());
+            }
         }
 
         private class ZipCode : ProviderMatchingTextSqlBuilder
@@ -259,51 +269,101 @@ namespace MelriRel.HL7Connector.EntityMatchers
         private class MiddleInitial : ProviderMatchingTextSqlBuilder
         {
             protected override ProviderFieldID FieldID { get { return ProviderFieldID.MiddleInitial; } }
+
+            protected override IQueryable<vProvider> Filter(ValueDataFormat value, IQueryable<vProvider> providers)
+            {
+                return providers.Where(x => x.MiddleInitial == value.Value.ToString());
+            }
         }
 
         private class OfficePhoneExt : ProviderMatchingTextSqlBuilder
         {
             protected override ProviderFieldID FieldID { get { return ProviderFieldID.OfficePhoneExt; } }
+
+            protected override IQueryable<vProvider> Filter(ValueDataFormat value, IQueryable<vProvider> providers)
+            {
+                return providers.Where(x => x.OfficePhoneExt == value.Value.ToString());
+            }
         }
 
         private class UPIN : ProviderMatchingTextSqlBuilder
         {
             protected override ProviderFieldID FieldID { get { return ProviderFieldID.UPIN; } }
+
+            protected override IQueryable<vProvider> Filter(ValueDataFormat value, IQueryable<vProvider> providers)
+            {
+                return providers.Where(x => x.UPIN == value.Value.ToString());
+            }
         }
 
         private class NPI : ProviderMatchingTextSqlBuilder
         {
             protected override ProviderFieldID FieldID { get { return ProviderFieldID.NPI; } }
+
+            protected override IQueryable<vProvider> Filter(ValueDataFormat value, IQueryable<vProvider> providers)
+            {
+                return providers.Where(x => x.NPI == value.Value.ToString());
+            }
         }
 
         private class GroupNPI : ProviderMatchingTextSqlBuilder
         {
             protected override ProviderFieldID FieldID { get { return ProviderFieldID.GroupNPI; } }
+
+            protected override IQueryable<vProvider> Filter(ValueDataFormat value, IQueryable<vProvider> providers)
+            {
+                return providers.Where(x => x.GroupNPI == value.Value.ToString());
+            }
         }
 
         private class DEANumber : ProviderMatchingTextSqlBuilder
         {
             protected override ProviderFieldID FieldID { get { return ProviderFieldID.DEANumber; } }
+
+            protected override IQueryable<vProvider> Filter(ValueDataFormat value, IQueryable<vProvider> providers)
+            {
+                return providers.Where(x => x.DEANumber == value.Value.ToString());
+            }
         }
 
         private class StateLicense1 : ProviderMatchingTextSqlBuilder
         {
             protected override ProviderFieldID FieldID { get { return ProviderFieldID.StateLicense1; } }
+
+            protected override IQueryable<vProvider> Filter(ValueDataFormat value, IQueryable<vProvider> providers)
+            {
+                return providers.Where(x => x.StateLicense1 == value.Value.ToString());
+            }
         }
 
         private class StateLicense2 : ProviderMatchingTextSqlBuilder
         {
             protected override ProviderFieldID FieldID { get { return ProviderFieldID.StateLicense2; } }
+
+            protected override IQueryable<vProvider> Filter(ValueDataFormat value, IQueryable<vProvider> providers)
+            {
+                return providers.Where(x => x.StateLicense2 == value.Value.ToString());
+            }
         }
 
         private class Other1 : ProviderMatchingTextSqlBuilder
         {
             protected override ProviderFieldID FieldID { get { return ProviderFieldID.Other1; } }
+
+            protected override IQueryable<vProvider> Filter(ValueDataFormat value, IQueryable<vProvider> providers)
+            {
+                return providers.Where(x => x.Other1 == value.Value.ToString());
+            }
         }
 
         private class LicenseSSN : ProviderMatchingTextSqlBuilder
         {
             protected override ProviderFieldID FieldID { get { return ProviderFieldID.LicenseSSN; } }
+
+            protected override IQueryable<vProvider> Filter(ValueDataFormat value, IQueryable<vProvider> providers)
+            {
+                return providers.Where(x => x.LicenseSSN == value.Value.ToString());
+            }
         }
 
         #endregion

@@ -15,9 +15,7 @@ using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.Enums;
 using MelriRel.DataAccess.HL7;
-using MelriRel.DataAccess.Objects;
 
-using WinApp.BussinessManager;
 using WinApp.DataHelpers;
 using WinApp.Editors.DXUtil.Extensions;
 using WinApp.Editors.Forms;

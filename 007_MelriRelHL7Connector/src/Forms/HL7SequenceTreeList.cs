@@ -10,7 +10,7 @@ using WinApp.Editors.Controls;
 using WinApp.UICommon;
 using MelriRel.HL7Connector.BizEntities;
 using Ninject;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using MelriRel.BussinessManager;
 using MelriRel.BussinessManager.HL7;
 using MelriRel.DataAccess.Entities;

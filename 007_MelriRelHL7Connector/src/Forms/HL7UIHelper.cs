@@ -1,7 +1,6 @@
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using MelriRel.Resources;
 using WinApp.Resources;
 
 namespace MelriRel.HL7Connector.Forms

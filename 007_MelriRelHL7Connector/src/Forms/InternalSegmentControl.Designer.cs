@@ -5,7 +5,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Controls;
 using HL7Lib;
 using MelriRel.DataAccess.Enums;
-using WinApp.Editors.Common;
 using MelriRel.DataAccess.Entities;
 using System.Drawing;
 using MelriRel.HL7Connector.UserControls;

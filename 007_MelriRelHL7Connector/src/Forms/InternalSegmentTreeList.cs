@@ -12,10 +12,9 @@ using System.Windows.Forms;
 using WinApp.UICommon;
 using WinApp.Resources;
 using Ninject;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using MelriRel.BussinessManager;
 using WinApp.Editors.Controls;
-using WinApp.Editors.Controls.EventArgs;
 
 namespace MelriRel.HL7Connector.Forms
 {

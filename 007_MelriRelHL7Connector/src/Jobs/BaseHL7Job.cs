@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using Quartz;
 using Quartz.Impl;
 using MelriRel.DataAccess;
@@ -38,7 +39,7 @@ namespace MelriRel.HL7Connector.Jobs
             return string.Empty;
         }
 
-        public void Execute(IJobExecutionContext context)
+        public async Task Execute(IJobExecutionContext context)
         {
             // A missing or differently typed entry makes the run return without doing anything.
             var jobData = context.JobDetail.JobDataMap[JobDataMapKey] as HL7IntervalJobData;
@@ -52,12 +53,12 @@ namespace MelriRel.HL7Connector.Jobs
 
         private bool IgnoreJob(string practiceConnectionString)
         {
-            return HL7IntervalMgr.GetSingle(L.Get<IDataContextWrapperFactory>().Create(practiceConnectionString, isDataChanged: false)) == null;
+            return HL7IntervalMgr.GetSingle(L.Get<IDataContextWrapperFactory>().Create(practiceConnectionString, false)) == null;
         }
 
         protected int GetCurrentExecutingCount(Guid practiceListID, int practiceID, object lockObject)
         {
-            var scheduler = StdSchedulerFactory.GetDefaultScheduler();
+            var scheduler = StdSchedulerFactory.GetDefaultScheduler().Result;
             // The lock comes from the subclass, so counts for the same job type are taken one at a
             // time.
             lock (lockObject)
@@ -65,7 +66,7 @@ namespace MelriRel.HL7Connector.Jobs
                 // Only jobs of this job's own type are counted, matched on practice list and
                 // practice ID.
                 return scheduler
-                    .GetCurrentlyExecutingJobs()
+                    .GetCurrentlyExecutingJobs().Result
                     .Where(x => x.JobDetail != null && x.JobDetail.JobType == GetType())
                     .Select(x => x.JobDetail.JobDataMap[JobDataMapKey] as HL7IntervalJobData)
                     .ToList()

@@ -135,15 +135,15 @@ namespace MelriRel.HL7Connector.Jobs
         
         private static void ScheduleJobCore<T>(HL7IntervalJobData jobData, Quartz.Impl.Triggers.AbstractTrigger trigger) where T : Quartz.IJob
         {
-            var sc = StdSchedulerFactory.GetDefaultScheduler();
+            var sc = StdSchedulerFactory.GetDefaultScheduler().Result;
             // Starts the shared default scheduler on first use.
             if (!sc.IsStarted)
-                sc.Start();
+                sc.Start().Wait();
 
             var job = CreateJobDetail<T>(jobData);
             
             // replace: true overwrites any stored job with the same key.
-            sc.AddJob(job, true);
+            sc.AddJob(job, true).Wait();
 
             // A trigger whose end is not after its start is never scheduled.
             if (trigger.EndTimeUtc.HasValue && trigger.EndTimeUtc <= trigger.StartTimeUtc)
@@ -159,7 +159,7 @@ namespace MelriRel.HL7Connector.Jobs
             {
                 HL7ConnectorLogger.Log(typeof (T).Name + " was scheduled, jobData is: " + jobData);
 
-                sc.ScheduleJob(trigger);
+                sc.ScheduleJob(trigger).Wait();
             }
         }
 
@@ -193,10 +193,10 @@ namespace MelriRel.HL7Connector.Jobs
             // Callers may already hold s_lockObj. The lock is re-entrant on the same thread.
             lock (s_lockObj)
             {
-                var scheduler = StdSchedulerFactory.GetDefaultScheduler();
+                var scheduler = StdSchedulerFactory.GetDefaultScheduler().Result;
 
-                scheduler.DeleteJobs(GetJobKey(practiceListID, practiceID, typeof(HL7ImportJob)).YieldList());
-                scheduler.DeleteJobs(GetJobKey(practiceListID, practiceID, typeof(HL7ExportJob)).YieldList());
+                scheduler.DeleteJob(GetJobKey(practiceListID, practiceID, typeof(HL7ImportJob))).Wait();
+                scheduler.DeleteJob(GetJobKey(practiceListID, practiceID, typeof(HL7ExportJob))).Wait();
             }
         }
 
@@ -217,7 +217,7 @@ namespace MelriRel.HL7Connector.Jobs
                 return false;
             }
 
-            var setting = L.Get<IDataContextWrapperFactory>().Create(_practiceConnectionString, isDataChanged: false);
+            var setting = L.Get<IDataContextWrapperFactory>().Create(_practiceConnectionString, false);
             hl7Interval = HL7IntervalMgr.GetSingle(setting);
 
             // A database with no interval row also returns false.

@@ -5,7 +5,6 @@ using MelriRel.DataAccess.HL7;
 using MelriRel.DataAccess.PatientNotes;
 using Antlr4.Runtime;
 using MelriRel.HL7Connector.ConditionalExpression;
-using MelriRel.HL7Connector.GrammarBase;
 
 namespace MelriRel.HL7Connector.LabConditionalExpression
 {

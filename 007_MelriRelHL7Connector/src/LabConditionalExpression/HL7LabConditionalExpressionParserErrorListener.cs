@@ -6,7 +6,7 @@ using WinApp.DataHelpers;
 using Antlr4.Runtime;
 using Antlr4.Runtime.Atn;
 using Antlr4.Runtime.Dfa;
-using Sharpen;
+using Antlr4.Runtime.Sharpen;
 
 namespace MelriRel.HL7Connector.LabConditionalExpression
 {

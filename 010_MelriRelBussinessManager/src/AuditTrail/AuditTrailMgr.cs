@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using WinApp.Objects;
 using WinApp;
-using WinApp.Collections;
 using MelriRel.DataAccess.Accessor.AuditTrail;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.BizEntities;

@@ -5,7 +5,6 @@ using MelriRel.DataAccess.Accessor.Common;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.BizEntities;
 using MelriRel.DataAccess.Enums;
-using MelriRel.DataAccess.Exceptions;
 using MelriRel.DataAccess.Interfaces;
 
 namespace MelriRel.BussinessManager.Common

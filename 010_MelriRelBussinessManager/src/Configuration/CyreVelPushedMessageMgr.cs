@@ -6,6 +6,7 @@ using Newtonsoft.Json;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;
 using WinApp;
+using UICommon = WinApp.UICommon;
 
 namespace MelriRel.BussinessManager.Configuration
 {

@@ -6,6 +6,7 @@ using MelriRel.DataAccess.BizEntities;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.ModuleHelpers;
 using WinApp;
+using UICommon = WinApp.UICommon;
 using WinApp.DataHelpers;
 using System;
 

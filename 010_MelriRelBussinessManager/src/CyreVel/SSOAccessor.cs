@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using HtmlAgilityPack;
+using HtmlDocument = HtmlAgilityPack.HtmlDocument;
 using MelriRel.BussinessManager.Dictionaries;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.Interfaces;

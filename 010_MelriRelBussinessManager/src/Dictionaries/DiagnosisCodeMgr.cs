@@ -4,8 +4,6 @@ using System.Linq;
 using System.Web;
 
 using WinApp;
-using WinApp.BussinessManager.Security;
-using WinApp.DataAccess.Audit;
 using WinApp.Enums;
 using WinApp.Objects;
 using WinApp.UICommon;
@@ -14,16 +12,13 @@ using Doddle.Linq.Audit.Combs;
 using Doddle.Linq.Audit.ExceptionMgr;
 
 using MelriRel.BussinessManager.ListData;
-using MelriRel.BussinessManager.Registry;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Accessor;
 using MelriRel.DataAccess.Accessor.Dictionaries;
 using MelriRel.DataAccess.Adapter;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.Enums;
-using MelriRel.DataAccess.Helpers;
 using MelriRel.DataAccess.BizEntities;
-using WinApp.GeneralModules.DataAccess.Helpers;
 
 namespace MelriRel.BussinessManager.Dictionaries
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using WinApp;
 
 using MelriRel.BussinessManager.ListData;
-using MelriRel.BussinessManager.Registry;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Accessor;
 using MelriRel.DataAccess.Accessor.Dictionaries;

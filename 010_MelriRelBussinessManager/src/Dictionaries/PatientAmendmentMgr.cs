@@ -9,10 +9,8 @@ using WinApp.Objects;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Accessor.Dictionaries;
 using MelriRel.DataAccess.Entities;
-using MelriRel.DataAccess.Misc;
 using MelriRel.DataAccess.Enums;
 using MelriRel.DataAccess.PatientHM;
-using WinApp.UICommon.Dictionaries;
 
 namespace MelriRel.BussinessManager.Dictionaries
 {

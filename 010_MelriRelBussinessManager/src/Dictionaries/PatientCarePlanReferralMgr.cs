@@ -3,8 +3,6 @@ using System.Linq;
 using System.Web;
 
 using WinApp;
-using WinApp.BussinessManager.Security;
-using WinApp.DataAccess.Audit;
 using WinApp.Enums;
 using WinApp.Objects;
 using WinApp.UICommon;
@@ -13,7 +11,6 @@ using Doddle.Linq.Audit.Combs;
 using Doddle.Linq.Audit.ExceptionMgr;
 
 using MelriRel.BussinessManager.ListData;
-using MelriRel.BussinessManager.Registry;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Accessor;
 using MelriRel.DataAccess.Accessor.Dictionaries;
@@ -21,7 +18,6 @@ using MelriRel.DataAccess.Adapter;
 using MelriRel.DataAccess.ReportEntities;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.Enums;
-using MelriRel.DataAccess.Helpers;
 
 namespace MelriRel.BussinessManager.Dictionaries
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using MelriRel.DataAccess.Entities;
 using WinApp.DataAccess;
-using MelriRel.DataAccess.Core;
 using WinApp.UICommon;
 using WinApp.DataHelpers;
 using MelriRel.DataAccess.Accessor.Dictionaries;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MelriRel.DataAccess.Entities;
 using WinApp.DataAccess;
-using MelriRel.DataAccess.Core;
 using WinApp.UICommon;
 using System.Collections;
 using WinApp.DataHelpers;

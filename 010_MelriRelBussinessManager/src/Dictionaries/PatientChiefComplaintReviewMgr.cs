@@ -1,6 +1,5 @@
 using WinApp;
 using WinApp.DataAccess;
-using MelriRel.DataAccess.Core;
 using WinApp.UICommon;
 using MelriRel.DataAccess.Entities;
 using WinApp.DataHelpers;

@@ -13,7 +13,6 @@ using WinApp.GeneralModules.DataAccess.BizEntities;
 using WinApp.GeneralModules.DataAccess.Entities;
 using WinApp.GeneralModules.Modules.CustomFieldManagement;
 using WinApp.Objects;
-using WinApp.UICommon.UIObjects;
 
 namespace MelriRel.BussinessManager.Dictionaries
 {

@@ -5,7 +5,6 @@ using WinApp;
 using WinApp.DataAccess;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.BizEntities;
-using MelriRel.DataAccess.Filters;
 using WinApp.DataHelpers;
 using MelriRel.DataAccess.Entities;
 using WinApp.Enums;

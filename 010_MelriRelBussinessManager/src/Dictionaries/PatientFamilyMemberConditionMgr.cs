@@ -3,7 +3,6 @@ using System.Data.Linq;
 using WinApp;
 using WinApp.Enums;
 using MelriRel.DataAccess;
-using MelriRel.DataAccess.Filters;
 using MelriRel.DataAccess.Entities;
 using WinApp.DataHelpers;
 using MelriRel.DataAccess.Accessor.Dictionaries;

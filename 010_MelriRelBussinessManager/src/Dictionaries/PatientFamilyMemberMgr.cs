@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Transactions;
-using ICSharpCode.Core;
 using Doddle.Linq.Audit.LinqToSql;
 
 using MelriRel.DataAccess;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.Linq;
 using System.Linq;
-using MelriRel.BussinessManager.RemindersTipsPanel;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Accessor.Dictionaries;
 using MelriRel.DataAccess.BizEntities;

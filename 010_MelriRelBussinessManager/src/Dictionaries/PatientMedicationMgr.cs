@@ -9,7 +9,6 @@ using Newtonsoft.Json;
 using WinApp;
 using WinApp.DataHelpers;
 using WinApp.Editors;
-using WinApp.GeneralModules.Editors;
 using WinApp.Objects;
 using WinApp.UICommon;
 

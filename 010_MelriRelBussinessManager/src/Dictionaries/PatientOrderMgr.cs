@@ -19,6 +19,7 @@ using WinApp.DataHelpers;
 using WinApp.DataAccess.Connection;
 using WinApp.DataAccess;
 using Doddle.Linq.Audit;
+using Doddle.Linq.Audit.LinqToSql;
 using MelriRel.DataAccess.ReportEntities;
 using WinApp.Objects;
 

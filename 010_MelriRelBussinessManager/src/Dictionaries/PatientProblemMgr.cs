@@ -12,10 +12,8 @@ using WinApp.GeneralModules.DataAccess.Entities;
 using WinApp.UICommon;
 using WinApp.DataHelpers;
 using WinApp.GeneralModules.DataAccess;
-using MelriRel.BussinessManager.Bridge;
 using MelriRel.DataAccess.Accessor.Guides;
 using MelriRel.BussinessManager.Common;
-using MelriRel.DataAccess.Accessor.Security;
 
 namespace MelriRel.BussinessManager.Dictionaries
 {

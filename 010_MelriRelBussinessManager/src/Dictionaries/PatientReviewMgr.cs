@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
-using MelriRel.BussinessManager.Bridge;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Accessor.Dictionaries;
-using MelriRel.DataAccess.Accessor.Medical;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.Enums;
 using WinApp.DataAccess;

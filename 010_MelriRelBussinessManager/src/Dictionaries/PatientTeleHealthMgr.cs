@@ -9,7 +9,7 @@ using WinApp.DataHelpers;
 using System.Xml.Linq;
 using System;
 using System.Data.Linq;
-using MelriRel.DataAccess.BizEntities.Convertor;
+using WinApp.GeneralModules.DataAccess;
 
 namespace MelriRel.BussinessManager.Dictionaries
 {

@@ -12,6 +12,7 @@ using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.Enums;
 using MelriRel.DataAccess.PatientHM;
 using WinApp.DataAccess;
+using WinApp.GeneralModules.DataAccess;
 using WinApp.GeneralModules.DataAccess.Entities;
 using WinApp.GeneralModules.DataAccess.Enums;
 using WinApp.GeneralModules.Modules.MultimediaManagement;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using WinApp.GeneralModules.DataAccess.IOC;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Accessor.Guides;
 using MelriRel.DataAccess.Entities;

@@ -6,13 +6,11 @@ using WinApp;
 using WinApp.DataHelpers;
 using WinApp.Objects;
 using WinApp.UICommon;
-using WinApp.BehaviorIntelligence.ComponentModel;
-using WinApp.BehaviorIntelligence.ComponentModel.Factories;
 using MelriRel.DataAccess.Accessor.Configuration;
 using MelriRel.DataAccess.Accessor.Guides;
 using MelriRel.DataAccess.Enums;
 using MelriRel.BussinessManager.Configuration;
-using WinApp.CodeHelpers;
+using WinApp.DataAccess.Tooler;
 
 namespace MelriRel.BussinessManager.Guides
 {

@@ -4,7 +4,6 @@ using MelriRel.DataAccess;
 using MelriRel.DataAccess.Accessor.Guides;
 using MelriRel.DataAccess.Entities;
 using WinApp;
-using WinApp.GeneralModules.DataAccess.EntityManagers;
 
 namespace MelriRel.BussinessManager.Guides
 {

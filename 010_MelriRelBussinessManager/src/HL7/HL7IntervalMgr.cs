@@ -3,7 +3,6 @@ using System;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Accessor.HL7;
 using MelriRel.DataAccess.Entities;
-using MelriRel.Utilities.SystemUtilities;
 using Doddle.Linq.Audit.LinqToSql;
 
 namespace MelriRel.BussinessManager.HL7

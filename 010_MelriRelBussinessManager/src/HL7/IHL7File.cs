@@ -1,14 +1,8 @@
 using System;
 
-using BelneTor.DataAccess;
 
 using MelriRel.DataAccess.Accessor;
-using MelriRel.DataAccess.Accessor.AppSetting;
-using MelriRel.DataAccess.Accessor.Guides;
-using MelriRel.DataAccess.Accessor.PatientNotes;
-using MelriRel.DataAccess.Accessor.SharedData;
 using MelriRel.DataAccess.BizEntities;
-using MelriRel.DataAccess.DictionaryAndLog;
 using MelriRel.DataAccess.Entities;
 
 namespace MelriRel.BussinessManager.HL7

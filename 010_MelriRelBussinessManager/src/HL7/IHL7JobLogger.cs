@@ -1,7 +1,6 @@
 using System;
 
 using MelriRel.DataAccess.Entities;
-using WinApp.DataExchange;
 using WinApp.DataHelpers;
 
 namespace MelriRel.BussinessManager.HL7

@@ -11,14 +11,11 @@ using System.Data;
 using WinApp;
 using WinApp.DataAccess.Connection;
 using WinApp.Objects;
+using WinApp.DataHelpers;
 
-using MelriRel.Configurations.Connection;
-using MelriRel.ProviderWorkflow.MelriRelService;
 
 using MelriRel.DataAccess.BizEntities;
 using MelriRel.DataAccess.Accessor.HL7;
-using MelriRel.DataAccess.DataAccessCommon.BaseDataAccess;
-using MelriRel.DataAccess.HL7.PatientClasses;
 
 
 using MelriRel.DataAccess.FieldIDs;

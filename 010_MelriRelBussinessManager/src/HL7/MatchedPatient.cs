@@ -9,13 +9,9 @@ using WinApp;
 using WinApp.DataAccess.Connection;
 using WinApp.Objects;
 
-using MelriRel.Configurations.Connection;
-using MelriRel.ProviderWorkflow.MelriRelService;
 
 using MelriRel.DataAccess.BizEntities;
 using MelriRel.DataAccess.Accessor.HL7;
-using MelriRel.DataAccess.DataAccessCommon.BaseDataAccess;
-using MelriRel.DataAccess.HL7.PatientClasses;
 
 
 namespace MelriRel.BussinessManager.HL7

@@ -4,6 +4,7 @@ using System.Data.Linq;
 using System.Linq;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.Enums;
+using WinApp;
 using WinApp.DataHelpers;
 using WinApp.GeneralModules.DataAccess.Entities;
 using WinApp.Objects;

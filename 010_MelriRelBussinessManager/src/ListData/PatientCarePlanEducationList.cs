@@ -4,6 +4,7 @@ using System.Linq;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.ReportEntities;
+using WinApp;
 using WinApp.DataHelpers;
 using WinApp.Objects;
 using WinApp.UICommon;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Data.Linq;
 using WinApp.DataHelpers;
 using WinApp;
-using MelriRel.DBInterface.Enums;
 using System;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Accessor.Dictionaries;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Accessor.LytecSyncs;
 using MelriRel.DataAccess.Entities;
-using MelriRel.DataAccess.ParameterEntities.LytecSyncs;
 using WinApp;
 using WinApp.DataAccess;
 namespace MelriRel.BussinessManager.LytecSyncs

@@ -5,7 +5,6 @@ using MelriRel.DataAccess;
 using MelriRel.DataAccess.Accessor.LytecSyncs;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.LytecEntities;
-using MelriRel.DataAccess.ParameterEntities.LytecSyncs;
 using WinApp;
 namespace MelriRel.BussinessManager.LytecSyncs
 {

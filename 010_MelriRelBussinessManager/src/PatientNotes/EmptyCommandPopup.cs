@@ -3,7 +3,6 @@ using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Layout;
 using System.Transactions;
 using System.Windows.Forms;
 using Microsoft.IO;

@@ -5,7 +5,6 @@ using MelriRel.DataAccess;
 using MelriRel.DataAccess.Accessor;
 using MelriRel.DataAccess.PatientNotes.DocumentModel;
 using WinApp.Editors.Controls;
-using MelriRel.DataAccess.PracticeRepository;
 
 namespace MelriRel.BussinessManager.PatientNotes
 {

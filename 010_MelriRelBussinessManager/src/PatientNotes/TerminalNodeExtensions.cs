@@ -32,7 +32,7 @@ namespace MelriRel.BussinessManager.PatientNotes
             // positions found in doc.Text. Returns null when there are fewer matches than the
             // occurrence needs.
             var findAll = doc.FindAll(encordedName, SearchOptions.CaseSensitive, doc.Range);
-            return (findAll.Length > occurence) ? findAll[occurence] : null;
+            return (occurence >= 0 && findAll.Length > occurence) ? findAll[occurence] : null;
         }
 
         public static DocumentRange CreateDocumentRange(this NoteExpressionParser.AssignmentContext context, Document doc)
@@ -50,8 +50,9 @@ namespace MelriRel.BussinessManager.PatientNotes
 
             // Spans from the start node's first position to the end node's End, plus one. Example:
             // s = 10 and e = 25 give a length of 16.
-            DocumentPosition s = CreateDocumentRange(start, doc).Start;
-            DocumentPosition e = CreateDocumentRange(end, doc).End;
+            DocumentPosition s = CreateDocumentRange(start, doc)?.Start;
+            DocumentPosition e = CreateDocumentRange(end, doc)?.End;
+            if (s is null || e is null) return null;
             return doc.CreateRange(s, e.ToInt() - s.ToInt() + 1);
         }
 
@@ -63,8 +64,9 @@ namespace MelriRel.BussinessManager.PatientNotes
 
             // Covers only the content between the two nodes, excluding both. Example: a start node
             // ending at 15 and an end node starting at 30 give 15 characters.
-            DocumentPosition s = CreateDocumentRange(start, doc).End;
-            DocumentPosition e = CreateDocumentRange(end, doc).Start;
+            DocumentPosition s = CreateDocumentRange(start, doc)?.End;
+            DocumentPosition e = CreateDocumentRange(end, doc)?.Start;
+            if (s is null || e is null) return null;
             return doc.CreateRange(s.ToInt(), e.ToInt() - s.ToInt());
         }
     }

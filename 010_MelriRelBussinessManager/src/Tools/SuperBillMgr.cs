@@ -6,6 +6,7 @@ using System.Linq;
 using MelriRel.BussinessManager.Dictionaries;
 using MelriRel.BussinessManager.LytecSyncs;
 using MelriRel.DataAccess;
+using Accessor = MelriRel.DataAccess.Accessor;
 using MelriRel.DataAccess.BizEntities;
 using MelriRel.DataAccess.Entities;
 using WinApp.DataAccess;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml.Linq;
 using WinApp;
 using WinApp.DataAccess;
+using WinApp.DataHelpers;
 
 namespace MelriRel.BussinessManager.WindowService
 {

@@ -14,10 +14,10 @@ namespace WinApp.DataHelpers
         public static IList<T> YieldList<T>(this T item) => new List<T> { item };
 
         // "1,2,3" gives 1, 2, 3; blank parts and parts that are not numbers are skipped.
-        public static IEnumerable<int> GetIDCollection(string joinedIDs, char separator = ',')
+        public static IList<int> GetIDCollection(string joinedIDs, char separator = ',')
         {
             if (StringHelper.IsBlank(joinedIDs))
-                return Enumerable.Empty<int>();
+                return new List<int>();
             return joinedIDs.Split(separator).Select(NumericHelper.Get_Null_Int).Where(x => x.HasValue).Select(x => x.Value).ToList();
         }
 

@@ -1,6 +1,6 @@
 using System;
 
-namespace WinApp.DataHelpers
+namespace WinApp
 {
     public static class Guard
     {

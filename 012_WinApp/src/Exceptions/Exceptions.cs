@@ -103,6 +103,11 @@ namespace WinApp.Exceptions
             : base(string.Format("{0}: the argument {1} must be of type {2}.", methodName, argumentName, expectedType?.FullName))
         {
         }
+
+        public InvalidArgumentTypeException(string methodName, string argumentName, Type expectedType, Type actualType)
+            : base(string.Format("{0}: the argument {1} must be of type {2}, not {3}.", methodName, argumentName, expectedType?.FullName, actualType?.FullName))
+        {
+        }
     }
 
     public class ValidationException : BaseException

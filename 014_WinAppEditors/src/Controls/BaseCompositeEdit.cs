@@ -113,6 +113,7 @@ namespace WinApp.Editors.Controls {
         public override string Text {
             // Reads the panel's text while the panel is visible, otherwise the base text.
             get { return IsUserControlAvailable ? UserControl.Text : base.Text; }
+            set { base.Text = value; }
         }
 
         protected override void OnEditorKeyPress(KeyPressEventArgs e) {

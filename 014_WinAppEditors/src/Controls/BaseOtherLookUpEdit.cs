@@ -23,6 +23,9 @@ namespace WinApp.Editors.Controls
 
         protected abstract bool ShowCodeColumn { get; }
 
+        // The extra column bound beside the value and the text (none by default).
+        protected virtual string DataNavigatorText => string.Empty;
+
 
         public bool DesignMode { get { return DesignHelper.IsDesignMode(); } }
 

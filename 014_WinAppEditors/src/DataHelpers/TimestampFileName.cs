@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Text.RegularExpressions;
 
-namespace WinApp.DataHelpers
+namespace WinApp
 {
     // Stored files are named "<timestamp>_<original name>" so that two files with the same name never clash.
     public static class TimestampFileName
@@ -12,6 +12,12 @@ namespace WinApp.DataHelpers
         public static string GenerateFileName(string fileName)
         {
             return DateTime.Now.ToString("yyyyMMddHHmmssfff") + "_" + Path.GetFileName(fileName);
+        }
+
+        // The same for a name given without its extension (".jpg").
+        public static string GenerateFileName(string fileNameWithoutExtension, string extension)
+        {
+            return GenerateFileName(fileNameWithoutExtension + extension);
         }
 
         // The name without its folder; with removeTimestamp also without the timestamp prefix.

@@ -7,16 +7,14 @@ namespace WinApp.Editors.Forms
     public class CloseDialog : BaseDialog
     {
         protected SimpleButton btnClose;
-        private readonly Panel _pnlClose;
+        protected WinApp.Editors.Panels.ClosePanel pnlClose;
 
         public CloseDialog()
         {
-            btnClose = new SimpleButton { Name = "btnClose", Text = "Close", Size = new System.Drawing.Size(75, 23), DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Top | AnchorStyles.Right };
-            _pnlClose = new Panel { Dock = DockStyle.Bottom, Height = 33 };
-            _pnlClose.Controls.Add(btnClose);
-            btnClose.Location = new System.Drawing.Point(_pnlClose.Width - btnClose.Width - 5, 5);
+            pnlClose = new WinApp.Editors.Panels.ClosePanel { Dock = DockStyle.Bottom, Name = "pnlClose" };
+            btnClose = pnlClose.CloseButton;
             btnClose.Click += (s, e) => Close();
-            Controls.Add(_pnlClose);
+            Controls.Add(pnlClose);
             CancelButton = btnClose;
         }
 

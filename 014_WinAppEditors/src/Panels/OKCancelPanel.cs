@@ -73,6 +73,22 @@ namespace WinApp.Editors.Panels
             set { _applyNewButtonVisible = value; ApplyNewButton.Visible = value; }
         }
 
+        public void SetOKApplyButtonVisible(bool visible)
+        {
+            OkButton.Visible = visible;
+            ApplyButtonVisible = visible;
+            ApplyNewButtonVisible = visible;
+        }
+
+        // The visible button nearest the left edge; null when none is visible.
+        public SimpleButton GetLeftestVisibleButton()
+        {
+            SimpleButton left = null;
+            foreach (var b in new[] { OkButton, CancelButton, ApplyButton, ApplyNewButton })
+                if (b.Visible && (left == null || b.Left < left.Left)) left = b;
+            return left;
+        }
+
         public void SetOKApplyButtonEnabled(bool enabled)
         {
             OkButton.Enabled = enabled;

@@ -36,9 +36,21 @@ namespace WinApp.UICommon
             return result;
         }
 
+        public static DialogResult ShowConfirmCrossThread(Control owner, string message, string caption)
+        {
+            var result = DialogResult.None;
+            ControlHelper.Invoke(owner, () => result = XtraMessageBox.Show(owner, message, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question));
+            return result;
+        }
+
         public static DialogResult ShowWarning(IWin32Window owner, string message)
         {
-            return XtraMessageBox.Show(owner, message, Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            return ShowWarning(owner, message, Caption);
+        }
+
+        public static DialogResult ShowWarning(IWin32Window owner, string message, string caption)
+        {
+            return XtraMessageBox.Show(owner, message, caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
         public static DialogResult ShowError(IWin32Window owner, string message)
@@ -65,6 +77,8 @@ namespace WinApp.UICommon
         DialogResult ShowWarning(IWin32Window owner, string message);
         DialogResult ShowError(IWin32Window owner, string message);
         DialogResult ShowConfirmCrossThread(Control owner, string message);
+
+        DialogResult ShowConfirmCrossThread(Control owner, string message, string caption);
     }
 
     public class MessagerWrapper : IMessagerWrapper
@@ -74,5 +88,7 @@ namespace WinApp.UICommon
         public DialogResult ShowWarning(IWin32Window owner, string message) => Messager.ShowWarning(owner, message);
         public DialogResult ShowError(IWin32Window owner, string message) => Messager.ShowError(owner, message);
         public DialogResult ShowConfirmCrossThread(Control owner, string message) => Messager.ShowConfirmCrossThread(owner, message);
+
+        public DialogResult ShowConfirmCrossThread(Control owner, string message, string caption) => Messager.ShowConfirmCrossThread(owner, message, caption);
     }
 }

@@ -17,7 +17,6 @@ using WinApp.GeneralModules.DataAccess;
 using WinApp.GeneralModules.DataAccess.Accessor;
 using WinApp.GeneralModules.DataAccess.BizEntities;
 using WinApp.GeneralModules.DataAccess.Enums;
-using WinApp.GeneralModules.DataAccess.Linq;
 using WinApp.GeneralModules.Modules.CustomFieldManagement;
 using WinApp.GeneralModules.Modules.MultimediaManagement;
 using WinApp.UICommon;

@@ -6,7 +6,6 @@ using WinApp.DataHelpers;
 using WinApp.Editors;
 using WinApp.Editors.Controls;
 using WinApp.Exceptions;
-using WinApp.Extensions;
 using WinApp.GeneralModules.DataAccess;
 using WinApp.GeneralModules.DataAccess.Accessor;
 using WinApp.GeneralModules.DataAccess.Entities;

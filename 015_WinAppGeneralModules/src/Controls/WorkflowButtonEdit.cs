@@ -3,7 +3,6 @@ using DevExpress.XtraEditors.Registrator;
 using WinApp.DataAccess;
 using WinApp.DataAccess.Interfaces;
 using WinApp.Editors.Controls;
-using WinApp.Editors.Controls.ColumnEntries;
 using WinApp.GeneralModules.DataAccess.Accessor;
 using WinApp.GeneralModules.Modules.WorkflowManagement;
 

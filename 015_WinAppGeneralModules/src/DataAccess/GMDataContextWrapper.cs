@@ -4,77 +4,14 @@ using WinApp.Objects;
 using System.Data.SqlClient;
 using System.Data.Linq;
 using Doddle.Linq.Audit.LinqToSql;
-using WinApp.GeneralModules.DataAccess.Entities.SpResults;
 using WinApp.Enums;
 using System.Data.Common;
 using WinApp.DataAccess;
 using WinApp.DataAccess.Extensions;
-using WinApp.DataAccess.Collections;
 
 namespace WinApp.GeneralModules.DataAccess
 {
-    /// <summary>
-    /// Data-access contract for the general modules; callers compose LINQ queries against these
-    /// sets and the audit-aware base wrapper tracks and submits the changes.
-    /// </summary>
-    public interface IGMDataContextWrapper : IAuditableDataContextWrapper
-    {
-        IQueryable<ScanSetting> ScanSettings { get; }
-        IQueryable<ScheduleReason> ScheduleReasons { get; }
-        IQueryable<ScheduleRoom> ScheduleRooms { get; }
-        IQueryable<ScheduleResource> ScheduleResources
-        { get; }
-        IQueryable<ScheduleResourceBlackDate> ScheduleResourceBlackDates { get; }
-        IQueryable<WorkflowInstance> WorkflowInstances { get; }
-        IQueryable<Message> Messages { get; }
-        IQueryable<MessageAttachment> MessageAttachments { get; }
-        IQueryable<GridLayout> GridLayouts { get; }
-        IQueryable<Workflow> Workflows { get; }
-        IQueryable<ScheduleReasonWorkflowMapping> ScheduleReasonWorkflowMappings { get; }
-        /// <summary>
-        /// Returns null when the database function yields no value, so callers must treat null
-        /// separately from false.
-        /// </summary>
-        bool? funIsScheduleResourceExist(int id);
-
-        /// <summary>
-        /// The wrapper adds the client IP and the application session ID itself, so callers pass
-        /// only the entity, its type and the user.
-        /// </summary>
-        ISingleResult<spLockEntityResult> spLockEntity(int entityID, int entityTypeID, string userName);
-
-        IQueryable<CustomFieldData> CustomFieldDatas { get; }
-        IQueryable<CustomTabField> CustomTabFields { get; }
-        IQueryable<CustomTab> CustomTabs { get; }
-
-        IQueryable<Multimedia> Multimedias { get; }
-        IQueryable<MultimediaContent> MultimediaContents { get; }
-        IQueryable<Schedule> Schedules { get; }
-
-        IQueryable<Setting> Settings { get; }
-        IQueryable<MultimediaCategory> MultimediaCategories { get; }
-        IQueryable<CustomFieldListData> CustomFieldListDatas { get; }
-        IQueryable<ScheduleStatus> ScheduleStatuses { get; }
-
-        IQueryable<MessageTemplate> MessageTemplates { get; }
-
-        IQueryable<UserMessage> UserMessages { get; }
-        IQueryable<UserMessageFolder> UserMessageFolders { get; }
-
-        /// <summary>
-        /// Reports pending inserts, updates or deletes on the underlying context that have not been
-        /// submitted yet.
-        /// </summary>
-        bool HasChanges();
-
-        /// <summary>
-        /// Runs raw SQL through the base wrapper; text passed here is not parameterised, so use the
-        /// overload with SqlParameter values for any user input.
-        /// </summary>
-        DbDataReader ExecuteReader(string sql);
-        DbDataReader ExecuteReader(string sql, SqlParameter[] @params);
-    }
-
+    // IGMDataContextWrapper is declared once, in IGMDataContext.cs (the two declarations were merged there).
     /// <summary>
     /// Wraps a GMDataContext so modules can work through IGMDataContextWrapper; the base class
     /// holds the context in _dc, which must always be a GMDataContext or the cast in GMDataContext

@@ -67,6 +67,12 @@ namespace WinApp.GeneralModules.DataAccess
         DbDataReader ExecuteReader(string sql);
 
         /// <summary>
+        /// Reports pending inserts, updates or deletes on the underlying context that have not been
+        /// submitted yet.
+        /// </summary>
+        bool HasChanges();
+
+        /// <summary>
         /// Parameters are passed separately from the SQL text so values are not spliced into the
         /// command.
         /// </summary>

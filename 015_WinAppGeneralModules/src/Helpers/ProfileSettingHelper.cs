@@ -5,6 +5,7 @@ using WinApp.GeneralModules.DataAccess;
 
 namespace WinApp.GeneralModules.Helpers
 {
+    using Accessor = WinApp.GeneralModules.DataAccess.Accessor;
     public static class ProfileSettingHelper
     {
         public static ProfileSetting GetProfileSetting()

@@ -1,5 +1,6 @@
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using WinApp.DataHelpers;
 using WinApp.Editors.DXUtil.Extensions;

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.Data;
 using DevExpress.XtraEditors.Controls;
-using WinApp.Resources.Properties;
 
 namespace WinApp.GeneralModules.Modules
 {

@@ -1,5 +1,4 @@
 using System;
-using WinApp.Resources.Properties;
 using WinApp.Editors.DXUtil.Extensions;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -8,7 +7,6 @@ using WinApp.GeneralModules.DataAccess.Accessor;
 using WinApp.GeneralModules.DataAccess.Entities;
 using WinApp.GeneralModules.DataAccess.BizEntities;
 using WinApp.DataHelpers;
-using WinApp.Resources.JSON;
 
 namespace WinApp.GeneralModules.Modules
 {

@@ -34,7 +34,7 @@ namespace MelriRel.DataExchange.CCDADataExchanger.Jobs
                 ["quartz.scheduler.instanceName"] = nameof(CCDASchedulerFactory)
             };
             var schedulerFactory = new StdSchedulerFactory(properties);
-            var scheduler = schedulerFactory.GetScheduler();
+            var scheduler = schedulerFactory.GetScheduler().Result;
 
             var jobListener = new SingleExecutingDailyRepeatingJobListener();
             // The listener is added only if none of its type is registered yet, so asking for the

@@ -30,7 +30,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers.Jobs
 
         protected override void ExecuteCore(string practiceListDatabaseName, string practiceConnectionString, ISchedulerTrigger trigger)
         {
-            var lytecSetting = LytecDatabaseSettingMgr.GetSingle(L.Get<IDataContextWrapperFactory>().Create(practiceConnectionString, isClone: true)); ;
+            var lytecSetting = LytecDatabaseSettingMgr.GetSingle(L.Get<IDataContextWrapperFactory>().Create(practiceConnectionString, true)); ;
             // Practices with no Lytec database setting are skipped silently.
             if (lytecSetting == null) { return; }
 

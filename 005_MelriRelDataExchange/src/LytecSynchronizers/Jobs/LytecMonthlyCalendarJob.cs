@@ -31,7 +31,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers.Jobs
                 return false;
             }
 
-            if (schedulerTrigger.MonthlyStyleEnu == Enums.MonthlyStyles.Day)
+            if (schedulerTrigger.MonthlyStyleEnu == DataAccess.Enums.MonthlyStyles.Day)
             {
                 // A blank date list counts as any day of a selected month; the last-date check
                 // lets a last-day setting match months shorter than a stored date.
@@ -44,7 +44,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers.Jobs
 
             // In OnWeekday style the month list is not consulted; any week and weekday pair that
             // matches is enough.
-            if (schedulerTrigger.MonthlyStyleEnu == Enums.MonthlyStyles.OnWeekday)
+            if (schedulerTrigger.MonthlyStyleEnu == DataAccess.Enums.MonthlyStyles.OnWeekday)
             {
                 var monthlyWeeks = schedulerTrigger.GetMonthlyOnWeekOfMonthCollection();
                 var monthlyDayOfWeeks = schedulerTrigger.GetMonthlyOnDayOfWeekCollection();

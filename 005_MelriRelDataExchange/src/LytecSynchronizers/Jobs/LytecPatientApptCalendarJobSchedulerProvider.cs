@@ -35,7 +35,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers.Jobs
         /// </summary>
         public virtual IList<ISchedulerTrigger> GetEnabledSchedulerTriggers(IDataContextWrapper dc)
         {
-            var trigger = SchedulerTriggerMgr.GetEnabledLytecTrigger(dc);
+            var trigger = SchedulerTriggerMgr.GetEnabledLytecTrigger(dc, ScheduleUseType.Lytec);
             if (trigger == null)
             {
                 return new List<ISchedulerTrigger>();

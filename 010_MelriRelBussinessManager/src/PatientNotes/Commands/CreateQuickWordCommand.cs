@@ -1,15 +1,8 @@
-using DevExpress.Office.Utils;
-using DevExpress.RichEdit.Export;
 using DevExpress.XtraRichEdit;
 using DevExpress.XtraRichEdit.API.Native;
-using DevExpress.XtraRichEdit.Model.History;
 using System;
 using System.Windows.Forms;
-using MelriRel.BussinessManager.AutoCharts.Services;
-using MelriRel.DataAccess.Accessor.PatientNotes;
 using MelriRel.DataAccess.Enums;
-using MelriRel.DataAccess.ParameterEntities;
-using MelriRel.DataAccess.ParameterEntities.PatientNotes;
 using MelriRel.DataAccess.PatientNotes;
 using WinApp;
 using WinApp.DataAccess;

@@ -1,16 +1,12 @@
-using DevExpress.Data.Svg;
 using DevExpress.Utils;
 using DevExpress.Utils.Commands;
 using DevExpress.XtraEditors;
 using DevExpress.XtraRichEdit;
 using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraRichEdit.Commands;
-using DevExpress.XtraRichEdit.Commands.Internal;
-using DevExpress.XtraRichEdit.Export;
 using DevExpress.XtraRichEdit.Model;
 using DevExpress.XtraRichEdit.Services;
 using DevExpress.XtraRichEdit.Services.Implementation;
-using DevExpress.XtraRichEdit.Utils;
 using System;
 using System.Linq;
 using System.Windows.Forms;

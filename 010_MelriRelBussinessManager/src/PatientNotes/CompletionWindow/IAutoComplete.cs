@@ -3,7 +3,6 @@ using DevExpress.XtraRichEdit;
 using MelriRel.DataAccess.PatientNotes.DocumentModel;
 using System.Windows.Forms;
 using WinApp.Editors.Controls;
-using WinApp.Extensions;
 
 namespace MelriRel.BussinessManager.PatientNotes.CompletionWindow
 {

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using WinApp.Editors.DXUtil.Extensions;
 using WinApp.GeneralModules.DataAccess.BizEntities;
 using WinApp.DataHelpers;
-using WinApp.BizEntityValidator.Utils;
 
 namespace MelriRel.BussinessManager.PatientNotes.DocumentModel
 {

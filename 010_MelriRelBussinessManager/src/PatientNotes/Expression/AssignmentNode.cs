@@ -3,7 +3,7 @@ using Antlr4.Runtime;
 using DevExpress.XtraRichEdit.API.Native;
 using WinApp.GeneralModules.DataAccess.BizEntities;
 using WinApp.UICommon;
-using static NoteExpressionParser;
+using static MelriRel.BussinessManager.PatientNotes.Expression.NoteExpressionParser;
 
 namespace MelriRel.BussinessManager.PatientNotes.Expression
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Antlr4.Runtime;
 using MelriRel.DataAccess;
+using FieldIDs = MelriRel.DataAccess.FieldIDs;
 using MelriRel.DataAccess.Entities;
 using WinApp.Objects;
 

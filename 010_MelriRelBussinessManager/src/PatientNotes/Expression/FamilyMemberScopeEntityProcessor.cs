@@ -1,5 +1,6 @@
 using MelriRel.BussinessManager.Dictionaries;
 using MelriRel.DataAccess;
+using FieldIDs = MelriRel.DataAccess.FieldIDs;
 using WinApp.Objects;
 
 namespace MelriRel.BussinessManager.PatientNotes.Expression

@@ -1,6 +1,7 @@
 using System.Linq;
 using MelriRel.BussinessManager.Dictionaries;
 using MelriRel.DataAccess;
+using FieldIDs = MelriRel.DataAccess.FieldIDs;
 using MelriRel.DataAccess.Entities;
 using WinApp.Objects;
 

@@ -6,16 +6,8 @@ namespace MelriRel.BussinessManager.PatientNotes.Expression
     using Newtonsoft.Json;
 
     using MelriRel.BussinessManager.PatientNotes.FieldCommandExecutors;
-    using MelriRel.BussinessManager.PatientNotes.Objects;
-    using MelriRel.BussinessManager.PatientNotes.Visitor;
     using MelriRel.DataAccess;
-    using MelriRel.DataAccess.Consts;
     using MelriRel.DataAccess.Entities;
-    using MelriRel.DataAccess.MDTableDataAdapters;
-    using MelriRel.DataAccess.Queries;
-    using MelriRel.DataAccess.Settings;
-    using MelriRel.DataAccess.Utilities;
-    using MelriRel.Editors.Document;
 
     /// <summary>
     /// Declared order fixes the underlying values 0 to 3, so reordering members changes any mode

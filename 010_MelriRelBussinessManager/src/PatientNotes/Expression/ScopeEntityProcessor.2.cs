@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using MelriRel.DataAccess.FieldCommands;
 using MelriRel.DataAccess.PatientNotes.DocumentModel;
-using WinApp.GeneralModules.DataAccess.Expressions;
-using WinApp.GeneralModules.DataAccess.FieldHandlers;
 
 namespace MelriRel.BussinessManager.PatientNotes.Expression
 {
@@ -29,10 +27,10 @@ namespace MelriRel.BussinessManager.PatientNotes.Expression
         /// The patient is read once here, so the processor keeps the patient the visitor held at
         /// construction.
         /// </summary>
-        protected ScopeEntityProcessor(UpdateGuideDocumentVisitor visitor, FieldGroupID group, int rowID)
+        protected ScopeEntityProcessor(UpdateGuideDocumentVisitor visitor, FieldGroupID groupID, int rowID)
         {
             _visitor = visitor;
-            _group = group;
+            _group = groupID;
             _patient = visitor.Patient;
             _rowID = rowID;
         }

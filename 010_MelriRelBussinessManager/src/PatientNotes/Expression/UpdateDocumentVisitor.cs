@@ -6,7 +6,6 @@ using DevExpress.XtraRichEdit;
 
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;
-using MelriRel.DataAccess.Extensions;
 using MelriRel.DataAccess.PatientNotes.ANTLRFormat;
 using MelriRel.DataAccess.PatientNotes.DocumentModel;
 
@@ -14,7 +13,6 @@ using WinApp.DataAccess;
 using WinApp.Objects;
 using WinApp.UICommon;
 
-using ContextSchedule = MelriRel.DataAccess.Entities.Schedule;
 
 
 namespace MelriRel.BussinessManager.PatientNotes.Expression

@@ -12,7 +12,6 @@ using WinApp.DataHelpers;
 using WinApp.Objects;
 using MelriRel.DataAccess.Entities;
 using WinApp.ExpressionValidators;
-using WinApp.GeneralModules.Dynamics;
 using MelriRel.BussinessManager.Configuration;
 using MelriRel.DataAccess.PatientNotes.DocumentModel;
 

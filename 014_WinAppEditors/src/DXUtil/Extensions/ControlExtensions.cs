@@ -27,6 +27,22 @@ namespace WinApp.Editors.DXUtil.Extensions
             return control.Descendants<T>().FirstOrDefault(predicate);
         }
 
+        public static T FirstOrDefault<T>(this Control control) where T : class
+        {
+            return control.Descendants<T>().FirstOrDefault();
+        }
+
+        // Layout helpers: line a control up with another and return it for chaining.
+        public static T AlignLeft<T>(this T control, Control target) where T : Control { control.Left = target.Left; return control; }
+        public static T AlignMiddle<T>(this T control, Control target) where T : Control { control.Top = target.Top + (target.Height - control.Height) / 2; return control; }
+        public static T MakeSameSize<T>(this T control, Control target) where T : Control { control.Size = target.Size; return control; }
+
+        // True when the editor shows no text.
+        public static bool IsEmpty(this BaseEdit edit)
+        {
+            return string.IsNullOrWhiteSpace(edit.Text);
+        }
+
         // Makes every editor below the control read-only.
         public static void SetChildrenReadOnly(this Control control)
         {

@@ -3,7 +3,6 @@ using System.Linq;
 using WinApp.DataHelpers;
 using WinApp.GeneralModules.DataAccess.BizEntities;
 using WinApp.GeneralModules.DataAccess.Entities;
-using WinApp.GeneralModules.Security;
 
 namespace WinApp.GeneralModules.DataAccess.Accessor
 {

@@ -126,6 +126,11 @@ namespace WinApp.GeneralModules.DataAccess.Accessor
         /// Values are loaded into a list and only queued for deletion, so nothing is removed until
         /// the caller submits. The returned list lets the caller see what will go.
         /// </summary>
+        public static IList<CustomFieldData> DeleteWithoutSubmit(IGMDataContextWrapper dc, int entityTypeID, int entityID)
+        {
+            return DeleteWithoutSubmit(dc, entityTypeID, entityID, false);
+        }
+
         public static IList<CustomFieldData> DeleteWithoutSubmit(IGMDataContextWrapper dc, int entityTypeID, int entityID, bool isDefault)
         {
             var datas = (from cfd in dc.CustomFieldDatas

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Linq.Expressions;
 
 using WinApp.DataAccess;
-using WinApp.DataAccess.Entities;
 using WinApp.DataHelpers;
 using WinApp.Exceptions;
 using WinApp.GeneralModules.DataAccess.BizEntities;

@@ -4,7 +4,6 @@ using System.Linq;
 using WinApp.DataHelpers;
 using WinApp.GeneralModules.DataAccess.Entities;
 using WinApp.GeneralModules.DataAccess.Enums;
-using WinApp.GeneralModules.Security;
 using WinApp.UICommon;
 
 namespace WinApp.GeneralModules.DataAccess.Accessor

@@ -6,10 +6,10 @@ using System.Windows.Forms;
 using AlexPilotti.FTPS.Client;
 using Doddle.Linq.Audit.LinqToSql;
 using WinApp.DataAccess;
-using WinApp.DataAccess.CommonDAO;
 using WinApp.DataHelpers;
 using WinApp.GeneralModules.DataAccess.BizEntities;
 using WinApp.GeneralModules.DataAccess.Entities;
+using Message = WinApp.GeneralModules.DataAccess.Entities.Message;
 using WinApp.GeneralModules.DataAccess.Enums;
 using WinApp.GeneralModules.Email;
 using WinApp.GeneralModules.Interfaces;
@@ -99,6 +99,34 @@ namespace WinApp.GeneralModules.DataAccess.Accessor
             return retVal;
         }
         #endregion fax logic
+
+        // The mailbox rows of a user (every user when userID is null); the fax box holds the messages that came in through Updox.
+        private static IQueryable<SimpleMessage> GetList(IGMDataContextWrapper dc, Guid? userID, bool isFaxing)
+        {
+            return from um in dc.UserMessages
+                   join m in dc.Messages on um.MessageID equals m.ID
+                   where (userID == null || um.UserID == userID) && (!isFaxing || m.UpdoxMessageID != null)
+                   select new SimpleMessage
+                   {
+                       UserMessageID = um.ID,
+                       MessageID = m.ID,
+                       BoxTypeID = um.BoxTypeID,
+                       FolderID = um.FolderID,
+                       From = m.FromEmail ?? m.CreatedBy,
+                       To = m.To,
+                       Subject = m.Subject,
+                       SentOn = m.SentOn,
+                       IsRead = um.IsRead,
+                       HasAttachment = m.MessageAttachments.Any(),
+                       PriorityID = m.PriorityID,
+                       MessageType = m.MessageType,
+                       EntityID = m.EntityID,
+                       FlagID = m.FlagID,
+                       BoxStatusID = um.BoxStatusID,
+                       UserMessageModifiedDate = um.ModifiedDate,
+                       MessageModifiedDate = m.ModifiedDate
+                   };
+        }
 
         /// <summary>
         /// Gets the box list specifying the message type and user.

@@ -1,7 +1,6 @@
 using System.Linq;
 using Doddle.Linq.Audit.LinqToSql;
 using WinApp.DataAccess;
-using WinApp.DataAccess.CommonDAO;
 using WinApp.GeneralModules.DataAccess.Entities;
 using WinApp.UICommon;
 

@@ -1,5 +1,6 @@
 using System.Linq;
 using WinApp.DataAccess.Interfaces;
+using WinApp.DataAccess.Tooler;
 using WinApp.GeneralModules.DataAccess.BizEntities;
 using WinApp.GeneralModules.DataAccess.Entities;
 using WinApp.GeneralModules.DataAccess.Enums;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using WinApp.DataAccess.Accessor;
 using WinApp.DataHelpers;
 using WinApp.GeneralModules.DataAccess.Entities;
 

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Doddle.Linq.Audit.LinqToSql;
-using WinApp.DataAccess.Accessor;
 using WinApp.DataAccess.Connection;
 using WinApp.GeneralModules.DataAccess.Entities;
-using WinApp.GeneralModules.UICommon.UIExtensions;
 using WinApp.UICommon;
 
 namespace WinApp.GeneralModules.DataAccess.Accessor
@@ -27,7 +25,7 @@ namespace WinApp.GeneralModules.DataAccess.Accessor
 			return new SettingCollection(result);
 		}
 
-		public static Dictionary<string, string> GetValues(IGMDataContextWrapper dc, string[] keys)
+		public static Dictionary<string, string> GetValues(IGMDataContextWrapper dc, params string[] keys)
 		{
 			if (keys == null || keys.Length == 0)
 				return new Dictionary<string, string>();

@@ -29,7 +29,7 @@ namespace WinApp.GeneralModules.DataAccess.Accessor
 			foreach (UserMessage userMessage in userMessagesInFolder)
 			{
 				userMessage.FolderID = null;
-				userMessage.BoxTypeID = (int) BoxTypeKind.Inbox;
+				userMessage.BoxTypeID = (int) Enums.MessageBoxType.Inbox;
 			}
 
 			UserMessageFolderDAO.Delete(dc, folderID);

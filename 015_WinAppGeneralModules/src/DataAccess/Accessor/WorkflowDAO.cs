@@ -79,7 +79,7 @@ namespace WinApp.GeneralModules.DataAccess.Accessor
             }
 
             // Status and start date are set in the same submit as the created tasks.
-            workflowInstance.StatusID = (int)WorkflowInstanceStatus.InProcess;
+            workflowInstance.StatusID = (int)WorkflowStatus.InProcess;
             workflowInstance.StartedDate = DateTime.Now;
 
             dc.SubmitChanges();
@@ -230,7 +230,7 @@ namespace WinApp.GeneralModules.DataAccess.Accessor
         /// </summary>
         public static void Delete(int id)
         {
-            GMDataContext dc = new GMDataContext(isCacheIn: true);
+            GMDataContext dc = new GMDataContext(isAudit: true);
 
             Workflow entity = GetSingle(dc, id);
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Windows.Forms;
 using WinApp.DataHelpers;
-using WinApp.Extensions;
 using WinApp.GeneralModules.DataAccess.BizEntities;
 using WinApp.GeneralModules.DataAccess.Entities;
 using WinApp.GeneralModules.DataAccess.Enums;

@@ -2,7 +2,6 @@ using Doddle.Linq.Audit;
 using Doddle.Linq.Audit.LinqToSql;
 using WinApp.GeneralModules.DataAccess.Enums;
 using WinApp.GeneralModules.Modules.CustomFieldManagement;
-using WinApp.GeneralModules.Interfaces.Audit;
 using WinApp.UICommon;
 using WinApp.GeneralModules.Interfaces;
 using BindingOriented.Adapters;

@@ -1,6 +1,5 @@
 using Doddle.Linq.Audit.LinqToSql;
 using System.Linq;
-using WinApp.GeneralModules.Interfaces.Audit;
 using Doddle.Linq.Audit;
 using WinApp.UICommon;
 using WinApp.GeneralModules.DataAccess.Entities;

@@ -6,12 +6,10 @@ namespace WinApp.GeneralModules.DataAccess.Entities
     using System.Data.Linq;
     using System.Data.Linq.Mapping;
     using System.Linq;
-    using WinApp.DataAccess.Entities;
     using WinApp.Editors.DXUtil;
     using WinApp.Email;
     using WinApp.GeneralModules.DataAccess.Enums;
     using WinApp.GeneralModules.Interfaces;
-    using WinApp.GeneralModules.Interfaces.Audit;
     using WinApp.Objects;
     using WinApp.UICommon;
 

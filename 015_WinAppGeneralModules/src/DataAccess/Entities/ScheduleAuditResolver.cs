@@ -6,11 +6,9 @@ namespace WinApp.GeneralModules.DataAccess.Entities
     using System.Collections.Generic;
     using System.Linq;
     using System.Xml.Linq;
-    using WinApp.Common;
     using WinApp.DataHelpers;
     using WinApp.GeneralModules.DataAccess.Enums;
     using WinApp.GeneralModules.Interfaces;
-    using WinApp.GeneralModules.Interfaces.Audit;
     using WinApp.UICommon;
 
     /// <summary>

@@ -3,7 +3,6 @@ namespace WinApp.GeneralModules.DataAccess.Entities
     using System;
     using Doddle.Linq.Audit;
     using Doddle.Linq.Audit.LinqToSql;
-    using WinApp.GeneralModules.Interfaces.Audit;
 
     /// <summary>
     /// Replaces the abbreviated setting value with readable words in the audit log.

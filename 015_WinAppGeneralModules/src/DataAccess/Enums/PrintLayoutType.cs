@@ -45,6 +45,7 @@ namespace WinApp.GeneralModules.DataAccess.Enums
         ScheduleDetail = 33,
         ScheduleCallList = 34,
         FaxCoverSheet = 35,
-        PatientVitalPostural = 36
+        PatientVitalPostural = 36,
+        DiagnosticOrder = 37
     }
 }

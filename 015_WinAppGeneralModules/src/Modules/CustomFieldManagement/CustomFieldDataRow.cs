@@ -9,7 +9,6 @@ using WinApp.GeneralModules.DataAccess.Enums;
 using WinApp.GeneralModules.Modules.MultimediaManagement;
 using System.Collections.Generic;
 using System.Linq;
-using WinApp.UICommon.DataEntryForms;
 
 namespace WinApp.GeneralModules.Modules.CustomFieldManagement
 {

@@ -7,7 +7,6 @@ using System.Linq.Expressions;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
-using AppResources = WinApp.Resources.Properties.Resources;
 using WinApp.DataAccess;
 using WinApp.DataHelpers;
 using WinApp.Editors.DXUtil.Extensions;

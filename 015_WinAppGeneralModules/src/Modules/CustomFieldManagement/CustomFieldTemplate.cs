@@ -8,7 +8,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
-using AppResources = WinApp.Resources.Properties.Resources;
 using WinApp.DataAccess;
 using WinApp.DataHelpers;
 using WinApp.Editors.Controls;

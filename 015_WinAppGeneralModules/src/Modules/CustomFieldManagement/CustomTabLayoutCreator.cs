@@ -10,12 +10,10 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using WinApp.Editors.Controls;
-using WinApp.Editors.DataWrappers;
 using WinApp.Editors.DXUtil;
 using WinApp.GeneralModules.DataAccess.BizEntities;
 using WinApp.GeneralModules.DataAccess.Enums;
 using WinApp.GeneralModules.Interfaces;
-using WinApp.GeneralModules.ReportViewer;
 using WinApp.UICommon;
 
 namespace WinApp.GeneralModules.Modules.CustomFieldManagement

@@ -12,12 +12,10 @@ using WinApp.GeneralModules.DataAccess.Accessor;
 using WinApp.GeneralModules.DataAccess.BizEntities;
 using WinApp.GeneralModules.DataAccess.Entities;
 using WinApp.GeneralModules.DataAccess.Enums;
-using WinApp.UICommon.Helpers;
 using WinApp.GeneralModules.Interfaces;
 using WinApp.DataHelpers;
 using WinApp.GeneralModules.Modules.MultimediaManagement;
 using WinApp.UICommon;
-using WinApp.UICommon.DataEntryForms.Interfaces;
 
 namespace WinApp.GeneralModules.Modules.CustomFieldManagement
 {

@@ -9,7 +9,6 @@ using DevExpress.XtraEditors.Repository;
 
 using WinApp.DataHelpers;
 using WinApp.Editors.DXUtil.Extensions;
-using WinApp.Editors.Localization;
 using WinApp.GeneralModules.DataAccess;
 using WinApp.GeneralModules.DataAccess.BizEntities;
 using WinApp.GeneralModules.DataAccess.Entities;

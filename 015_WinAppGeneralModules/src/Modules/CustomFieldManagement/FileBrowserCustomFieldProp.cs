@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using WinApp.Editors.Controls;
 using WinApp.Editors.DXUtil.Extensions;
-using WinApp.Editors.Localization;
 using WinApp.GeneralModules.DataAccess;
 using WinApp.GeneralModules.DataAccess.BizEntities;
 using WinApp.GeneralModules.DataAccess.Enums;

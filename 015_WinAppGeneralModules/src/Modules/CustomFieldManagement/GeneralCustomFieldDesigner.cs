@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
+using System.Drawing.Design;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
@@ -16,7 +17,6 @@ using WinApp.GeneralModules.Modules.CustomFieldManagement.Services;
 using WinApp.GeneralModules.Modules.CustomFieldManagement.ToolBox;
 using WinApp.Editors.Panels;
 using System.Data.Linq;
-using WinApp.GeneralModules.Modules.DevExpress.ExtenderClass;
 using WinApp.GeneralModules.Interfaces;
 using DevExpress.XtraEditors;
 using WinApp.DataHelpers;
@@ -292,7 +292,7 @@ namespace WinApp.GeneralModules.Modules.CustomFieldManagement
             {
                 var customFieldService = L.Get<ICustomFieldService>();
                 var baseProperty = customFieldService.GetPropertyByControlType(template.CustomControl.GetType());
-                if (baseProperty == null || baseProperty.DataTypeID == default(CustomFieldDataTypeEnum))
+                if (baseProperty == null || baseProperty.DataTypeID == default(DataAccess.Enums.CustomFieldDataTypeID))
                 {
                     continue;
                 }

@@ -6,7 +6,6 @@ using System.Linq;
 using DevExpress.Accessibility;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
-using DevExpress.Utils.Registrator;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Popup;
 using DevExpress.XtraEditors.Registrator;

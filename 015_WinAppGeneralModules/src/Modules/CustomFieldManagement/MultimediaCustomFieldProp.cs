@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using WinApp.Editors.DXUtil.Extensions;
-using WinApp.Editors.Localization;
 using WinApp.GeneralModules.Controls;
 using WinApp.GeneralModules.DataAccess;
 using WinApp.GeneralModules.DataAccess.BizEntities;

@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Shell;
-using WinApp.Editors.CoreExControl;
 using WinApp.Editors.Forms;
 using WinApp.GeneralModules.Interfaces;
 using WinApp.UICommon;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using WinApp.Editors.Controls;
 using WinApp.GeneralModules.Email;
-using WinApp.GeneralModules.EmailSetting;
 using System.Linq;
 using System.ComponentModel;
 

@@ -2,7 +2,6 @@ using WinApp.UICommon;
 using System;
 using System.Timers;
 using System.Windows.Forms;
-using WinApp.GeneralModules.Modules.BizCode;
 using WinApp.GeneralModules.Interfaces;
 using WinApp.GeneralModules.DataAccess.BizEntities;
 using WinApp.Editors.Forms;

@@ -11,6 +11,7 @@ using WinApp.DataHelpers;
 using WinApp.DataAccess.Interfaces;
 using WinApp.GeneralModules.DataAccess.Enums;
 using WinApp.Editors.Controls;
+using WinApp.DataAccess.Tooler;
 
 namespace WinApp.GeneralModules.Modules.MessageManagement
 {

@@ -5,13 +5,13 @@ using DevExpress.XtraGrid.Views.Base;
 using WinApp.Exceptions;
 using WinApp.GeneralModules.DataAccess;
 using WinApp.GeneralModules.DataAccess.Entities;
-using CheckAccessHelper=WinApp.UICommon.CheckAccessHelper;
+using CheckAccessHelper=WinApp.CheckAccessHelper;
 using WinApp.GeneralModules.Helpers;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using WinApp.GeneralModules.DataAccess.Accessor;
-using WinApp.GeneralModules.DataAccess.Extensions;
 namespace WinApp.GeneralModules.Modules.MessageManagement
 {
+    using Constants = WinApp.GeneralModules.Globals.Constants;
     /// <summary>
     /// List of message templates; each read of GridDataSource fetches a fresh list from
     /// MessageTemplateList.

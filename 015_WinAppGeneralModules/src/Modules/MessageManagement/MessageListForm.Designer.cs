@@ -7,7 +7,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using WinApp.Editors.DXUtil.Extensions;
-using WinApp.Editors.MessageBoxFrame;
 using WinApp.GeneralModules.DataAccess;
 using WinApp.GeneralModules.DataAccess.Accessor;
 using WinApp.GeneralModules.DataAccess.BizEntities;
@@ -18,7 +17,6 @@ using WinApp.GeneralModules.Properties;
 using WinApp.Resources;
 using WinApp.UICommon;
 using WinApp.GeneralModules.DataAccess.Entities;
-using WinApp.GeneralModules.Enums;
 
 namespace WinApp.GeneralModules.Modules.MessageManagement
 {

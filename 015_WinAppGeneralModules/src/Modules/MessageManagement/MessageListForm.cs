@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using WinApp.GeneralModules.DataAccess.BizEntities;
 using WinApp.GeneralModules.DataAccess.Enums;
-using WinApp.GeneralModules.Finals;
 using WinApp.GeneralModules.Helpers;
 using WinApp.GeneralModules.Interfaces;
 using WinApp.GeneralModules.Modules.MultimediaManagement;

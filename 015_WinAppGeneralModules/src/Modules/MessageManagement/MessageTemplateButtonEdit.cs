@@ -4,7 +4,6 @@ using DevExpress.XtraEditors.Popup;
 using DevExpress.XtraEditors.Repository;
 using WinApp.DataAccess.Interfaces;
 using WinApp.Editors.Controls;
-using WinApp.DataAccess.Implements;
 using WinApp.Objects;
 using WinApp.GeneralModules.DataAccess;
 using WinApp.GeneralModules.DataAccess.Accessor;

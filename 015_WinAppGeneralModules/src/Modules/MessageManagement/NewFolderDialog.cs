@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using WinApp.Editors;
 using WinApp.Editors.Forms;
 using WinApp.Exceptions;
-using WinApp.Extensions;
 using WinApp.GeneralModules.DataAccess;
 using WinApp.GeneralModules.DataAccess.Accessor;
 using WinApp.GeneralModules.DataAccess.Entities;

@@ -7,7 +7,6 @@ using WinApp.DataHelpers;
 using WinApp.Editors.Controls;
 using WinApp.GeneralModules.DataAccess;
 using WinApp.GeneralModules.DataAccess.Accessor;
-using WinApp.GeneralModules.DataHelpers;
 using WinApp.GeneralModules.Email;
 using WinApp.Editors;
 using WinApp.Editors.Forms;
@@ -16,6 +15,7 @@ using WinApp.UICommon;
 using WinApp.Editors.DXUtil.Extensions;
 using WinApp.GeneralModules.DataAccess.Entities;
 using WinApp.GeneralModules.DataAccess.Enums;
+using Message = WinApp.GeneralModules.DataAccess.Entities.Message;
 
 namespace WinApp.GeneralModules.Modules.MessageManagement
 {
@@ -128,7 +128,7 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
             ucAttachmentContainer.LabelText = "External Attachments";
             ucAttachmentContainer.Panel1Width = 135;
 
-            lkpPriority.EditValue = (int)Priority.Normal;
+            lkpPriority.EditValue = (int)MessagePriorities.Normal;
             deSentOn.DateTime = DateTime.Now;
             beGuide.Focus();
         }
@@ -194,7 +194,7 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
             // from throwing on a cleared lookup.
             if (lkpPriority.EditValue == null)
             {
-                lkpPriority.EditValue = (int)Priority.Normal;
+                lkpPriority.EditValue = (int)MessagePriorities.Normal;
             }
             // The subclass hook decides whether to abort: a true return from ValidateSubject or
             // ValidateDirectAddress means invalid, so the dialog stops with errorText as filled by
@@ -298,11 +298,11 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
         {
             if(_operationType == MessageOperationType.Reply || _operationType == MessageOperationType.ReplyToAll)
             {
-                return (int)MessageBoxType.Replied;
+                return (int)BoxStatus.Replied;
             }
             else if(_operationType == MessageOperationType.Forward)
             {
-                return (int)MessageBoxType.Forwarded;
+                return (int)BoxStatus.Forwarded;
             }
             return (int)MessageBoxType.Inbox;
         }

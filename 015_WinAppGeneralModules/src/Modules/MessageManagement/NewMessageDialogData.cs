@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using WinApp.DataAccess.Interfaces;
-using WinApp.DataAccess.Queries.SystemGeneral.Message;
 using WinApp.DataHelpers;
 using WinApp.GeneralModules.DataAccess;
 using WinApp.GeneralModules.Interfaces;

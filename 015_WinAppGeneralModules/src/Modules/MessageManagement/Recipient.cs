@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using WinApp.DataAccess.Directory;
 using WinApp.DataHelpers;
 using WinApp.Objects;
 using System.Linq;

@@ -18,7 +18,7 @@ using WinApp.Editors.Forms;
 using WinApp.GeneralModules.DataAccess;
 using WinApp.Objects;
 using WinApp.UICommon;
-using Recipient = WinApp.GeneralModules.DataAccess.Recipient;
+using Recipient = WinApp.GeneralModules.Modules.MessageManagement.Recipient;
 
 namespace WinApp.GeneralModules.Modules.MessageManagement
 {

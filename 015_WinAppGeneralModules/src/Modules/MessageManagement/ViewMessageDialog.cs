@@ -11,6 +11,7 @@ using WinApp.GeneralModules.DataAccess.Enums;
 using WinApp.GeneralModules.Helpers;
 using WinApp.GeneralModules.Interfaces;
 using WinApp.UICommon;
+using Message = WinApp.GeneralModules.DataAccess.Entities.Message;
 
 namespace WinApp.GeneralModules.Modules.MessageManagement
 {

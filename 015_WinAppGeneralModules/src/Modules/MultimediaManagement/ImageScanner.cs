@@ -21,6 +21,19 @@ namespace WinApp.GeneralModules.Modules.MultimediaManagement
             get { return _orginalImageFile; }
         }
 
+        // The scanned image as a picture; null when nothing was scanned.
+        public System.Drawing.Image Scan()
+        {
+            _imageFile = _orginalImageFile;
+            return _imageFile == null ? null : System.Drawing.Image.FromStream(new System.IO.MemoryStream((byte[])_imageFile.FileData.get_BinaryData()));
+        }
+
+        // Writes the scanned image to the credential's Folder, which holds the full file path.
+        public void SaveFile(MultimediaCredential fileToSave)
+        {
+            _imageFile.SaveFile(fileToSave.Folder);
+        }
+
         public void Dispose()
         {
             Dispose(true);

@@ -18,7 +18,6 @@ using WinApp.GeneralModules.DataAccess.Accessor;
 using WinApp.GeneralModules.DataAccess.BizEntities;
 using WinApp.GeneralModules.DataAccess.Entities;
 using WinApp.GeneralModules.Modules.ScanningHelper;
-using WinApp.Product;
 
 #endregion
 

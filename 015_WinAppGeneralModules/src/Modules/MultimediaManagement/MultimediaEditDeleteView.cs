@@ -8,7 +8,6 @@ using WinApp.GeneralModules.DataAccess.BizEntities;
 using WinApp.GeneralModules.DataAccess.Entities;
 using WinApp.GeneralModules.Interfaces;
 using WinApp.UICommon;
-using WinApp.UICommon.ServieLocator;
 
 namespace WinApp.GeneralModules.Modules.MultimediaManagement
 {

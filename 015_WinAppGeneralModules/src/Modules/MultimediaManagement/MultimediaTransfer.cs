@@ -14,6 +14,7 @@ using WinApp.UICommon;
 
 namespace WinApp.GeneralModules.Modules.MultimediaManagement
 {
+    using Enums = WinApp.GeneralModules.DataAccess.Enums;
     /// <summary>
     /// to transfer MultimediaContent to file system and vice versa
     /// </summary>

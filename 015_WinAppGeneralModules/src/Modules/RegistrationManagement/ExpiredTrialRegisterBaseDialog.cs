@@ -5,7 +5,6 @@ using AppRegistrationHelper;
 using AppRegistrationHelper.Enums;
 using DevExpress.Skins;
 using DevExpress.UserSkins;
-using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraEditors;
 using WinApp.Editors;
 using WinApp.Editors.Forms;

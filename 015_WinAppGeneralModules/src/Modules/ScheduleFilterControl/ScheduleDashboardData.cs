@@ -4,7 +4,6 @@ using System.Data.Common;
 using System.Text;
 using WinApp.DataHelpers;
 using WinApp.GeneralModules.DataAccess;
-using WinApp.GeneralModules.Domain;
 using WinApp.Objects;
 
 namespace WinApp.GeneralModules.Modules.ScheduleFilterControl

@@ -6,16 +6,13 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using System.Linq;
 using WinApp.DataAccess;
-using WinApp.ViewModel;
 using WinApp.Objects;
 using WinApp.DataHelpers;
 using WinApp.Editors.Controls;
 using WinApp.GeneralModules.DataAccess;
 using WinApp.GeneralModules.DataAccess.Accessor;
 using WinApp.GeneralModules.DataAccess.Entities;
-using WinApp.Editors.Helpers;
 using WinApp.UICommon;
-using WinApp.GeneralModules.Modules.ScheduleAppointmentModule;
 using WinApp.GeneralModules.Modules.ScheduleManagement;
 
 namespace WinApp.GeneralModules.Modules.ScheduleFilterControl

@@ -236,6 +236,11 @@ namespace WinApp.GeneralModules.Modules.ScheduleManagement
             }
         }
 
+        private void ceColor_Popup(object sender, EventArgs e)
+        {
+            RemoveDarkColor((sender as ColorEdit)?.PopupForm?.Controls.OfType<ColorListBox>().FirstOrDefault());
+        }
+
         private static void RemoveDarkColor(ColorListBox colorListBox)
         {
             if (colorListBox != null)

@@ -10,7 +10,6 @@ using WinApp.Editors.DXUtil.Extensions;
 using WinApp.GeneralModules.DataAccess;
 using WinApp.GeneralModules.DataAccess.Accessor;
 using WinApp.GeneralModules.DataAccess.Entities;
-using WinApp.GeneralModules.Modules.LeaveManagement;
 using WinApp.GeneralModules.Modules.WorkflowManagement;
 using WinApp.Objects;
 

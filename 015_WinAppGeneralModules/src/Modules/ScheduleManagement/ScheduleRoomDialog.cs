@@ -9,7 +9,6 @@ using WinApp.Editors;
 using WinApp.Editors.DXUtil.Extensions;
 using WinApp.Editors.Forms;
 using WinApp.GeneralModules.DataAccess;
-using WinApp.GeneralModules.DataAccess.DataModels.ScheduleManagement;
 using WinApp.GeneralModules.DataAccess.Entities;
 using WinApp.GeneralModules.DataAccess.Accessor;
 using WinApp.DataHelpers;

@@ -6,7 +6,6 @@ namespace WinApp.GeneralModules.Modules.TaskManagement
     using System.Windows.Forms;
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraEditors;
-    using WinApp.Utilz;
     using WinApp.DataAccess;
     using WinApp.Editors.DXUtil.Extensions;
     using WinApp.GeneralModules.DataAccess.Entities;

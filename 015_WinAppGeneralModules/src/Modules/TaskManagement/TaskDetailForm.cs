@@ -9,7 +9,6 @@ using DevExpress.XtraGrid.Columns;
 using WinApp.DataHelpers;
 using WinApp.Editors;
 using WinApp.Editors.Controls;
-using WinApp.Editors.DXUtil.Enums;
 using WinApp.Editors.DXUtil.Extensions;
 using WinApp.Editors.Forms;
 using WinApp.GeneralModules.DataAccess;

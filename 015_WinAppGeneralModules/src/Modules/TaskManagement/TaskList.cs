@@ -7,6 +7,7 @@ using WinApp.Objects;
 
 namespace WinApp.GeneralModules.Modules.TaskManagement
 {
+    using Accessor = WinApp.GeneralModules.DataAccess.Accessor;
     public class TaskList:UIListData
     {
         public Guid CreatorID { get; set; }

@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using WinApp.Editors.EditorEx;
 
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Repository;
@@ -20,10 +21,8 @@ using WinApp.GeneralModules.Interfaces;
 using WinApp.DataHelpers;
 using WinApp.Editors.Forms;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
 using WinApp.Editors.DXUtil.Extensions;
 using DevExpress.XtraEditors.Controls;
-using WinApp.Editors.EditorEx;
 using WinApp.GeneralModules.Helpers;
 
 namespace WinApp.GeneralModules.Modules.TaskManagement

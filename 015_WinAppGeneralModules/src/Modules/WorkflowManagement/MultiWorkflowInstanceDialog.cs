@@ -6,9 +6,9 @@ using WinApp.Editors.DXUtil.Extensions;
 using WinApp.Editors.Forms;
 using WinApp.DataHelpers;
 using WinApp.GeneralModules.DataAccess;
+using Accessor = WinApp.GeneralModules.DataAccess.Accessor;
 using WinApp.GeneralModules.DataAccess.Entities;
 using WinApp.GeneralModules.Interfaces;
-using WinApp.UICommon.Events;
 
 namespace WinApp.GeneralModules.Modules.WorkflowManagement
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-using WinApp.Common;
 using WinApp.Objects;
 
 namespace WinApp.GeneralModules.Modules.CustomFieldManagement.ToolBox

@@ -1,0 +1,16 @@
+// The practice record of the practice database.
+using System.Linq;
+using MelriRel.DataAccess;
+using MelriRel.DataAccess.Entities;
+
+namespace MelriRel.BussinessManager.Configuration
+{
+    public static class PracticeMgr
+    {
+        // A practice database holds one practice row; the first is taken.
+        public static Practice GetSingle(IDataContextWrapper dc)
+        {
+            return dc.Practices.OrderBy(x => x.ID).FirstOrDefault();
+        }
+    }
+}

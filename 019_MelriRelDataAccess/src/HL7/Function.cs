@@ -1,0 +1,16 @@
+// What an HL7 import does with the matched entities (the HL7 enums of the database are in Enums/).
+namespace MelriRel
+{
+    public enum Function
+    {
+        None = 0,
+        Add = 1,
+        Update = 2,
+        Delete = 3,
+        Include = 4,
+        Exclude = 5,
+        All = 6,
+        MatchingNone = 7,
+        MatchingOneFromMultiple = 8
+    }
+}

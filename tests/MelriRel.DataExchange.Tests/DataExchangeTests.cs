@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Web.Script.Serialization;
+using BelneTor.CCDA;
+using DevExpress.XtraScheduler;
+using MelriRel.DataAccess.BizEntities.Jobs;
+using MelriRel.DataAccess.Entities;
+using MelriRel.DataAccess.SchedulerJob;
+using MelriRel.DataExchange.CCDADataExchanger;
+using MelriRel.DataExchange.LytecSynchronizers.Jobs;
+using MelriRel.DataExchange.UpdoxDataExchanger;
+using MelriRel.DataExchange.UpdoxDataExchanger.Entity;
+using Quartz;
+using Quartz.Impl;
+using Quartz.Impl.Matchers;
+using Xunit;
+
+namespace MelriRel.DataExchange.Tests
+{
+    public class DataExchangeTests
+    {
+        private static IScheduler NewScheduler() =>
+            new StdSchedulerFactory(new NameValueCollection { ["quartz.scheduler.instanceName"] = "test-" + Guid.NewGuid().ToString("N") }).GetScheduler().Result;
+
+        [Fact]
+        public void ScheduleLytec_PicksTheJobOfTheRecurrence_AndFiresAtTheStartTimeEveryIntervalDays()
+        {
+            var scheduler = NewScheduler();
+            var practice = new ServicePracticeInfo(Guid.NewGuid(), "PracticeList", 3, "Data Source=127.0.0.1;Initial Catalog=Practice3");
+            var data = new SchedulerData(practice, scheduler, null);
+            var start = DateTime.Today.AddDays(1);
+            var daily = new SchedulerTrigger { ID = 7, HasEnabled = true, StartDate = start, StartTime = new TimeSpan(7, 30, 0), RecurrencyType = (int)RecurrenceType.Daily, RecurrencyInterval = 2 };
+            var weekly = new SchedulerTrigger { ID = 8, HasEnabled = true, StartDate = start, StartTime = new TimeSpan(6, 0, 0), RecurrencyType = (int)RecurrenceType.Weekly, RecurrencyInterval = 1, WeeklyWeekDays = (int)WeekDays.Monday };
+
+            CalendarJobHelper.ScheduleLytec(daily, data);
+            CalendarJobHelper.ScheduleLytec(weekly, data);
+            CalendarJobHelper.ScheduleLytec(daily, data); // scheduling again replaces, never stacks
+
+            var jobs = scheduler.GetJobKeys(GroupMatcher<JobKey>.AnyGroup()).Result.Select(k => scheduler.GetJobDetail(k).Result).ToList();
+            Assert.Equal(2, jobs.Count);
+            Assert.Contains(jobs, j => j.JobType == typeof(LytecCalendarJob));
+            Assert.Contains(jobs, j => j.JobType == typeof(LytecWeeklyCalendarJob));
+            var dailyTrigger = scheduler.GetTriggersOfJob(jobs.Single(j => j.JobType == typeof(LytecCalendarJob)).Key).Result.Single();
+            var first = dailyTrigger.GetNextFireTimeUtc().Value.ToLocalTime().DateTime;
+            Assert.Equal(start.AddHours(7.5), first);
+            Assert.Equal(start.AddDays(2).AddHours(7.5), dailyTrigger.GetFireTimeAfter(first.ToUniversalTime()).Value.ToLocalTime().DateTime);
+            scheduler.Shutdown().Wait();
+        }
+
+        private class UpdoxProbe : UpdoxActionBase
+        {
+            public static T Parse<T>(string json) => Deserialize<T>(json);
+            protected override string GetUpdoxURL() => "https://updox.example";
+            protected override string GetUpdoxApplicationID() => "app";
+            protected override string GetUpdoxApplicationPassword() => "secret";
+        }
+
+        [Fact]
+        public void UpdoxRequest_IsLoggedWithoutItsPassword_AndTheResponseGivesTheMessageAndFailure()
+        {
+            var request = new DirectMessageSendRequest { to = new[] { "doc@direct.example" }, subject = "Referral", textMessage = "Hello" };
+            request.auth.applicationId = "app";
+            request.auth.applicationPassword = "secret";
+            var body = new JavaScriptSerializer().Serialize(request);
+
+            var logged = UpdoxActionBase.MaskRequestJsonPassword(body);
+
+            Assert.DoesNotContain("secret", logged);
+            Assert.Contains("doc@direct.example", logged);
+            var ok = UpdoxProbe.Parse<DirectMessageSendResponse>("{\"successful\":true,\"responseCode\":2000,\"messages\":[{\"messageId\":42,\"success\":true}]}");
+            Assert.Equal(42, ok.messages[0].messageId);
+            Assert.Equal("", ok.FailureResponseMessage);
+            var failed = UpdoxProbe.Parse<DirectMessageSendResponse>("{\"successful\":false,\"responseCode\":4000,\"responseMessage\":\"bad address\"}");
+            Assert.Equal("bad address", failed.FailureResponseMessage);
+        }
+
+        [Fact]
+        public void FamilyHistory_BuiltFromThePatient_ComesBackFromTheWrittenCCDA()
+        {
+            var patient = new Patient();
+            patient.PatientFamilyMembers.Add(new PatientFamilyMember { Name = "Mary Smith", Birthday = new DateTime(1950, 3, 1) });
+            var ccda = new CCDA
+            {
+                patientRoleObj = new PatientRole { mrn = "123", patientFirstName = "Ann", patientFamilyName = "Smith" },
+                familyHistoryListObj = new CCDAFamilyHistoryGenerator(null, patient).GetFamilyMemberHistories()
+            };
+            var path = Path.Combine(Path.GetTempPath(), "ccda-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(path, ccda.GenerateCCDA());
+
+            var members = CCDAParsing.CreateFromXmlFile(null, path).ParsePatientFamilyMember();
+
+            Assert.Equal("Mary Smith", members.Single().Name);
+            Assert.Equal(new DateTime(1950, 3, 1), members.Single().Birthday);
+        }
+    }
+}
