@@ -2,7 +2,6 @@ using Ninject.Modules;
 using WinApp.UICommon;
 using MelriRel.BussinessManager;
 using MelriRel.DataAccess;
-using MelriRel.DataControls.Forms;
 using MelriRel.DataControls.Forms_Setup;
 using MelriRel.DataControls.GeneralModuleHelpers;
 using WinApp.GeneralModules.Interfaces;

@@ -53,7 +53,7 @@ namespace MelriRel
 
             // Points the global service locator at this kernel; every later call replaces it with
             // the newest kernel.
-            global::Microsoft.Practices.ServiceLocation.ServiceLocator.SetLocatorProvider(() => new WinApp.UICommon.NinjectServiceLocator(kernel));
+            global::CommonServiceLocator.ServiceLocator.SetLocatorProvider(() => new WinApp.UICommon.NinjectServiceLocator(kernel));
             return kernel;
         }
     }

@@ -147,8 +147,9 @@ namespace WinApp {
         /// <param name="fileOrDirName">name of a file or dirictory</param>
         /// <returns>full path to the file or folder specified</returns>
         public static string GetFileOrDirFullPath(string fileOrDirName) {
-            // Relative to the executable's folder, not the current working directory.
-            return Path.Combine(Application.StartupPath, fileOrDirName);
+            // Relative to the executable's folder, not the current working directory (the domain's
+            // base: under mono-service, Application.StartupPath is mono-service's own folder).
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, fileOrDirName);
         }
 
         /// <summary>

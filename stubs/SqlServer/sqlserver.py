@@ -70,6 +70,8 @@ def plp(b):
 
 def column_type(oid, values):
     """TYPE_INFO for a PostgreSQL column and a writer of its values."""
+    if oid == 'tinyint':
+        return b'\x26\x01', lambda v: b'\0' if v is None else b'\x01' + bytes([v & 0xFF])
     if oid == 16:
         return b'\x68\x01', lambda v: b'\0' if v is None else b'\x01' + bytes([1 if v else 0])
     if oid in (20, 21, 23):
@@ -116,11 +118,11 @@ def return_value(ordinal, name, kind, v):
     return b'\xac' + struct.pack('<H', ordinal) + bv(name) + b'\x01' + struct.pack('<IH', 0, 0) + ti + w(v)
 
 
-def result_set(description, rows):
+def result_set(description, rows, tiny=()):
     out = bytearray(b'\x81' + struct.pack('<H', len(description)))
     writers = []
     for i, d in enumerate(description):
-        ti, w = column_type(d.type_code, [r[i] for r in rows])
+        ti, w = column_type('tinyint' if i in tiny else d.type_code, [r[i] for r in rows])
         writers.append(w)
         out += struct.pack('<IH', 0, 0x0009) + ti + bv(NAMES.get(d.name, d.name))
     for r in rows:
@@ -323,7 +325,7 @@ class Return(Exception):
 # ---------------------------------------------------------------- sessions
 class Session(socketserver.BaseRequestHandler):
     def setup(self):
-        self.packet_size, self.db, self.conn, self.vars, self.identity, self.trans = 4096, None, None, {}, None, 0
+        self.packet_size, self.db, self.conn, self.vars, self.identity, self.trans, self.rowcount = 4096, None, None, {}, None, 0, 0
         self.login_db = None
 
     # -- wire
@@ -477,8 +479,8 @@ class Session(socketserver.BaseRequestHandler):
     def run(self, sql, values, out, token):
         vars_ = values
         stmts = split(tokens(sql))
-        if stmts and stmts[0][0][0] == 'CREATE' and len(stmts[0]) > 1 and stmts[0][1][0] in ('PROCEDURE', 'PROC'):
-            self.create_procedure(sql)
+        if stmts and stmts[0][0][0] == 'CREATE' and len(stmts[0]) > 1 and stmts[0][1][0] in ('PROCEDURE', 'PROC', 'FUNCTION'):
+            (self.create_procedure if stmts[0][1][0] != 'FUNCTION' else self.create_function)(sql)
             self.done(out, token, 0)
             return
         nodes, _ = block(stmts)
@@ -540,7 +542,7 @@ class Session(socketserver.BaseRequestHandler):
             return self.select_into_vars(s, vars_)
         desc, rows, count = self.query(text(s), vars_)
         if desc is not None:
-            out += result_set(desc, rows)
+            out += result_set(desc, rows, self.tinyint_columns(desc))
         self.done(out, token, 0, count if count >= 0 else None, {'INSERT': 0xC3, 'UPDATE': 0xC5, 'DELETE': 0xC4}.get(u[0], 0xC1))
 
     def done(self, out, token, status, count=None, cmd=0xC1):
@@ -623,6 +625,23 @@ class Session(socketserver.BaseRequestHandler):
         body = re.sub(r'^\s*BEGIN\b(.*)\bEND\s*;?\s*$', r'\1', m.group(3), flags=re.S | re.I)
         self.module(name, 'P', params, body)
 
+    def create_function(self, sql):
+        # A scalar function whose body is one RETURN expression becomes a PostgreSQL SQL function.
+        sql = re.sub(r'^(\s*(--[^\n]*|/\*.*?\*/))*', '', sql, flags=re.S)
+        m = re.match(r'\s*CREATE\s+FUNCTION\s+([\[\]\w.]+)\s*\((.*?)\)\s*RETURNS\s+([\w()]+)\s+AS\s+(?:BEGIN\s+)?RETURN\s+(.*?)(?:\s+END)?\s*;?\s*$', sql, re.S | re.I)
+        if not m:
+            raise SqlError(102, 'The SQL Server stand-in runs scalar functions of one RETURN expression only.')
+        name = m.group(1).replace('[', '').replace(']', '').split('.')[-1]
+        params = [re.match(r'\s*@(\w+)\s+(.*?)\s*$', p, re.S).groups() for p in re.split(r',(?![^(]*\))', m.group(2)) if p.strip()]
+        pgtype = lambda t: re.search(r'AS (.*)\)$', self.translate('SELECT CAST(NULL AS %s)' % t, {})[0]).group(1)
+        body = self.translate('SELECT ' + m.group(4), {})[0].replace('%%', '%')
+        for i, (p, _) in enumerate(params):
+            body = body.replace('%%(%s)s' % p.lower(), '$%d' % (i + 1))
+        self.exec_pg('CREATE OR REPLACE FUNCTION dbo."%s"(%s) RETURNS %s LANGUAGE sql STABLE AS $f$ %s $f$' % (
+            name.lower(), ', '.join(pgtype(t) for _, t in params), pgtype(m.group(3)), body))
+        remember(name)
+        self.module(name, 'FN', '', sql)
+
     def module(self, name, kind, params, body):
         self.exec_pg('INSERT INTO sys.modules (name, kind, params, body) VALUES (%s, %s, %s, %s) ON CONFLICT (name) DO UPDATE SET kind = excluded.kind, params = excluded.params, body = excluded.body', (name, kind, params, body))
 
@@ -693,27 +712,33 @@ class Session(socketserver.BaseRequestHandler):
         c = pg(real).cursor()
         c.execute("SELECT c.relname, c.oid FROM pg_class c JOIN pg_namespace n ON n.oid = c.relnamespace WHERE n.nspname = 'dbo' AND c.relkind = 'r' ORDER BY c.oid")
         for table, oid in c.fetchall():
-            c.execute("SELECT a.attname, format_type(a.atttypid, a.atttypmod), a.attnotnull, a.attidentity, pg_get_expr(d.adbin, d.adrelid) FROM pg_attribute a "
+            c.execute("SELECT a.attname, format_type(a.atttypid, a.atttypmod), a.attnotnull, a.attidentity, pg_get_expr(d.adbin, d.adrelid), a.attgenerated FROM pg_attribute a "
                       "LEFT JOIN pg_attrdef d ON d.adrelid = a.attrelid AND d.adnum = a.attnum WHERE a.attrelid = %s AND a.attnum > 0 AND NOT a.attisdropped ORDER BY a.attnum", (oid,))
             cols = c.fetchall()
             c.execute("SELECT pg_get_constraintdef(oid) FROM pg_constraint WHERE conrelid = %s AND contype = 'p'", (oid,))
             pk = c.fetchone()
             defs = []
-            for n, t, notnull, ident, default in cols:
+            for n, t, notnull, ident, default, generated in cols:
                 t = types.get(t) or re.sub(r'^character varying', 'nvarchar', re.sub(r'^numeric', 'decimal', t))
+                if generated:
+                    defs.append('[%s] AS CAST(%s AS %s)' % (NAMES.get(n, n), ' '.join(re.sub(r'::[\w ]+(\(\d+\))?', '', default).split()), t))
+                    continue
+                if default and 'sys.rowversion' in default:
+                    t, default = 'rowversion', None
                 default = default and {'false': '0', 'true': '1', 'localtimestamp': 'GETDATE()', 'CURRENT_TIMESTAMP': 'GETDATE()'}.get(default, re.sub(r'::[\w ]+', '', default))
                 defs.append('[%s] %s%s %s%s' % (NAMES.get(n, n), t, ' IDENTITY(1,1)' if ident else '', 'NOT NULL' if notnull else 'NULL', ' DEFAULT ' + default if default else ''))
             if pk:
                 defs.append(pk[0].replace('"', ''))
             lines += ['CREATE TABLE [dbo].[%s] (%s)' % (NAMES.get(table, table), ', '.join(defs)), 'GO']
-            c.execute('SELECT * FROM dbo."%s"' % table)
+            cols = [col for col in cols if not col[5]]
+            c.execute('SELECT %s FROM dbo."%s"' % (', '.join('"%s"' % col[0] for col in cols), table))
             names = ', '.join('[%s]' % NAMES.get(n, n) for n, *_ in cols)
             for row in c.fetchall():
                 lines.append('INSERT INTO [dbo].[%s] (%s) VALUES (%s)' % (NAMES.get(table, table), names, ', '.join(literal(v) for v in row)))
             lines.append('GO')
         c.execute("SELECT name, kind, params, body FROM sys.modules ORDER BY kind DESC, name")
         for name, kind, params, body in c.fetchall():
-            lines += [body if kind == 'V' else 'CREATE PROCEDURE [dbo].[%s] %s AS\n%s' % (name, params, body), 'GO']
+            lines += [body if kind in ('V', 'FN') else 'CREATE PROCEDURE [dbo].[%s] %s AS\n%s' % (name, params, body), 'GO']
         c.connection.close()
         try:
             with open(path, 'w', encoding='utf-8') as f:
@@ -725,6 +750,9 @@ class Session(socketserver.BaseRequestHandler):
     def translate(self, sql, vars_):
         if re.search(r'SCOPE_IDENTITY\s*\(\s*\)|@@IDENTITY', sql, re.I):
             sql = re.sub(r'SCOPE_IDENTITY\s*\(\s*\)|@@IDENTITY', 'NULL' if self.identity is None else str(self.identity), sql, flags=re.I)
+        sql = re.sub(r'@@ROWCOUNT\b', str(self.rowcount), sql, flags=re.I)
+        if '0x' in sql:  # binary literals keep their length (sqlglot reads them as numbers)
+            sql = TOKEN.sub(lambda m: "CAST('\\x%s' AS varbinary(max))" % m.group(4)[2:] if m.group(4) and re.match(r'0x[0-9a-fA-F]*$', m.group(4)) else m.group(0), sql)
         sql = re.sub(r'\bmaster\s*\.\s*(sys|dbo)\s*\.', r'\1.', sql, flags=re.I)
         sql = re.sub(r'\bREFERENCES\s+\[?dbo\]?\s*\.\s*', 'REFERENCES ', sql, flags=re.I)
         try:
@@ -757,7 +785,7 @@ class Session(socketserver.BaseRequestHandler):
             if t == exp.DataType.Type.FLOAT:
                 node.set('this', exp.DataType.Type.DOUBLE)
             elif t == exp.DataType.Type.TINYINT:
-                node.set('this', exp.DataType.Type.SMALLINT)
+                node.replace(exp.Var(this='tinyint'))
             elif t in (exp.DataType.Type.VARBINARY, exp.DataType.Type.BINARY, exp.DataType.Type.IMAGE):
                 node.replace(exp.DataType.build('bytea', dialect='postgres'))
             elif t in (exp.DataType.Type.VARCHAR, exp.DataType.Type.NVARCHAR, exp.DataType.Type.CHAR, exp.DataType.Type.NCHAR) and \
@@ -777,12 +805,28 @@ class Session(socketserver.BaseRequestHandler):
     def query(self, sql, vars_):
         m = re.match(r'\s*CREATE\s+TABLE\s+(.*)$', sql, re.S | re.I)
         identity = None
+        versions, computed = [], []
         if m:
             sql = re.sub(r'\bIDENTITY\s*(\(\s*\d+\s*,\s*\d+\s*\))?', '', sql, flags=re.I)
+            # rowversion/timestamp columns: 8 bytes from one counter, set by default on INSERT and by a trigger on UPDATE.
+            versions = [v.strip('[]"').lower() for v in re.findall(r'([\[\]"\w]+)\s+(?:rowversion|timestamp)\b', sql, re.I)]
+            sql = re.sub(r'([\[\]"\w]+\s+)(?:rowversion|timestamp)\b', r'\1varbinary(8)', sql, flags=re.I)
+            # Computed columns (name AS expression) are added afterwards as stored generated columns.
+            head, cols = sql.split('(', 1)
+            parts, depth, cur = [], 0, ''
+            for ch in cols.rsplit(')', 1)[0] + ',':
+                depth += ch == '('
+                depth -= ch == ')'
+                if ch == ',' and depth == 0:
+                    parts.append(cur); cur = ''
+                else:
+                    cur += ch
+            computed = [c.groups() for c in (re.match(r'\s*([\[\]"\w]+)\s+AS\s+(.*)$', p, re.S | re.I) for p in parts) if c]
+            sql = head + '(' + ','.join(p for p in parts if not re.match(r'\s*([\[\]"\w]+)\s+AS\s', p, re.I)) + ')'
         pgsql, params = self.translate(sql, vars_)
         if m and re.search(r'\bIDENTITY\b', m.group(1), re.I):
             col = re.search(r'([\[\]"\w]+)\s+[\[\]\w]+\s+IDENTITY', m.group(1), re.I).group(1).strip('[]"').lower()
-            pgsql = re.sub(r'("?%s"?\s+\w+)' % col, r'\1 GENERATED BY DEFAULT AS IDENTITY', pgsql, count=1, flags=re.I)
+            pgsql = re.sub(r'((?<![\w"])"?%s"?\s+\w+)' % col, r'\1 GENERATED BY DEFAULT AS IDENTITY', pgsql, count=1, flags=re.I)
         is_insert = re.match(r'\s*INSERT\b', pgsql, re.I) and 'RETURNING' not in pgsql.upper()
         if is_insert:
             table = re.match(r'\s*INSERT\s+INTO\s+([\w."]+)', pgsql, re.I).group(1)
@@ -798,6 +842,17 @@ class Session(socketserver.BaseRequestHandler):
             desc = c.description
             rows = c.fetchall() if desc is not None else None
             count = c.rowcount
+            if m:
+                table = re.match(r'\s*CREATE\s+TABLE\s+([\w."]+)', pgsql, re.I).group(1)
+                for v in versions:
+                    c.execute("ALTER TABLE %s ALTER COLUMN %s SET DEFAULT int8send(nextval('sys.rowversion'))" % (table, v))
+                    c.execute("CREATE TRIGGER %s_rowversion BEFORE UPDATE ON %s FOR EACH ROW EXECUTE FUNCTION sys.touch_rowversion('%s')" % (v, table, v))
+                for name, expr in computed:
+                    e = sqlglot.parse_one('SELECT ' + expr, read='tsql').expressions[0]
+                    t = self.translate('SELECT CAST(NULL AS %s)' % e.args['to'].sql('tsql'), {})[0][20:-1] if isinstance(e, exp.Cast) else 'text'
+                    c.execute('ALTER TABLE %s ADD COLUMN "%s" %s GENERATED ALWAYS AS (%s) STORED' % (table, name.strip('[]"').lower(), t, self.translate('SELECT ' + expr, {})[0][7:]))
+                    remember(name.strip('[]"'))
+            self.rowcount = max(count, 0)
             if self.trans:
                 c.execute('RELEASE SAVEPOINT s')
             if is_insert and idcol:
@@ -812,6 +867,16 @@ class Session(socketserver.BaseRequestHandler):
             raise SqlError(number, (e.pgerror or str(e)).strip().split('\n')[0])
         finally:
             c.close()
+
+    def tinyint_columns(self, desc):
+        # PostgreSQL reports a domain's base type: tinyint (a smallint domain) columns are found through their table.
+        cols = [(i, d.table_oid, d.table_column) for i, d in enumerate(desc) if d.type_code == 21 and d.table_oid]
+        if not cols:
+            return ()
+        with self.conn.cursor() as c:
+            c.execute("SELECT attrelid::int, attnum FROM pg_attribute WHERE atttypid = to_regtype('tinyint') AND attrelid IN %s", (tuple(t for _, t, _ in cols),))
+            found = set(c.fetchall())
+        return {i for i, t, n in cols if (t, n) in found}
 
     def identity_column(self, table):
         with self.conn.cursor() as c:

@@ -27,3 +27,9 @@ CREATE VIEW sys.objects AS
   UNION ALL SELECT proname::text, oid::int, 'P' FROM pg_proc WHERE pronamespace = 'dbo'::regnamespace;
 -- Procedures are kept as T-SQL text and run by the stand-in itself; views keep their T-SQL text for BACKUP.
 CREATE TABLE sys.modules (name text PRIMARY KEY, kind text NOT NULL, params text NOT NULL, body text NOT NULL);
+-- rowversion columns: 8 bytes from one counter per database, renewed on every UPDATE of the row.
+CREATE SEQUENCE sys.rowversion;
+CREATE FUNCTION sys.touch_rowversion() RETURNS trigger LANGUAGE plpgsql AS
+  'BEGIN NEW := jsonb_populate_record(NEW, jsonb_build_object(TG_ARGV[0], ''\x'' || encode(int8send(nextval(''sys.rowversion'')), ''hex''))); RETURN NEW; END';
+-- tinyint: a smallint domain, so that result columns of that type go out as tinyint.
+CREATE DOMAIN public.tinyint AS smallint CHECK (VALUE BETWEEN 0 AND 255);

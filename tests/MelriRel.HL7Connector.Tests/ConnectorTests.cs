@@ -84,5 +84,26 @@ namespace MelriRel.HL7Connector.Tests
             Assert.Equal(Function.All, all.Function);
             Assert.Empty(all.Entities);
         }
+
+        [Fact]
+        public void DFTExporter_WritesTheSuperBillAsOneDFTMessage()
+        {
+            var kernel = new StandardKernel(new BelneTorDataAccessNinjectModule());
+            ServiceLocator.SetLocatorProvider(() => new NinjectServiceLocator(kernel));
+            WinApp.DataAccess.Connection.ConfigHelper.ConnString = "Data Source=127.0.0.1;Initial Catalog=Practice";
+            var bill = new SuperBillMain { ID = 42, DateOfService = new DateTime(2026, 1, 5) };
+            bill.Patient = new Patient { PersOrg = new PersOrg { Code = "P001", LastName = "Doe", FirstName = "Ann" }, Sex = "F" };
+            bill.SuperBillDiagnosisCodes.Add(new SuperBillDiagnosisCode { DiagnosisCode = new DiagnosisCode { Code = "J06", ICD10Code = "J06.9", Name = "URI" } });
+            bill.SuperBillDiagnosisCodes.Add(new SuperBillDiagnosisCode { DiagnosisCode = new DiagnosisCode { Code = "R05", ICD10Code = "R05.9", Name = "Cough" } });
+            bill.SuperBillProcedureCodes.Add(new SuperBillProcedureCode { ProcedureCode = new ProcedureCode { CPTCode = "99213", Name = "Office visit" }, Unit = 1, M1 = "25" });
+
+            var message = new HL7Message(new DFTExporter().ExportMsg(bill).GetMessage());
+
+            Assert.Equal(new[] { "MSH", "EVN", "PID", "PV1", "FT1", "DG1", "DG1", "GT1" }, message.Segments.Select(x => x.Name));
+            Assert.Equal("P03", message.GetByID("MSH-9-2")[0].Value);
+            Assert.Equal("Doe", message.GetByID("PID-5-1")[0].Value);
+            Assert.Equal("99213", message.GetByID("FT1-25-1")[0].Value);
+            Assert.Equal(new[] { "J06.9", "R05.9" }, message.GetByID("DG1-3-1").Select(x => x.Value));
+        }
     }
 }

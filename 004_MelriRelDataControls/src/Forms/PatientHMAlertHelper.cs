@@ -8,7 +8,7 @@ using MelriRel.DataAccess.Accessor.Guides;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.Enums;
 
-namespace MelriRel.DataControls.Forms
+namespace MelriRel.DataControls.GeneralModuleHelpers
 {
     // Collects the health maintenance alerts a saved record raises: the template rules of the item type, for the user's
     // groups, whose age and sex fit the patient and whose trigger is one of the record's values (demographic rules need no trigger).

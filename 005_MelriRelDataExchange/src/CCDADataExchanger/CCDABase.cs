@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelriRel.DataAccess.Enums;
-using MelriRel.DataAccess.Dictionaries;
 using BelneTor.CCDA.Model;
 
 

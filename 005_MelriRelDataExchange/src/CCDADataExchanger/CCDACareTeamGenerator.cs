@@ -7,7 +7,6 @@ using MelriRel.DataAccess.Enums;
 using MelriRel.DataAccess.Interfaces;
 using BelneTor.CCDA;
 using WinApp.DataHelpers;
-using WinApp.GeneralModules.Preferences;
 
 namespace MelriRel.DataExchange.CCDADataExchanger {
     public class CCDACareTeamGenerator : CCDABase {

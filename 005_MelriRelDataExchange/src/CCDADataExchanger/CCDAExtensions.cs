@@ -6,22 +6,18 @@ using MelriRel.DataAccess.Entities;
 using WinApp.DataHelpers;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Enums;
-using WinApp.UIController;
 using System.Text.RegularExpressions;
 using MelriRel.DataAccess.BizEntities;
 using WinApp.Editors.DXUtil;
-using WinApp.UIAppServices;
 using WinApp.Editors;
 using System.Data.Linq;
 using DevExpress.XtraRichEdit;
-using MelriRel.DataAccess.Collections;
 using MelriRel.DataAccess.Extensions;
 using MelriRel.BussinessManager.Configuration;
 using MelriRel.BussinessManager.Dictionaries;
 using WinApp;
 using DevExpress.XtraRichEdit.API.Native;
 using MelriRel.BussinessManager.Guides;
-using MelriRel.BussinessManager.ClinicalNote;
 
 namespace MelriRel.DataExchange.CCDADataExchanger
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using MelriRel.BussinessManager;
 using MelriRel.BussinessManager.Dictionaries;
-using MelriRel.BussinessManager.Security;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Accessor.DrFirstTool;
 using MelriRel.DataAccess.Accessor.Dictionaries;

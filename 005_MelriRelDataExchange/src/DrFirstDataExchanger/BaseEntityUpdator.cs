@@ -7,14 +7,12 @@ using MelriRel.DataAccess.Accessor.Dictionaries;
 using MelriRel.DataAccess.BizEntities;
 using MelriRel.DataAccess.BizEntities.DrFirstEntities;
 using MelriRel.DataAccess.BizEntities.DrFirstXmls;
-using MelriRel.DataAccess.BizEntities.DrFirstXmls.Options;
-using MelriRel.DataAccess.Dictionaries.HealthMaintenance;
+using MelriRel.DataAccess.Accessor.Guides;
 using MelriRel.DataAccess.DrFirstTool;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.Enums;
 using MelriRel.BussinessManager;
 using MelriRel.BussinessManager.Configuration;
-using MelriRel.BussinessManager.Security;
 using WinApp.UICommon;
 
 namespace MelriRel.DataExchange.DrFirstDataExchanger

@@ -8,7 +8,6 @@ using MelriRel.DataAccess.BizEntities.DrFirstXmls;
 using MelriRel.DataAccess.DrFirstTool;
 using MelriRel.DataAccess.Enums;
 using WinApp;
-using WinApp.DataAccess.EntityBase;
 using WinApp.UICommon;
 
 namespace MelriRel.DataExchange.DrFirstDataExchanger

@@ -126,9 +126,9 @@ namespace MelriRel.DataExchange.DrFirstDataExchanger
                 pm.Patient,
                 false,
                 validationMessageType: ValidationMessageType.MessageBox,
-                updateOptionType: 0,
+                entityTypeID: 0, customFieldDatas: null,
                 alerts: patientHMAlertHelper.PatientHMAlerts,
-                currentUserGroups: this.GetHMAlertData(dc).CurrentUserGroups);
+                userGroupIDs: this.GetHMAlertData(dc).CurrentUserGroups);
 
             dc.SubmitChanges();
             RcopiaEntityDAO.AddPrescription(dc, pm.ID, drFirstPrescription.RcopiaID_X, isCreatedByRcopia);
@@ -150,7 +150,7 @@ namespace MelriRel.DataExchange.DrFirstDataExchanger
                     patient,
                     false,
                     validationMessageType: ValidationMessageType.MessageBox,
-                    currentUserGroups: this.GetHMAlertData(dc).CurrentUserGroups);
+                    userGroupIDs: this.GetHMAlertData(dc).CurrentUserGroups);
 
                 return true;
             }

@@ -102,9 +102,9 @@ namespace MelriRel.DataExchange.DrFirstDataExchanger
                     pp.Patient,
                     false,
                     validationMessageType: ValidationMessageType.MessageBox,
-                    updateOptionType: 0,
+                    entityTypeID: 0, customFieldDatas: null,
                     alerts: patientHMAlertHelper.PatientHMAlerts,
-                    currentUserGroups: this.GetHMAlertData(dc).CurrentUserGroups);
+                    userGroupIDs: this.GetHMAlertData(dc).CurrentUserGroups);
 
                 // SubmitChanges runs first so that pp.ID is assigned before the Rcopia link is
                 // written.
@@ -126,7 +126,7 @@ namespace MelriRel.DataExchange.DrFirstDataExchanger
             if (patientProblem != null && patient != null && drFirstPatientProblem != null && drFirstPatientProblem.Deleted_X)
             {
                 patient.PatientProblems.Remove(patientProblem);
-                PatientMgr.Instance.UpdateWithoutCustomFieldData(dc, patient, false, validationMessageType: ValidationMessageType.MessageBox, currentUserGroups: this.GetHMAlertData(dc).CurrentUserGroups);
+                PatientMgr.Instance.UpdateWithoutCustomFieldData(dc, patient, false, validationMessageType: ValidationMessageType.MessageBox, userGroupIDs: this.GetHMAlertData(dc).CurrentUserGroups);
                 return true;
             }
 

@@ -134,7 +134,7 @@ namespace MelriRel.DataExchange.DrFirstDataExchanger
             // keeps whatever PatientReviews defaults to.
             if (!string.IsNullOrWhiteSpace(review.Reviewer?.FirstName) && !string.IsNullOrWhiteSpace(review.Reviewer?.LastName))
             {
-                rowPatientReview.ModifiedBy = new PersonName(review.Reviewer.FirstName, null,
+                rowPatientReview.ModifiedBy = new PersonName(review.Reviewer.FirstName, (string)null,
                     review.Reviewer.LastName).ToString();
             }
 

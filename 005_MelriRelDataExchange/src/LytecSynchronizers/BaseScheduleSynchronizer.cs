@@ -44,6 +44,9 @@ namespace MelriRel.DataExchange.LytecSynchronizers
             return dataTable.Rows.OfType<DataRow>().Select(x => x.Field<object>("Chart")?.ToString() ?? "").ToArray();
         }
 
+        // The synced patients linked to the Lytec chart numbers.
+        protected IReadOnlyList<PatientChartID> GetPatientIDs(IDataContextWrapper dc, string[] chartNumbers) => Utility.GetPatientChartIDs(dc, chartNumbers);
+
         protected int GetPatientID(DcDataRow dc, LytecLocalCache localCache)
         {
             string chart = dc.DataRow.Field<object>("Chart")?.ToString() ?? "";

@@ -1,13 +1,10 @@
-using Logger;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using MelriRel.BussinessManager.Common;
 using MelriRel.BussinessManager.Dictionaries;
-using MelriRel.BussinessManager.Financial;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Accessor.Dictionaries;
-using MelriRel.DataAccess.Accessor.Financial;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.FieldIDs;
 using MelriRel.DataAccess.LytecEntities;

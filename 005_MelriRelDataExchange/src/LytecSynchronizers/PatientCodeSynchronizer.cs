@@ -54,7 +54,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers
             _globalCache.SetPropertyValue(internalEntity, entityType, p => p.Description, dc, PatientCodeFieldID.Description);
             // Inactive goes through InactiveConvert with the local cache, as the source value is
             // not a plain boolean copy.
-            _globalCache.SetPropertyValue(internalEntity, entityType, p => p.Inactive, dc, PatientCodeFieldID.Inactive, localCache, LytecEntities.Utility.InactiveConvert);
+            _globalCache.SetPropertyValue(internalEntity, entityType, p => p.Inactive, dc, PatientCodeFieldID.Inactive, localCache, DataAccess.LytecEntities.Utility.InactiveConvert);
         }
     }
 }

@@ -11,13 +11,11 @@ namespace MelriRel.DataExchange.LytecSynchronizers
     using DataAccess;
     using DataAccess.BizEntities;
     using DataAccess.Entities;
-    using DataAccess.Entities.Bases;
     using DataAccess.Enums;
     using DataAccess.FieldIDs;
     using DataAccess.LytecEntities;
     using DataAccess.SchedulerJob;
     using DataExchange.DrFirstDataExchanger;
-    using DataExchange.Sender;
     using WinApp.DataHelpers;
     using WinApp;
     using WinApp.DataAccess.Interfaces;

@@ -4,10 +4,8 @@ using System.Data;
 using System.Linq;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.FieldIDs;
-using MelriRel.DataAccess.Lists;
 using MelriRel.DataAccess.LytecEntities;
 using WinApp.DataHelpers;
-using WinApp.DataHelpers.DbSchema.Options;
 using WinApp.GeneralModules.DataAccess;
 using WinApp.GeneralModules.DataAccess.Accessor;
 using WinApp.GeneralModules.DataAccess.Entities;
@@ -123,9 +121,9 @@ namespace MelriRel.DataExchange.LytecSynchronizers
                 , ScheduleOtherFieldID.CustomFieldStatus, localCache, GetStatus(_globalCache));
             // The description is the appointment text and the note joined by a newline. If either
             // one is blank, only the other is used, and it may be null.
-            if (!dr["Appointment"]?.ToString().IsBlank())
+            if (dr["Appointment"]?.ToString().IsBlank() == false)
             {
-                if (!dr["Appointment Note"]?.ToString().IsBlank())
+                if (dr["Appointment Note"]?.ToString().IsBlank() == false)
                 {
                     schedule.Description = dr["Appointment"]?.ToString() + Environment.NewLine + dr["Appointment Note"]?.ToString();
                 }

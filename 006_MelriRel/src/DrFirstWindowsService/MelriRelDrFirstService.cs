@@ -30,7 +30,7 @@ namespace MelriRel.DrFirstWindowsService
         {
             InitializeComponent();
             Mapper.Initialize(cfg => cfg.AddProfile<MappingProfile>());
-            NinjectionHelper.InjectWindowService();
+            NinjectionHelper.InjectWindowService(null);
             this.tmrPractice.GotPracticeInfo += tmrPractice_GotPracticeInfo;
         }
 

@@ -1,6 +1,5 @@
 using MelriRel.BussinessManager.Configuration;
 using MelriRel.BussinessManager.Dictionaries;
-using MelriRel.BussinessManager.Security;
 using MelriRel.DataAccess;
 using MelriRel.BussinessManager.HL7;
 using MelriRel.DataAccess.BizEntities;

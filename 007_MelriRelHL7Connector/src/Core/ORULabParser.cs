@@ -3,7 +3,6 @@ using System.Linq;
 using HL7Lib.Base;
 using MelriRel.BussinessManager.Dictionaries;
 using MelriRel.BussinessManager.HL7;
-using MelriRel.BussinessManager.Security;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.BizEntities;
 using MelriRel.DataAccess.Entities;

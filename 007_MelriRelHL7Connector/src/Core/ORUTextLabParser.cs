@@ -6,7 +6,6 @@ using WinApp.DataHelpers;
 
 using MelriRel.BussinessManager.Dictionaries;
 using MelriRel.BussinessManager.Guides;
-using MelriRel.BussinessManager.Security;
 using MelriRel.DataAccess;
 using MelriRel.BussinessManager.HL7;
 using MelriRel.DataAccess.Entities;

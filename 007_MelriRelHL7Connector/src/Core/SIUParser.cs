@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using MelriRel.BussinessManager.Dictionaries;
-using MelriRel.BussinessManager.Scheduling;
 using MelriRel.BussinessManager.Tools;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;

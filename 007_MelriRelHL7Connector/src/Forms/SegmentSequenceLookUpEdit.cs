@@ -8,7 +8,6 @@ using WinApp.Objects;
 using HL7Lib;
 using MelriRel.BussinessManager.HL7;
 using MelriRel.DataAccess.Entities;
-using MelriRel.BussinessManager.Cpoe;
 using DevExpress.XtraEditors.Registrator;
 using WinApp.Editors.DXUtil.Extensions;
 using DevExpress.XtraEditors.Repository;

@@ -32,7 +32,7 @@ namespace MelriRel.MessageWindowsService
 
                 InitializeEventLog();
                 AutoMapper.Mapper.Initialize(cfg => { cfg.AddProfile<MappingProfile>(); });
-                NinjectionHelper.InjectWindowService();
+                NinjectionHelper.InjectWindowService(null);
             }
             catch (Exception e)
             {
@@ -60,7 +60,7 @@ namespace MelriRel.MessageWindowsService
         {
             // Materialized so IsBroken runs once per practice; broken practices are removed before
             // the rest are scheduled.
-            var needRemovePractices = e.ServicePracticeInfos.Where(x => x.IsBroken()).ToList();
+            var needRemovePractices = e.ServicePracticeInfos.Where(x => x.IsBroken(null)).ToList();
             _messageTimers.RemoveAndStop(needRemovePractices.ToList());
 
             foreach (var practice in e.ServicePracticeInfos)

@@ -1,5 +1,4 @@
 using System.ServiceProcess;
-using WinApp.DataAccess.Services;
 using WinApp.DataAccess;
 
 namespace MelriRel.MessageWindowsService

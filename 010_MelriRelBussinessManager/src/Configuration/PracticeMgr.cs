@@ -5,7 +5,7 @@ using MelriRel.DataAccess.Entities;
 
 namespace MelriRel.BussinessManager.Configuration
 {
-    public static class PracticeMgr
+    public static partial class PracticeMgr
     {
         // A practice database holds one practice row; the first is taken.
         public static Practice GetSingle(IDataContextWrapper dc)

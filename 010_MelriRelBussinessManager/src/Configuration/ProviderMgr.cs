@@ -5,7 +5,7 @@ using MelriRel.DataAccess.Entities;
 
 namespace MelriRel.BussinessManager.Dictionaries
 {
-    public static class ProviderMgr
+    public static partial class ProviderMgr
     {
         public static Provider GetSingleByCode(IDataContextWrapper dc, string code)
         {
@@ -13,7 +13,7 @@ namespace MelriRel.BussinessManager.Dictionaries
         }
     }
 
-    public static class ReferringPhysicianMgr
+    public static partial class ReferringPhysicianMgr
     {
         public static ReferringPhysician GetSingle(IDataContextWrapper dc, int id)
         {
@@ -26,7 +26,7 @@ namespace MelriRel.BussinessManager.Dictionaries
         }
     }
 
-    public static class SchoolMgr
+    public static partial class SchoolMgr
     {
         public static School GetSingle(IDataContextWrapper dc, int id)
         {
@@ -39,7 +39,7 @@ namespace MelriRel.BussinessManager.Dictionaries
 {
     using MelriRel.DataAccess.Accessor.Dictionaries;
 
-    public static class ProcedureCodeMgr
+    public static partial class ProcedureCodeMgr
     {
         public static ProcedureCode GetSingle(IDataContextWrapper dc, int id)
         {

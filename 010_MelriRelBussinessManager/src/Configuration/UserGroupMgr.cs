@@ -6,7 +6,7 @@ using MelriRel.DataAccess.Accessor.Configuration;
 
 namespace MelriRel.BussinessManager.Configuration
 {
-    public static class UserGroupMgr
+    public static partial class UserGroupMgr
     {
         public static List<int> GetUserRoles(IDataContextWrapper dc, Guid userID)
         {

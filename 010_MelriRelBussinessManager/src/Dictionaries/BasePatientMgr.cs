@@ -22,7 +22,7 @@ namespace MelriRel.BussinessManager
     {
         public T GetSingle<T>(IDataContextWrapper dc, int id) where T : class, IIDEntity
         {
-            return dc.GetEntities<T>().FirstOrDefault(x => x.ID == id);
+            return MelriRel.DataAccess.Accessor.DAOHelper.GetSingle<T>(dc, id);
         }
 
         // Marks the row deleted with the reason; the row stays for the chart history.

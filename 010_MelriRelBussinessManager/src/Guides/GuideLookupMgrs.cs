@@ -8,7 +8,7 @@ using MelriRel.DataAccess.Entities;
 
 namespace MelriRel.BussinessManager.Guides
 {
-    public static class LabNameMgr
+    public static partial class LabNameMgr
     {
         public static IQueryable<LabName> GetList(IDataContextWrapper dc)
         {
@@ -21,7 +21,7 @@ namespace MelriRel.BussinessManager.Guides
         }
     }
 
-    public static class HMTemplateMgr
+    public static partial class HMTemplateMgr
     {
         public static HMTemplate GetSingle(IDataContextWrapper dc, int id)
         {

@@ -3,7 +3,7 @@ using HL7Lib.Base;
 
 namespace MelriRel.BussinessManager.HL7
 {
-    public class BelneTorHL7Message : HL7Message
+    public partial class BelneTorHL7Message : HL7Message
     {
         public BelneTorHL7Message(string message)
             : base(message)

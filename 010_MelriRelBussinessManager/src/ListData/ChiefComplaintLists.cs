@@ -20,7 +20,7 @@ namespace MelriRel.BussinessManager.Guides
     using WinApp.GeneralModules.DataAccess.Entities;
 
     // The HPI fields of chief-complaint templates.
-    public static class ChiefComplaintMgr
+    public static partial class ChiefComplaintMgr
     {
         public static IList<CCCustomTabField> GetCCCustomTabFields(IDataContextWrapper dc, int[] chiefComplaintIDs)
         {

@@ -109,6 +109,13 @@ namespace WinApp.DataHelpers
             return string.Join(Environment.NewLine, AllErrors.Select(e => e.ErrorMessage).Where(m => !string.IsNullOrEmpty(m)));
         }
 
+        // The messages, with the key before each when withKeys, leaving out errors that can be ignored unless includeIgnorable.
+        public string GetErrorMessage(bool withKeys, bool includeIgnorable)
+        {
+            return string.Join(Environment.NewLine, this.SelectMany(p => p.Value.Errors.Where(e => includeIgnorable || !e.CanBeIngored)
+                .Select(e => withKeys ? p.Key + ": " + e.ErrorMessage : e.ErrorMessage)).Where(m => !string.IsNullOrEmpty(m)));
+        }
+
         public void ThrowException()
         {
             ThrowException(ValidationMessageType.DefaultMessage);

@@ -48,6 +48,16 @@ namespace WinApp.Objects
   public class IDNameCode : IDName
   {
     public string Code { get; set; }
+
+    public IDNameCode()
+    {
+    }
+
+    public IDNameCode(int id, string name, string code)
+      : base(id, name)
+    {
+      Code = code;
+    }
   }
 
   public class IDNameCodeEntity : IDNameCode

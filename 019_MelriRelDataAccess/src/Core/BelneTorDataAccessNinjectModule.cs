@@ -6,6 +6,7 @@ namespace MelriRel.DataAccess
         public override void Load()
         {
             Bind<IDataContextWrapperFactory>().To<DataContextWrapperFactory>();
+            Bind<IMembershipWrapper>().To<MembershipWrapper>();
             Bind<Accessor.Guides.IHMTemplateDAO>().To<Accessor.Guides.HMTemplateDAO>();
         }
     }

@@ -155,10 +155,8 @@ namespace MelriRel.DataAccess.Accessor.DrFirstTool
     }
 }
 
-namespace MelriRel.DataAccess.DrFirstTool
+namespace MelriRel.DataAccess.BizEntities.DrFirstEntities
 {
-    public enum ANSConnectionStatus { Success, Invalid, ANSNotDefined, NetworkError, UnknownError }
-
     // A record of the exchange: its Rcopia ID, the practice database's ID, and whether the engine took it.
     public class RcopiaEntityID
     {
@@ -178,6 +176,13 @@ namespace MelriRel.DataAccess.DrFirstTool
     {
         public IList<int> ValidEntityIDs => this.Where(x => x.IsValid).Select(x => x.ExternalID).ToList();
     }
+}
+
+namespace MelriRel.DataAccess.DrFirstTool
+{
+    using MelriRel.DataAccess.BizEntities.DrFirstEntities;
+
+    public enum ANSConnectionStatus { Success, Invalid, ANSNotDefined, NetworkError, UnknownError }
 
     // The outcome of one engine request. A response naming an Error element is Invalid, with its code and text.
     public class ANSConnectionResult

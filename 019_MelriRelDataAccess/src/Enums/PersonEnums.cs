@@ -43,6 +43,7 @@ namespace MelriRel.DataAccess.Enums
         public static readonly MaritalStatusEntity Significant_Other = new MaritalStatusEntity(6, "Significant Other");
         public static readonly MaritalStatusEntity Unknown = new MaritalStatusEntity(7, "Unknown");
         public static readonly IList<MaritalStatusEntity> Items = new List<MaritalStatusEntity> { Single, Married, Divorced, Widowed, Legally_Separated, Significant_Other, Unknown }.AsReadOnly();
+        public static List<WinApp.Objects.IDName> IDNameItems => Items.Select(x => new WinApp.Objects.IDName(x.ID, x.Name)).ToList();
 
         private MaritalStatusEntity(int id, string name)
         {
@@ -65,9 +66,10 @@ namespace MelriRel.DataAccess.Enums
     public class HispanicType
     {
         public static readonly HispanicType Hispanic = new HispanicType(1, "Hispanic or Latino", "2135-2");
-        public static readonly HispanicType NotHispanic = new HispanicType(2, "Not Hispanic or Latino", "2186-5");
-        public static readonly HispanicType Unknown = new HispanicType(3, "Declined to specify", null);
-        public static readonly IList<HispanicType> Items = new List<HispanicType> { Hispanic, NotHispanic, Unknown }.AsReadOnly();
+        public static readonly HispanicType NonHispanic = new HispanicType(2, "Not Hispanic or Latino", "2186-5");
+        public static readonly HispanicType Unknown = new HispanicType(3, "Unknown", null);
+        public static readonly HispanicType Declined = new HispanicType(4, "Declined to specify", null);
+        public static readonly IList<HispanicType> Items = new List<HispanicType> { Hispanic, NonHispanic, Unknown, Declined }.AsReadOnly();
 
         private HispanicType(int id, string name, string cdaCode)
         {

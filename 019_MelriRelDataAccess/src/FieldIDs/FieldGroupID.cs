@@ -81,6 +81,7 @@ namespace MelriRel.DataAccess.FieldIDs
     public static class WelnenixFieldGroupID
     {
         public static readonly FieldGroupID Schedule = new FieldGroupID(101, "Schedule");
+        public static readonly FieldGroupID Provider = new FieldGroupID(102, "Provider");
     }
 
     // Groups that only the Lytec synchronisation maps; a Lytec schedule is the HL7 schedule group.

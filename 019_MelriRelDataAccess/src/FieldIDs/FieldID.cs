@@ -14,7 +14,7 @@ namespace MelriRel.DataAccess.FieldIDs
         All = Note | HL7 | Lytec
     }
 
-    public class FieldID
+    public partial class FieldID
     {
         private static IList<FieldID> _all;
         private static Dictionary<int, FieldID> _byID;

@@ -1,10 +1,15 @@
 // The fixed fields by group; IDs are group ID * 1000 + field number and are stored in the database.
 namespace MelriRel.DataAccess.FieldIDs
 {
-    public static class PatientFieldID
+    public partial class PatientFieldID : FieldID
     {
-        public static readonly FieldID AgeInYears = new FieldID(1001, FieldGroupID.Demographic, "Age", false);
-        public static readonly FieldID Sex = new FieldID(1002, FieldGroupID.Demographic, "Sex");
+        public PatientFieldID(int id, FieldGroupID group, string fieldName, bool canWrite = true, FieldUsage usage = FieldUsage.Note | FieldUsage.HL7)
+            : base(id, group, fieldName, canWrite, usage)
+        {
+        }
+
+        public static readonly PatientFieldID AgeInYears = new PatientFieldID(1001, FieldGroupID.Demographic, "Age", false);
+        public static readonly PatientFieldID Sex = new PatientFieldID(1002, FieldGroupID.Demographic, "Sex");
     }
 
     public static class ProblemFieldID
@@ -22,7 +27,7 @@ namespace MelriRel.DataAccess.FieldIDs
         public static readonly FieldID AllergyName = new FieldID(8001, FieldGroupID.PatientAllergy, "Allergy Name");
     }
 
-    public static class LabResultFieldID
+    public static partial class LabResultFieldID
     {
         public static readonly FieldID NormalLow = new FieldID(10001, FieldGroupID.LabResult, "Normal Low");
         public static readonly FieldID NormalHigh = new FieldID(10002, FieldGroupID.LabResult, "Normal High");

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace MelriRel.DataAccess.BizEntities
 {
-    public class GroupEntityIDCollection : List<int>
+    public partial class GroupEntityIDCollection : List<int>
     {
         public GroupEntityIDCollection(Guid groupID, int entityID)
         {

@@ -7,6 +7,18 @@ namespace MelriRel.DataAccess.Interfaces
     {
         // A browser dialog showing the HTML the CyreVel single sign-on returned.
         IShowDialog CreateCyreVelWebBrowserDialog(string html);
+
+        // The dialog that adds a text-lab report name.
+        ILabReportNameDialog CreateLabReportNameDialog();
+    }
+
+    public interface ILabReportNameDialog : IShowDialog
+    {
+        // Starts a new row with the HL7 report name and the text-lab category ID.
+        void AddNewRow(System.Tuple<string, int?> nameAndCategoryID);
+
+        // The report name the dialog created, or null.
+        MelriRel.DataAccess.Entities.TextLabReportName CreatedHL7ReportName { get; }
     }
 
     public class EmptyFormFactory : IFormFactory
@@ -18,6 +30,11 @@ namespace MelriRel.DataAccess.Interfaces
         }
 
         public IShowDialog CreateCyreVelWebBrowserDialog(string html)
+        {
+            return null;
+        }
+
+        public ILabReportNameDialog CreateLabReportNameDialog()
         {
             return null;
         }

@@ -1,7 +1,7 @@
 // The kinds of Lytec records the sync reads, with their Lytec table and columns.
 namespace MelriRel.DataAccess.LytecEntities
 {
-    public sealed class LytecEntityType
+    public sealed partial class LytecEntityType
     {
         public static readonly LytecEntityType Patient = new LytecEntityType(1, "[Patient]", "[Date Modified]");
 

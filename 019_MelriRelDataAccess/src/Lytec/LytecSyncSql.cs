@@ -9,7 +9,7 @@ using WinApp.Objects;
 namespace MelriRel.DataAccess.LytecEntities
 {
     // A local entity built from one Lytec row: its Lytec key and, once saved, its local ID.
-    public class InsideEntityWrapper<TInside> where TInside : class, IIDEntity
+    public partial class InsideEntityWrapper<TInside> where TInside : class, IIDEntity
     {
         public InsideEntityWrapper(TInside entity, string lytecEntityID)
         {
@@ -46,7 +46,7 @@ namespace MelriRel.DataAccess.LytecEntities
 
 namespace MelriRel.DataAccess.Mappers
 {
-    public class SqlString
+    public partial class SqlString
     {
         public string Sql { get; private set; } = string.Empty;
 

@@ -7,6 +7,8 @@ namespace WinApp.GeneralModules.DataAccess.Enums
     /// </summary>
     public enum MessageBoxType
     {
+        [Description("Information")]
+        Info = 1,
         [Description("Deleted Items")]
         Deleted = 2,
         [Description("Inbox")]

@@ -65,5 +65,17 @@ namespace MelriRel.DataAccess
                 return query.ToList().Select(PlainPracticeDBInfo.CreateInstance).ToList();
             }
         }
+
+        // Registers a practice in the list, its connection string stored encrypted.
+        public static PlainPracticeDBInfo AddPractice(string practiceListConnectionString, string practiceName, string practiceConnectionString)
+        {
+            using (var dc = new DataContext(practiceListConnectionString))
+            {
+                var entity = new PracticeDBInfo { PracticeName = practiceName, UDL = PracticeDBHelper.EncryptConnectionString(practiceConnectionString), CreatedDate = DateTime.Now };
+                dc.GetTable<PracticeDBInfo>().InsertOnSubmit(entity);
+                dc.SubmitChanges();
+                return PlainPracticeDBInfo.CreateInstance(entity);
+            }
+        }
     }
 }

@@ -17,7 +17,8 @@ namespace MelriRel.DataAccess.Accessor
 
         public static T GetSingle<T>(IGetSequenceNumber dc, int id) where T : class, IIDEntity
         {
-            return dc.GetEntities<T>().FirstOrDefault(x => x.ID == id);
+            // LINQ to SQL maps no interface member (x.ID of IIDEntity): the predicate names the entity's own ID.
+            return GetSingleBy<T>(dc, nameof(IIDEntity.ID), id);
         }
 
         // The row whose column equals the value (x => x.Column == value).

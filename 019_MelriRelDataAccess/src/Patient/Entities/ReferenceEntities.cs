@@ -386,7 +386,7 @@ namespace MelriRel.DataAccess.Entities
 
         [Column(IsPrimaryKey = true, IsDbGenerated = true)] public int ID { get; set; }
         [Column] public int DataTypeID { get; set; }
-        [Column] public string Value { get; set; }
+        [Column] public string Data { get; set; }
         [Column] public DateTime CreatedDate { get; set; }
         [Column] public string CreatedBy { get; set; }
         [Column] public DateTime ModifiedDate { get; set; }

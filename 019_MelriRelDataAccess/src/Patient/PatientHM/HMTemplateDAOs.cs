@@ -136,6 +136,14 @@ namespace MelriRel.DataAccess.Accessor.Guides
                 Date = DateTime.Now
             };
         }
+
+        // Alerts for the given user groups, with no signed-in user (the DrFirst download runs as the admin groups).
+        public static HMAlertData CreateInstance(IGetSequenceNumber dc, List<int> userGroupIDs)
+        {
+            return new HMAlertData { UserGroupIDs = userGroupIDs, Date = DateTime.Now };
+        }
+
+        public List<int> CurrentUserGroups => UserGroupIDs?.ToList() ?? new List<int>();
     }
 
     public partial class LabDataTypeDataDAO
@@ -147,7 +155,7 @@ namespace MelriRel.DataAccess.Accessor.Guides
             {
                 return null;
             }
-            return dc.GetEntities<LabDataTypeData>().FirstOrDefault(x => x.DataTypeID == dataTypeID && x.Value == value);
+            return dc.GetEntities<LabDataTypeData>().FirstOrDefault(x => x.DataTypeID == dataTypeID && x.Data == value);
         }
     }
 }

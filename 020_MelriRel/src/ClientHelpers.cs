@@ -1,0 +1,80 @@
+// What the general modules (015) ask of the client: its folders, its patients, locations and dashboard modules.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using MelriRel.BussinessManager.Dictionaries;
+using MelriRel.DataAccess.Entities;
+using WinApp;
+using WinApp.Editors;
+using WinApp.Editors.Controls;
+using WinApp.GeneralModules;
+using WinApp.GeneralModules.Interfaces;
+using WinApp.Objects;
+
+namespace MelriRel
+{
+    // Multimedia and attachment folders under the user's application-data folder.
+    public class LocalMultimediaOption : ILocalMultimediaOption
+    {
+        public string GetMultimediaDir() => App.CreateDirectoryUnderAppData(DefaultFolder.MULTIMEDIA);
+        public string GetTempMultimediaDir() => App.CreateDirectoryUnderAppData(DefaultFolder.MULTIMEDIA_TEMP);
+        public string GetTempMessageAttachmentDir() => App.CreateDirectoryUnderAppData(DefaultFolder.MESSAGE_ATTACHMENT_TEMP);
+    }
+
+    public class DBBackupSetting : IDBBackupSetting
+    {
+        public string GetDBBackupXmlFilePath() => App.GetFileInAppdata("DBBackupSetting.xml");
+    }
+
+    public class LocationHelper : ILocationHelper
+    {
+        public IList<IDName> GetLocations(IGetSequenceNumber dc)
+        {
+            return dc.GetEntities<Location>().Where(l => !l.Inactive).OrderBy(l => l.Name).Select(l => new IDName { ID = l.ID, Name = l.Name }).ToList();
+        }
+
+        public string GetLocationName(IGetSequenceNumber dc, int locationID)
+        {
+            return dc.GetEntities<Location>().Where(l => l.ID == locationID).Select(l => l.Name).FirstOrDefault();
+        }
+    }
+
+    // The dashboard's module controls are not in the repository: the dashboard offers none.
+    public class DashboardHelper : IDashboardHelper
+    {
+        public IList<IDName> GetModules() => new List<IDName>();
+        public Control CreateModuleControl(int moduleID) => null;
+    }
+
+    // The client's entity is the patient; its detail screen is not in the repository yet.
+    public class PatientDetailHelper : IEntityDetailHelper
+    {
+        private readonly Form _mainForm;
+
+        public PatientDetailHelper(Form mainForm)
+        {
+            _mainForm = mainForm;
+        }
+
+        public string EntityTypeName => "Patient";
+        public Func<BaseButtonEdit> EntityButtonEdit => () => new BaseButtonEdit();
+        public Func<IList<int>, IList<IDName>> GetEntityList => ids => PatientMgr.GetPatientListName(ids.ToList());
+        public Form CreateEntityDetailForm(int entityID, Form ownerForm) => null;
+        public Form GetApplicationMainForm() => _mainForm;
+        public string GetEntityName(int entityID) => PatientMgr.GetPatientName(entityID);
+
+        public IList<IDNameCode> GetEntityNames(IGetSequenceNumber dc) => GetNames(dc, false);
+        public IList<IDNameCode> GetEntityNamesWithoutInactive(IGetSequenceNumber dc) => GetNames(dc, true);
+        public IEnumerable<IDNameCode> GetPatientDirect(IGetSequenceNumber dc) => GetNames(dc, true);
+
+        private static IList<IDNameCode> GetNames(IGetSequenceNumber dc, bool activeOnly)
+        {
+            return (from p in dc.GetEntities<Patient>()
+                    join o in dc.GetEntities<PersOrg>() on p.PersOrgID equals o.ID
+                    where !p.IsDeleted && (!activeOnly || !p.IsArchived)
+                    orderby o.Name
+                    select new IDNameCodeEntity(p.ID, o.Name, o.Code)).ToList<IDNameCode>();
+        }
+    }
+}

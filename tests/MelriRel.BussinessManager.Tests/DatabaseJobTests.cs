@@ -1,0 +1,129 @@
+using System;
+using System.Data.Linq;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using CommonServiceLocator;
+using DevExpress.XtraRichEdit.API.Native;
+using MelriRel.BussinessManager.Guides;
+using MelriRel.BussinessManager.PatientNotes.Expression;
+using MelriRel.DataAccess;
+using MelriRel.DataAccess.Entities;
+using Ninject;
+using WinApp.DataAccess;
+using WinApp.DataAccess.Connection;
+using WinApp.GeneralModules.DataAccess;
+using WinApp.GeneralModules.DataAccess.BizEntities;
+using WinApp.UICommon;
+using Xunit;
+
+namespace MelriRel.BussinessManager.Tests
+{
+    // On a fresh practice database holding 019's Schema/Membership.sql and Schema/Practice.sql, on the SQL Server
+    // stand-in (stubs/SqlServer), which .ci/run starts.
+    [Collection("ServiceLocator")]
+    public class DatabaseJobTests
+    {
+        static readonly string Conn = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("MELRIREL_SQLSERVER_PORT") ?? "14330")
+            + ";Initial Catalog={0};User ID=sa;Password=stand-in";
+
+        static void Run(string database, string script)
+        {
+            using (var conn = new SqlConnection(string.Format(Conn, database)))
+            {
+                conn.Open();
+                foreach (string batch in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline))
+                    if (batch.Trim().Length > 0)
+                        new SqlCommand(batch, conn).ExecuteNonQuery();
+            }
+        }
+
+        // Once per run: the practice database made from the schema scripts.
+        static readonly Lazy<string> Practice = new Lazy<string>(() =>
+        {
+            Run("master", "IF DB_ID('PracticeJobTest') IS NOT NULL DROP DATABASE PracticeJobTest CREATE DATABASE PracticeJobTest");
+            foreach (string file in new[] { "Membership.sql", "Practice.sql" })
+                Run("PracticeJobTest", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file)));
+            return string.Format(Conn, "PracticeJobTest");
+        });
+
+        static DataContextWrapper Context() => new DataContextWrapper(new MelriRelDataContext(Practice.Value, true));
+
+        [Fact]
+        public void SpecimenSourceIsSavedChangedAndDeletedWithItsAuditTrail()
+        {
+            var dc = Context();
+            var source = new SpecimenSource { Code = "BLD", Name = "Blood" };
+            dc.InsertOnSubmit(source);
+            SpecimenSourceMgr.Instance.SaveOrUpdate(dc);
+            Assert.True(source.ID > 0);
+
+            source.Name = "Venous blood";
+            SpecimenSourceMgr.Instance.SaveOrUpdate(dc);
+            Assert.Equal("Venous blood", SpecimenSourceMgr.Instance.GetSingle(Context(), source.ID).Name);
+
+            dc.DeleteOnSubmit(source);
+            SpecimenSourceMgr.Instance.SaveOrUpdate(dc);
+            Assert.Null(SpecimenSourceMgr.Instance.GetSingle(Context(), source.ID));
+
+            var audit = Context().DataContext;
+            var records = audit.AuditRecords.Where(r => r.EntityTable == "Gui_SpecimenSource" && r.EntityTableKey == source.ID.ToString()).OrderBy(r => r.ID).ToList();
+            Assert.Equal(new byte[] { 1, 2, 3 }, records.Select(r => r.Action));
+            var changed = audit.AuditRecordFields.Single(f => f.AuditRecordID == records[1].ID && f.MemberName == "Name");
+            Assert.Equal(new[] { "Blood", "Venous blood" }, new[] { changed.OldValue, changed.NewValue });
+            Assert.Contains(audit.AuditRecordFields.Where(f => f.AuditRecordID == records[2].ID), f => f.MemberName == "Code" && f.OldValue == "BLD");
+        }
+    
+        private class NoCustomTabs : ISlimCustomTabFactory
+        {
+            public System.Collections.Generic.IList<SlimCustomTab> GetList(IGMDataContextWrapper dc, int entityTypeID) => new System.Collections.Generic.List<SlimCustomTab>();
+
+            public SlimCustomTab GetSingleByEntityType(IGMDataContextWrapper dc, int entityTypeID) => null;
+
+            public System.Collections.Generic.IList<SlimCustomTab> GetList(IGMDataContextWrapper dc) => new System.Collections.Generic.List<SlimCustomTab>();
+        }
+
+        [Fact]
+        public void NoteTemplateIsFilledFromAStoredPatientAndWritesItsVital()
+        {
+            ConfigHelper.ConnString = Practice.Value;
+            var kernel = new StandardKernel();
+            kernel.Bind<IDataContextWrapperFactory>().To<DataContextWrapperFactory>();
+            kernel.Bind<ISlimCustomTabFactory>().To<NoCustomTabs>();
+            ServiceLocator.SetLocatorProvider(() => new NinjectServiceLocator(kernel));
+            var dc = Context();
+            var patient = new Patient { Birthday = DateTime.Today.AddYears(-40), Sex = "Female", PersOrg = new PersOrg { FirstName = "Ann", LastName = "Lee", IsPerson = true, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+            dc.InsertOnSubmit(patient);
+            dc.SubmitChanges();
+            var doc = new Document();
+            doc.Text = "Age {Age}. IF {Sex} = \"Female\" THEN woman ELSE man ENDIF\r\n<NewVital>Weight { Weight : 70} kg</NewVital>";
+
+            var verify = new WriteDatabaseVerificationVisitor(doc, patient.ID, false);
+            new UpdateDocumentVisitor(new WriteDatabaseVisitor(verify)).Update_UnitTest(null, null, NoteSaveMode.SaveThenHoldColorText);
+
+            Assert.Matches(@"^Age 40\.\s+woman\s+Weight 70 kg$", doc.Text);
+            Assert.Equal(70m, Context().GetEntities<PatientVital>().Single(v => v.PatientID == patient.ID).Weight);
+        }
+    
+        [Fact]
+        public void PracticeListGivesTheMostRecentlyOpenedPracticeFirstWithItsConnectionString()
+        {
+            Run("master", "IF DB_ID('PracticeListJobTest') IS NOT NULL DROP DATABASE PracticeListJobTest CREATE DATABASE PracticeListJobTest");
+            Run("PracticeListJobTest", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PracticeList.sql")));
+            string list = string.Format(Conn, "PracticeListJobTest");
+            using (var dc = new DataContext(list))
+            {
+                foreach (var (name, opened) in new[] { ("Never", (DateTime?)null), ("Today", DateTime.Today), ("Last week", DateTime.Today.AddDays(-7)) })
+                    dc.GetTable<PracticeDBInfo>().InsertOnSubmit(new PracticeDBInfo { PracticeName = name, LastOpenedDate = opened, CreatedDate = DateTime.Now,
+                        UDL = PracticeDBHelper.EncryptConnectionString(string.Format(Conn, name.Replace(" ", ""))) });
+                dc.SubmitChanges();
+            }
+
+            var practices = PracticeDBInfoMgr.GetPracticeDBInfos(list, true);
+
+            Assert.Equal(new[] { "Today", "Last week", "Never" }, practices.Select(p => p.PracticeName));
+            Assert.Equal(string.Format(Conn, "Today"), practices[0].UDLWithSecurityInfo);
+        }
+    }
+}
