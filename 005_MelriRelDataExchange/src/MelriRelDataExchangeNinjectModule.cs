@@ -20,6 +20,7 @@ namespace MelriRel.DataExchange
             Bind<CCDADataExchanger.Jobs.ICCDAScheduledLogger>().To<CCDADataExchanger.Jobs.CCDAScheduledLogger>();
 
             Bind<IRcopiaEntityDAO>().To<RcopiaEntityDAO>();
+            Bind<WinApp.DataHelpers.IExceptionHelper>().To<WinApp.DataHelpers.ExceptionHelperService>();
             Bind<IRcopiaChangedEntityDAO>().To<RcopiaChangedEntityDAO>();
             Bind<LytecSynchronizers.ILytecHelper>().To<LytecSynchronizers.LytecHelper>();
             Bind<LytecSynchronizers.ILytecLogger>().To<LytecSynchronizers.LytecLogger>();

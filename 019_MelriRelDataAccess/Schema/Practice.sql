@@ -435,6 +435,9 @@ CREATE TABLE dbo.Dic_Allergy (
   ModifiedDate datetime NOT NULL,
   ModifiedBy nvarchar(max) NULL,
   TimeStamp rowversion NOT NULL,
+  TypeID int NULL,
+  RxnormID bigint NULL,
+  RxnormIDType nvarchar(max) NULL,
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_AllergyReaction (
@@ -623,6 +626,7 @@ CREATE TABLE dbo.Dic_Immunization (
   ModifiedDate datetime NOT NULL,
   ModifiedBy nvarchar(max) NULL,
   TimeStamp rowversion NOT NULL,
+  CVXCode nvarchar(max) NULL,
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_ImmunizationDevice (
@@ -744,6 +748,7 @@ CREATE TABLE dbo.Dic_Medication (
   ModifiedDate datetime NOT NULL,
   ModifiedBy nvarchar(max) NULL,
   TimeStamp rowversion NOT NULL,
+  RxnormID bigint NULL,
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_MedicationForm (
@@ -776,6 +781,7 @@ CREATE TABLE dbo.Dic_Organism (
 GO
 CREATE TABLE dbo.Dic_Patient (
   IsArchived bit NOT NULL,
+  UpdoxPassword nvarchar(max) NULL,
   TimeStamp rowversion NOT NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PersOrgID int NOT NULL,
@@ -1548,6 +1554,10 @@ CREATE TABLE dbo.Dic_PatientSocialHistory (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientTeleHealth (
+  Status nvarchar(max) NULL,
+  HostUserID nvarchar(max) NULL,
+  HostJoinAt datetime NULL,
+  HostLabel nvarchar(max) NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PatientID int NOT NULL,
   UpdoxCallID nvarchar(max) NULL,
@@ -1589,6 +1599,9 @@ CREATE TABLE dbo.Dic_PatientTeleHealthNote (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientTeleHealthParticipant (
+  JoinAt datetime NULL,
+  InviteDestination nvarchar(max) NULL,
+  InviteMethod nvarchar(max) NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PatientTeleHealthID int NOT NULL,
   Category nvarchar(max) NULL,
@@ -1813,6 +1826,10 @@ CREATE TABLE dbo.FHIRRequestLog (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.FHIRSetting (
+  MeldRxAPIURL nvarchar(max) NULL,
+  AuthorizationURL nvarchar(max) NULL,
+  ClientID nvarchar(max) NULL,
+  SampleOrganization nvarchar(max) NULL,
   ID int IDENTITY(1,1) NOT NULL,
   AdminPassword nvarchar(max) NULL,
   ClientSecret nvarchar(max) NULL,
@@ -2247,6 +2264,7 @@ CREATE TABLE dbo.Practice (
   CreatedBy nvarchar(max) NULL,
   ModifiedDate datetime NOT NULL,
   ModifiedBy nvarchar(max) NULL,
+  UpdoxAccountID nvarchar(max) NULL,
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.RcopiaChangedEntity (
@@ -2727,6 +2745,7 @@ CREATE TABLE dbo.Users (
   CreatedBy nvarchar(max) NULL,
   ModifiedDate datetime NOT NULL,
   ModifiedBy nvarchar(max) NULL,
+  UpdoxUserID nvarchar(max) NULL,
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.VersionCurrentApplication (

@@ -10,6 +10,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using MelriRel.DataAccess.Enums;
 using MelriRel.DataControls.Toolkit;
+using MelriRel.HL7Connector.Forms;
 using WinApp;
 using WinApp.DataAccess;
 using WinApp.DataAccess.Connection;
@@ -66,11 +67,13 @@ namespace MelriRel
             AddItem(modules, "Dashboard", Operation.Retrieve_Dashboard, () => ShowChild(new DashboardForm()));
             AddItem(modules, "Record Locks", Operation.Locked_Entities, () => ShowDialog(new LockedEntityDialog(typeof(CustomFieldEntityType), typeof(CustomFieldEntityType))));
 
-            var settings = AddGroup("Settings", true);
+            var settings = AddGroup("Schedule Settings", true);
             AddItem(settings, "Schedule Reasons", Operation.Retrieve_Schedule_Reasons, () => ShowDialog(new ScheduleReasonDialog()));
             AddItem(settings, "Schedule Resources", Operation.Retrieve_Schedule_Resources, () => ShowDialog(new ScheduleResourceDialog()));
             AddItem(settings, "Schedule Rooms", Operation.Retrieve_Schedule_Room, () => ShowDialog(new ScheduleRoomDialog()));
             AddItem(settings, "Schedule Statuses", Operation.Retrieve_Schedule_Status, () => ShowDialog(new ScheduleStatusDialog()));
+            settings = AddGroup("Settings", true);
+            AddItem(settings, "HL7 Connection...", Operation.Create_HL7_Connection, () => ShowDialog(new HL7ConnectionDetailForm(new MelriRel.DataAccess.DataContextWrapper(true), null)));
             AddItem(settings, "Multimedia Storage", Operation.Multimedia_Storage_Setting, () => MultimediaStorageSettingDialog.ShowMe(this, ActiveMdiChild as IBaseForm));
             AddItem(settings, "Profile Storage", Operation.Profile_Storage_Setting, () => ProfileStorageSettingDialog.ShowMe(this, ActiveMdiChild as IBaseForm));
 

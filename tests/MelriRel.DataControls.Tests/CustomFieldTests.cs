@@ -27,3 +27,25 @@ namespace MelriRel.DataControls.Tests
         }
     }
 }
+
+namespace MelriRel.DataControls.Tests
+{
+    using MelriRel.DataAccess.Enums;
+
+    public class EthnicityTests
+    {
+        [Fact]
+        public void EthnicityBoxesRoundTripAndANewControlReadsUnknown()
+        {
+            using (var control = new EthnicityControl())
+            {
+                Assert.Same(HispanicType.Unknown, control.Ethnicity);
+                foreach (var value in new[] { HispanicType.Hispanic, HispanicType.NonHispanic, HispanicType.Declined, HispanicType.Unknown })
+                {
+                    control.Ethnicity = value;
+                    Assert.Same(value, control.Ethnicity);
+                }
+            }
+        }
+    }
+}

@@ -62,7 +62,7 @@ namespace MelriRel.DataExchange.UpdoxDataExchanger
 
         private void SendPatientMessage(IList<Recipient> recipients, Message message, IDataContextWrapper dc)
         {
-            var patientRecipients = recipients.Where(p => p.Type == RecipientType.Patient).ToList();
+            var patientRecipients = recipients.Where(p => p.Type == RecipientType.PatientDirect).ToList();
             var patientMessageAction = new UpdoxPortalAction(dc);
             foreach (var recipient in patientRecipients)
             {
@@ -122,7 +122,7 @@ namespace MelriRel.DataExchange.UpdoxDataExchanger
             var updoxMessageAction = new UpdoxMessageAction(dc);
             // Doctors and referring physicians are gathered into one direct message instead of one
             // message each.
-            var docRecipients = recipients.Where(p => p.Type == RecipientType.Doctor || p.Type == RecipientType.Referring).ToList();
+            var docRecipients = recipients.Where(p => p.Type == RecipientType.ProviderDirect || p.Type == RecipientType.ReferringPhysicianDirect).ToList();
             var directEmails = this.GetDirectEmails(docRecipients, dc);
             // When no recipient has a direct address, no request is made and null is returned.
             if (directEmails.Length == 0)
@@ -152,7 +152,7 @@ namespace MelriRel.DataExchange.UpdoxDataExchanger
             for (int i = 0; i < recipients.Count; i++)
             {
                 Recipient recipient = recipients[i];
-                if (recipient.Type == RecipientType.Doctor)
+                if (recipient.Type == RecipientType.ProviderDirect)
                 {
                     Provider provider = ProviderMgr.GetSingle(dc, recipient.EntityID);
                     // Providers that are missing or have no direct address are skipped.

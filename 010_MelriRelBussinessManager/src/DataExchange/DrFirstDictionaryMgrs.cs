@@ -1,7 +1,8 @@
-// What the DrFirst download asks of the allergy dictionary: find by name, add, update, delete.
+// What the DrFirst download and the C-CDA import ask of the allergy, medication and vaccine dictionaries: find by ID or name, add, update, delete.
 using System;
 using System.Linq;
 using MelriRel.DataAccess;
+using MelriRel.DataAccess.Accessor;
 using MelriRel.DataAccess.Entities;
 using WinApp;
 
@@ -33,6 +34,22 @@ namespace MelriRel.BussinessManager.Guides
             if (allergy == null) return;
             dc.DeleteOnSubmit(allergy);
             dc.SubmitChanges();
+        }
+    }
+
+    public static partial class MedicationMgr
+    {
+        public static Medication GetSingle(IDataContextWrapper dc, int id) => dc.GetEntities<Medication>().FirstOrDefault(x => x.ID == id);
+
+        public static Medication GetSingleByName(IDataContextWrapper dc, string name) => dc.GetEntities<Medication>().FirstOrDefault(x => x.Name == name);
+    }
+
+    public static partial class ImmunizationMgr
+    {
+        public static Immunization GetSingleByWhiteSpaceInsensitiveName(IDataContextWrapper dc, string name)
+        {
+            string key = DAOHelper.RemoveWhiteSpace(name);
+            return key.Length == 0 ? null : dc.GetEntities<Immunization>().AsEnumerable().FirstOrDefault(x => DAOHelper.RemoveWhiteSpace(x.Name) == key);
         }
     }
 }

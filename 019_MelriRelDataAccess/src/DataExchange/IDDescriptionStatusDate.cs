@@ -10,6 +10,7 @@ namespace MelriRel.DataAccess.BizEntities
         public string Status { get; set; }
         public string Date { get; set; }
         public bool IsFromSystem { get; set; }
+        public bool IsDelete { get; set; }
     }
 
     // A record with the records under it, as a lab result with its observations.

@@ -108,21 +108,25 @@ namespace MelriRel.DataAccess.LytecEntities
             {
                 object raw = dcRow.DataRow[column];
                 object converted = convert != null ? convert(new DcValueMapping(dcRow.Dc, raw, fieldID, localCache)) : raw;
-                TProperty value = converted is TProperty typed ? typed : (TProperty)ConvertValue(converted, typeof(TProperty));
+                TProperty value = convert != null && converted is TProperty typed ? typed : (TProperty)ConvertValue(converted, typeof(TProperty));
                 if (setter != null)
                 {
                     setter(entity, value);
                     return;
                 }
-                var member = (MemberExpression)property.Body;
+                // x => x.Sex typed as byte? wraps the byte member in a conversion.
+                var body = property.Body is UnaryExpression unary && unary.NodeType == ExpressionType.Convert ? unary.Operand : property.Body;
+                var member = (MemberExpression)body;
                 object target = member.Expression is ParameterExpression ? entity : Expression.Lambda(member.Expression).Compile().DynamicInvoke();
+                var memberType = member.Member is PropertyInfo p ? p.PropertyType : ((FieldInfo)member.Member).FieldType;
+                object memberValue = value == null || memberType.IsInstanceOfType(value) ? (object)value : ConvertValue(value, memberType);
                 if (member.Member is PropertyInfo propertyInfo)
                 {
-                    propertyInfo.SetValue(target, value);
+                    propertyInfo.SetValue(target, memberValue);
                 }
                 else
                 {
-                    ((FieldInfo)member.Member).SetValue(target, value);
+                    ((FieldInfo)member.Member).SetValue(target, memberValue);
                 }
             }
             catch (Exception ex)
