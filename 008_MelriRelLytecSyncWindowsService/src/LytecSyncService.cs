@@ -8,7 +8,6 @@ using MelriRel.DataAccess.BizEntities.Jobs;
 using MelriRel.DataAccess.Enums;
 using MelriRel.DataAccess.SchedulerJob;
 using MelriRel.DataExchange.LytecSynchronizers;
-using BelneTor.DataAccess;
 using WinApp.UICommon;
 using System.Threading.Tasks;
 using System.Threading;

@@ -30,7 +30,14 @@ namespace WinApp
             {
                 if (disposing)
                 {
-                    _dc?.Dispose();
+                    // Inside a TransactionScope the connection is closed once the transaction ends (Mono's SqlClient
+                    // cannot commit a transaction whose connection was closed before).
+                    var ambient = System.Transactions.Transaction.Current;
+                    var dc = _dc;
+                    if (ambient != null && dc != null)
+                        ambient.TransactionCompleted += (s, e) => dc.Dispose();
+                    else
+                        _dc?.Dispose();
                     // After disposal _dc is null, so every other member fails.
                     _dc = null;
                 }

@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.Reflection;
 using System.Web.Configuration;
 using System.Web.Profile;
@@ -41,12 +42,15 @@ namespace WinApp
             FieldInfo connStringField = GetMembershipProviderField("_sqlConnectionString");
 
             connStringField?.SetValue(Membership.Provider, connectionString);
+            // Mono's providers keep the settings entry of the connection string instead.
+            GetMembershipProviderField("connectionString")?.SetValue(Membership.Provider, new ConnectionStringSettings(Membership.Provider.Name, connectionString, "System.Data.SqlClient"));
 
             // The profile provider keeps its own copy of the connection string, so it is set too
             // to keep both on the same database.
             FieldInfo profileConnStringField = ProfileManager.Provider.GetType().GetField("_sqlConnectionString", BindingFlags.Instance | BindingFlags.NonPublic);
 
             profileConnStringField?.SetValue(ProfileManager.Provider, connectionString);
+            ProfileManager.Provider.GetType().GetField("connectionString", BindingFlags.Instance | BindingFlags.NonPublic)?.SetValue(ProfileManager.Provider, new ConnectionStringSettings(ProfileManager.Provider.Name, connectionString, "System.Data.SqlClient"));
 
             // Password reset is always enabled whenever the connection string is changed.
             ChangePasswordResetField();

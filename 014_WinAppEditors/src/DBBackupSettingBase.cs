@@ -12,7 +12,8 @@ namespace WinApp.Editors
     // backup settings XML file (IDBBackupSetting): <DBBackupSetting><DefaultBackup Type="Regular">x.bak</DefaultBackup></DBBackupSetting>.
     public static class DBBackupSettingBase
     {
-        public const string Database_FolderName = "Database";
+        // The folder 002 restores its default backup from (App.GetFileOrDirFullPath("Data\\" + name)).
+        public const string Database_FolderName = "Data";
         public const string BackupTable = "BackupFiles";
         private const string BackupExtension = "*.bak";
 

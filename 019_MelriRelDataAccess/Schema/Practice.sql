@@ -58,7 +58,7 @@ CREATE TABLE dbo.CCDA_SchedulerTrigger (
   SectionTypes nvarchar(max) NULL,
   LastExportedDate datetime NULL,
   StartDate datetime NOT NULL,
-  StartTime time NOT NULL,
+  StartTime bigint NOT NULL,
   EndDate datetime NULL,
   RecurrencyType int NOT NULL,
   RecurrencyInterval int NOT NULL,
@@ -69,7 +69,7 @@ CREATE TABLE dbo.CCDA_SchedulerTrigger (
   MonthlyOnWeekOfMonths nvarchar(max) NULL,
   MonthlyOnDayOfWeeks nvarchar(max) NULL,
   RepeatMinutes int NULL,
-  RepeatEndTime time NULL,
+  RepeatEndTime bigint NULL,
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.ChartSummary (
@@ -182,7 +182,7 @@ CREATE TABLE dbo.Com_PersOrg (
   IsPerson bit NOT NULL,
   Name nvarchar(max) NULL,
   FirstName nvarchar(max) NULL,
-  MiddleInitial nvarchar(max) NULL,
+  MiddleInitial nchar(1) NULL,
   LastName nvarchar(max) NULL,
   LastNameSuffix nvarchar(max) NULL,
   PreviousName nvarchar(max) NULL,
@@ -209,6 +209,7 @@ CREATE TABLE dbo.Com_PersOrg (
   CreatedBy nvarchar(max) NULL,
   ModifiedDate datetime NOT NULL,
   ModifiedBy nvarchar(max) NULL,
+  FullTitle nvarchar(max) NULL,
   AddressLine1 nvarchar(max) NULL,
   AddressLine2 nvarchar(max) NULL,
   MaidenName nvarchar(max) NULL,
@@ -225,6 +226,9 @@ CREATE TABLE dbo.Com_Race (
   ID int IDENTITY(1,1) NOT NULL,
   Name nvarchar(max) NULL,
   Code nvarchar(max) NULL,
+  RaceCode nvarchar(max) NULL,
+  GeneralCode nvarchar(max) NULL,
+  GeneralName nvarchar(max) NULL,
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Com_SchedulerTrigger (
@@ -236,7 +240,7 @@ CREATE TABLE dbo.Com_SchedulerTrigger (
   ModifiedBy nvarchar(max) NULL,
   LytecEntityTypes nvarchar(max) NULL,
   StartDate datetime NOT NULL,
-  StartTime time NOT NULL,
+  StartTime bigint NOT NULL,
   EndDate datetime NULL,
   RecurrencyType int NOT NULL,
   RecurrencyInterval int NOT NULL,
@@ -247,7 +251,14 @@ CREATE TABLE dbo.Com_SchedulerTrigger (
   MonthlyOnWeekOfMonths nvarchar(max) NULL,
   MonthlyOnDayOfWeeks nvarchar(max) NULL,
   RepeatMinutes int NULL,
-  RepeatEndTime time NULL,
+  RepeatEndTime bigint NULL,
+  PRIMARY KEY (ID))
+GO
+CREATE TABLE dbo.Com_SimpleContact (
+  ID int IDENTITY(1,1) NOT NULL,
+  Name nvarchar(max) NULL,
+  Phone nvarchar(max) NULL,
+  Notes nvarchar(max) NULL,
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Com_Valueset (
@@ -443,6 +454,7 @@ GO
 CREATE TABLE dbo.Dic_AllergyReaction (
   ID int IDENTITY(1,1) NOT NULL,
   Name nvarchar(max) NULL,
+  SNOMEDCode nvarchar(max) NULL,
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_Attorney (
@@ -484,6 +496,7 @@ CREATE TABLE dbo.Dic_DiagnosisCategories (
 GO
 CREATE TABLE dbo.Dic_DiagnosisCode (
   TimeStamp rowversion NOT NULL,
+  ICD10Description nvarchar(max) NULL,
   ID int IDENTITY(1,1) NOT NULL,
   Code nvarchar(max) NULL,
   Name nvarchar(max) NULL,
@@ -649,6 +662,7 @@ CREATE TABLE dbo.Dic_ImmunizationManufacturer (
 GO
 CREATE TABLE dbo.Dic_InsuranceCompany (
   TimeStamp rowversion NOT NULL,
+  PersOrgID int NULL,
   ID int IDENTITY(1,1) NOT NULL,
   Code nvarchar(max) NULL,
   Name nvarchar(max) NULL,
@@ -673,6 +687,11 @@ CREATE TABLE dbo.Dic_InsuranceContract (
   InsuranceCompanyID int NULL,
   EffectiveDateStart datetime NULL,
   EffectiveDateEnd datetime NULL,
+  ContractNumber nvarchar(max) NULL,
+  GroupName nvarchar(max) NULL,
+  AcceptAssignment bit NOT NULL,
+  RelationshipID int NULL,
+  Co_Pay decimal(18,2) NULL,
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_Lab (
@@ -770,6 +789,7 @@ GO
 CREATE TABLE dbo.Dic_OrderCategory (
   ID int IDENTITY(1,1) NOT NULL,
   Name nvarchar(max) NULL,
+  TypeID int NOT NULL,
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_Organism (
@@ -782,6 +802,8 @@ GO
 CREATE TABLE dbo.Dic_Patient (
   IsArchived bit NOT NULL,
   UpdoxPassword nvarchar(max) NULL,
+  PatientAssociationID int NULL,
+  PrimaryEmergencyContactID int NULL,
   TimeStamp rowversion NOT NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PersOrgID int NOT NULL,
@@ -807,7 +829,7 @@ CREATE TABLE dbo.Dic_Patient (
   Birthday datetime NULL,
   BirthdayHour int NULL,
   SSN nvarchar(max) NULL,
-  Sex nvarchar(max) NULL,
+  Sex tinyint NULL,
   IsHispanic int NULL,
   MaritalStatusID int NULL,
   RaceIDs nvarchar(max) NULL,
@@ -825,6 +847,9 @@ CREATE TABLE dbo.Dic_Patient (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientAllergy (
+  PrimaryAllergySeverityID int NULL,
+  DateIdentified datetime NOT NULL,
+  PrimaryAllergyReactionID int NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PatientID int NOT NULL,
   TypeID int NOT NULL,
@@ -861,6 +886,19 @@ CREATE TABLE dbo.Dic_PatientAmendment (
   DeleteReason nvarchar(max) NULL,
   IsWrongChart bit NOT NULL,
   TimeStamp rowversion NOT NULL,
+  PRIMARY KEY (ID))
+GO
+CREATE TABLE dbo.Dic_PatientAssociation (
+  ID int IDENTITY(1,1) NOT NULL,
+  ProviderID int NULL,
+  ReferringPhysicianID int NULL,
+  PCPID int NULL,
+  LastSeenByPCP datetime NULL,
+  FacilityID int NULL,
+  AttorneyID int NULL,
+  EmployerID int NULL,
+  PharmacyID int NULL,
+  SecondPharmacyID int NULL,
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientCarePlan (
@@ -901,6 +939,7 @@ CREATE TABLE dbo.Dic_PatientCarePlanEducation (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientCarePlanGoal (
+  Date datetime NOT NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PatientID int NOT NULL,
   PatientCarePlanID int NOT NULL,
@@ -914,6 +953,8 @@ CREATE TABLE dbo.Dic_PatientCarePlanGoal (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientCarePlanHealthConcern (
+  Date datetime NOT NULL,
+  Status nvarchar(max) NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PatientID int NOT NULL,
   PatientCarePlanID int NOT NULL,
@@ -944,6 +985,8 @@ CREATE TABLE dbo.Dic_PatientCarePlanInstruction (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientCarePlanProvider (
+  UserID uniqueidentifier NULL,
+  Role nvarchar(max) NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PatientID int NOT NULL,
   MemberType int NOT NULL,
@@ -962,6 +1005,10 @@ CREATE TABLE dbo.Dic_PatientCarePlanProvider (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientCarePlanReferral (
+  RefererredToCarePlanProviderID int NULL,
+  Description nvarchar(max) NULL,
+  IsReportRequested bit NOT NULL,
+  IsReportReceiveded bit NOT NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PatientID int NOT NULL,
   Date datetime NULL,
@@ -1042,6 +1089,13 @@ CREATE TABLE dbo.Dic_PatientChiefComplaintReview (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientClinicalAssessment (
+  ClinicalAssessmentType nvarchar(max) NULL,
+  Name nvarchar(max) NULL,
+  Description nvarchar(max) NULL,
+  LOINC nvarchar(max) NULL,
+  SNOMED nvarchar(max) NULL,
+  ResultName nvarchar(max) NULL,
+  ClinicalAssessmentDateTo datetime NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PatientID int NOT NULL,
   ClinicalAssessmentID int NULL,
@@ -1071,6 +1125,9 @@ CREATE TABLE dbo.Dic_PatientClinicalAssessmentSystem (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientClinicalEncounter (
+  ProcedureCodeID int NULL,
+  IsUseCPTCode bit NOT NULL,
+  DescriptionEncounter nvarchar(max) NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PatientID int NOT NULL,
   ScheduleID int NULL,
@@ -1095,6 +1152,7 @@ CREATE TABLE dbo.Dic_PatientClinicalEncounter (
 GO
 CREATE TABLE dbo.Dic_PatientCode (
   TimeStamp rowversion NOT NULL,
+  Description nvarchar(max) NULL,
   ID int IDENTITY(1,1) NOT NULL,
   Code nvarchar(max) NULL,
   Name nvarchar(max) NULL,
@@ -1106,6 +1164,8 @@ CREATE TABLE dbo.Dic_PatientCode (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientDiet (
+  Period int NULL,
+  PeriodUnitID int NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PatientID int NOT NULL,
   Description nvarchar(max) NULL,
@@ -1121,6 +1181,9 @@ CREATE TABLE dbo.Dic_PatientDiet (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientDrinking (
+  StatusID int NULL,
+  Period int NULL,
+  PeriodUnitID int NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PatientID int NOT NULL,
   Description nvarchar(max) NULL,
@@ -1136,6 +1199,9 @@ CREATE TABLE dbo.Dic_PatientDrinking (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientDrugUse (
+  StatusID int NULL,
+  Period int NULL,
+  PeriodUnitID int NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PatientID int NOT NULL,
   Description nvarchar(max) NULL,
@@ -1163,6 +1229,8 @@ CREATE TABLE dbo.Dic_PatientEmergencyAccess (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientExercise (
+  Period int NULL,
+  PeriodUnitID int NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PatientID int NOT NULL,
   Description nvarchar(max) NULL,
@@ -1184,7 +1252,7 @@ CREATE TABLE dbo.Dic_PatientFamilyMember (
   RelationshipID int NULL,
   MemberStatusID int NULL,
   Birthday datetime NULL,
-  Sex nvarchar(max) NULL,
+  Sex tinyint NULL,
   Narrative nvarchar(max) NULL,
   ResponsiblePartyFlag bit NOT NULL,
   ReferencedPatientID int NULL,
@@ -1200,6 +1268,9 @@ CREATE TABLE dbo.Dic_PatientFamilyMember (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientFamilyMemberCondition (
+  Age int NULL,
+  ConditionDate datetime NOT NULL,
+  Name nvarchar(max) NULL,
   ID int IDENTITY(1,1) NOT NULL,
   FamilyMemberID int NOT NULL,
   ConditionID int NOT NULL,
@@ -1257,6 +1328,14 @@ CREATE TABLE dbo.Dic_PatientHMTemplate (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientImmunization (
+  CompleteStatus nvarchar(max) NULL,
+  Dose decimal(18,2) NULL,
+  DoseUnit nvarchar(max) NULL,
+  RouteID int NULL,
+  CVXCode nvarchar(max) NULL,
+  IsCurrent bit NOT NULL,
+  InjectionDateTo datetime NULL,
+  ProcedureCodeID int NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PatientID int NOT NULL,
   GroupID uniqueidentifier NOT NULL,
@@ -1296,6 +1375,9 @@ CREATE TABLE dbo.Dic_PatientImplantableDevice (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientLabResult (
+  Name nvarchar(max) NULL,
+  ReceivedDate datetime NOT NULL,
+  EndReceivedDate datetime NULL,
   IsSign bit NOT NULL,
   SignDate datetime NULL,
   SignName nvarchar(max) NULL,
@@ -1340,7 +1422,14 @@ CREATE TABLE dbo.Dic_PatientLabResultSignature (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientMedication (
+  Strength nvarchar(max) NULL,
+  Duration nvarchar(max) NULL,
+  Route nvarchar(max) NULL,
+  Frequency nvarchar(max) NULL,
+  IsAdministered bit NOT NULL,
   PrintOptionID int NULL,
+  IsDispensed bit NOT NULL,
+  PrescriptionStatus nvarchar(max) NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PatientID int NOT NULL,
   TypeID int NOT NULL,
@@ -1364,6 +1453,7 @@ CREATE TABLE dbo.Dic_PatientMedication (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientNote (
+  TypeID int NULL,
   SignDate datetime NULL,
   SignName nvarchar(max) NULL,
   ID int IDENTITY(1,1) NOT NULL,
@@ -1413,6 +1503,9 @@ CREATE TABLE dbo.Dic_PatientNoteSignature (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientOrder (
+  OrderCategoryID int NULL,
+  OrderDate datetime NULL,
+  LOINC nvarchar(max) NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PatientID int NULL,
   OrderTemplateID int NULL,
@@ -1481,6 +1574,14 @@ GO
 CREATE TABLE dbo.Dic_PatientProblem (
   PrimaryProcedureCodeID int NULL,
   Units int NULL,
+  TargetSite nvarchar(max) NULL,
+  ServiceLocationID int NULL,
+  ProviderID int NULL,
+  PatientImplantableDeviceID int NULL,
+  DateIdentified datetime NOT NULL,
+  HospitalAdmit datetime NULL,
+  DischargeDates datetime NULL,
+  Notes nvarchar(max) NULL,
   TimeStamp rowversion NOT NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PatientID int NOT NULL,
@@ -1525,6 +1626,9 @@ CREATE TABLE dbo.Dic_PatientReviews (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientSmoking (
+  Description nvarchar(max) NULL,
+  AmountPerDay int NULL,
+  Unit nvarchar(max) NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PatientID int NOT NULL,
   StatusID int NULL,
@@ -1638,6 +1742,7 @@ CREATE TABLE dbo.Dic_PatientTextLabResult (
 GO
 CREATE TABLE dbo.Dic_PatientType (
   TimeStamp rowversion NOT NULL,
+  Description nvarchar(max) NULL,
   ID int IDENTITY(1,1) NOT NULL,
   Code nvarchar(max) NULL,
   Name nvarchar(max) NULL,
@@ -1649,6 +1754,14 @@ CREATE TABLE dbo.Dic_PatientType (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PatientVital (
+  IsMetric bit NOT NULL,
+  IsBPVital bit NOT NULL,
+  Length decimal(18,2) NULL,
+  O2Saturation decimal(18,2) NULL,
+  InhaledOxygen decimal(18,2) NULL,
+  BMIPercentile decimal(18,2) NULL,
+  HeadCircumferencePercentile decimal(18,2) NULL,
+  WeightForLengthPercentile decimal(18,2) NULL,
   ID int IDENTITY(1,1) NOT NULL,
   PatientID int NOT NULL,
   VitalDate datetime NULL,
@@ -1697,6 +1810,8 @@ CREATE TABLE dbo.Dic_Pharmacy (
   ModifiedDate datetime NOT NULL,
   ModifiedBy nvarchar(max) NULL,
   TimeStamp rowversion NOT NULL,
+  PersOrgID int NULL,
+  MainStorePhone nvarchar(max) NULL,
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_PreferredLanguage (
@@ -1727,6 +1842,9 @@ CREATE TABLE dbo.Dic_ProcedureCode (
   ModifiedDate datetime NOT NULL,
   ModifiedBy nvarchar(max) NULL,
   TimeStamp rowversion NOT NULL,
+  LOINC nvarchar(max) NULL,
+  SnomedCode nvarchar(max) NULL,
+  IsEncounter bit NOT NULL,
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_Provider (
@@ -1740,6 +1858,22 @@ CREATE TABLE dbo.Dic_Provider (
   ModifiedBy nvarchar(max) NULL,
   DirectEmail nvarchar(max) NULL,
   TimeStamp rowversion NOT NULL,
+  ProviderLicenseID int NULL,
+  ProviderTypeID int NOT NULL,
+  LocationID int NULL,
+  PRIMARY KEY (ID))
+GO
+CREATE TABLE dbo.Dic_ProviderLicense (
+  ID int IDENTITY(1,1) NOT NULL,
+  UPIN nvarchar(max) NULL,
+  NPI nvarchar(max) NULL,
+  GroupNPI nvarchar(max) NULL,
+  DEANumber nvarchar(max) NULL,
+  SSN nvarchar(max) NULL,
+  SignatureOnFile bit NOT NULL,
+  StateLicense1 nvarchar(max) NULL,
+  StateLicense2 nvarchar(max) NULL,
+  Other1 nvarchar(max) NULL,
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Dic_RecreationalDrugUseStatus (
@@ -1944,6 +2078,7 @@ CREATE TABLE dbo.Gui_LabDataTypeData (
 GO
 CREATE TABLE dbo.Gui_LabName (
   TimeStamp rowversion NOT NULL,
+  LOINC nvarchar(max) NULL,
   ID int IDENTITY(1,1) NOT NULL,
   Code nvarchar(max) NULL,
   Name nvarchar(max) NULL,
@@ -1956,6 +2091,17 @@ CREATE TABLE dbo.Gui_LabName (
   CreatedBy nvarchar(max) NULL,
   ModifiedDate datetime NOT NULL,
   ModifiedBy nvarchar(max) NULL,
+  PRIMARY KEY (ID))
+GO
+CREATE TABLE dbo.Gui_LabNameDetail (
+  ID int IDENTITY(1,1) NOT NULL,
+  LabNameID int NOT NULL,
+  Sex tinyint NULL,
+  AgeFrom int NULL,
+  AgeTo int NULL,
+  NormalLow decimal(18,2) NULL,
+  NormalHigh decimal(18,2) NULL,
+  NotNumericReferenceRange nvarchar(max) NULL,
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Gui_Note (
@@ -1984,6 +2130,7 @@ CREATE TABLE dbo.Gui_NoteCode (
 GO
 CREATE TABLE dbo.Gui_NoteLetterType (
   Inactive bit NOT NULL,
+  LOINCCode nvarchar(max) NULL,
   ID int IDENTITY(1,1) NOT NULL,
   Name nvarchar(max) NULL,
   IsNote bit NOT NULL,
@@ -2035,6 +2182,7 @@ CREATE TABLE dbo.Gui_SpecimenSource (
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.Gui_TextLabCategory (
+  LOINC nvarchar(max) NULL,
   ID int IDENTITY(1,1) NOT NULL,
   Name nvarchar(max) NULL,
   Description nvarchar(max) NULL,
@@ -2264,6 +2412,7 @@ CREATE TABLE dbo.Practice (
   CreatedBy nvarchar(max) NULL,
   ModifiedDate datetime NOT NULL,
   ModifiedBy nvarchar(max) NULL,
+  GID uniqueidentifier NOT NULL,
   UpdoxAccountID nvarchar(max) NULL,
   PRIMARY KEY (ID))
 GO
@@ -2383,7 +2532,7 @@ CREATE TABLE dbo.Tol_Message (
   Content nvarchar(max) NULL,
   ContentText nvarchar(max) NULL,
   PriorityID int NOT NULL,
-  MessageType int NULL,
+  MessageType nvarchar(max) NULL,
   MessageTemplateID int NULL,
   EntityID int NULL,
   SentOn datetime NOT NULL,
@@ -2798,10 +2947,10 @@ GO
 CREATE VIEW dbo.vPatientList AS SELECT b.ID, b.Birthday, p.AddressLine1 AS AddressLine1, p.AddressLine2 AS AddressLine2, p.CityName AS City, p.Code AS Code, CAST(NULL AS nvarchar(max)) AS ContactAlias, CAST(NULL AS nvarchar(max)) AS ContactNickName, p.Fax AS Fax, p.FirstName AS FirstName, p.HomeEmail AS HomeEmail, p.HomePhone AS HomePhone, p.LastName AS LastName, p.MaidenName AS MaidenName, p.MiddleInitial AS MiddleName, p.MobilePhone AS MobilePhone, p.Name AS Name, p.OtherPhone AS OtherPhone, p.PagerPhone AS PagerPhone, p.WorkEmail AS WorkEmail, p.OfficePhone AS WorkPhone, p.ZipCode AS ZipCode FROM dbo.Dic_Patient b LEFT JOIN dbo.Com_PersOrg p ON p.ID = b.PersOrgID
 GO
 -- MelriRel.DataAccess.Entities.vPatientMedicationList
-CREATE VIEW dbo.vPatientMedicationList AS SELECT b.ID, b.PatientID, b.TypeID, b.Name, b.Sig, b.StartDate, b.StopDate, b.IsDeleted, b.CreatedDate FROM dbo.Dic_PatientMedication b
+CREATE VIEW dbo.vPatientMedicationList AS SELECT b.IsDispensed, b.PrescriptionStatus, b.ID, b.PatientID, b.TypeID, b.Name, b.Sig, b.StartDate, b.StopDate, b.IsDeleted, b.CreatedDate FROM dbo.Dic_PatientMedication b
 GO
 -- MelriRel.DataAccess.Entities.vPatientNote
-CREATE VIEW dbo.vPatientNote AS SELECT b.ID, b.PatientID, CAST(NULL AS nvarchar(max)) AS PatientName, CAST(NULL AS nvarchar(max)) AS PatientCode, CAST(NULL AS nvarchar(max)) AS Address, CAST(NULL AS nvarchar(max)) AS City, CAST(NULL AS int) AS StateID, CAST(NULL AS nvarchar(max)) AS ZipCode, CAST(NULL AS tinyint) AS Sex, CAST(NULL AS datetime) AS DOB, CAST(NULL AS int) AS TypeID, b.NoteDate, b.Name, CAST(NULL AS int) AS ChiefComplaintID, CAST(NULL AS nvarchar(max)) AS CCName, b.NoteID, b.IsNote, b.IsDeleted, CAST(NULL AS bit) AS IsSign, CAST(NULL AS int) AS SignProviderID, CAST(NULL AS nvarchar(max)) AS ProviderName, CAST(NULL AS int) AS SignStatus, CAST(NULL AS bit) AS IsCosigned, CAST(NULL AS bit) AS IsCosignRequired, CAST(NULL AS datetime) AS CosignDate, CAST(NULL AS nvarchar(max)) AS CosignName, CAST(NULL AS int) AS CosignProviderID, CAST(NULL AS nvarchar(max)) AS CosignProviderName, b.CreatedDate, b.CreatedBy, b.ModifiedDate, b.ModifiedBy FROM dbo.Dic_PatientNote b
+CREATE VIEW dbo.vPatientNote AS SELECT b.ID, b.PatientID, CAST(NULL AS nvarchar(max)) AS PatientName, CAST(NULL AS nvarchar(max)) AS PatientCode, CAST(NULL AS nvarchar(max)) AS Address, CAST(NULL AS nvarchar(max)) AS City, CAST(NULL AS int) AS StateID, CAST(NULL AS nvarchar(max)) AS ZipCode, CAST(NULL AS tinyint) AS Sex, CAST(NULL AS datetime) AS DOB, b.TypeID, b.NoteDate, b.Name, CAST(NULL AS int) AS ChiefComplaintID, CAST(NULL AS nvarchar(max)) AS CCName, b.NoteID, b.IsNote, b.IsDeleted, CAST(NULL AS bit) AS IsSign, CAST(NULL AS int) AS SignProviderID, CAST(NULL AS nvarchar(max)) AS ProviderName, CAST(NULL AS int) AS SignStatus, CAST(NULL AS bit) AS IsCosigned, CAST(NULL AS bit) AS IsCosignRequired, CAST(NULL AS datetime) AS CosignDate, CAST(NULL AS nvarchar(max)) AS CosignName, CAST(NULL AS int) AS CosignProviderID, CAST(NULL AS nvarchar(max)) AS CosignProviderName, b.CreatedDate, b.CreatedBy, b.ModifiedDate, b.ModifiedBy FROM dbo.Dic_PatientNote b
 GO
 -- MelriRel.DataAccess.Entities.vPatientOrderList
 CREATE VIEW dbo.vPatientOrderList AS SELECT b.ID, b.PatientID, CAST(NULL AS nvarchar(max)) AS PatientName, CAST(NULL AS nvarchar(max)) AS Name, CAST(NULL AS nvarchar(max)) AS ProviderIDs, b.StatusID, CAST(NULL AS int) AS OrderContentTypeID, CAST(NULL AS uniqueidentifier) AS AssignToUserID, CAST(NULL AS int) AS AssignToUserGroupID, b.IsDeleted, b.CreatedDate FROM dbo.Dic_PatientOrder b

@@ -65,7 +65,6 @@ namespace MelriRel
                 return;
             }
             ConfigHelper.ConnString = practice.ConnectionString;
-            // Under Mono this finds no provider field to set: Membership stays on the database of MelriRel.exe.config.
             AspNetDBHelper.SetMembershipProviderConnectionString(practice.ConnectionString);
             if (Membership.ValidateUser(UserName, txtPassword.Text))
             {

@@ -39,6 +39,9 @@ namespace DevExpress.XtraScheduler
         public void AddRange(int[] ids) { foreach (var i in ids) Add(i); }
     }
 
+    // An appointment's resource ids.
+    public class AppointmentResourceIdCollection : ResourceIdCollection { }
+
     public class CustomFieldCollection
     {
         private readonly Dictionary<string, object> _values = new Dictionary<string, object>();

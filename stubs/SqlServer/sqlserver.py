@@ -664,7 +664,7 @@ class Session(socketserver.BaseRequestHandler):
     def backup(self, s, vars_, out, token):
         sql = text(s)
         m = re.search(r"DISK\s*=\s*N?'((?:[^']|'')*)'", sql, re.I)
-        path = m and m.group(1).replace("''", "'").split(',')[0].strip()
+        path = m and m.group(1).replace("''", "'").split(',')[0].strip().replace('\\', '/')  # Windows separators too
         if s[0][0] == 'BACKUP':
             real = find_db(s[2][1].strip('[]"'))
             if not real:
@@ -780,6 +780,8 @@ class Session(socketserver.BaseRequestHandler):
         for node in list(tree.find_all(exp.Count)):
             if not isinstance(node.parent, exp.Cast):
                 node.replace(exp.Cast(this=node.copy(), to=exp.DataType.build('int')))
+        for node in list(tree.find_all(exp.Sum)):
+            node.replace(exp.Anonymous(this='tsum', expressions=[node.this.copy()]))
         for node in list(tree.find_all(exp.DataType)):
             t = node.this
             if t == exp.DataType.Type.FLOAT:
@@ -808,6 +810,10 @@ class Session(socketserver.BaseRequestHandler):
         versions, computed = [], []
         if m:
             sql = re.sub(r'\bIDENTITY\s*(\(\s*\d+\s*,\s*\d+\s*\))?', '', sql, flags=re.I)
+            # Bracketed type names ([int], [nvarchar](50)) and storage options (CLUSTERED, ASC, WITH (...), ON [PRIMARY]).
+            sql = re.sub(r'((?:^|[(,])\s*(?:\[[^\]]*\]|\w+)\s+)\[(\w+)\]', r'\1\2', sql)
+            sql = re.sub(r'\b(?:NON)?CLUSTERED\b|\b(?:TEXTIMAGE_)?ON\s+\[PRIMARY\]|\b(?:ASC|DESC)\b(?=\s*[,)])', '', sql, flags=re.I)
+            sql = re.sub(r'\)\s*WITH\s*\([^()]*\)', ')', sql, flags=re.I)
             # rowversion/timestamp columns: 8 bytes from one counter, set by default on INSERT and by a trigger on UPDATE.
             versions = [v.strip('[]"').lower() for v in re.findall(r'([\[\]"\w]+)\s+(?:rowversion|timestamp)\b', sql, re.I)]
             sql = re.sub(r'([\[\]"\w]+\s+)(?:rowversion|timestamp)\b', r'\1varbinary(8)', sql, flags=re.I)

@@ -6,10 +6,14 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using CommonServiceLocator;
 using DevExpress.XtraRichEdit.API.Native;
+using MelriRel.BussinessManager.Common;
 using MelriRel.BussinessManager.Guides;
+using MelriRel.BussinessManager.ListData;
 using MelriRel.BussinessManager.PatientNotes.Expression;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;
+using MelriRel.DataAccess.Enums;
+using MelriRel.DataAccess.Extensions;
 using Ninject;
 using WinApp.DataAccess;
 using WinApp.DataAccess.Connection;
@@ -93,7 +97,7 @@ namespace MelriRel.BussinessManager.Tests
             kernel.Bind<ISlimCustomTabFactory>().To<NoCustomTabs>();
             ServiceLocator.SetLocatorProvider(() => new NinjectServiceLocator(kernel));
             var dc = Context();
-            var patient = new Patient { Birthday = DateTime.Today.AddYears(-40), Sex = "Female", PersOrg = new PersOrg { FirstName = "Ann", LastName = "Lee", IsPerson = true, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+            var patient = new Patient { Birthday = DateTime.Today.AddYears(-40), Sex = (byte)MelriRel.DataAccess.Enums.SexEntity.Female, PersOrg = new PersOrg { FirstName = "Ann", LastName = "Lee", IsPerson = true, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
             dc.InsertOnSubmit(patient);
             dc.SubmitChanges();
             var doc = new Document();
@@ -124,6 +128,45 @@ namespace MelriRel.BussinessManager.Tests
 
             Assert.Equal(new[] { "Today", "Last week", "Never" }, practices.Select(p => p.PracticeName));
             Assert.Equal(string.Format(Conn, "Today"), practices[0].UDLWithSecurityInfo);
+        }
+
+        static int Code(string code) => MelriRel.DataAccess.ConstantList.FamilyRelationshipsInCode.Single(x => x.Code == code).ID;
+
+        [Fact]
+        public void FamilyMembersOfALinkedPatientAreListedAsRelatedToThePatient()
+        {
+            ConfigHelper.ConnString = Practice.Value;
+            var dc = Context();
+            Func<string, Patient> patient = name => new Patient { PersOrg = new PersOrg { FirstName = name, LastName = "Fox", Name = "Fox, " + name, IsPerson = true, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+            Patient ann = patient("Ann"), bob = patient("Bob");
+            dc.InsertOnSubmit(ann);
+            dc.InsertOnSubmit(bob);
+            dc.SubmitChanges();
+            Func<Patient, string, string, int?, PatientFamilyMember> member = (owner, name, code, referenced) => new PatientFamilyMember { PatientID = owner.ID, Name = name,
+                RelationshipID = Code(code), ReferencedPatientID = referenced, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
+            // Bob is Ann's father; on Bob's chart: his brother Joe, his father Sam, and Ann as his daughter.
+            foreach (var m in new[] { member(ann, null, "FTH", bob.ID), member(bob, "Joe", "BRO", null), member(bob, "Sam", "FTH", null), member(bob, null, "DAU", ann.ID) })
+                dc.InsertOnSubmit(m);
+            dc.SubmitChanges();
+
+            var list = PatientFamilyMemberList.GetList(ann.ID);
+
+            Assert.Equal(new int?[] { Code("FTH"), Code("UNCLE"), Code("GRFTH"), null }, list.OrderBy(x => x.ID).Select(x => x.RelationshipID));
+            Assert.Equal(new[] { "Fox, Bob", "Joe", "Sam", "Fox, Ann" }, list.OrderBy(x => x.ID).Select(x => x.Name));
+        }
+
+        [Fact]
+        public void LytecTriggerIsSavedAndReadBackWithItsRecurrence()
+        {
+            var trigger = new SchedulerTrigger { UseType = (int)ScheduleUseType.Lytec, EnableType = (int)ScheduleEnableType.Lytec, StartDate = new DateTime(2026, 3, 2),
+                StartTime = new TimeSpan(6, 30, 0), RecurrencyInterval = 2, MonthlyDates = "1,15" };
+            SchedulerTriggerMgr.SaveOrUpdate(Context(), trigger);
+
+            var read = SchedulerTriggerMgr.GetEnabledLytecTrigger(Context(), ScheduleUseType.Lytec);
+
+            Assert.Equal(new TimeSpan(6, 30, 0), read.StartTime);
+            Assert.Equal(new[] { 1, 15 }, read.GetMonthlyDateCollection());
+            Assert.Null(SchedulerTriggerMgr.GetEnabledTrigger(Context(), read.ID));
         }
     }
 }

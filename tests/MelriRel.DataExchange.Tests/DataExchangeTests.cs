@@ -78,6 +78,37 @@ namespace MelriRel.DataExchange.Tests
         }
 
         [Fact]
+        public void PortalAccount_CarriesThePatientsPharmacyContactAndCarePlans_InUpdoxForm()
+        {
+            var patient = new Patient
+            {
+                ID = 31, Sex = (byte)MelriRel.DataAccess.Enums.SexEntity.Unknown, Birthday = new DateTime(1970, 5, 6), MaritalStatusID = 5,
+                PersOrg = new PersOrg { Code = "C31", FirstName = "Ann", LastName = "Lee", MobilePhone = "(555) 123-4567", CityName = "Springfield" },
+                Location = new Location { PersOrg = new PersOrg { AddressLine1 = "1 Main St", CityName = "Springfield", ZipCode = "62701" } },
+                PatientAssociation = new PatientAssociation { Pharmacy = new Pharmacy { ID = 4, Name = "Corner Drugs", PersOrg = new PersOrg { ZipCode = "62701", ZipCodeExt = "1234" } } },
+                PrimaryEmergencyContact = new SimpleContact { Name = "Bob Lee", Phone = "555-987-6543" }
+            };
+            var treated = new PatientCarePlan { ID = 1, Name = "BP", Assessment = "High", Date = new DateTime(2025, 1, 2) };
+            treated.PatientCarePlanTreatments.Add(new PatientCarePlanTreatment { Treatment = "Low salt" });
+            patient.PatientCarePlans.Add(treated);
+            patient.PatientCarePlans.Add(new PatientCarePlan { ID = 2, Name = "Weight", Assessment = "Obese", Date = new DateTime(2025, 1, 3) });
+
+            var request = ConvertPatientToPortalAccount.GetPortalAccountInfoUpdateRequest(patient, forTest: true);
+
+            Assert.Equal("u", request.patientGender);
+            Assert.Equal("other", request.maritalStatus);
+            Assert.Equal("5551234567", request.cellNbr);
+            Assert.Equal("1970-05-06", request.patientDob);
+            Assert.Equal("1 Main St, Springfield, 62701", request.location);
+            Assert.Equal("Corner Drugs", request.pharmacy.pharmName);
+            Assert.Equal("62701", request.pharmacy.pharmZip);
+            Assert.Equal("Bob Lee", request.emergencyContact.name);
+            Assert.Equal("5559876543", request.emergencyContact.homeNbr);
+            Assert.Equal(new[] { "Low salt", "Obese" }, request.carePlans.Select(x => x.planInstruction));
+            Assert.Null(request.nextAppointment);
+        }
+
+        [Fact]
         public void FamilyHistory_BuiltFromThePatient_ComesBackFromTheWrittenCCDA()
         {
             var patient = new Patient();

@@ -14,7 +14,7 @@ namespace MelriRel.DataExchange.Tests
         [Fact]
         public void PatientUpload_WritesTheSendPatientRequest_AndRefusesAPatientWithoutBirthDate()
         {
-            var patient = new Patient { ID = 12, Sex = "F", Birthday = new DateTime(1960, 2, 14), PersOrg = new PersOrg { FirstName = "Ann", LastName = "Smith", ZipCode = "10001" } };
+            var patient = new Patient { ID = 12, Sex = (byte)SexEntity.Female, Birthday = new DateTime(1960, 2, 14), PersOrg = new PersOrg { FirstName = "Ann", LastName = "Smith", ZipCode = "10001" } };
             var drFirstPatient = DrFirstPatient.CreateInstance(patient, 5501);
             var request = RCExtRequestFactory.Create(null, DrFirstRequestCommand.SendPatient);
             var send = (SendPatientRequest)request.Request;

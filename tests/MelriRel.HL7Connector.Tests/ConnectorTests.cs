@@ -92,7 +92,7 @@ namespace MelriRel.HL7Connector.Tests
             ServiceLocator.SetLocatorProvider(() => new NinjectServiceLocator(kernel));
             WinApp.DataAccess.Connection.ConfigHelper.ConnString = "Data Source=127.0.0.1;Initial Catalog=Practice";
             var bill = new SuperBillMain { ID = 42, DateOfService = new DateTime(2026, 1, 5) };
-            bill.Patient = new Patient { PersOrg = new PersOrg { Code = "P001", LastName = "Doe", FirstName = "Ann" }, Sex = "F" };
+            bill.Patient = new Patient { PersOrg = new PersOrg { Code = "P001", LastName = "Doe", FirstName = "Ann" }, Sex = (byte)SexEntity.Female };
             bill.SuperBillDiagnosisCodes.Add(new SuperBillDiagnosisCode { DiagnosisCode = new DiagnosisCode { Code = "J06", ICD10Code = "J06.9", Name = "URI" } });
             bill.SuperBillDiagnosisCodes.Add(new SuperBillDiagnosisCode { DiagnosisCode = new DiagnosisCode { Code = "R05", ICD10Code = "R05.9", Name = "Cough" } });
             bill.SuperBillProcedureCodes.Add(new SuperBillProcedureCode { ProcedureCode = new ProcedureCode { CPTCode = "99213", Name = "Office visit" }, Unit = 1, M1 = "25" });

@@ -4,7 +4,9 @@ using System.Windows.Forms;
 using MelriRel;
 using MelriRel.BussinessManager.PatientNotes;
 using MelriRel.DataAccess.Interfaces;
+using PracticeDatabaseManage.Common;
 using WinApp.DataAccess;
+using WinApp.Editors;
 
 namespace PracticeDatabaseManage
 {
@@ -18,7 +20,7 @@ namespace PracticeDatabaseManage
         {
             Application.EnableVisualStyles();
             WinApp.Editors.DXUtil.DXHelper.InitilizateDevexpress(true);
-            NinjectionHelper.InjectWinForm(EmptyNoteFactory.Instance, EmptyCommandPopup.Instance, EmptyFormFactory.Instance);
+            NinjectionHelper.InjectWinForm(EmptyNoteFactory.Instance, EmptyCommandPopup.Instance, EmptyFormFactory.Instance).Bind<IDBBackupSetting>().To<DBBackupSetting>();
             PracticeConnectString = PracticeDBHelper.GetPracticeListConnectionString();
             if (string.IsNullOrEmpty(PracticeConnectString))
             {

@@ -58,7 +58,7 @@ namespace MelriRel.DataControls.GeneralModuleHelpers
 
         private static bool RuleApplies(vHMTemplateDetailWithRule rule, Patient patient)
         {
-            if (!string.IsNullOrWhiteSpace(rule.Sex) && patient.Sex != null && !string.Equals(rule.Sex.Trim(), patient.Sex.Trim(), StringComparison.OrdinalIgnoreCase))
+            if (!string.IsNullOrWhiteSpace(rule.Sex) && patient.Sex != null && !string.Equals(rule.Sex.Trim(), patient.SexName, StringComparison.OrdinalIgnoreCase))
                 return false;
             if ((rule.AgeFrom.HasValue || rule.AgeTo.HasValue) && patient.Birthday != null)
             {

@@ -19,7 +19,7 @@ namespace MelriRel.DataExchange.CCDADataExchanger
             var user = UserMgr.GetUserNames(dc).FirstOrDefault(x => x.Name.EqualsIgnoreCase(patientNote.CreatedBy));
             var author = GetAuthor(dc, user?.Guid, patientNote.Patient);
             //overwrite by Authored DateTime
-            author.visitDate = patientNote.NoteDate.ToString("yyyyMMdd");
+            author.visitDate = patientNote.NoteDate?.ToString("yyyyMMdd");
             author.visitDateWithTimeZone = "";
 
             return author;
@@ -50,7 +50,7 @@ namespace MelriRel.DataExchange.CCDADataExchanger
 
             // Takes the first clinical encounter as returned for the patient; the visit date
             // depends on that ordering.
-            var pce = MelriRel.BussinessManager.Dictionaries.PatientClinicalEncounterMgr.Instance.GetByPatientID(dc, patient.ID)
+            var pce = MelriRel.BussinessManager.Dictionaries.PatientClinicalEncounterMgr.Instance.GetList(dc, patient.ID)
                 .FirstOrDefault();
             if (pce != null && pce.ClinicalEncounterDateFrom.HasValue)
             {

@@ -5,6 +5,7 @@ using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.Enums;
 using BelneTor.CCDA;
+using Allergy = BelneTor.CCDA.Allergy;
 
 namespace MelriRel.DataExchange.CCDADataExchanger {
     public class CCDAAllergyGenerator : CCDABase {

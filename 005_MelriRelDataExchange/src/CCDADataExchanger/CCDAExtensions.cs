@@ -18,6 +18,7 @@ using MelriRel.BussinessManager.Dictionaries;
 using WinApp;
 using DevExpress.XtraRichEdit.API.Native;
 using MelriRel.BussinessManager.Guides;
+using CodeSystemType = BelneTor.CCDA.CodeSystemType;
 
 namespace MelriRel.DataExchange.CCDADataExchanger
 {
@@ -420,12 +421,12 @@ namespace MelriRel.DataExchange.CCDADataExchanger
             }
             // Imported notes get the "IMPORTED" type. It is created and saved on first use so that
             // TypeID has a real ID.
-            var noteLetterType = NoteLetterTypeMgr.GetList(dc).FirstOrDefault(p => p.Name == "IMPORTED");
+            var noteLetterType = NoteLetterTypeMgr.GetList(dc, true).FirstOrDefault(p => p.Name == "IMPORTED");
             if (noteLetterType == null)
             {
                 noteLetterType = new NoteLetterType { Name = "IMPORTED", IsNote = true };
                 dc.InsertOnSubmit(noteLetterType);
-                NoteLetterTypeMgr.Instance.SaveOrUpdate(dc);
+                NoteLetterTypeMgr.SaveOrUpdate(dc);
             }
             patientNote.TypeID = noteLetterType.ID;
             return patientNote;
@@ -434,7 +435,7 @@ namespace MelriRel.DataExchange.CCDADataExchanger
         {
             var clinicalNote = new BelneTor.CCDA.ClinicalNote();
             clinicalNote.id = "patientNote_" + patientNote.ID.ToString();
-            clinicalNote.noteDate = patientNote.NoteDate.ToString("yyyyMMdd");
+            clinicalNote.noteDate = patientNote.NoteDate?.ToString("yyyyMMdd");
             clinicalNote.noteName = patientNote.Name;
             clinicalNote.author = AuthorUtil.GetPatientNoteAuthor(dc, patientNote);
             // Maps the note type's LOINC code to a document note type. Unknown or blank codes
@@ -989,7 +990,7 @@ namespace MelriRel.DataExchange.CCDADataExchanger
                 text = item.Description,
                 status = "completed",
                 codeCode = "",
-                date = item.Date.ToString("yyyyMMdd"),
+                date = item.Date?.ToString("yyyyMMdd"),
                 id = "instruction_" + item.ID.ToString()
             };
             return insturction;

@@ -4,6 +4,7 @@ using System.Linq;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;
 using BelneTor.CCDA;
+using Immunization = BelneTor.CCDA.Immunization;
 using WinApp.Objects;
 
 namespace MelriRel.DataExchange.CCDADataExchanger {

@@ -12,6 +12,9 @@ using MelriRel.DataAccess.BizEntities;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.Enums;
 using BelneTor.CCDA;
+using Allergy = BelneTor.CCDA.Allergy;
+using Immunization = BelneTor.CCDA.Immunization;
+using Medication = BelneTor.CCDA.Medication;
 using WinApp;
 using WinApp.DataHelpers;
 using WinApp.Objects;
@@ -523,7 +526,7 @@ namespace MelriRel.DataExchange.CCDADataExchanger
       patient.PersOrg.HomePhone = patientRole.patientAddress?.GetHomePhone();
       patient.PersOrg.MobilePhone = patientRole.patientAddress?.GetMobilePhone();
       // Birthday comes from an exact-format parse of birthTime.
-      patient.Birthday = patientRole.birthTime.GetDateTimeExact();
+      patient.Birthday = DateTimeHelper.GetDateTimeExact(patientRole.birthTime);
 
       var hispanic = HispanicType.Items.FirstOrDefault(x => x.CDACode == patientRole.ethnicGroupCode);
       // An ethnic group code that matches no HispanicType item is stored as Unknown rather than

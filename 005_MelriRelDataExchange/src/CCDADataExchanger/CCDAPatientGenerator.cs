@@ -40,7 +40,7 @@ namespace MelriRel.DataExchange.CCDADataExchanger {
                 pGen.raceCode = "ASKU";
             }
             else {
-                var races = Accessor.Configuration.RaceDAO.GetList(_dc);
+                var races = DataAccess.Accessor.Configuration.RaceDAO.GetList(_dc);
 
                 for (var i = 0; i < _patient.RaceCollection.Count; i++) {
                     var race = races.FirstOrDefault(q => q.ID == _patient.RaceCollection[i]);

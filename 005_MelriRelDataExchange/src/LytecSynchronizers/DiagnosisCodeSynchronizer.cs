@@ -44,7 +44,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers {
       List<string> insideEntityIDs,
       List<string> lytecPKIDs) =>
       DiagnosisCodeMgr.GetList(dc, insideEntityIDs.Select(x => x.GetInt())
-                                                  .ToArray())
+                                                  .ToArray(), true)
                       .ToList();
 
     /// <summary>
@@ -63,7 +63,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers {
       IDataContextWrapper dc,
       DiagnosisCode entity,
       IReadOnlyList<int> adminGroupIDs) =>
-      DiagnosisCodeMgr.Update(dc, entity);
+      DiagnosisCodeMgr.Update(dc, entity, null);
 
     /// <summary>
     /// Each call maps one external column onto one property through the shared cache. Inactive also

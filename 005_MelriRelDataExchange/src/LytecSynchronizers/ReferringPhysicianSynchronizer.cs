@@ -54,7 +54,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers
             // The type is also set in CopyProperties; it is set again here right before saving,
             // alongside the physician.
             entity.PersOrg.TypeID = 6;
-            PersOrgMgr.Add(dc, entity.PersOrg, entity);
+            PersOrgMgr.Add(dc, entity.PersOrg, entity, null, false);
         }
 
         protected override void Update(IDataContextWrapper dc, ReferringPhysician entity, IReadOnlyList<int> adminGroupIDs)

@@ -44,8 +44,8 @@ namespace MelriRel.DataExchange.QRDADataExchanger
                 id = strID,
                 valueSet = currentValueSet.ValueSetOID,
                 loincCode = strCode,
-                effectiveTimeLow = item.OnDate.ToString(DateTimeFormat),
-                effectiveTimeHigh = item.OnDate.ToString(DateTimeFormat),
+                effectiveTimeLow = item.OnDate?.ToString(DateTimeFormat),
+                effectiveTimeHigh = item.OnDate?.ToString(DateTimeFormat),
                 statusCode = "completed"
             };
         }

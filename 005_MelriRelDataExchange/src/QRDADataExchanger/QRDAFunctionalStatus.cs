@@ -41,7 +41,7 @@ namespace MelriRel.DataExchange.QRDADataExchanger
             // The type column holds the enum's integer as text, so the enum is cast to int and
             // then to string before comparing.
             List<PatientClinicalAssessment> outsideEntities = _patient.PatientClinicalAssessments
-                                                                      .Where(p => p.ClinicalAssessmentType == ((int)Enums.ClinicalAssessmentType.FunctionalStatus).ToString())
+                                                                      .Where(p => p.ClinicalAssessmentType == ((int)ClinicalAssessmentType.FunctionalStatus).ToString())
                                                                       .ToList();
             c.FunctionalstatusObjColl.AddRange(GenerateQRDACommentList(outsideEntities));
         }

@@ -64,7 +64,7 @@ namespace MelriRel.DataExchange.QRDADataExchanger
             // The null check on the primary procedure code must come before reading IsEncounter on
             // it.
             List<PatientProblem> outsideEntities = _patient.PatientProblems
-                                                           .Where(p => p.TypeID == (int)Enums.ProblemType.Procedure &&
+                                                           .Where(p => p.TypeID == (int)ProblemTypes.Procedure &&
                                                                        p.PrimaryProcedureCode != null &&
                                                                        !p.IsDeleted && !p.PrimaryProcedureCode.IsEncounter)
                                                            .ToList();

@@ -50,8 +50,8 @@ namespace MelriRel.DataExchange.QRDADataExchanger
             obj.snomedCode = strCode;
             // The referral has a single date, so both ends of the effective time are the same
             // instant.
-            obj.effectiveTimeLow = item.Date.ToString(DateTimeFormat);
-            obj.effectiveTimeHigh = item.Date.ToString(DateTimeFormat);
+            obj.effectiveTimeLow = item.Date?.ToString(DateTimeFormat);
+            obj.effectiveTimeHigh = item.Date?.ToString(DateTimeFormat);
             obj.statusCode = "completed";
             if (!string.IsNullOrEmpty(currentValueSet.ValueSetOID))
             {

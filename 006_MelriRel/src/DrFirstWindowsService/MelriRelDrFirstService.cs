@@ -32,6 +32,7 @@ namespace MelriRel.DrFirstWindowsService
             Mapper.Initialize(cfg => cfg.AddProfile<MappingProfile>());
             NinjectionHelper.InjectWindowService(null);
             this.tmrPractice.GotPracticeInfo += tmrPractice_GotPracticeInfo;
+            this.tmrPractice.Logger = new DrFirstServiceLogger();
         }
 
         /// <summary>

@@ -31,6 +31,7 @@ namespace MelriRel.MessageWindowsService
                 tmrPractice.GotPracticeInfo += tmrPractice_GotPractice;
 
                 InitializeEventLog();
+                tmrPractice.Logger = new EventLogLogger(eventLog);
                 AutoMapper.Mapper.Initialize(cfg => { cfg.AddProfile<MappingProfile>(); });
                 NinjectionHelper.InjectWindowService(null);
             }

@@ -19,7 +19,7 @@ namespace MelriRel.BussinessManager.Configuration
         {
             using (var dc = new DataContextWrapper(false, ConfigHelper.ConnString))
             {
-                new PersOrgDAO().Add(dc, new PersOrg { Name = name, IsPerson = false }, new Practice { Name = name, CreatedDate = DateTime.Now }, null, null, false);
+                new PersOrgDAO().Add(dc, new PersOrg { Name = name, IsPerson = false }, new Practice { Name = name, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now }, null, null, false);
             }
         }
     }

@@ -150,6 +150,11 @@ namespace MelriRel.BussinessManager.ListData
                 return dc.Providers.Where(x => x.DirectEmail != null && x.DirectEmail != "").OrderBy(x => x.PersOrg.Name)
                     .Select(x => new ProviderList { ID = x.ID, Code = x.Code, Name = x.PersOrg.Name, Phone = x.PersOrg.OfficePhone, Inactive = x.PersOrg.Inactive }).ToList();
         }
+
+        public static List<WinApp.Objects.IDNameCode> GetIDNameCodeList()
+        {
+            return GetList().Select(x => new WinApp.Objects.IDNameCode(x.ID, x.Name, x.Code)).ToList();
+        }
     }
 
     public class ReferringPhysicianList : CodeNameListRow

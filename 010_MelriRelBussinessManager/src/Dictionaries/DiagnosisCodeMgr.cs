@@ -95,6 +95,13 @@ namespace MelriRel.BussinessManager.Dictionaries
         {
             return DiagnosisCodeDAO.GetSingleForCopy(id);
         }
+        // Queued for insert (C-CDA import); saved with the next SubmitChanges.
+        public static void Add(IDataContextWrapper dc, DiagnosisCode entity)
+        {
+            entity.CreatedDate = entity.ModifiedDate = DateTime.Now;
+            entity.CreatedBy = entity.ModifiedBy = App.UserName;
+            dc.InsertOnSubmit(entity);
+        }
         /// <summary>
         /// Adds the specified dc.
         /// </summary>

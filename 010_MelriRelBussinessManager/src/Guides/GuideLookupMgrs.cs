@@ -35,5 +35,16 @@ namespace MelriRel.BussinessManager.Guides
         {
             return NoteLetterTypeDAO.GetList(dc, isNote);
         }
+
+        public static NoteLetterType GetSingle(IDataContextWrapper dc, int? id)
+        {
+            return id.HasValue ? dc.GetEntities<NoteLetterType>().FirstOrDefault(x => x.ID == id.Value) : null;
+        }
+
+        // Saves the note types added or changed on the context.
+        public static void SaveOrUpdate(IDataContextWrapper dc)
+        {
+            dc.SubmitChanges();
+        }
     }
 }

@@ -50,7 +50,7 @@ namespace MelriRel.BussinessManager.DFTBuilder
             if (persOrg == null) return;
             Set(segment, fieldIndex, persOrg.LastName, 1);
             Set(segment, fieldIndex, persOrg.FirstName, 2);
-            Set(segment, fieldIndex, persOrg.MiddleInitial, 3);
+            Set(segment, fieldIndex, persOrg.MiddleInitial?.ToString(), 3);
         }
 
         protected static void SetAddress(Segment segment, int fieldIndex, PersOrg persOrg)
@@ -74,7 +74,7 @@ namespace MelriRel.BussinessManager.DFTBuilder
             Set(pid, 3, patient.Code);
             SetName(pid, 5, patient.PersOrg);
             Set(pid, 7, DFTExporterUtil.FormatDate(patient.Birthday));
-            Set(pid, 8, patient.Sex);
+            Set(pid, 8, patient.SexName.Substring(0, 1));
             SetAddress(pid, 11, patient.PersOrg);
             Set(pid, 13, patient.PersOrg?.HomePhone);
             Set(pid, 14, patient.PersOrg?.OfficePhone);

@@ -21,6 +21,9 @@ namespace MelriRel.BussinessManager.WindowService
 
         #endregion Events
 
+        // Told when a listed database cannot be reached (the tick then ends without an event).
+        public IBelneTorLogger Logger { get; set; }
+
         #region Constructors
 
         public ServicePracticeTimer()
@@ -58,6 +61,7 @@ namespace MelriRel.BussinessManager.WindowService
                 // already read.
                 if (!new DbConnectionExt(item.UDL).TestConnection(false, 15))
                 {
+                    Logger?.Debug("Cannot reach the practice list database " + item.Database + " on " + item.Server + "; retrying in " + Interval / 1000 + " s.", item.Database);
                     Elapsed += PracticeTimer_Elapsed;
                     return;
                 }

@@ -28,7 +28,7 @@ namespace MelriRel.DataAccess.Entities
         public string FirstName { get; set; }
 
         [Column]
-        public string MiddleInitial { get; set; }
+        public char? MiddleInitial { get; set; }
 
         [Column]
         public string LastName { get; set; }

@@ -16,7 +16,8 @@ namespace MelriRel.DataAccess.Accessor.Common
         public static IEnumerable<Valueset> GetListMeasureTitleAndConcept(IDataContextWrapper dc, string measureTitle, string concept, string qualityDataElement, QRDACodeSystemType entryCodeSystem)
         {
             string codeSystem = GetCodeSystemName(entryCodeSystem);
-            return dc.Valuesets.Where(x => x.MeasureTitle == measureTitle && x.Code == concept && x.QualityDataElement == qualityDataElement && x.CodeSystem == codeSystem).ToList();
+            // The quality data element is the entry title ("Diagnosis, Active:") followed by the value set's name.
+            return dc.Valuesets.Where(x => x.MeasureTitle == measureTitle && x.Code == concept && x.QualityDataElement.StartsWith(qualityDataElement) && x.CodeSystem == codeSystem).ToList();
         }
 
         public static Valueset GetSingleByCPT(IDataContextWrapper dc, string cpt)

@@ -30,7 +30,7 @@ namespace MelriRel.DataAccess
         public static List<IDName> OrderStatusList => Numbered("Ordered", "In Progress", "Completed", "Cancelled");
         public static List<IDName> PracticeCategories => Numbered("Solo Practice", "Group Practice", "Clinic", "Hospital");
         public static List<IDName> PracticeTypes => Numbered("Family Medicine", "Internal Medicine", "Pediatrics", "Obstetrics and Gynecology", "Cardiology", "Dermatology", "Other");
-        public static List<IDName> PreviousQualifierTypes => Numbered("Initial", "Subsequent", "Sequela");
+        public static List<IDNameCode> PreviousQualifierTypes => new List<IDNameCode> { new IDNameCode(1, "Initial", "A"), new IDNameCode(2, "Subsequent", "D"), new IDNameCode(3, "Sequela", "S") };
         public static List<IDName> PrintOptions => Numbered("Print", "Preview", "Export to PDF");
         public static List<IDName> SexWithUnknown => new List<IDName> { new IDName(1, "Male"), new IDName(2, "Female"), new IDName(3, "Unknown") };
         public static List<IDName> VFCFundingSource => Numbered("Federal funds", "State funds", "Private funds", "Military funds", "Other");

@@ -202,7 +202,7 @@ namespace MelriRel.DataAccess.Entities
 
         public ModelStateDictionary Validate(IGetSequenceNumber dc) => new ModelStateDictionary();
 
-        public string Code => CPTCode;
+        public string Code { get { return CPTCode; } set { CPTCode = value; } }
     }
 
     public partial class ReferringPhysician : INameCodeEntity

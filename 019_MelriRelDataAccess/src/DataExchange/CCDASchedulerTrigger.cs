@@ -18,6 +18,19 @@ namespace MelriRel.DataAccess.Entities
         [Column] public int CCDAType { get; set; }
         [Column] public string SectionTypes { get; set; }
         [Column] public DateTime? LastExportedDate { get; set; }
+        [Column] public override DateTime StartDate { get; set; }
+        [Column(DbType = "BigInt NOT NULL")] public override TimeSpan StartTime { get; set; }
+        [Column] public override DateTime? EndDate { get; set; }
+        [Column] public override int RecurrencyType { get; set; }
+        [Column] public override int RecurrencyInterval { get; set; }
+        [Column] public override int? WeeklyWeekDays { get; set; }
+        [Column] public override int MonthlyStyle { get; set; }
+        [Column] public override string MonthlyMonths { get; set; }
+        [Column] public override string MonthlyDates { get; set; }
+        [Column] public override string MonthlyOnWeekOfMonths { get; set; }
+        [Column] public override string MonthlyOnDayOfWeeks { get; set; }
+        [Column] public override int? RepeatMinutes { get; set; }
+        [Column(DbType = "BigInt")] public override TimeSpan? RepeatEndTime { get; set; }
 
         string ISchedulerTrigger.LytecEntityTypes => null;
 

@@ -104,10 +104,10 @@ namespace MelriRel.DataAccess.BizEntities.DrFirstXmls
                 ExternalID_X = patient.ID,
                 Deleted_X = patient.IsDeleted,
                 FirstName = po?.FirstName,
-                MiddleName = po?.MiddleInitial,
+                MiddleName = po?.MiddleInitial?.ToString(),
                 LastName = po?.LastName,
                 DOB = DrFirstHelper.FormatDate(patient.Birthday),
-                Sex = patient.Sex.IsBlank() ? "u" : patient.Sex.Trim().Substring(0, 1).ToLowerInvariant(),
+                Sex = patient.SexName.Substring(0, 1).ToLowerInvariant(),
                 SSN = patient.SSN,
                 HomePhone = po?.HomePhone,
                 WorkPhone = po?.OfficePhone,
@@ -148,7 +148,7 @@ namespace MelriRel.DataAccess.BizEntities.DrFirstXmls
             if (patient.PersOrg == null) patient.PersOrg = new PersOrg { IsPerson = true };
             var po = patient.PersOrg;
             po.FirstName = FirstName;
-            po.MiddleInitial = MiddleName.IsBlank() ? null : MiddleName.Trim().Substring(0, 1);
+            po.MiddleInitial = MiddleName.IsBlank() ? (char?)null : MiddleName.Trim()[0];
             po.LastName = LastName;
             po.Name = $"{LastName}, {FirstName}";
             po.AddressLine1 = Address1;
@@ -159,7 +159,7 @@ namespace MelriRel.DataAccess.BizEntities.DrFirstXmls
             po.OfficePhone = WorkPhone;
             po.MobilePhone = CellPhone;
             patient.Birthday = DrFirstHelper.ParseDate(DOB) ?? patient.Birthday;
-            if (!Sex.IsBlank()) patient.Sex = Sex.Trim().Substring(0, 1).ToUpperInvariant();
+            if (!Sex.IsBlank()) patient.Sex = (byte?)SexEntity.Items.FirstOrDefault(x => x.Name.StartsWith(Sex.Trim().Substring(0, 1), StringComparison.OrdinalIgnoreCase))?.ID;
             if (!SSN.IsBlank()) patient.SSN = SSN;
             rcopiaPatient.RcopiaID = RcopiaID_X;
             rcopiaPatient.Status = Status;

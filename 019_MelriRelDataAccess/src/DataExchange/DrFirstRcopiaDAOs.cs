@@ -218,6 +218,18 @@ namespace MelriRel.DataAccess.Accessor.DrFirstTool
     {
         private static IDataContextWrapper Create(string connectionString) => L.Get<IDataContextWrapperFactory>().Create(connectionString);
 
+        // SQL queuing the saved patients of a Lytec batch for upload to DrFirst (a patient already queued is not added twice).
+        public static string BuildInsertingBulkSqlForLytecPatient(IList<LytecEntities.InsideEntityWrapper<Patient>> patients)
+        {
+            var sql = new System.Text.StringBuilder();
+            foreach (var id in (patients ?? new List<LytecEntities.InsideEntityWrapper<Patient>>()).Select(x => x.Entity?.ID ?? 0).Where(x => x > 0).Distinct())
+            {
+                sql.Append("IF NOT EXISTS(SELECT 1 FROM [RcopiaChangedEntity] WHERE EntityType=" + (int)DrFirstEntityType.Patient + " AND EntityID=" + id + ") ");
+                sql.Append("INSERT INTO [RcopiaChangedEntity](EntityType,EntityID,CreatedDate) VALUES(" + (int)DrFirstEntityType.Patient + "," + id + ",GETDATE());");
+            }
+            return sql.ToString();
+        }
+
         // Snapshots every changed entity; returns the snapshot's ID.
         public Guid CopyIDToSession(string connectionString)
         {

@@ -3,7 +3,7 @@ namespace MelriRel.DataAccess.Entities
 {
     public partial class Patient
     {
-        public string MiddleName => PersOrg?.MiddleInitial;
+        public string MiddleName { get { return PersOrg?.MiddleInitial?.ToString(); } set { (PersOrg ?? (PersOrg = new PersOrg { IsPerson = true })).MiddleInitial = string.IsNullOrWhiteSpace(value) ? (char?)null : value.Trim()[0]; } }
         public string HomePhone => PersOrg?.HomePhone;
         public string MobilePhone => PersOrg?.MobilePhone;
         public string OfficePhone => PersOrg?.OfficePhone;
@@ -12,14 +12,7 @@ namespace MelriRel.DataAccess.Entities
         public string AddressLine1 => PersOrg?.AddressLine1 ?? PersOrg?.AddressLine;
         public string AddressLine2 => PersOrg?.AddressLine2;
 
-        // "Male", "Female" or "Unknown" from the stored M/F.
-        public string SexName
-        {
-            get
-            {
-                var sex = (Sex ?? "").Trim().ToUpperInvariant();
-                return sex.StartsWith("M") ? "Male" : sex.StartsWith("F") ? "Female" : "Unknown";
-            }
-        }
+        // "Male", "Female" or "Unknown" from the stored SexEntity ID.
+        public string SexName => Enums.SexEntity.GetName(Sex) ?? Enums.SexEntity.Unknown.Name;
     }
 }

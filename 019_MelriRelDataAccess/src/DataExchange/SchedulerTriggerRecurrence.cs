@@ -39,22 +39,22 @@ namespace MelriRel.DataAccess.Interfaces
 
 namespace MelriRel.DataAccess.Entities
 {
-    // The recurrence columns every scheduler trigger table holds.
+    // The recurrence columns every scheduler trigger table holds: each table class maps them (LINQ to SQL maps no column of an unmapped base class); times are stored as ticks.
     public abstract class SchedulerTriggerBase
     {
-        [Column] public DateTime StartDate { get; set; }
-        [Column] public TimeSpan StartTime { get; set; }
-        [Column] public DateTime? EndDate { get; set; }
-        [Column] public int RecurrencyType { get; set; }
-        [Column] public int RecurrencyInterval { get; set; }
-        [Column] public int? WeeklyWeekDays { get; set; }
-        [Column] public int MonthlyStyle { get; set; }
-        [Column] public string MonthlyMonths { get; set; }
-        [Column] public string MonthlyDates { get; set; }
-        [Column] public string MonthlyOnWeekOfMonths { get; set; }
-        [Column] public string MonthlyOnDayOfWeeks { get; set; }
-        [Column] public int? RepeatMinutes { get; set; }
-        [Column] public TimeSpan? RepeatEndTime { get; set; }
+        public abstract DateTime StartDate { get; set; }
+        public abstract TimeSpan StartTime { get; set; }
+        public abstract DateTime? EndDate { get; set; }
+        public abstract int RecurrencyType { get; set; }
+        public abstract int RecurrencyInterval { get; set; }
+        public abstract int? WeeklyWeekDays { get; set; }
+        public abstract int MonthlyStyle { get; set; }
+        public abstract string MonthlyMonths { get; set; }
+        public abstract string MonthlyDates { get; set; }
+        public abstract string MonthlyOnWeekOfMonths { get; set; }
+        public abstract string MonthlyOnDayOfWeeks { get; set; }
+        public abstract int? RepeatMinutes { get; set; }
+        public abstract TimeSpan? RepeatEndTime { get; set; }
 
         public RecurrenceType RecurrencyTypeEnu => (RecurrenceType)RecurrencyType;
 
@@ -73,6 +73,19 @@ namespace MelriRel.DataAccess.Entities
     public partial class SchedulerTrigger : SchedulerTriggerBase, ISchedulerTrigger
     {
         [Column] public string LytecEntityTypes { get; set; }
+        [Column] public override DateTime StartDate { get; set; }
+        [Column(DbType = "BigInt NOT NULL")] public override TimeSpan StartTime { get; set; }
+        [Column] public override DateTime? EndDate { get; set; }
+        [Column] public override int RecurrencyType { get; set; }
+        [Column] public override int RecurrencyInterval { get; set; }
+        [Column] public override int? WeeklyWeekDays { get; set; }
+        [Column] public override int MonthlyStyle { get; set; }
+        [Column] public override string MonthlyMonths { get; set; }
+        [Column] public override string MonthlyDates { get; set; }
+        [Column] public override string MonthlyOnWeekOfMonths { get; set; }
+        [Column] public override string MonthlyOnDayOfWeeks { get; set; }
+        [Column] public override int? RepeatMinutes { get; set; }
+        [Column(DbType = "BigInt")] public override TimeSpan? RepeatEndTime { get; set; }
     }
 }
 

@@ -100,17 +100,18 @@ namespace MelriRel.DataAccess.Enums
         Problems = 3
     }
 
+    // The description is the code system's HL7 OID, as the QRDA entries write it.
     public enum QRDACodeSystemType
     {
-        CPT = 1,
-        ICD10CM = 2,
-        LOINC = 3,
-        RxNorm = 4,
-        SNOMED = 5,
-        SNOMEDCT = 6,
-        SNOMED_CT_CODE = 7,
-        CVX_CODE = 8,
-        NDC_CODE = 9
+        [Description("2.16.840.1.113883.6.12")] CPT = 1,
+        [Description("2.16.840.1.113883.6.90")] ICD10CM = 2,
+        [Description("2.16.840.1.113883.6.1")] LOINC = 3,
+        [Description("2.16.840.1.113883.6.88")] RxNorm = 4,
+        [Description("2.16.840.1.113883.6.96")] SNOMED = 5,
+        [Description("2.16.840.1.113883.6.96")] SNOMEDCT = 6,
+        [Description("2.16.840.1.113883.6.96")] SNOMED_CT_CODE = 7,
+        [Description("2.16.840.1.113883.12.292")] CVX_CODE = 8,
+        [Description("2.16.840.1.113883.6.69")] NDC_CODE = 9
     }
 
 
@@ -134,12 +135,13 @@ namespace MelriRel.DataAccess.Enums
         MatchScheduleInHL7System = 4
     }
 
+    // 0 (risk category assessment) and 2 (intervention) are the types 005's QRDA builders select by number.
     public enum ClinicalAssessmentType
     {
         PhysicalExam = 1,
-        Cognitive = 2,
-        Functional = 3,
-        FunctionalStatus = 4
+        Cognitive = 3,
+        Functional = 4,
+        FunctionalStatus = 5
     }
 
     public enum PersOrgTypes

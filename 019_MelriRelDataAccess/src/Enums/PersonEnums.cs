@@ -27,6 +27,12 @@ namespace MelriRel.DataAccess.Enums
 
         public static explicit operator byte(SexEntity sex) => (byte)sex.ID;
 
+        // The sex of a stored ID; null for none or an unknown ID.
+        public static explicit operator SexEntity(byte? id) => Items.FirstOrDefault(x => x.ID == id);
+
+        // The HL7 administrative gender code: M, F, UN.
+        public string Code => ID == 1 ? "M" : ID == 2 ? "F" : "UN";
+
         // The name of the ID, or null for none or an unknown ID.
         public static string GetName(int? id) => Items.FirstOrDefault(x => x.ID == id)?.Name;
 
@@ -83,6 +89,13 @@ namespace MelriRel.DataAccess.Enums
         public string Name { get; }
 
         public string CDACode { get; }
+
+        // The display name written beside CDACode.
+        public string CDAName => Name;
+
+        // Without a CDC code the ethnicity goes out as a null flavor: "ASKU" when declined, else "UNK".
+        public string GranularethnicCDACode => CDACode != null ? null : ID == 4 ? "ASKU" : "UNK";
+        public string GranularethnicCDAName => CDACode != null ? null : Name;
 
         public override string ToString() => Name;
 

@@ -20,7 +20,7 @@ namespace WinApp.GeneralModules.DataAccess.BizEntities
         public bool IsRead { get; set; }
         public bool HasAttachment { get; set; }
         public int PriorityID { get; set; }
-        public int? MessageType { get; set; }
+        public string MessageType { get; set; }
         public int? EntityID { get; set; }
         public string PatientName { get; set; }
         public int? FlagID { get; set; }

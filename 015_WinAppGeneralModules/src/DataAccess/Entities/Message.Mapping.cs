@@ -39,7 +39,7 @@ namespace WinApp.GeneralModules.DataAccess.Entities
         public int PriorityID { get; set; }
 
         [Column]
-        public int? MessageType { get; set; }
+        public string MessageType { get; set; }
 
         [Column]
         public int? MessageTemplateID { get; set; }

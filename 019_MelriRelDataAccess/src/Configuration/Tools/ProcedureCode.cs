@@ -33,7 +33,7 @@ namespace MelriRel.DataAccess.Entities
     public partial class DiagnosisCode
     {
         // The ICD-10 code under the name the super bill and lists use.
-        public string ICDCode10 => ICD10Code;
+        public string ICDCode10 { get { return ICD10Code; } set { ICD10Code = value; } }
     }
 }
 

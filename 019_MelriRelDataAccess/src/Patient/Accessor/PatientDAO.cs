@@ -52,7 +52,7 @@ namespace MelriRel.DataAccess.Accessor.Dictionaries
             if (birthday.HasValue) query = query.Where(x => x.p.Birthday == birthday.Value.Date);
             if (!string.IsNullOrWhiteSpace(phone)) query = query.Where(x => x.o.HomePhone == phone.Trim() || x.o.MobilePhone == phone.Trim() || x.o.OfficePhone == phone.Trim());
             if (!string.IsNullOrWhiteSpace(email)) query = query.Where(x => x.o.HomeEmail.StartsWith(email.Trim()) || x.o.WorkEmail.StartsWith(email.Trim()));
-            if (!string.IsNullOrWhiteSpace(gender)) query = query.Where(x => x.p.Sex == gender.Trim());
+            if (!string.IsNullOrWhiteSpace(gender)) { var sex = (byte?)SexEntity.GetByName(gender)?.ID; query = query.Where(x => x.p.Sex == sex); }
             return query.Select(x => x.p).ToList();
         }
 
@@ -248,9 +248,9 @@ namespace MelriRel.DataAccess.Accessor.Dictionaries
                 parts.Add(dob.ToString("MM/dd/yyyy"));
                 parts.Add(age + " yrs");
             }
-            if (!string.IsNullOrWhiteSpace(patient.Sex))
+            if (patient.Sex != null)
             {
-                parts.Add(patient.Sex.Trim());
+                parts.Add(patient.SexName);
             }
             return string.Join(", ", parts);
         }

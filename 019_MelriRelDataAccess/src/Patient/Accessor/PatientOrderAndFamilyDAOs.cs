@@ -100,7 +100,7 @@ namespace MelriRel.DataAccess.Accessor.Dictionaries
             return (from p in dc.Patients
                     join o in dc.PersOrgs on p.PersOrgID equals o.ID
                     where p.GuarantorID == guarantorID && !p.IsDeleted && (!isPatient || p.ID != patientID)
-                    select new FamilyMember { ID = p.ID, Code = o.Code, Name = o.Name, Birthday = p.Birthday, Sex = p.Sex }).ToList();
+                    select new FamilyMember { ID = p.ID, Code = o.Code, Name = o.Name, Birthday = p.Birthday, Sex = Enums.SexEntity.GetName(p.Sex) }).ToList();
         }
 
         // Copies the chosen parts of the patient (last name, address, home phone, insurances) to the rest of its family.

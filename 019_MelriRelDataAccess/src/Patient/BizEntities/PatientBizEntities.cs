@@ -102,13 +102,14 @@ namespace MelriRel.DataAccess.BizEntities
     }
 }
 
-namespace MelriRel.DataAccess.BizEntities
+namespace MelriRel.DataAccess.Entities
 {
     public class SlimPatientFamilyMember
     {
         public int ID { get; set; }
         public int PatientID { get; set; }
         public int? ReferencedPatientID { get; set; }
+        public int? RelationshipID { get; set; }
     }
 }
 

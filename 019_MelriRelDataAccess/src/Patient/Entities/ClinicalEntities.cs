@@ -1181,7 +1181,7 @@ namespace MelriRel.DataAccess.Entities
         [Column] public string AttachmentID { get; set; }
         [Column] public string FileName { get; set; }
         [Column] public string MimeType { get; set; }
-        [Column] public byte[] Content { get; set; }
+        [Column] public Binary Content { get; set; }
         [Column] public DateTime CreatedDate { get; set; }
         [Column] public string CreatedBy { get; set; }
         [Column] public DateTime ModifiedDate { get; set; }
@@ -1565,7 +1565,7 @@ namespace MelriRel.DataAccess.Entities
         [Column] public int? RelationshipID { get; set; }
         [Column] public int? MemberStatusID { get; set; }
         [Column] public DateTime? Birthday { get; set; }
-        [Column] public string Sex { get; set; }
+        [Column] public byte? Sex { get; set; }
         [Column] public string Narrative { get; set; }
         [Column] public bool ResponsiblePartyFlag { get; set; }
         [Column] public int? ReferencedPatientID { get; set; }

@@ -110,7 +110,7 @@ namespace MelriRel.DataAccess.Entities
         [Column] public DateTime? Birthday { get; set; }
         [Column] public int? BirthdayHour { get; set; }
         [Column] public string SSN { get; set; }
-        [Column] public string Sex { get; set; }
+        [Column] public byte? Sex { get; set; }
         [Column] public int? IsHispanic { get; set; }
         [Column] public int? MaritalStatusID { get; set; }
         [Column] public string RaceIDs { get; set; }
@@ -402,8 +402,8 @@ namespace MelriRel.DataAccess.Entities
         public string GetZipCode(bool withExt) { return withExt && !string.IsNullOrWhiteSpace(PersOrg?.ZipCodeExt) ? PersOrg.ZipCode + "-" + PersOrg.ZipCodeExt : PersOrg?.ZipCode; }
         public string Name { get { return PersOrg?.Name; } }
         public string Code { get { return PersOrg?.Code; } }
-        public string FirstName { get { return PersOrg?.FirstName; } }
-        public string LastName { get { return PersOrg?.LastName; } }
+        public string FirstName { get { return PersOrg?.FirstName; } set { (PersOrg ?? (PersOrg = new PersOrg { IsPerson = true })).FirstName = value; } }
+        public string LastName { get { return PersOrg?.LastName; } set { (PersOrg ?? (PersOrg = new PersOrg { IsPerson = true })).LastName = value; } }
         // Keeps the latest encounter start as the patient's last visit.
         public void UpdateLastVisitDate(PatientClinicalEncounter encounter)
         {

@@ -87,7 +87,7 @@ namespace MelriRel.DataAccess.Accessor.Guides
 
         internal static bool RuleApplies(vHMTemplateDetailWithRule rule, Patient patient)
         {
-            if (!string.IsNullOrWhiteSpace(rule.Sex) && patient?.Sex != null && !string.Equals(rule.Sex.Trim(), patient.Sex.Trim(), StringComparison.OrdinalIgnoreCase))
+            if (!string.IsNullOrWhiteSpace(rule.Sex) && patient?.Sex != null && !string.Equals(rule.Sex.Trim(), patient.SexName, StringComparison.OrdinalIgnoreCase))
             {
                 return false;
             }

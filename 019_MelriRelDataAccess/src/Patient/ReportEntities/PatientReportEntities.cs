@@ -32,7 +32,7 @@ namespace MelriRel.DataAccess.ReportEntities
                 Name = patient.Name,
                 Code = patient.Code,
                 Birthday = patient.Birthday,
-                Sex = patient.Sex,
+                Sex = Enums.SexEntity.GetName(patient.Sex),
                 DOBAgeSex = Accessor.Dictionaries.PatientDAO.CombineDOBAgeSex(patient),
                 Address = patient.GetAddress(),
                 City = patient.GetCityName(),

@@ -173,6 +173,28 @@ namespace MelriRel.DataAccess.FieldCommands
         }
     }
 
+    // Sex: the row keeps the SexEntity ID, a note shows and takes its name ("Female", or its first letter).
+    public class SexFieldCommand : FixedFieldCommandBase
+    {
+        public SexFieldCommand(FieldID fieldID)
+            : base(fieldID)
+        {
+        }
+
+        public override object GetValue(object owner, bool raw)
+        {
+            var value = base.GetValue(owner, true);
+            return raw ? value : Enums.SexEntity.GetName(value as byte?);
+        }
+
+        public override bool WriteEntityProperty(Patient patient, IIDEntity entity, FieldRawValue value)
+        {
+            var text = value?.Text?.Trim() ?? "";
+            var sex = Enums.SexEntity.Items.FirstOrDefault(x => text.Length > 0 && (text.Length == 1 ? x.Name.StartsWith(text, StringComparison.OrdinalIgnoreCase) : x.Name.Equals(text, StringComparison.OrdinalIgnoreCase)));
+            return base.WriteEntityProperty(patient, entity, sex == null ? value : sex.ID.ToString(CultureInfo.InvariantCulture).ToRaw());
+        }
+    }
+
     // A field of the note itself: its date and time come from the note's creation, the user is the one signed in.
     public class EmbeddedSystemFieldCommand : FixedFieldCommandBase
     {

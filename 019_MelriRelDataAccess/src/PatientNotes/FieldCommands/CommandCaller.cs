@@ -70,6 +70,8 @@ namespace MelriRel.DataAccess.FieldCommands
             var type = property == null ? null : Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
             if (type == typeof(DateTime))
                 return new DateTimeFieldCommand(fieldID);
+            if (type == typeof(byte) && property.Name == "Sex")
+                return new SexFieldCommand(fieldID);
             return new FixedFieldCommandBase(fieldID);
         }
     }

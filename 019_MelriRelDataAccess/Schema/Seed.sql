@@ -1,0 +1,15 @@
+-- The rows a new practice database starts with (loaded after Membership.sql and Practice.sql; part of 002's MelriRel.bak):
+-- the Membership account Admin with the default password 002 replaces (!123abc, hashed with SHA1 and its salt),
+-- its user row, and the administrators' group it belongs to.
+INSERT INTO dbo.aspnet_Applications (ApplicationId, ApplicationName, LoweredApplicationName) VALUES ('6f1f4bb0-5b4e-4c1b-9a52-3f2a7d0e9c11', N'MelriRel', N'melrirel')
+INSERT INTO dbo.aspnet_Users (ApplicationId, UserId, UserName, LoweredUserName, IsAnonymous, LastActivityDate)
+  VALUES ('6f1f4bb0-5b4e-4c1b-9a52-3f2a7d0e9c11', 'edd5acd2-22c6-4942-8bf4-dc1be3ea7a19', N'Admin', N'admin', 0, '2026-01-01')
+INSERT INTO dbo.aspnet_Membership (ApplicationId, UserId, Password, PasswordFormat, PasswordSalt, IsApproved, IsLockedOut, CreateDate, LastLoginDate,
+  LastPasswordChangedDate, LastLockoutDate, FailedPasswordAttemptCount, FailedPasswordAttemptWindowStart, FailedPasswordAnswerAttemptCount, FailedPasswordAnswerAttemptWindowStart)
+  VALUES ('6f1f4bb0-5b4e-4c1b-9a52-3f2a7d0e9c11', 'edd5acd2-22c6-4942-8bf4-dc1be3ea7a19', N'CwhRvg7U1TaAIt/FFS2ktMeprTI=', 1, N'DpAzR76QtsjcouWU4XrLYg==', 1, 0,
+  '2026-01-01', '2026-01-01', '2026-01-01', '1754-01-01', 0, '1754-01-01', 0, '1754-01-01')
+INSERT INTO dbo.Users (UserID, FirstName, LastName, IsLocked, IsChangePasswordAtNextLogin, CreatedDate, CreatedBy, ModifiedDate, ModifiedBy)
+  VALUES ('edd5acd2-22c6-4942-8bf4-dc1be3ea7a19', N'Clinic', N'Admin', 0, 0, '2026-01-01', N'admin', '2026-01-01', N'admin')
+INSERT INTO dbo.UserGroup (Name, IsAdmin) VALUES (N'Administrators', 1)
+INSERT INTO dbo.UserGroupUser (UserGroupID, UserID) SELECT ID, 'edd5acd2-22c6-4942-8bf4-dc1be3ea7a19' FROM dbo.UserGroup WHERE IsAdmin = 1
+GO

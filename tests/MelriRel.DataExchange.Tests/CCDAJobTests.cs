@@ -1,0 +1,114 @@
+using System;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using CommonServiceLocator;
+using MelriRel.DataAccess;
+using MelriRel.DataAccess.Entities;
+using MelriRel.DataAccess.Enums;
+using MelriRel.DataExchange.CCDADataExchanger;
+using MelriRel.DataExchange.CCDADataExchanger.Jobs;
+using Ninject;
+using WinApp.DataAccess.Connection;
+using WinApp.Objects;
+using WinApp.UICommon;
+using Xunit;
+
+namespace MelriRel.DataExchange.Tests
+{
+    // On a fresh practice database (019's Schema scripts) on the SQL Server stand-in (stubs/SqlServer).
+    [Collection("ServiceLocator")]
+    public class CCDAJobTests
+    {
+        static readonly string Conn = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("MELRIREL_SQLSERVER_PORT") ?? "14330")
+            + ";Initial Catalog={0};User ID=sa;Password=stand-in";
+
+        static void Run(string database, string script)
+        {
+            using (var conn = new SqlConnection(string.Format(Conn, database)))
+            {
+                conn.Open();
+                foreach (string batch in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline))
+                    if (batch.Trim().Length > 0)
+                        new SqlCommand(batch, conn).ExecuteNonQuery();
+            }
+        }
+
+        static readonly Lazy<string> Practice = new Lazy<string>(() =>
+        {
+            Run("master", "IF DB_ID('CCDAJobTest') IS NOT NULL DROP DATABASE CCDAJobTest CREATE DATABASE CCDAJobTest");
+            foreach (string file in new[] { "Membership.sql", "Practice.sql" })
+                Run("CCDAJobTest", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file)));
+            return string.Format(Conn, "CCDAJobTest");
+        });
+
+        static DataContextWrapper Context()
+        {
+            ConfigHelper.ConnString = Practice.Value;
+            var kernel = new StandardKernel();
+            kernel.Bind<IDataContextWrapperFactory>().To<DataContextWrapperFactory>();
+            kernel.Bind<ICCDAScheduledLogger>().To<CCDAScheduledLogger>();
+            ServiceLocator.SetLocatorProvider(() => new NinjectServiceLocator(kernel));
+            return new DataContextWrapper(new MelriRelDataContext(Practice.Value, false));
+        }
+
+        [Fact]
+        public void GenerateCCDA_WritesThePatient_AndParsePatientReadsItBackOntoANewPatient()
+        {
+            var dc = Context();
+            var race = new Race { Name = "Chinese", RaceCode = "2034-7", GeneralCode = "2028-9", GeneralName = "Asian" };
+            var language = new PreferredLanguage { Name = "Spanish", ISOCode = "spa" };
+            var practice = new Practice { Name = "Lakeside Clinic", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now,
+                PersOrg = new PersOrg { Name = "Lakeside Clinic", AddressLine = "1 Lake St", CityName = "Springfield", StateID = US_State.US_States.First(s => s.Code == "IL").ID, ZipCode = "62701", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+            dc.InsertOnSubmit(race);
+            dc.InsertOnSubmit(language);
+            dc.InsertOnSubmit(practice);
+            dc.SubmitChanges();
+            var patient = new Patient { Birthday = new DateTime(1960, 2, 14), Sex = 2, IsHispanic = HispanicType.Hispanic.ID, RaceIDs = race.ID + ",", PreferredLanguageID = language.ID,
+                PersOrg = new PersOrg { FirstName = "Ann", LastName = "Smith", IsPerson = true, CityName = "Peoria", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+            patient.PatientVitals.Add(new PatientVital { VitalDate = new DateTime(2025, 3, 5), IsMetric = true, Weight = 70m, Systolic = 128, Diastolic = 82 });
+            dc.InsertOnSubmit(patient);
+            dc.SubmitChanges();
+
+            var path = Path.Combine(Path.GetTempPath(), "ccda-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(path, CCDAGenerator.GenerateCCDA(dc, patient, new[] { CCDASectionType.VitalSign.ID }, practice));
+            var parsing = CCDAParsing.CreateFromXmlFile(dc, path);
+            var imported = parsing.ParsePatient(new Patient());
+
+            Assert.Equal(new[] { "Ann", "Smith", "Peoria" }, new[] { imported.FirstName, imported.LastName, imported.PersOrg.CityName });
+            Assert.Equal(new DateTime(1960, 2, 14), imported.Birthday);
+            Assert.Equal((byte)2, imported.Sex);
+            Assert.Equal(HispanicType.Hispanic.ID, imported.IsHispanic);
+            Assert.Equal(race.ID.ToString(), imported.RaceIDs);
+            Assert.Equal(language.ID, imported.PreferredLanguageID);
+            Assert.Equal(82, parsing.ParsePatientVitals(null).Single().MainDiastolic);
+        }
+
+        [Fact]
+        public void ScheduledExport_WritesEachPatientChangedSinceTheLastExport_AndStampsTheExport()
+        {
+            var dc = Context();
+            if (!dc.Practices.Any())
+            {
+                dc.InsertOnSubmit(new Practice { Name = "Lakeside Clinic", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now,
+                    PersOrg = new PersOrg { Name = "Lakeside Clinic", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } });
+            }
+            var trigger = new CCDASchedulerTrigger { HasEnabled = true, ExportFolder = Path.Combine(Path.GetTempPath(), "ccda-export-" + Guid.NewGuid().ToString("N")), StartDate = DateTime.Today };
+            dc.InsertOnSubmit(trigger);
+            dc.SubmitChanges();
+            var since = DateTime.Now.AddMilliseconds(-50);
+            var patient = new Patient { Birthday = new DateTime(1971, 5, 6), Sex = 1, PersOrg = new PersOrg { Code = "P77", FirstName = "Bo", LastName = "Reed", IsPerson = true, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+            patient.PatientVitals.Add(new PatientVital { VitalDate = new DateTime(2025, 3, 5), IsMetric = true, Weight = 80m });
+            dc.InsertOnSubmit(patient);
+            dc.SubmitChanges();
+
+            CCDAExporter.ExportPatients(new vCCDASchedulerTrigger { ID = trigger.ID, ExportFolder = trigger.ExportFolder, LastExportedDate = since }, Practice.Value);
+
+            var file = Directory.GetFiles(trigger.ExportFolder).Single();
+            Assert.StartsWith("P77_", Path.GetFileName(file));
+            Assert.Contains("Reed", File.ReadAllText(file));
+            Assert.NotNull(new DataContextWrapper(new MelriRelDataContext(Practice.Value, false)).GetEntities<CCDASchedulerTrigger>().Single(t => t.ID == trigger.ID).LastExportedDate);
+        }
+    }
+}
