@@ -755,6 +755,7 @@ class Session(socketserver.BaseRequestHandler):
             sql = TOKEN.sub(lambda m: "CAST('\\x%s' AS varbinary(max))" % m.group(4)[2:] if m.group(4) and re.match(r'0x[0-9a-fA-F]*$', m.group(4)) else m.group(0), sql)
         sql = re.sub(r'\bmaster\s*\.\s*(sys|dbo)\s*\.', r'\1.', sql, flags=re.I)
         sql = re.sub(r'\bREFERENCES\s+\[?dbo\]?\s*\.\s*', 'REFERENCES ', sql, flags=re.I)
+        sql = re.sub(r'\bDATEPART\s*\(\s*(\w+)\s*,', r"MELRIREL_DATEPART('\1',", sql, flags=re.I)  # sqlglot garbles DATEPART
         try:
             tree = sqlglot.parse_one(sql, read='tsql')
         except Exception as e:
@@ -770,6 +771,14 @@ class Session(socketserver.BaseRequestHandler):
             node.set('hints', None)
         for node in list(tree.find_all(exp.National)):
             node.replace(exp.Literal.string(node.this.this if isinstance(node.this, exp.Expression) else node.this))
+        for node in list(tree.find_all(exp.Anonymous)):
+            if str(node.this).upper() == 'MELRIREL_DATEPART':
+                part = node.expressions[0].this.lower()
+                part = {'yy': 'year', 'yyyy': 'year', 'qq': 'quarter', 'q': 'quarter', 'mm': 'month', 'm': 'month', 'dy': 'doy', 'y': 'doy',
+                        'dayofyear': 'doy', 'dd': 'day', 'd': 'day', 'wk': 'week', 'ww': 'week', 'hh': 'hour', 'mi': 'minute', 'n': 'minute',
+                        'ss': 'second', 's': 'second', 'ms': 'millisecond'}.get(part, part)
+                value = exp.Anonymous(this='date_part', expressions=[exp.Literal.string(part), node.expressions[1].copy()])
+                node.replace(exp.Cast(this=value, to=exp.DataType.build('int')))
         for node in list(tree.find_all(exp.DateAdd)):
             unit = node.args.get('unit')
             unit = str((unit.name if isinstance(unit, exp.Expression) else unit) or 'day').lower()

@@ -21,14 +21,18 @@ namespace MelriRel.Services.Tests
     {
         private const string DeadUdl = "Data Source=127.0.0.1,1;Initial Catalog=PracticeList;User ID=sa;Password=secret";
 
+        // A name of this run only, so a log line left by an earlier run cannot pass for this one.
+        private static readonly string ListName = "PracticeList" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
         private static string HL7LogFile => Path.Combine(WinApp.DataHelpers.ProgramDataHelper.CreateDirectoryUnderELRATIA("HL7Logs"), "HL7Connector.log");
 
         private static string ListFile => App.GetFileOrDirFullPath(ServicePracticeListXmlFileMgr.WindowServiceFileName);
 
         public ServiceTests()
         {
+            AutoMapper.Mapper.Reset(); // each service sets the process-wide mapping up in its constructor
             File.WriteAllText(ListFile, new XDocument(new XElement("ServicesDatabases",
-                new XElement("ServicesDatabase", new XAttribute("ID", Guid.NewGuid()), new XAttribute("Database", "PracticeList"),
+                new XElement("ServicesDatabase", new XAttribute("ID", Guid.NewGuid()), new XAttribute("Database", ListName),
                     new XAttribute("Server", "127.0.0.1,1"), new XAttribute("UDL", DeadUdl)))).ToString());
         }
 
@@ -59,9 +63,10 @@ namespace MelriRel.Services.Tests
         {
             Call(service, "OnStart", new object[] { null });
             Call(service, "Handle");
-            Assert.Contains("PracticeList", ReadLog(log));
+            var logged = ReadLog(log);
+            Assert.Contains(ListName, logged);
             Call(service, "OnStop");
-            Assert.Contains("OnStop", ReadLog(log));
+            Assert.Contains("OnStop", ReadLog(log).Substring(logged.Length));
         }
 
         [Fact]
@@ -84,6 +89,7 @@ namespace MelriRel.Services.Tests
             Call(service, "OnStart", new object[] { null });
             Thread.Sleep(1500);
             Assert.True(service.tmrPractice.Enabled);
+            Assert.Contains("Cannot reach the practice list database " + ListName, ReadLog("DrFirstServiceLogs/log.log"));
             Call(service, "OnStop");
             service.tmrPractice.Stop();
         }

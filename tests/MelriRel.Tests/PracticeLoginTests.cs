@@ -1,5 +1,6 @@
 // The client's practice login on the SQL Server stand-in (stubs/SqlServer): Open Practice lists the practices of the practice
-// list, and Membership checks Admin's password in the chosen practice database (019's Schema and seed rows, as in 002's MelriRel.bak).
+// list, Membership checks Admin's password and the permission store is read from the chosen practice database (019's Schema
+// and seed rows, as in 002's MelriRel.bak).
 using System;
 using System.Configuration;
 using System.IO;
@@ -46,13 +47,10 @@ namespace MelriRel.Tests
             DBHelper.ExecuteNonQuery(Database("master"), "IF DB_ID('LoginPracticeList') IS NOT NULL DROP DATABASE LoginPracticeList " +
                 "IF DB_ID('LoginClinic') IS NOT NULL DROP DATABASE LoginClinic CREATE DATABASE LoginPracticeList CREATE DATABASE LoginClinic");
             Run("LoginPracticeList", "PracticeList.sql");
-            foreach (var file in new[] { "Membership.sql", "Practice.sql", "Seed.sql" })
+            // The seed rows include the permission store (NetSqlAzMan's tables) the login reads.
+            foreach (var file in new[] { "Membership.sql", "Practice.sql", "NetSqlAzMan.sql", "Seed.sql" })
                 Run("LoginClinic", file);
             PracticeDBInfoMgr.AddPractice(Database("LoginPracticeList"), "Login Clinic", Database("LoginClinic"));
-            // The practice's permission store: the NetSqlAzMan stand-in keeps its stores in process, by the connection string
-            // the client uses (ConfigHelper's form of it).
-            ConfigHelper.ConnString = Database("LoginClinic");
-            new NetSqlAzMan.SqlAzManStorage(ConfigHelper.ConnString).CreateStore("JustNotesStore", string.Empty).CreateApplication("JustNotesWinApp", string.Empty);
             PracticeDBHelper.PracticeDBConnectionPath = Path.GetTempFileName();
             File.WriteAllText(PracticeDBHelper.PracticeDBConnectionPath, Database("LoginPracticeList"));
 

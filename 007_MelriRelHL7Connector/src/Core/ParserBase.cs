@@ -304,7 +304,8 @@ namespace MelriRel.HL7Connector.Core
             }
             else
             {
-                entity = GetEntity(mappings, parsingData.ConnectionCache, segmentNode);
+                // Assigned: the segments are parsed into the entity the caller chose (the new or matched patient, the schedule).
+                entity = parsingData.TargetEntityType == TargetEntityType.Assigned && parsingData.TargetEntity != null ? parsingData.TargetEntity : GetEntity(mappings, parsingData.ConnectionCache, segmentNode);
                 entities.Add(entity);
 
                 WriteProperties(parsingData, connectionSegment, (Segment)(object)segmentNode.Segment, entity);

@@ -143,7 +143,7 @@ namespace MelriRel.HL7Connector.Jobs
             var job = CreateJobDetail<T>(jobData);
             
             // replace: true overwrites any stored job with the same key.
-            sc.AddJob(job, true).Wait();
+            sc.AddJob(job, true, true).Wait();
 
             // A trigger whose end is not after its start is never scheduled.
             if (trigger.EndTimeUtc.HasValue && trigger.EndTimeUtc <= trigger.StartTimeUtc)

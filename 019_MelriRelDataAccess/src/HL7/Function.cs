@@ -10,7 +10,8 @@ namespace MelriRel
         Include = 4,
         Exclude = 5,
         All = 6,
-        MatchingNone = 7,
-        MatchingOneFromMultiple = 8
+        // MatchedEntity's defaults: nothing matched adds a new entity, a match updates it (the parsers act on Add/Update).
+        MatchingNone = Add,
+        MatchingOneFromMultiple = Update
     }
 }

@@ -92,6 +92,8 @@ namespace MelriRel.DataAccess.FieldIDs
         public static readonly ScheduleFieldID Description = new ScheduleFieldID(101003, "Description");
         public static readonly ScheduleFieldID ScheduleReason = new ScheduleFieldID(101004, "Schedule Reason");
         public static readonly ScheduleFieldID ScheduleResource = new ScheduleFieldID(101005, "Schedule Resource");
+        public static readonly ScheduleFieldID StartTime = new ScheduleFieldID(101007, "Start Time", FieldUsage.HL7);
+        public static readonly ScheduleFieldID EndTime = new ScheduleFieldID(101008, "End Time", FieldUsage.HL7);
     }
 
     // Schedule fields kept outside the schedule row (location, custom status).

@@ -401,7 +401,7 @@ namespace MelriRel.DataAccess.Entities
         // The ZIP code, with its extension as "12345-6789" when withExt is set.
         public string GetZipCode(bool withExt) { return withExt && !string.IsNullOrWhiteSpace(PersOrg?.ZipCodeExt) ? PersOrg.ZipCode + "-" + PersOrg.ZipCodeExt : PersOrg?.ZipCode; }
         public string Name { get { return PersOrg?.Name; } }
-        public string Code { get { return PersOrg?.Code; } }
+        public string Code { get { return PersOrg?.Code; } set { (PersOrg ?? (PersOrg = new PersOrg { IsPerson = true })).Code = value; } }
         public string FirstName { get { return PersOrg?.FirstName; } set { (PersOrg ?? (PersOrg = new PersOrg { IsPerson = true })).FirstName = value; } }
         public string LastName { get { return PersOrg?.LastName; } set { (PersOrg ?? (PersOrg = new PersOrg { IsPerson = true })).LastName = value; } }
         // Keeps the latest encounter start as the patient's last visit.

@@ -112,7 +112,8 @@ namespace MelriRel.DataAccess.FieldCommands
                 else if (target == typeof(bool))
                     value = text.Equals("yes", StringComparison.OrdinalIgnoreCase) || text.Equals("true", StringComparison.OrdinalIgnoreCase) || text == "1";
                 else if (target == typeof(DateTime))
-                    value = DateTime.Parse(text, CultureInfo.InvariantCulture);
+                    // HL7 timestamps (yyyyMMdd[HHmm[ss]]) or a date as a note writes it.
+                    value = DateTime.TryParseExact(text, new[] { "yyyyMMdd", "yyyyMMddHHmm", "yyyyMMddHHmmss" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out var hl7) ? hl7 : DateTime.Parse(text, CultureInfo.InvariantCulture);
                 else if (target.IsEnum)
                     value = Enum.Parse(target, text, true);
                 else

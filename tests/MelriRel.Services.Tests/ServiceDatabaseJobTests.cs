@@ -1,0 +1,154 @@
+// The services' database jobs, through their own code, on the SQL Server stand-in (stubs/SqlServer), which .ci/run starts.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Data.SqlClient;
+using System.Reflection;
+using System.Threading;
+using System.Xml.Linq;
+using HL7Lib;
+using MelriRel.BussinessManager.WindowService;
+using MelriRel.DataAccess;
+using MelriRel.DataAccess.Entities;
+using MelriRel.DataAccess.Enums;
+using MelriRel.DataAccess.FieldIDs;
+using MelriRel.DataAccess.SchedulerJob;
+using MelriRel.HL7Connector.Forms;
+using WinApp;
+using WinApp.DataAccess;
+using WinApp.DataAccess.Connection;
+using Xunit;
+
+namespace MelriRel.Services.Tests
+{
+    public class ServiceDatabaseJobTests
+    {
+        static readonly string Server = "127.0.0.1," + (Environment.GetEnvironmentVariable("MELRIREL_SQLSERVER_PORT") ?? "14330");
+
+        // A fresh practice database made from 019's schema scripts.
+        static string CreatePractice(string name)
+        {
+            DBHelper.ExecuteNonQuery(DbConnectionExt.BuildConnectionString(Server, "master", "sa", "stand-in"),
+                $"IF DB_ID('{name}') IS NOT NULL DROP DATABASE {name} CREATE DATABASE {name}");
+            var conn = DbConnectionExt.BuildConnectionString(Server, name, "sa", "stand-in");
+            foreach (var file in new[] { "Membership.sql", "Practice.sql" })
+                new DBHelper().ExecuteScriptWithGo(conn, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file)));
+            return conn;
+        }
+
+        static object Scalar(string conn, string sql)
+        {
+            using (var c = new SqlConnection(conn)) { c.Open(); return DBHelper.ExecuteScalar(c, sql); }
+        }
+
+        const string AppId = "5b0d7e52-8c1a-4f0e-9a43-1e2f3a4b5c6d", Nurse = "7a9e3c41-2b6d-4e8f-a1c3-5d7e9f1a2b3c";
+
+        [Fact]
+        public void MessageService_SendsTodaysPendingMessagesOnly()
+        {
+            var conn = CreatePractice("ServiceMessageJob");
+            DBHelper.ExecuteNonQuery(conn, "INSERT INTO dbo.aspnet_Applications (ApplicationId, ApplicationName, LoweredApplicationName) VALUES ('" + AppId + "', 'MelriRel', 'melrirel') " +
+                "INSERT INTO dbo.aspnet_Users (ApplicationId, UserId, UserName, LoweredUserName, LastActivityDate) VALUES ('" + AppId + "', '" + Nurse + "', 'Nurse', 'nurse', GETDATE()) " +
+                "INSERT INTO dbo.aspnet_Membership (ApplicationId, UserId, Password, PasswordSalt, IsApproved, IsLockedOut, CreateDate, LastLoginDate, LastPasswordChangedDate, LastLockoutDate, " +
+                "FailedPasswordAttemptCount, FailedPasswordAttemptWindowStart, FailedPasswordAnswerAttemptCount, FailedPasswordAnswerAttemptWindowStart) " +
+                "VALUES ('" + AppId + "', '" + Nurse + "', 'x', 'x', 1, 0, GETDATE(), GETDATE(), GETDATE(), GETDATE(), 0, GETDATE(), 0, GETDATE())");
+            const string insert = "INSERT INTO dbo.Tol_Message (SenderID, [To], Subject, PriorityID, SentOn, IsSent, FaxBusyAttempt, IsForwarded, IsPrinted, IsCopiedToPatient) " +
+                "VALUES ('00000000-0000-0000-0000-000000000000', 'Nurse', '{0}', 1, @SentOn, 0, 0, 0, 0, 0) " +
+                "INSERT INTO dbo.Tol_UserMessage (MessageID, UserID, BoxTypeID, IsRead) SELECT ID, SenderID, 4, 0 FROM dbo.Tol_Message WHERE Subject = '{0}'";
+            // SentOn as the client writes it, a datetime parameter (GETDATE() on the stand-in keeps microseconds, which
+            // LINQ to SQL's update check then misses).
+            using (var c = new SqlConnection(conn))
+            {
+                c.Open();
+                foreach (var day in new[] { "today", "yesterday" })
+                {
+                    var cmd = new SqlCommand(string.Format(insert, day), c);
+                    cmd.Parameters.AddWithValue("@SentOn", day == "today" ? DateTime.Now : DateTime.Now.AddDays(-1));
+                    cmd.ExecuteNonQuery();
+                }
+            }
+
+            AutoMapper.Mapper.Reset();
+            var service = new MelriRel.MessageWindowsService.MelriRelMessageService();
+            var practice = new ServicePracticeInfo(Guid.NewGuid(), "PracticeList", 1, conn);
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            service.GetType().GetMethod("tmrPractice_GotPractice", flags).Invoke(service, new object[] { service.tmrPractice, new ServiceGotPracticeInfoArgs(new List<ServicePracticeInfo> { practice }) });
+            var timer = Assert.Single((ServiceConnectionStringTimerCollection)service.GetType().GetField("_messageTimers", flags).GetValue(service));
+            timer.Stop();
+            service.GetType().GetMethod("tmrMessage_Elapsed", flags).Invoke(service, new object[] { timer, null });
+
+            Assert.Equal(true, Scalar(conn, "SELECT IsSent FROM dbo.Tol_Message WHERE Subject = 'today'"));
+            // The pending row gives way to an Inbox row (3) for each recipient.
+            Assert.Equal(1, Scalar(conn, "SELECT COUNT(*) FROM dbo.Tol_UserMessage u JOIN dbo.Tol_Message m ON m.ID = u.MessageID WHERE m.Subject = 'today'"));
+            Assert.Equal(1, Scalar(conn, "SELECT COUNT(*) FROM dbo.Tol_UserMessage u JOIN dbo.Tol_Message m ON m.ID = u.MessageID WHERE m.Subject = 'today' AND u.BoxTypeID = 3 AND u.UserID = '" + Nurse + "'"));
+            Assert.Equal(false, Scalar(conn, "SELECT IsSent FROM dbo.Tol_Message WHERE Subject = 'yesterday'"));
+        }
+        // From the service's own pass over WindowsServiceDBConnection.xml: the practice is added and its import job runs. A
+        // connection set up through the program's connection import takes a new patient from an ADT^A04 and that patient's
+        // appointment from an SIU^S12 into the practice database and archives both files; a file that holds no HL7 message
+        // goes to the error folder.
+        [Fact]
+        public void HL7Service_ImportsADTAndSIUFilesAndMovesAMalformedOneToTheErrorFolder()
+        {
+            var practice = CreatePractice("ServiceHL7Job");
+            DBHelper.ExecuteNonQuery(DbConnectionExt.BuildConnectionString(Server, "master", "sa", "stand-in"),
+                "IF DB_ID('ServiceHL7List') IS NOT NULL DROP DATABASE ServiceHL7List CREATE DATABASE ServiceHL7List");
+            var list = DbConnectionExt.BuildConnectionString(Server, "ServiceHL7List", "sa", "stand-in");
+            new DBHelper().ExecuteScriptWithGo(list, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PracticeList.sql")));
+            DBHelper.ExecuteNonQuery(list, "INSERT INTO dbo.PracticeDBInfo (PracticeName, UDL, CreatedDate) VALUES ('HL7 Clinic', '" + practice + "', GETDATE())");
+            var dir = Path.Combine(Path.GetTempPath(), "hl7job-" + Guid.NewGuid().ToString("N"));
+            foreach (var d in new[] { "in", "archive", "error" }) Directory.CreateDirectory(Path.Combine(dir, d));
+
+            // One incoming connection: the patient is found by PID-3 (code), the appointment by SCH-1 (placer ID).
+            var connection = new HL7Connection { Name = "Front desk", MessageType = "ADT", Version = "2.5", Destination = (int)HL7Destination.Importing,
+                IncomingDirectory = dir + "/in", ArchiveDirectory = dir + "/archive", ErrorDirectory = dir + "/error" };
+            connection.EntityMatchings.Add(new HL7ConnectionEntityMatching { Type = (int)HL7EntityMatchingType.Patient, Sequence = "PID-3-1", InternalFieldID = ExcelPatientFieldID.Code.ID });
+            connection.EntityMatchings.Add(new HL7ConnectionEntityMatching { Type = (int)HL7EntityMatchingType.Schedule, Sequence = "SCH-1-1", InternalFieldID = ScheduleFieldID.HL7UniqueID.ID });
+            var layout = new (string Code, (string, FieldID)[] Fields)[] {
+                ("SCH", new (string, FieldID)[] { ("1-1", ScheduleFieldID.HL7UniqueID), ("7-2", ScheduleFieldID.Subject), ("11-4", ScheduleFieldID.StartTime), ("11-5", ScheduleFieldID.EndTime) }),
+                ("PID", new (string, FieldID)[] { ("3-1", ExcelPatientFieldID.Code), ("5-1", PatientFieldID.LastName), ("5-2", PatientFieldID.FirstName), ("7", PatientFieldID.Birthday), ("8", PatientFieldID.Sex) }) };
+            for (var i = 0; i < layout.Length; i++)
+            {
+                var segment = new HL7ConnectionSegment { Code = layout[i].Code, SegmentType = (int)HL7SegmentType.Segment, SortOrder = i };
+                foreach (var (sequence, field) in layout[i].Fields) segment.SequenceMappings.Add(new HL7SegmentSequenceMapping { Sequence = sequence, InternalFieldID = field.ID.ToString() });
+                connection.Segments.Add(segment);
+            }
+            HL7ConnectionXml.SaveOrUpdate(new DataContextWrapper(false, practice), new List<HL7Connection> { connection }, null, false);
+            DBHelper.ExecuteNonQuery(practice, "INSERT INTO dbo.HL7Interval (ConnectionIDs, CreatedDate, ModifiedDate, SendIntervalSecond, ReceiveIntervalSecond) SELECT CONVERT(nvarchar(10), ID), GETDATE(), GETDATE(), 0, 1 FROM dbo.HL7Connection");
+
+            File.WriteAllText(Path.Combine(dir, "in", "broken.hl7"), "this is not an HL7 message");
+            // The files arrive one after the other, so the appointment finds the patient registered before it.
+            void Arrive(string name, params string[] segments)
+            {
+                File.WriteAllText(Path.Combine(dir, name), string.Join("\r", segments));
+                File.Move(Path.Combine(dir, name), Path.Combine(dir, "in", name));
+                for (var i = 0; i < 60 && Directory.GetFiles(Path.Combine(dir, "in"), name).Length > 0; i++) Thread.Sleep(500);
+            }
+            var listFile = App.GetFileOrDirFullPath(ServicePracticeListXmlFileMgr.WindowServiceFileName);
+            File.WriteAllText(listFile, new XElement("ServicesDatabases", new XElement("ServicesDatabase", new XAttribute("ID", Guid.NewGuid()),
+                new XAttribute("Database", "ServiceHL7List"), new XAttribute("Server", Server), new XAttribute("UDL", list))).ToString());
+
+            AutoMapper.Mapper.Reset();
+            var service = new BelneTor.HL7WindowService.BelneTorHL7Service();
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            typeof(BaseWindowService).GetMethod("OnStart", flags).Invoke(service, new object[] { null });
+            typeof(BaseWindowService).GetMethod("Handle", flags).Invoke(service, null);
+            Arrive("a04.hl7", @"MSH|^~\&|FRONTDESK|CLINIC|MELRIREL|CLINIC|20260105093000||ADT^A04^ADT_A01|MSG0001|P|2.5", "EVN|A04|20260105093000",
+                "PID|1||MRN1001^^^CLINIC^MR||Rivera^Ana^M||19800214|F|||12 Oak St^^Springfield^IL^62701", "PV1|1|O");
+            Arrive("s12.hl7", @"MSH|^~\&|SCHEDULER|CLINIC|MELRIREL|CLINIC|20260105094000||SIU^S12^SIU_S12|MSG0002|P|2.5",
+                "SCH|APT7001^SCHEDULER|||||ROUTINE|^Follow-up visit|NORMAL|30|min|^^30^202601200900^202601200930", "PID|1||MRN1001^^^CLINIC^MR||Rivera^Ana^M||19800214|F", "RGS|1");
+            for (var i = 0; i < 60 && !File.Exists(Path.Combine(dir, "error", "broken.hl7")); i++) Thread.Sleep(500);
+            service.GetType().GetMethod("OnStop", flags).Invoke(service, null);
+            File.Delete(listFile);
+
+            Assert.True(File.Exists(Path.Combine(dir, "error", "broken.hl7")));
+            Assert.Empty(Directory.GetFiles(Path.Combine(dir, "in")));
+            Assert.Equal(new[] { "a04.hl7", "s12.hl7" }, Array.ConvertAll(Directory.GetFiles(Path.Combine(dir, "archive")), x => Path.GetFileName(x)).OrderBy(x => x));
+            Assert.Equal("Rivera|Ana|1980-02-14|2", Scalar(practice, "SELECT p.LastName + '|' + p.FirstName + '|' + CONVERT(nvarchar(10), d.Birthday, 23) + '|' + CONVERT(nvarchar(3), d.Sex) " +
+                "FROM dbo.Dic_Patient d JOIN dbo.Com_PersOrg p ON p.ID = d.PersOrgID WHERE p.Code = 'MRN1001'"));
+            Assert.Equal("Follow-up visit|2026-01-20 09:00|2026-01-20 09:30|True", Scalar(practice, "SELECT s.Subject + '|' + CONVERT(nvarchar(16), s.StartTime, 120) + '|' + CONVERT(nvarchar(16), s.EndTime, 120) + '|' + " +
+                "CASE WHEN s.CustomFieldEntityID = d.ID THEN 'True' ELSE 'False' END FROM dbo.Tol_Schedule s CROSS JOIN dbo.Dic_Patient d WHERE s.HL7UniqueID = 'APT7001'"));
+        }
+    }
+}
