@@ -771,6 +771,8 @@ class Session(socketserver.BaseRequestHandler):
             node.set('hints', None)
         for node in list(tree.find_all(exp.National)):
             node.replace(exp.Literal.string(node.this.this if isinstance(node.this, exp.Expression) else node.this))
+        for node in list(tree.find_all(exp.CurrentTimestamp)):  # GETDATE(): SQL Server's datetime, in 1/300 s
+            node.replace(exp.Anonymous(this='getdate', expressions=[]))
         for node in list(tree.find_all(exp.Anonymous)):
             if str(node.this).upper() == 'MELRIREL_DATEPART':
                 part = node.expressions[0].this.lower()

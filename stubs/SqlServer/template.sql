@@ -6,7 +6,9 @@ CREATE OPERATOR + (LEFTARG = text, RIGHTARG = text, FUNCTION = textcat);
 CREATE SCHEMA IF NOT EXISTS dbo;
 CREATE SCHEMA IF NOT EXISTS sys;
 CREATE FUNCTION dbo.newid() RETURNS uuid LANGUAGE sql AS 'SELECT gen_random_uuid()';
-CREATE FUNCTION dbo.getdate() RETURNS timestamp LANGUAGE sql AS 'SELECT localtimestamp';
+-- GETDATE() in SQL Server's datetime steps of 1/300 s, as datetime parameters arrive (LINQ to SQL's update checks compare them).
+CREATE FUNCTION dbo.getdate() RETURNS timestamp LANGUAGE sql AS
+  'SELECT date_trunc(''second'', t) + round((extract(microseconds FROM t)::numeric % 1000000) * 0.0003) * interval ''1 second'' / 300 FROM (SELECT localtimestamp AS t) s';
 CREATE FUNCTION dbo.db_name() RETURNS text LANGUAGE sql AS 'SELECT current_database()::text';
 CREATE FUNCTION dbo.db_name(integer) RETURNS text LANGUAGE sql AS 'SELECT datname::text FROM pg_database WHERE oid = $1';
 CREATE FUNCTION dbo.db_id(text) RETURNS integer LANGUAGE sql AS 'SELECT oid::int FROM pg_database WHERE lower(datname) = lower($1)';

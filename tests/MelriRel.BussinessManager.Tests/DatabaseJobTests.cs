@@ -1,9 +1,6 @@
 using System;
 using System.Data.Linq;
-using System.Data.SqlClient;
-using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using CommonServiceLocator;
 using DevExpress.XtraRichEdit.API.Native;
 using MelriRel.BussinessManager.Common;
@@ -21,6 +18,7 @@ using WinApp.GeneralModules.DataAccess;
 using WinApp.GeneralModules.DataAccess.BizEntities;
 using WinApp.UICommon;
 using Xunit;
+using static MelriRel.TestSupport.StandInDatabase;
 
 namespace MelriRel.BussinessManager.Tests
 {
@@ -29,28 +27,8 @@ namespace MelriRel.BussinessManager.Tests
     [Collection("ServiceLocator")]
     public class DatabaseJobTests
     {
-        static readonly string Conn = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("MELRIREL_SQLSERVER_PORT") ?? "14330")
-            + ";Initial Catalog={0};User ID=sa;Password=stand-in";
-
-        static void Run(string database, string script)
-        {
-            using (var conn = new SqlConnection(string.Format(Conn, database)))
-            {
-                conn.Open();
-                foreach (string batch in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline))
-                    if (batch.Trim().Length > 0)
-                        new SqlCommand(batch, conn).ExecuteNonQuery();
-            }
-        }
-
         // Once per run: the practice database made from the schema scripts.
-        static readonly Lazy<string> Practice = new Lazy<string>(() =>
-        {
-            Run("master", "IF DB_ID('PracticeJobTest') IS NOT NULL DROP DATABASE PracticeJobTest CREATE DATABASE PracticeJobTest");
-            foreach (string file in new[] { "Membership.sql", "Practice.sql" })
-                Run("PracticeJobTest", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file)));
-            return string.Format(Conn, "PracticeJobTest");
-        });
+        static readonly Lazy<string> Practice = new Lazy<string>(() => Create("PracticeJobTest", "Membership.sql", "Practice.sql"));
 
         static DataContextWrapper Context() => new DataContextWrapper(new MelriRelDataContext(Practice.Value, true));
 
@@ -113,21 +91,19 @@ namespace MelriRel.BussinessManager.Tests
         [Fact]
         public void PracticeListGivesTheMostRecentlyOpenedPracticeFirstWithItsConnectionString()
         {
-            Run("master", "IF DB_ID('PracticeListJobTest') IS NOT NULL DROP DATABASE PracticeListJobTest CREATE DATABASE PracticeListJobTest");
-            Run("PracticeListJobTest", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PracticeList.sql")));
-            string list = string.Format(Conn, "PracticeListJobTest");
+            string list = Create("PracticeListJobTest", "PracticeList.sql");
             using (var dc = new DataContext(list))
             {
                 foreach (var (name, opened) in new[] { ("Never", (DateTime?)null), ("Today", DateTime.Today), ("Last week", DateTime.Today.AddDays(-7)) })
                     dc.GetTable<PracticeDBInfo>().InsertOnSubmit(new PracticeDBInfo { PracticeName = name, LastOpenedDate = opened, CreatedDate = DateTime.Now,
-                        UDL = PracticeDBHelper.EncryptConnectionString(string.Format(Conn, name.Replace(" ", ""))) });
+                        UDL = PracticeDBHelper.EncryptConnectionString(Conn(name.Replace(" ", ""))) });
                 dc.SubmitChanges();
             }
 
             var practices = PracticeDBInfoMgr.GetPracticeDBInfos(list, true);
 
             Assert.Equal(new[] { "Today", "Last week", "Never" }, practices.Select(p => p.PracticeName));
-            Assert.Equal(string.Format(Conn, "Today"), practices[0].UDLWithSecurityInfo);
+            Assert.Equal(Conn("Today"), practices[0].UDLWithSecurityInfo);
         }
 
         static int Code(string code) => MelriRel.DataAccess.ConstantList.FamilyRelationshipsInCode.Single(x => x.Code == code).ID;

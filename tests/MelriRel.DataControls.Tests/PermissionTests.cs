@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using DevExpress.XtraBars;
 using NetSqlAzMan;
 using NetSqlAzMan.Interfaces;
@@ -7,6 +6,7 @@ using WinApp;
 using WinApp.Contexts;
 using WinApp.DataAccess;
 using Xunit;
+using static MelriRel.TestSupport.StandInDatabase;
 using Operation = WinApp.CheckAccessHelper.Operation;
 
 namespace MelriRel.DataControls.Tests
@@ -20,20 +20,11 @@ namespace MelriRel.DataControls.Tests
 
         private class TestApp : App
         {
-            // A fresh database holding the NetSqlAzMan stand-in's tables, on the SQL Server stand-in (stubs/SqlServer).
-            static string AzManDatabase(string name)
-            {
-                string server = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("MELRIREL_SQLSERVER_PORT") ?? "14330") + ";User ID=sa;Password=stand-in;Initial Catalog=";
-                DBHelper.ExecuteNonQuery(server + "master", "IF DB_ID('" + name + "') IS NOT NULL DROP DATABASE " + name + " CREATE DATABASE " + name);
-                new DBHelper().ExecuteScriptWithGo(server + name, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NetSqlAzMan.sql")));
-                return server + name;
-            }
-
             // Logs a non-admin user on whose store allows only the given operation.
             public static void LogOn(Operation allowed)
             {
                 var user = Guid.NewGuid();
-                string connection = AzManDatabase("PermissionAzMan" + allowed);
+                string connection = Create("PermissionAzMan" + allowed, "NetSqlAzMan.sql");
                 var app = new SqlAzManStorage(connection).CreateStore("JustNotesStore", string.Empty).CreateApplication("JustNotesWinApp", string.Empty);
                 app.CreateItem(CheckAccessHelper.GetItemName(allowed), string.Empty, ItemType.Operation)
                     .CreateAuthorization(new SqlAzManSID(Guid.Empty.ToString(), true), WhereDefined.Database, new SqlAzManSID(user.ToString(), true), WhereDefined.Database, AuthorizationType.Allow, null, null);

@@ -1,11 +1,9 @@
 using System;
-using System.Data.SqlClient;
-using System.IO;
-using System.Text.RegularExpressions;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;
 using WinApp.DataAccess.Connection;
 using Xunit;
+using static MelriRel.TestSupport.StandInDatabase;
 
 namespace MelriRel.DataControls.Tests
 {
@@ -13,20 +11,6 @@ namespace MelriRel.DataControls.Tests
     // stand-in (stubs/SqlServer), which .ci/run starts.
     public class PickerDatabaseTests
     {
-        static readonly string Conn = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("MELRIREL_SQLSERVER_PORT") ?? "14330")
-            + ";Initial Catalog={0};User ID=sa;Password=stand-in";
-
-        static void Run(string database, string script)
-        {
-            using (var conn = new SqlConnection(string.Format(Conn, database)))
-            {
-                conn.Open();
-                foreach (string batch in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline))
-                    if (batch.Trim().Length > 0)
-                        new SqlCommand(batch, conn).ExecuteNonQuery();
-            }
-        }
-
         private class TypedPharmacy : PharmacyButtonEdit
         {
             public void Load() => OnLoaded();
@@ -42,10 +26,7 @@ namespace MelriRel.DataControls.Tests
         [Fact]
         public void TypedPharmacyCodeAndNameResolveToTheStoredPharmacy()
         {
-            Run("master", "IF DB_ID('DataControlsTest') IS NOT NULL DROP DATABASE DataControlsTest CREATE DATABASE DataControlsTest");
-            foreach (string file in new[] { "Membership.sql", "Practice.sql" })
-                Run("DataControlsTest", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file)));
-            ConfigHelper.ConnString = string.Format(Conn, "DataControlsTest");
+            ConfigHelper.ConnString = Create("DataControlsTest", "Membership.sql", "Practice.sql");
             var dc = new DataContextWrapper(false);
             var pharmacy = new Pharmacy { Code = "PH1", Name = "Main Street Pharmacy", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
             dc.InsertOnSubmit(pharmacy);

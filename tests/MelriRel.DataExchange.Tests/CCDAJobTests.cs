@@ -1,8 +1,6 @@
 using System;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using CommonServiceLocator;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;
@@ -14,6 +12,7 @@ using WinApp.DataAccess.Connection;
 using WinApp.Objects;
 using WinApp.UICommon;
 using Xunit;
+using static MelriRel.TestSupport.StandInDatabase;
 
 namespace MelriRel.DataExchange.Tests
 {
@@ -21,27 +20,7 @@ namespace MelriRel.DataExchange.Tests
     [Collection("ServiceLocator")]
     public class CCDAJobTests
     {
-        static readonly string Conn = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("MELRIREL_SQLSERVER_PORT") ?? "14330")
-            + ";Initial Catalog={0};User ID=sa;Password=stand-in";
-
-        static void Run(string database, string script)
-        {
-            using (var conn = new SqlConnection(string.Format(Conn, database)))
-            {
-                conn.Open();
-                foreach (string batch in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline))
-                    if (batch.Trim().Length > 0)
-                        new SqlCommand(batch, conn).ExecuteNonQuery();
-            }
-        }
-
-        static readonly Lazy<string> Practice = new Lazy<string>(() =>
-        {
-            Run("master", "IF DB_ID('CCDAJobTest') IS NOT NULL DROP DATABASE CCDAJobTest CREATE DATABASE CCDAJobTest");
-            foreach (string file in new[] { "Membership.sql", "Practice.sql" })
-                Run("CCDAJobTest", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file)));
-            return string.Format(Conn, "CCDAJobTest");
-        });
+        static readonly Lazy<string> Practice = new Lazy<string>(() => Create("CCDAJobTest", "Membership.sql", "Practice.sql"));
 
         static DataContextWrapper Context()
         {

@@ -1,8 +1,5 @@
 using System;
-using System.Data.SqlClient;
-using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using CommonServiceLocator;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;
@@ -14,6 +11,7 @@ using WinApp.DataAccess;
 using WinApp.DataAccess.Connection;
 using WinApp.UICommon;
 using Xunit;
+using static MelriRel.TestSupport.StandInDatabase;
 
 namespace MelriRel.DataExchange.Tests
 {
@@ -21,30 +19,13 @@ namespace MelriRel.DataExchange.Tests
     [Collection("ServiceLocator")]
     public class LytecSyncTests
     {
-        static readonly string Conn = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("MELRIREL_SQLSERVER_PORT") ?? "14330")
-            + ";Initial Catalog={0};User ID=sa;Password=stand-in";
-
-        static void Run(string database, string script)
-        {
-            using (var conn = new SqlConnection(string.Format(Conn, database)))
-            {
-                conn.Open();
-                foreach (string batch in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline))
-                    if (batch.Trim().Length > 0)
-                        new SqlCommand(batch, conn).ExecuteNonQuery();
-            }
-        }
-
         [Fact]
         public void Synchronize_AddsNewLytecProcedures_ThenUpdatesTheLinkedOneWhenItChanges()
         {
-            Run("master", "IF DB_ID('LytecSyncTest') IS NOT NULL DROP DATABASE LytecSyncTest CREATE DATABASE LytecSyncTest");
-            foreach (string file in new[] { "Membership.sql", "Practice.sql" })
-                Run("LytecSyncTest", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file)));
-            Run("master", "IF DB_ID('LytecSource') IS NOT NULL DROP DATABASE LytecSource CREATE DATABASE LytecSource");
+            string practice = Create("LytecSyncTest", "Membership.sql", "Practice.sql");
+            Create("LytecSource");
             Run("LytecSource", "CREATE TABLE [Patient]([Chart Number] nvarchar(20))\nGO\nCREATE TABLE [Procedure]([Code] nvarchar(20), [Description] nvarchar(100), [Inactive] bit, [Date Modified] datetime)\nGO\n"
                 + "INSERT INTO [Procedure] VALUES (N'99213', N'Office visit', 0, '2025-01-02'), (N'90658', N'Flu shot', 1, '2025-01-03')");
-            string practice = string.Format(Conn, "LytecSyncTest");
             ConfigHelper.ConnString = practice;
             var kernel = new StandardKernel();
             kernel.Bind<IDataContextWrapperFactory>().To<DataContextWrapperFactory>();
@@ -55,7 +36,7 @@ namespace MelriRel.DataExchange.Tests
             Run("LytecSyncTest", "INSERT INTO Lytec_LytecColumnMap(EntityTypeID,FieldID,LytecColumnName,CreatedDate,CreatedBy,ModifiedDate,ModifiedBy) VALUES "
                 + string.Join(",", new[] { ProcedureCodeFieldID.Code, ProcedureCodeFieldID.Description, ProcedureCodeFieldID.Inactive }
                     .Select(f => "(" + type + "," + f.ID + ",N'[" + (f == ProcedureCodeFieldID.Code ? "Code" : f.FieldName) + "]',GETDATE(),N't',GETDATE(),N't')")));
-            var config = new LytecConnectionConfig("LytecSyncTest", practice, string.Format(Conn, "LytecSource"));
+            var config = new LytecConnectionConfig("LytecSyncTest", practice, Conn("LytecSource"));
 
             var errors = new System.Collections.Generic.List<string>();
             var callback = new LytecCallback(null, e => errors.Add(e.Reason), null, null, null, null, e => errors.Add(e.Exception.ToString()));

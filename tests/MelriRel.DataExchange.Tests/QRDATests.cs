@@ -1,8 +1,5 @@
 using System;
-using System.Data.SqlClient;
-using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using CommonServiceLocator;
 using MelriRel.DataAccess;
@@ -13,6 +10,7 @@ using Ninject;
 using WinApp.DataAccess.Connection;
 using WinApp.UICommon;
 using Xunit;
+using static MelriRel.TestSupport.StandInDatabase;
 
 namespace MelriRel.DataExchange.Tests
 {
@@ -23,27 +21,7 @@ namespace MelriRel.DataExchange.Tests
         static readonly XNamespace V3 = "urn:hl7-org:v3";
         static readonly XNamespace Sdtc = "urn:hl7-org:sdtc";
         const string Measure = "CMS165 - Controlling High Blood Pressure";
-        static readonly string Conn = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("MELRIREL_SQLSERVER_PORT") ?? "14330")
-            + ";Initial Catalog={0};User ID=sa;Password=stand-in";
-
-        static void Run(string database, string script)
-        {
-            using (var conn = new SqlConnection(string.Format(Conn, database)))
-            {
-                conn.Open();
-                foreach (string batch in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline))
-                    if (batch.Trim().Length > 0)
-                        new SqlCommand(batch, conn).ExecuteNonQuery();
-            }
-        }
-
-        static readonly Lazy<string> Practice = new Lazy<string>(() =>
-        {
-            Run("master", "IF DB_ID('QRDAJobTest') IS NOT NULL DROP DATABASE QRDAJobTest CREATE DATABASE QRDAJobTest");
-            foreach (string file in new[] { "Membership.sql", "Practice.sql" })
-                Run("QRDAJobTest", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file)));
-            return string.Format(Conn, "QRDAJobTest");
-        });
+        static readonly Lazy<string> Practice = new Lazy<string>(() => Create("QRDAJobTest", "Membership.sql", "Practice.sql"));
 
         static DataContextWrapper Context()
         {

@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.IO;
 using PracticeDatabaseManage;
 using PracticeDatabaseManage.Common;
@@ -7,14 +6,13 @@ using WinApp.DataAccess;
 using WinApp.DataAccess.Connection;
 using WinApp.DataHelpers;
 using Xunit;
+using static MelriRel.TestSupport.StandInDatabase;
 
 namespace MelriRel.Services.Tests
 {
     // The practice database tool's own login, on the SQL Server stand-in (stubs/SqlServer).
     public class PracticeDatabaseManageTests
     {
-        static readonly string Server = "127.0.0.1," + (Environment.GetEnvironmentVariable("MELRIREL_SQLSERVER_PORT") ?? "14330");
-
         [Fact]
         public void LoginHelper_CreatesItsTableChecksSHA256UpgradesMD5AndRefusesAWrongPassword()
         {

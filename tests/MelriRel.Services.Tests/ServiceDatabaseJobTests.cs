@@ -84,6 +84,7 @@ namespace MelriRel.Services.Tests
             Assert.Equal(1, Scalar(conn, "SELECT COUNT(*) FROM dbo.Tol_UserMessage u JOIN dbo.Tol_Message m ON m.ID = u.MessageID WHERE m.Subject = 'today' AND u.BoxTypeID = 3 AND u.UserID = '" + Nurse + "'"));
             Assert.Equal(false, Scalar(conn, "SELECT IsSent FROM dbo.Tol_Message WHERE Subject = 'yesterday'"));
         }
+
         // From the service's own pass over WindowsServiceDBConnection.xml: the practice is added and its import job runs. A
         // connection set up through the program's connection import takes a new patient from an ADT^A04 and that patient's
         // appointment from an SIU^S12 into the practice database and archives both files; a file that holds no HL7 message
@@ -147,8 +148,8 @@ namespace MelriRel.Services.Tests
             Assert.Equal(new[] { "a04.hl7", "s12.hl7" }, Array.ConvertAll(Directory.GetFiles(Path.Combine(dir, "archive")), x => Path.GetFileName(x)).OrderBy(x => x));
             Assert.Equal("Rivera|Ana|1980-02-14|2", Scalar(practice, "SELECT p.LastName + '|' + p.FirstName + '|' + CONVERT(nvarchar(10), d.Birthday, 23) + '|' + CONVERT(nvarchar(3), d.Sex) " +
                 "FROM dbo.Dic_Patient d JOIN dbo.Com_PersOrg p ON p.ID = d.PersOrgID WHERE p.Code = 'MRN1001'"));
-            Assert.Equal("Follow-up visit|2026-01-20 09:00|2026-01-20 09:30|True", Scalar(practice, "SELECT s.Subject + '|' + CONVERT(nvarchar(16), s.StartTime, 120) + '|' + CONVERT(nvarchar(16), s.EndTime, 120) + '|' + " +
-                "CASE WHEN s.CustomFieldEntityID = d.ID THEN 'True' ELSE 'False' END FROM dbo.Tol_Schedule s CROSS JOIN dbo.Dic_Patient d WHERE s.HL7UniqueID = 'APT7001'"));
+            Assert.Equal("Follow-up visit|2026-01-20 09:00|2026-01-20 09:30|MRN1001", Scalar(practice, "SELECT s.Subject + '|' + CONVERT(nvarchar(16), s.StartTime, 120) + '|' + CONVERT(nvarchar(16), s.EndTime, 120) + '|' + p.Code " +
+                "FROM dbo.Tol_Schedule s JOIN dbo.Dic_Patient d ON d.ID = s.CustomFieldEntityID JOIN dbo.Com_PersOrg p ON p.ID = d.PersOrgID WHERE s.HL7UniqueID = 'APT7001'"));
         }
     }
 }

@@ -17,6 +17,7 @@ using WinApp.GeneralModules.Interfaces;
 using WinApp.UICommon;
 using WinApp.UpdateUtil;
 using Xunit;
+using static MelriRel.TestSupport.StandInDatabase;
 using Operation = WinApp.CheckAccessHelper.Operation;
 
 namespace MelriRel.Tests
@@ -30,20 +31,11 @@ namespace MelriRel.Tests
 
         private class TestSession : ClientSession
         {
-            // A fresh database holding the NetSqlAzMan stand-in's tables, on the SQL Server stand-in (stubs/SqlServer).
-            static string AzManDatabase(string name)
-            {
-                string server = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("MELRIREL_SQLSERVER_PORT") ?? "14330") + ";User ID=sa;Password=stand-in;Initial Catalog=";
-                DBHelper.ExecuteNonQuery(server + "master", "IF DB_ID('" + name + "') IS NOT NULL DROP DATABASE " + name + " CREATE DATABASE " + name);
-                new DBHelper().ExecuteScriptWithGo(server + name, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NetSqlAzMan.sql")));
-                return server + name;
-            }
-
             // A non-admin user whose permission store allows only the given operation.
             public static void LogOn(Operation allowed)
             {
                 var user = Guid.NewGuid();
-                string connection = AzManDatabase("ClientAzMan" + allowed);
+                string connection = Create("ClientAzMan" + allowed, "NetSqlAzMan.sql");
                 var app = new SqlAzManStorage(connection).CreateStore("JustNotesStore", string.Empty).CreateApplication("JustNotesWinApp", string.Empty);
                 app.CreateItem(CheckAccessHelper.GetItemName(allowed), string.Empty, ItemType.Operation)
                     .CreateAuthorization(new SqlAzManSID(Guid.Empty.ToString(), true), WhereDefined.Database, new SqlAzManSID(user.ToString(), true), WhereDefined.Database, AuthorizationType.Allow, null, null);
@@ -52,7 +44,7 @@ namespace MelriRel.Tests
             }
         }
 
-        private class RecordingMessager : IMessagerWrapper
+        internal class RecordingMessager : IMessagerWrapper
         {
             public string Last;
             public DialogResult ShowOk(IWin32Window owner, string message) { Last = message; return DialogResult.OK; }

@@ -1,10 +1,10 @@
 using System;
-using System.IO;
 using NetSqlAzMan;
 using NetSqlAzMan.Interfaces;
 using WinApp.Contexts;
 using WinApp.DataAccess;
 using Xunit;
+using static MelriRel.TestSupport.StandInDatabase;
 using Operation = WinApp.CheckAccessHelper.Operation;
 
 namespace WinApp.Tests
@@ -28,20 +28,11 @@ namespace WinApp.Tests
             }
         }
 
-        // A fresh database holding the NetSqlAzMan stand-in's tables, on the SQL Server stand-in (stubs/SqlServer).
-        static string AzManDatabase(string name)
-        {
-            string server = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("MELRIREL_SQLSERVER_PORT") ?? "14330") + ";User ID=sa;Password=stand-in;Initial Catalog=";
-            DBHelper.ExecuteNonQuery(server + "master", "IF DB_ID('" + name + "') IS NOT NULL DROP DATABASE " + name + " CREATE DATABASE " + name);
-            new DBHelper().ExecuteScriptWithGo(server + name, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NetSqlAzMan.sql")));
-            return server + name;
-        }
-
         // A store where the user is allowed Create_Patient, denied Delete_Patient, and holds a role
         // that grants Retrieve_Accounting only to the role's members.
         private static string CreateStorage(Guid user, bool roleMember)
         {
-            string connection = AzManDatabase(roleMember ? "AppAzManMember" : "AppAzManOther");
+            string connection = Create(roleMember ? "AppAzManMember" : "AppAzManOther", "NetSqlAzMan.sql");
             var storage = new SqlAzManStorage(connection);
             var app = storage.CreateStore("JustNotesStore", string.Empty).CreateApplication("JustNotesWinApp", string.Empty);
             var sid = new SqlAzManSID(user.ToString(), true);

@@ -5,13 +5,13 @@ using WinApp.DataAccess;
 using WinApp.DataAccess.Connection;
 using WinApp.Exceptions;
 using Xunit;
+using static MelriRel.TestSupport.StandInDatabase;
 
 namespace WinApp.Tests
 {
     // Runs on the SQL Server stand-in (stubs/SqlServer), which .ci/run starts.
     public class DatabaseTests
     {
-        static readonly string Server = "127.0.0.1," + (Environment.GetEnvironmentVariable("MELRIREL_SQLSERVER_PORT") ?? "14330");
         static string Master => DbConnectionExt.BuildConnectionString(Server, "master", "sa", "stand-in");
 
         [Fact]

@@ -9,6 +9,11 @@ namespace MelriRel.DataAccess.Entities
     [Table(Name = "dbo.Com_PersOrg")]
     public partial class PersOrg : IIDEntity, IRecordHistory, IModifiedDateEntity, IAddress
     {
+        public PersOrg()
+        {
+            CreatedDate = ModifiedDate = DateTime.Now;
+        }
+
         [Column(IsPrimaryKey = true, IsDbGenerated = true)]
         public int ID { get; set; }
 

@@ -20,6 +20,8 @@ namespace MelriRel.DataAccess.Entities
             _Segments = new EntitySet<HL7ConnectionSegment>(x => x.Connection = this, x => x.Connection = null);
             CreatedDate = ModifiedDate = DateTime.Now;
             CreatedBy = ModifiedBy = App.UserName;
+            // LINQ to SQL reads the storage of these sets directly when it tracks a new connection, so they are made here.
+            _ = EntityMatchings; _ = MSHMappings; _ = TextLabConditions;
         }
 
         [Column(IsPrimaryKey = true, IsDbGenerated = true)]

@@ -84,6 +84,7 @@ namespace MelriRel.DataAccess.Entities
             _PatientType = default(EntityRef<PatientType>);
             _PatientCode = default(EntityRef<PatientCode>);
             _PersOrg = default(EntityRef<PersOrg>);
+            CreatedDate = ModifiedDate = DateTime.Now;
         }
 
         [Column(IsPrimaryKey = true, IsDbGenerated = true)] public int ID { get; set; }
