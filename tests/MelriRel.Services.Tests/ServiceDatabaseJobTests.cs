@@ -17,26 +17,13 @@ using MelriRel.DataAccess.SchedulerJob;
 using MelriRel.HL7Connector.Forms;
 using WinApp;
 using WinApp.DataAccess;
-using WinApp.DataAccess.Connection;
 using Xunit;
+using static MelriRel.TestSupport.StandInDatabase;
 
 namespace MelriRel.Services.Tests
 {
     public class ServiceDatabaseJobTests
     {
-        static readonly string Server = "127.0.0.1," + (Environment.GetEnvironmentVariable("MELRIREL_SQLSERVER_PORT") ?? "14330");
-
-        // A fresh practice database made from 019's schema scripts.
-        static string CreatePractice(string name)
-        {
-            DBHelper.ExecuteNonQuery(DbConnectionExt.BuildConnectionString(Server, "master", "sa", "stand-in"),
-                $"IF DB_ID('{name}') IS NOT NULL DROP DATABASE {name} CREATE DATABASE {name}");
-            var conn = DbConnectionExt.BuildConnectionString(Server, name, "sa", "stand-in");
-            foreach (var file in new[] { "Membership.sql", "Practice.sql" })
-                new DBHelper().ExecuteScriptWithGo(conn, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file)));
-            return conn;
-        }
-
         static object Scalar(string conn, string sql)
         {
             using (var c = new SqlConnection(conn)) { c.Open(); return DBHelper.ExecuteScalar(c, sql); }
@@ -47,7 +34,7 @@ namespace MelriRel.Services.Tests
         [Fact]
         public void MessageService_SendsTodaysPendingMessagesOnly()
         {
-            var conn = CreatePractice("ServiceMessageJob");
+            var conn = Create("ServiceMessageJob", "Membership.sql", "Practice.sql");
             DBHelper.ExecuteNonQuery(conn, "INSERT INTO dbo.aspnet_Applications (ApplicationId, ApplicationName, LoweredApplicationName) VALUES ('" + AppId + "', 'MelriRel', 'melrirel') " +
                 "INSERT INTO dbo.aspnet_Users (ApplicationId, UserId, UserName, LoweredUserName, LastActivityDate) VALUES ('" + AppId + "', '" + Nurse + "', 'Nurse', 'nurse', GETDATE()) " +
                 "INSERT INTO dbo.aspnet_Membership (ApplicationId, UserId, Password, PasswordSalt, IsApproved, IsLockedOut, CreateDate, LastLoginDate, LastPasswordChangedDate, LastLockoutDate, " +
@@ -56,8 +43,7 @@ namespace MelriRel.Services.Tests
             const string insert = "INSERT INTO dbo.Tol_Message (SenderID, [To], Subject, PriorityID, SentOn, IsSent, FaxBusyAttempt, IsForwarded, IsPrinted, IsCopiedToPatient) " +
                 "VALUES ('00000000-0000-0000-0000-000000000000', 'Nurse', '{0}', 1, @SentOn, 0, 0, 0, 0, 0) " +
                 "INSERT INTO dbo.Tol_UserMessage (MessageID, UserID, BoxTypeID, IsRead) SELECT ID, SenderID, 4, 0 FROM dbo.Tol_Message WHERE Subject = '{0}'";
-            // SentOn as the client writes it, a datetime parameter (GETDATE() on the stand-in keeps microseconds, which
-            // LINQ to SQL's update check then misses).
+            // SentOn as the client writes it, a datetime parameter.
             using (var c = new SqlConnection(conn))
             {
                 c.Open();
@@ -92,11 +78,8 @@ namespace MelriRel.Services.Tests
         [Fact]
         public void HL7Service_ImportsADTAndSIUFilesAndMovesAMalformedOneToTheErrorFolder()
         {
-            var practice = CreatePractice("ServiceHL7Job");
-            DBHelper.ExecuteNonQuery(DbConnectionExt.BuildConnectionString(Server, "master", "sa", "stand-in"),
-                "IF DB_ID('ServiceHL7List') IS NOT NULL DROP DATABASE ServiceHL7List CREATE DATABASE ServiceHL7List");
-            var list = DbConnectionExt.BuildConnectionString(Server, "ServiceHL7List", "sa", "stand-in");
-            new DBHelper().ExecuteScriptWithGo(list, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PracticeList.sql")));
+            var practice = Create("ServiceHL7Job", "Membership.sql", "Practice.sql");
+            var list = Create("ServiceHL7List", "PracticeList.sql");
             DBHelper.ExecuteNonQuery(list, "INSERT INTO dbo.PracticeDBInfo (PracticeName, UDL, CreatedDate) VALUES ('HL7 Clinic', '" + practice + "', GETDATE())");
             var dir = Path.Combine(Path.GetTempPath(), "hl7job-" + Guid.NewGuid().ToString("N"));
             foreach (var d in new[] { "in", "archive", "error" }) Directory.CreateDirectory(Path.Combine(dir, d));
