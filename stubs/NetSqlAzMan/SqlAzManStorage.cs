@@ -1,6 +1,6 @@
 // Stands in for NetSqlAzMan: SqlAzManStorage keeps stores, applications, items (roles, tasks,
 // operations with their members), authorizations and database users in the tables of NetSqlAzMan.sql in
-// the database its connection string names: it reads them all when made and writes each Create*/AddMember
+// the database its connection string names: it reads them all on first use and writes each Create*/AddMember
 // through. It answers access checks from them the way NetSqlAzMan does: an item's authorization is
 // combined with those of the items that hold it as a member; Deny wins.
 using System;
@@ -177,8 +177,6 @@ namespace NetSqlAzMan
         {
             if (_loaded)
                 return;
-            _stores.Clear();
-            _dbUsers.Clear();
             var stores = new Dictionary<int, SqlAzManStore>();
             var applications = new Dictionary<int, SqlAzManApplication>();
             var items = new Dictionary<int, SqlAzManItem>();

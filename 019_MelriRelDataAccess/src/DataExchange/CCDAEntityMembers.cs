@@ -39,12 +39,11 @@ namespace MelriRel.DataAccess.Entities
             }
         }
 
-        public decimal? HeightInCm => IsMetric ? Height : Round(Height * 2.54m, 2);
-        public decimal? LengthInCm => IsMetric ? Length : Round(Length * 2.54m, 2);
-        public decimal? WeightInKg => IsMetric ? Weight : Round(Weight * 0.45359237m, 2);
-        public decimal? TemperatureInC => IsMetric ? Temperature : Round((Temperature - 32m) * 5m / 9m, 1);
-
-        private static decimal? Round(decimal? value, int decimals) => value.HasValue ? Math.Round(value.Value, decimals) : (decimal?)null;
+        // English rows hold inches, pounds and degrees Fahrenheit.
+        public decimal? HeightInCm => ModuleHelpers.VitalHelper.ConvertToCmHeight(IsMetric, IsMetric ? Height : null, Height);
+        public decimal? LengthInCm => ModuleHelpers.VitalHelper.ConvertToCmHeight(IsMetric, IsMetric ? Length : null, Length);
+        public decimal? WeightInKg => ModuleHelpers.VitalHelper.GetWeightKg(IsMetric, Weight);
+        public decimal? TemperatureInC => ModuleHelpers.VitalHelper.GetTemperatureInC(IsMetric, Temperature);
     }
 
     // A blood pressure and pulse reading; once bound to a vital row its values are that row's columns.

@@ -121,8 +121,7 @@ namespace MelriRel.DataAccess.Entities
 
         public string GetStateName() => US_State.GetStateName(PersOrg?.StateID);
 
-        // The ZIP code, with its extension as "12345-6789" when withExt is set.
-        public string GetZipCode(bool withExt) => withExt && !string.IsNullOrWhiteSpace(PersOrg?.ZipCodeExt) ? PersOrg.ZipCode + "-" + PersOrg.ZipCodeExt : PersOrg?.ZipCode;
+        public string GetZipCode(bool withExt) => PersOrg?.GetZipCode(withExt);
     }
 
     public partial class Provider

@@ -399,8 +399,7 @@ namespace MelriRel.DataAccess.Entities
         public DateTime? CombinedBirthday { get { return Birthday.HasValue ? Birthday.Value.Date.AddHours(BirthdayHour ?? 0) : (DateTime?)null; } }
         public string GetAddress() { return PersOrg?.AddressLine; }
         public string GetCityName() { return PersOrg?.CityName; }
-        // The ZIP code, with its extension as "12345-6789" when withExt is set.
-        public string GetZipCode(bool withExt) { return withExt && !string.IsNullOrWhiteSpace(PersOrg?.ZipCodeExt) ? PersOrg.ZipCode + "-" + PersOrg.ZipCodeExt : PersOrg?.ZipCode; }
+        public string GetZipCode(bool withExt) { return PersOrg?.GetZipCode(withExt); }
         public string Name { get { return PersOrg?.Name; } }
         public string Code { get { return PersOrg?.Code; } set { (PersOrg ?? (PersOrg = new PersOrg { IsPerson = true })).Code = value; } }
         public string FirstName { get { return PersOrg?.FirstName; } set { (PersOrg ?? (PersOrg = new PersOrg { IsPerson = true })).FirstName = value; } }
