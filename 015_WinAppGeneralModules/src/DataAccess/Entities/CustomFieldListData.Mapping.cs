@@ -14,7 +14,7 @@ namespace WinApp.GeneralModules.DataAccess.Entities
         [Column]
         public int FieldID { get; set; }
 
-        [Column]
+        [Column(DbType = "NVarChar(MAX)")]
         public string Name { get; set; }
 
         [Column]

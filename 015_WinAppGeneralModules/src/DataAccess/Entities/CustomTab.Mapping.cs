@@ -72,6 +72,12 @@ namespace WinApp.GeneralModules.DataAccess.Entities
         public CustomTab()
         {
             _CustomTabFields = new EntitySet<CustomTabField>(e => e.CustomTab = this, e => e.CustomTab = null);
+
+            ModifiedDate = System.DateTime.Now;
+            ModifiedBy = App.UserName;
+
+            CreatedDate = System.DateTime.Now;
+            CreatedBy = App.UserName;
         }
     }
 }

@@ -58,5 +58,14 @@ namespace WinApp.GeneralModules.DataAccess.Entities
 
         [Column]
         public bool IsDeleted { get; set; }
+
+        public MessageTemplate()
+        {
+            ModifiedDate = System.DateTime.Now;
+            ModifiedBy = App.UserName;
+
+            CreatedDate = System.DateTime.Now;
+            CreatedBy = App.UserName;
+        }
     }
 }

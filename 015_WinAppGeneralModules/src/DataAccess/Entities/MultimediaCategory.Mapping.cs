@@ -34,5 +34,14 @@ namespace WinApp.GeneralModules.DataAccess.Entities
 
         [Column]
         public bool Inactive { get; set; }
+
+        public MultimediaCategory()
+        {
+            ModifiedDate = System.DateTime.Now;
+            ModifiedBy = App.UserName;
+
+            CreatedDate = System.DateTime.Now;
+            CreatedBy = App.UserName;
+        }
     }
 }

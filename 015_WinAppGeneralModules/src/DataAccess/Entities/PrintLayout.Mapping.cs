@@ -46,5 +46,14 @@ namespace WinApp.GeneralModules.DataAccess.Entities
 
         [Column]
         public bool IsWeb { get; set; }
+
+        public PrintLayout()
+        {
+            ModifiedDate = System.DateTime.Now;
+            ModifiedBy = App.UserName;
+
+            CreatedDate = System.DateTime.Now;
+            CreatedBy = App.UserName;
+        }
     }
 }

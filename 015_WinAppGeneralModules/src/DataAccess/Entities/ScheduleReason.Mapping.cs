@@ -62,6 +62,12 @@ namespace WinApp.GeneralModules.DataAccess.Entities
         public ScheduleReason()
         {
             _ScheduleReasonWorkflowMappings = new EntitySet<ScheduleReasonWorkflowMapping>(e => e.ScheduleReason = this, e => e.ScheduleReason = null);
+
+            ModifiedDate = System.DateTime.Now;
+            ModifiedBy = App.UserName;
+
+            CreatedDate = System.DateTime.Now;
+            CreatedBy = App.UserName;
         }
     }
 }

@@ -47,5 +47,14 @@ namespace WinApp.GeneralModules.DataAccess.Entities
                 if (value != null) ScheduleReasonID = value.ID;
             }
         }
+
+        public ScheduleReasonWorkflowMapping()
+        {
+            ModifiedDate = System.DateTime.Now;
+            ModifiedBy = App.UserName;
+
+            CreatedDate = System.DateTime.Now;
+            CreatedBy = App.UserName;
+        }
     }
 }

@@ -29,7 +29,7 @@ namespace WinApp.GeneralModules.DataAccess.Entities
         [Column]
         public string Code { get; set; }
 
-        [Column]
+        [Column(DbType = "NVarChar(MAX)")]
         public string Name { get; set; }
 
         [Column]
@@ -95,6 +95,12 @@ namespace WinApp.GeneralModules.DataAccess.Entities
         public ScheduleResource()
         {
             _ScheduleResourceBlackDates = new EntitySet<ScheduleResourceBlackDate>(e => e.ScheduleResource = this, e => e.ScheduleResource = null);
+
+            ModifiedDate = System.DateTime.Now;
+            ModifiedBy = App.UserName;
+
+            CreatedDate = System.DateTime.Now;
+            CreatedBy = App.UserName;
         }
     }
 }

@@ -29,10 +29,19 @@ namespace WinApp.GeneralModules.DataAccess.Entities
         [Column]
         public string Code { get; set; }
 
-        [Column]
+        [Column(DbType = "NVarChar(MAX)")]
         public string Name { get; set; }
 
         [Column]
         public bool Inactive { get; set; }
+
+        public ScheduleRoom()
+        {
+            ModifiedDate = System.DateTime.Now;
+            ModifiedBy = App.UserName;
+
+            CreatedDate = System.DateTime.Now;
+            CreatedBy = App.UserName;
+        }
     }
 }

@@ -29,7 +29,7 @@ namespace WinApp.GeneralModules.DataAccess.Entities
         [Column]
         public string Code { get; set; }
 
-        [Column]
+        [Column(DbType = "NVarChar(MAX)")]
         public string Name { get; set; }
 
         [Column]
@@ -40,5 +40,14 @@ namespace WinApp.GeneralModules.DataAccess.Entities
 
         [Column]
         public bool IsShowRooms { get; set; }
+
+        public ScheduleStatus()
+        {
+            ModifiedDate = System.DateTime.Now;
+            ModifiedBy = App.UserName;
+
+            CreatedDate = System.DateTime.Now;
+            CreatedBy = App.UserName;
+        }
     }
 }

@@ -50,6 +50,12 @@ namespace WinApp.GeneralModules.DataAccess.Entities
         public Workflow()
         {
             _WorkflowTasks = new EntitySet<WorkflowTask>(e => e.Workflow = this, e => e.Workflow = null);
+
+            ModifiedDate = System.DateTime.Now;
+            ModifiedBy = App.UserName;
+
+            CreatedDate = System.DateTime.Now;
+            CreatedBy = App.UserName;
         }
     }
 }
