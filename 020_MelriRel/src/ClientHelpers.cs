@@ -10,6 +10,7 @@ using WinApp.Editors;
 using WinApp.Editors.Controls;
 using WinApp.GeneralModules;
 using WinApp.GeneralModules.Interfaces;
+using WinApp.GeneralModules.Modules;
 using WinApp.Objects;
 
 namespace MelriRel
@@ -40,11 +41,23 @@ namespace MelriRel
         }
     }
 
-    // The dashboard's module controls are not in the repository: the dashboard offers none.
+    // The dashboard offers the modules whose controls 015 holds: the schedule and the tasks (no message module control exists).
     public class DashboardHelper : IDashboardHelper
     {
-        public IList<IDName> GetModules() => new List<IDName>();
-        public Control CreateModuleControl(int moduleID) => null;
+        public IList<IDName> GetModules() => new List<IDName> { new IDName(DashboardModuleType.Schedule.ID, "Schedule"), new IDName(DashboardModuleType.Task.ID, "Task") };
+
+        public Control CreateModuleControl(int moduleID)
+        {
+            if (moduleID == DashboardModuleType.Schedule.ID) return new WinApp.GeneralModules.Modules.ScheduleManagement.BaseScheduleDashboardControl();
+            if (moduleID == DashboardModuleType.Task.ID) return new WinApp.GeneralModules.Modules.TaskManagement.TaskDashboardControl();
+            return null;
+        }
+    }
+
+    // The patient picker of the appointment and task screens: 004's PatientButtonEdit.
+    public class ScheduleCustomEntityControlFactory : IScheduleCustomEntityControlFactory
+    {
+        public Control CreateControl() => new MelriRel.DataControls.PatientButtonEdit();
     }
 
     // The client's entity is the patient; its detail screen is not in the repository yet.

@@ -55,7 +55,7 @@ namespace DevExpress.XtraGrid
         public object MenuManager { get; set; }
         private BaseView _mainView, _defaultView;
         private object _dataSource;
-        private bool _syncing;
+        private bool _syncing, _adding;
 
         public GridControl()
         {
@@ -76,7 +76,11 @@ namespace DevExpress.XtraGrid
             CellFormatting += (s, e) => { if (e.RowIndex >= 0 && MainView is GridView gv) gv.ApplyRowCellStyle(e); };
             ColumnHeaderMouseClick += (s, e) => { if (MainView is ColumnView v) v.OnHeaderClick(GridColumnAt(e.ColumnIndex)); };
             // A text cell is edited in the view's in-place editor rather than the DataGridView's own text box.
-            CellBeginEdit += (s, e) => { if (!(Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) && MainView is ColumnView v) { e.Cancel = true; v.FocusedColumn = GridColumnAt(e.ColumnIndex); v.ShowEditor(); } };
+            // Editing the new-item row (the empty last row) adds a row to the data source first.
+            CellBeginEdit += (s, e) => { if (!(Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) && MainView is ColumnView v) { e.Cancel = true; var c = GridColumnAt(e.ColumnIndex); Action edit = () => { v.FocusedColumn = c; v.ShowEditor(); };
+                if (e.RowIndex < v.RowCount) { v.SetFocusedRowFromGrid(e.RowIndex); edit(); } else if (!_adding) { _adding = true; BeginInvoke(new Action(() => { _adding = false; v.AddNewRow(); edit(); })); } } };
+            // A click on a cell of an editable grid opens its editor, as DevExpress's default EditorShowMode does.
+            CellClick += (s, e) => { if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && !ReadOnly) BeginEdit(false); };
         }
 
         private GridColumn GridColumnAt(int index) { return index >= 0 && index < Columns.Count ? Columns[index].Tag as GridColumn : null; }
@@ -172,7 +176,8 @@ namespace DevExpress.XtraGrid
                     }
                 }
                 if (Rows.Count > 0) Rows.Clear();
-                if (Columns.Count > 0 && view.RowCount > 0) RowCount = view.RowCount;
+                int newItemRow = view is GridView gn && gn.OptionsBehavior.Editable && !gn.OptionsBehavior.ReadOnly && gn.OptionsView.NewItemRowPosition != DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.None ? 1 : 0;
+                if (Columns.Count > 0 && view.RowCount + newItemRow > 0) RowCount = view.RowCount + newItemRow;
                 ReadOnly = !(view is GridView gv) || !gv.OptionsBehavior.Editable || gv.OptionsBehavior.ReadOnly;
                 MultiSelect = view is GridView g2 && g2.OptionsSelection.MultiSelect;
                 if (view.FocusedRowHandle >= 0 && view.FocusedRowHandle < RowCount && Columns.Count > 0)
@@ -936,6 +941,8 @@ namespace DevExpress.XtraGrid.Views.Base
             _activeEditor.EditValue = GetRowCellValue(_focusedRowHandle, column);
             _activeEditor.Bounds = GridControl.GetCellDisplayRectangle(index, _focusedRowHandle, false);
             _activeEditor.KeyDown += (s, k) => { if (k.KeyCode == Keys.Enter) CloseEditor(); else if (k.KeyCode == Keys.Escape) HideEditor(); };
+            // Focus moving elsewhere (another row, the dialog's OK) posts the edited value, as DevExpress does.
+            _activeEditor.Leave += (s, k) => { if (s == _activeEditor) CloseEditor(); };
             GridControl.Controls.Add(_activeEditor);
             _activeEditor.Focus();
             ShownEditor?.Invoke(this, EventArgs.Empty);

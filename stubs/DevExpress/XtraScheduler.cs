@@ -456,8 +456,10 @@ namespace DevExpress.XtraScheduler.UI
             btnCancel = new SimpleButton { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(90, 210) };
             btnDelete = new SimpleButton { Text = "Delete", Location = new Point(172, 210) };
             btnRecurrence = new SimpleButton { Text = "Recurrence", Location = new Point(254, 210) };
-            Controls.AddRange(new Control[] { lblSubject, tbSubject, lblLocation, tbLocation, lblLabel, edtLabel, lblStartTime, edtStartDate, edtStartTime,
-                lblEndTime, edtEndDate, edtEndTime, chkAllDay, lblShowTimeAs, edtShowTimeAs, lblResource, edtResource, edtResources, chkReminder, cbReminder,
+            // The label, all-day, resource and reminder editors sit inside panel1, where derived forms arrange them.
+            panel1.Controls.AddRange(new Control[] { lblLabel, edtLabel, chkAllDay, lblResource, edtResource, edtResources, chkReminder, cbReminder });
+            Controls.AddRange(new Control[] { lblSubject, tbSubject, lblLocation, tbLocation, lblStartTime, edtStartDate, edtStartTime,
+                lblEndTime, edtEndDate, edtEndTime, lblShowTimeAs, edtShowTimeAs,
                 tbDescription, panel1, progressPanel, btnOk, btnCancel, btnDelete, btnRecurrence });
             AcceptButton = btnOk;
             CancelButton = btnCancel;

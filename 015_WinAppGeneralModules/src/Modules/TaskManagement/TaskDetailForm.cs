@@ -621,6 +621,7 @@ namespace WinApp.GeneralModules.Modules.TaskManagement
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.txtSubject = new DevExpress.XtraEditors.TextEdit();
             this.taskBindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.lblSubject = new DevExpress.XtraEditors.LabelControl();
