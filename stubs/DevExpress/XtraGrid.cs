@@ -71,7 +71,7 @@ namespace DevExpress.XtraGrid
             MainView = _defaultView = CreateDefaultView();
             CellValueNeeded += (s, e) => { var c = GridColumnAt(e.ColumnIndex); if (c != null && MainView is ColumnView v) e.Value = v.GetRowCellDisplayValue(e.RowIndex, c); };
             CellValuePushed += (s, e) => { var c = GridColumnAt(e.ColumnIndex); if (c != null && MainView is ColumnView v) v.SetRowCellValue(e.RowIndex, c, e.Value); };
-            CurrentCellChanged += (s, e) => { if (!_syncing && CurrentCell != null && MainView is ColumnView v) v.SetFocusedRowFromGrid(CurrentCell.RowIndex); };
+            CurrentCellChanged += (s, e) => { if (!_syncing && CurrentCell != null && MainView is ColumnView v && CurrentCell.RowIndex < v.RowCount) v.SetFocusedRowFromGrid(CurrentCell.RowIndex); };
             SelectionChanged += (s, e) => { if (!_syncing && MainView is ColumnView v) v.RaiseSelectionChanged(); };
             CellFormatting += (s, e) => { if (e.RowIndex >= 0 && MainView is GridView gv) gv.ApplyRowCellStyle(e); };
             ColumnHeaderMouseClick += (s, e) => { if (MainView is ColumnView v) v.OnHeaderClick(GridColumnAt(e.ColumnIndex)); };
