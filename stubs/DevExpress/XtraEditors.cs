@@ -926,6 +926,14 @@ namespace DevExpress.XtraEditors
     public class TimeEdit : DateEdit
     {
         public DateTime Time { get { return DateTime; } set { DateTime = value; } }
+
+        // A time of day: the picker shows and takes hours and minutes.
+        protected override Control CreateInnerEditor()
+        {
+            var d = new DateTimePicker { Format = DateTimePickerFormat.Time, ShowUpDown = true };
+            d.ValueChanged += (s, e) => { if (!IsUpdatingEditor) SetValueFromEditor(d.Value); };
+            return d;
+        }
     }
 
     public class BaseSpinEdit : ButtonEdit { }

@@ -289,10 +289,11 @@ namespace DevExpress.XtraScheduler
         {
             base.OnMouseDown(e);
             Focus();
-            var a = HitTest(e.Location);
+            // Rows and bars are drawn below the 20-pixel date line.
+            var a = HitTest(new Point(e.X, e.Y - 20));
             SelectedAppointments.Clear();
             if (a != null) SelectedAppointments.Add(a);
-            int slot = (e.Y + VerticalOffset) / RowHeight;
+            int slot = (e.Y - 20 + VerticalOffset) / RowHeight;
             SelectedInterval = new TimeInterval(_start.AddMinutes(slot * 30), _start.AddMinutes(slot * 30 + 30));
             SelectionChanged?.Invoke(this, EventArgs.Empty);
             Invalidate();
