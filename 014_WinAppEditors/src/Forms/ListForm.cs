@@ -27,7 +27,8 @@ namespace WinApp.Editors.Forms
             grvMain = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridView(grdMain) { Name = "grvMain" };
             grdMain.MainView = grvMain;
             pnlBottom = new DevExpress.XtraEditors.PanelControl { Dock = DockStyle.Bottom, Height = 4, Name = "pnlBottom" };
-            SpecificFilter = new Panel { Dock = DockStyle.Top, Height = 60, Visible = false, Name = "SpecificFilter" };
+            // Shown from the start: forms that override DoInit_Common without calling it still show their filter.
+            SpecificFilter = new Panel { Dock = DockStyle.Top, Height = 60, Visible = HasSpecificFilter, Name = "SpecificFilter" };
             _toolbar = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 32, Name = "pnlToolbar" };
             _btnCopy = AddButton("Copy", CopySelected);
             _toolbar.Controls.AddRange(new Control[] { AddButton("New", New), AddButton("Open", OpenSelected), _btnCopy, AddButton("Delete", DeleteSelected),
@@ -67,7 +68,6 @@ namespace WinApp.Editors.Forms
         protected override void DoInit_Common()
         {
             base.DoInit_Common();
-            SpecificFilter.Visible = HasSpecificFilter;
             Text = FormName;
         }
 

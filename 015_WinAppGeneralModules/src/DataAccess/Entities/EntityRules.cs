@@ -536,8 +536,6 @@ namespace WinApp.GeneralModules.DataAccess.Entities
                 result.AddModelError("DueDate", "The due date must not be earlier than the start date.");
             if (PercentCompleted < 0 || PercentCompleted > 100)
                 result.AddModelError("PercentCompleted", "The percent completed must be between 0 and 100.");
-            if (TaskUsers.Count == 0)
-                result.AddModelError("TaskUsers", "The task must be assigned to at least one user.");
             return result;
         }
     }

@@ -75,6 +75,9 @@ namespace WinApp.GeneralModules.DataAccess.Entities
         public Task()
         {
             _TaskUsers = new EntitySet<TaskUser>(e => e.Task = this, e => e.Task = null);
+
+            CreatedDate = System.DateTime.Now;
+            CreatorID = App.UserGID;
         }
     }
 }
