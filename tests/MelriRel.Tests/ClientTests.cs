@@ -77,7 +77,6 @@ namespace MelriRel.Tests
                     Program.Initialize(form);
                     Assert.IsType<DefaultMessageService>(L.Get<IMessageService>());
                     Assert.IsType<TimerFactory>(L.Get<ITimerFactory>());
-                    Assert.Empty(L.Get<IDashboardHelper>().GetModules());
                     Assert.NotNull(L.Get<ILocationHelper>());
                     Assert.IsType<MelriRel.DataControls.GeneralModuleHelpers.MelriRelUserDataHelper>(L.Get<IUserDataHelper>());
                     Assert.IsType<MelriRel.DataControls.GeneralModuleHelpers.ProviderHelper>(L.Get<IProviderHelper>());

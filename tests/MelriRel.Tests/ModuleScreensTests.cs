@@ -1,0 +1,205 @@
+// The client's module screens on a practice database of the SQL Server stand-in (stubs/SqlServer): the main window opened as
+// ClientTests opens it, Admin's session, each screen from its menu item; rows read back with SQL.
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraScheduler;
+using MelriRel.DataAccess.Entities;
+using Ninject;
+using WinApp;
+using WinApp.Contexts;
+using WinApp.DataAccess.Connection;
+using WinApp.GeneralModules.Interfaces;
+using WinApp.GeneralModules.Modules.DashboardManagement;
+using WinApp.GeneralModules.Modules.ScheduleManagement;
+using WinApp.GeneralModules.Modules.TaskManagement;
+using WinApp.UICommon;
+using Xunit;
+using static MelriRel.TestSupport.StandInDatabase;
+
+namespace MelriRel.Tests
+{
+    public class ModuleScreensTests
+    {
+        private class AdminSession : ClientSession
+        {
+            private class Admin : IUserHelper { public bool IsAdmin() => true; }
+
+            // Admin of the seeded practice, as the login leaves the session.
+            public static Guid LogOn(string practice)
+            {
+                var admin = (Guid)Scalar(practice, "SELECT UserId FROM aspnet_Users WHERE UserName = 'Admin'");
+                SetUser("Admin", admin, 1, new Admin());
+                RefreshUserPermissionCache(practice, admin);
+                return admin;
+            }
+        }
+
+        private static object Scalar(string connection, string sql)
+        {
+            using (var conn = new SqlConnection(connection))
+            {
+                conn.Open();
+                return new SqlCommand(sql, conn).ExecuteScalar();
+            }
+        }
+
+        private static T Find<T>(Control parent, string name = null) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T t && (name == null || c.Name == name)) return t;
+                var inner = Find<T>(c, name);
+                if (inner != null) return inner;
+            }
+            return null;
+        }
+
+        private static IEnumerable<T> All<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T t) yield return t;
+                foreach (var inner in All<T>(c)) yield return inner;
+            }
+        }
+
+        // Opens the main window on a new practice as Admin, then runs the test on its UI thread; a modal dialog is handed to
+        // onDialog by a timer.
+        private static void RunClient(string database, Action<MainForm, string> test, Action<Form> onDialog = null)
+        {
+            string practice = Create(database, "Membership.sql", "Practice.sql", "NetSqlAzMan.sql", "Seed.sql");
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    using (var form = new MainForm())
+                    {
+                        var kernel = Program.Initialize(form);
+                        kernel.Rebind<IMessagerWrapper>().ToConstant(new ClientTests.RecordingMessager());
+                        ConfigHelper.ConnString = practice;
+                        AdminSession.LogOn(practice);
+                        form.SetMenuToolbarVisibility(true);
+                        var timer = new System.Windows.Forms.Timer { Interval = 300 };
+                        timer.Tick += (s, e) =>
+                        {
+                            var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                            if (dialog != null && dialog.Visible) onDialog?.Invoke(dialog);
+                        };
+                        timer.Start();
+                        test(form, practice);
+                        timer.Stop();
+                    }
+                }
+                catch (Exception ex) { error = ex; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(120)));
+            if (error != null) throw new Exception(error.Message, error);
+        }
+
+        private static void Pump()
+        {
+            for (int i = 0; i < 10; i++) { Application.DoEvents(); Thread.Sleep(20); }
+        }
+
+        // Schedule: two appointments for a patient picked in the client's PatientButtonEdit, shown in the day, one moved.
+        [Fact]
+        public void Schedule_AddsTwoAppointmentsForAPatientAndMovesOne()
+        {
+            int patientID = 0;
+            DateTime? moveTo = null;
+            RunClient("ModulesSchedule", (form, practice) =>
+            {
+                var dc = new MelriRel.DataAccess.DataContextWrapper(false);
+                var patient = new Patient { Sex = 2, PersOrg = new PersOrg { FirstName = "Ann", LastName = "Smith", Name = "Smith, Ann", Code = "P001", IsPerson = true, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+                dc.InsertOnSubmit(patient);
+                dc.SubmitChanges();
+                patientID = patient.ID;
+
+                form.GetItem("Schedule").PerformClick();
+                var scheduler = Find<SchedulerControl>(form.MdiChildren.OfType<ScheduleForm>().Single());
+                Pump();
+                var day = scheduler.Start;
+                scheduler.ShowEditAppointmentForm(new Appointment { Start = day.AddHours(9), End = day.AddHours(9.5) });
+                scheduler.ShowEditAppointmentForm(new Appointment { Start = day.AddHours(10), End = day.AddHours(10.5) });
+                Assert.Equal(new[] { 9.0, 10.0 }, scheduler.VisibleAppointments.Select(a => (a.Start - day).TotalHours).OrderBy(h => h));
+
+                moveTo = day.AddHours(11);
+                scheduler.ShowEditAppointmentForm(scheduler.VisibleAppointments.OrderBy(a => a.Start).First());
+                Assert.Equal(new[] { 10.0, 11.0 }, scheduler.VisibleAppointments.Select(a => (a.Start - day).TotalHours).OrderBy(h => h));
+                Assert.Equal("2", Scalar(practice, "SELECT COUNT(*) FROM Tol_Schedule WHERE CustomFieldEntityID = " + patientID).ToString());
+                Assert.Equal(moveTo, Scalar(practice, "SELECT MAX(StartTime) FROM Tol_Schedule"));
+            }, dialog =>
+            {
+                if (!(dialog is UserDefinedAppointmentForm)) return;
+                if (moveTo == null)
+                    ((IScheduleCustomEntityControl)Find<Control>(dialog, "_entityControl")).SetEditValue(patientID);
+                else
+                {
+                    var times = All<TimeEdit>(dialog).OrderBy(t => t.Top).ToList();
+                    times[0].Time = moveTo.Value;
+                    times[1].Time = moveTo.Value.AddMinutes(30);
+                }
+                All<SimpleButton>(dialog).First(b => b.Text == "OK").PerformClick();
+            });
+        }
+
+        // Tasks: two tasks assigned to Admin from New, one marked done; the list shows the done one (its default filter).
+        [Fact]
+        public void Tasks_CreatesTwoTasksForAdminAndMarksOneDone()
+        {
+            RunClient("ModulesTasks", (form, practice) =>
+            {
+                form.GetItem("Tasks").PerformClick();
+                var list = form.MdiChildren.OfType<TaskListForm>().Single();
+                foreach (var subject in new[] { "Call the lab", "Order supplies" })
+                {
+                    All<Button>(list).First(b => b.Text == "New").PerformClick();
+                    Pump();
+                    var detail = Application.OpenForms.OfType<TaskDetailForm>().Single();
+                    Find<TextEdit>(detail, "txtSubject").Text = subject;
+                    var status = Find<LookUpEdit>(detail, "lkpStatus");
+                    status.EditValue = 1;
+                    var users = Find<GridControl>(detail, "grdAssignedTo");
+                    ((List<WinApp.GeneralModules.DataAccess.FlagGuidName>)users.DataSource).Single(u => u.Name == "Admin").Flag = true;
+                    var apply = All<SimpleButton>(detail).First(b => b.Name == "btnApply");
+                    apply.PerformClick();
+                    // The second task is marked done once saved.
+                    if (subject == "Order supplies") { status.EditValue = 3; apply.PerformClick(); }
+                    detail.Dispose();
+                }
+                Assert.Equal("Order supplies|3|Admin;Call the lab|1|Admin", string.Join(";", Enumerable.Range(0, 2).Select(i => Scalar(practice,
+                    "SELECT t.Subject + '|' + CAST(t.StatusID AS varchar(5)) + '|' + u.UserName FROM Tol_Task t JOIN Tol_TaskUser tu ON tu.TaskID = t.ID " +
+                    "JOIN aspnet_Users u ON u.UserId = tu.UserId WHERE t.CreatorID = u.UserId ORDER BY t.StatusID DESC OFFSET " + i + " ROWS FETCH NEXT 1 ROWS ONLY"))));
+                All<Button>(list).First(b => b.Text == "Refresh").PerformClick();
+                Assert.Equal(1, ((DevExpress.XtraGrid.Views.Base.ColumnView)Find<GridControl>(list, "grdMain").MainView).RowCount);
+            });
+        }
+
+        // Dashboard: the client offers the modules whose controls 015 holds, and a layout naming one shows its control.
+        [Fact]
+        public void Dashboard_OffersTheScheduleAndTaskModulesAndShowsAnAddedOne()
+        {
+            RunClient("ModulesDashboard", (form, practice) =>
+            {
+                var helper = L.Get<IDashboardHelper>();
+                Assert.Equal(new[] { "101:Schedule", "102:Task" }, helper.GetModules().Select(m => m.ID + ":" + m.Name));
+                form.GetItem("Dashboard").PerformClick();
+                var container = Find<DashboardContainerControl>(form.MdiChildren.OfType<DashboardForm>().Single());
+                container.LoadDraggableLayout(XElement.Parse("<XtraSerializer version=\"1.0\"><property name=\"Items\" iskey=\"true\" value=\"1\">" +
+                    "<property name=\"Item1\" isnull=\"true\" iskey=\"true\"><property name=\"Name\">102-" + Guid.NewGuid() + "</property></property></property></XtraSerializer>"));
+                Assert.IsType<TaskDashboardControl>(container.Root.Items.OfType<DevExpress.XtraLayout.LayoutControlItem>().Single().Control);
+            });
+        }
+    }
+}
