@@ -14,6 +14,7 @@ using MelriRel.DataAccess.Entities;
 using Ninject;
 using WinApp;
 using WinApp.Contexts;
+using WinApp.DataAccess;
 using WinApp.DataAccess.Connection;
 using WinApp.GeneralModules.Interfaces;
 using WinApp.GeneralModules.Modules.DashboardManagement;
@@ -84,6 +85,10 @@ namespace MelriRel.Tests
                     {
                         var kernel = Program.Initialize(form);
                         kernel.Rebind<IMessagerWrapper>().ToConstant(new ClientTests.RecordingMessager());
+                        // Shown with no practice list (Open Practice only reports it), then in Admin's session on the practice.
+                        PracticeDBHelper.PracticeDBConnectionPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "melrirel-no-list-" + Guid.NewGuid().ToString("N") + ".txt");
+                        form.Show();
+                        Pump();
                         ConfigHelper.ConnString = practice;
                         AdminSession.LogOn(practice);
                         form.SetMenuToolbarVisibility(true);
@@ -117,7 +122,9 @@ namespace MelriRel.Tests
         public void Schedule_AddsTwoAppointmentsForAPatientAndMovesOne()
         {
             int patientID = 0;
-            DateTime? moveTo = null;
+            // The start hour typed into each appointment form: two new ones, then the first moved.
+            var starts = new Queue<double>(new[] { 9.0, 10.0, 11.0 });
+            DateTime day = DateTime.Today;
             RunClient("ModulesSchedule", (form, practice) =>
             {
                 var dc = new MelriRel.DataAccess.DataContextWrapper(false);
@@ -129,27 +136,25 @@ namespace MelriRel.Tests
                 form.GetItem("Schedule").PerformClick();
                 var scheduler = Find<SchedulerControl>(form.MdiChildren.OfType<ScheduleForm>().Single());
                 Pump();
-                var day = scheduler.Start;
-                scheduler.ShowEditAppointmentForm(new Appointment { Start = day.AddHours(9), End = day.AddHours(9.5) });
-                scheduler.ShowEditAppointmentForm(new Appointment { Start = day.AddHours(10), End = day.AddHours(10.5) });
+                day = scheduler.Start;
+                // As a double-click on the selected slot opens it.
+                for (int i = 0; i < 2; i++)
+                    scheduler.ShowEditAppointmentForm(new Appointment { Start = scheduler.SelectedInterval.Start, End = scheduler.SelectedInterval.End });
                 Assert.Equal(new[] { 9.0, 10.0 }, scheduler.VisibleAppointments.Select(a => (a.Start - day).TotalHours).OrderBy(h => h));
 
-                moveTo = day.AddHours(11);
                 scheduler.ShowEditAppointmentForm(scheduler.VisibleAppointments.OrderBy(a => a.Start).First());
                 Assert.Equal(new[] { 10.0, 11.0 }, scheduler.VisibleAppointments.Select(a => (a.Start - day).TotalHours).OrderBy(h => h));
                 Assert.Equal("2", Scalar(practice, "SELECT COUNT(*) FROM Tol_Schedule WHERE CustomFieldEntityID = " + patientID).ToString());
-                Assert.Equal(moveTo, Scalar(practice, "SELECT MAX(StartTime) FROM Tol_Schedule"));
+                Assert.Equal(day.AddHours(11), Scalar(practice, "SELECT MAX(StartTime) FROM Tol_Schedule"));
             }, dialog =>
             {
-                if (!(dialog is UserDefinedAppointmentForm)) return;
-                if (moveTo == null)
+                if (!(dialog is UserDefinedAppointmentForm) || starts.Count == 0) return;
+                var start = day.AddHours(starts.Dequeue());
+                if (starts.Count > 0)
                     ((IScheduleCustomEntityControl)Find<Control>(dialog, "_entityControl")).SetEditValue(patientID);
-                else
-                {
-                    var times = All<TimeEdit>(dialog).OrderBy(t => t.Top).ToList();
-                    times[0].Time = moveTo.Value;
-                    times[1].Time = moveTo.Value.AddMinutes(30);
-                }
+                var times = All<TimeEdit>(dialog).OrderBy(t => t.Top).ToList();
+                times[0].Time = start;
+                times[1].Time = start.AddMinutes(30);
                 All<SimpleButton>(dialog).First(b => b.Text == "OK").PerformClick();
             });
         }
@@ -167,7 +172,7 @@ namespace MelriRel.Tests
                     All<Button>(list).First(b => b.Text == "New").PerformClick();
                     Pump();
                     var detail = Application.OpenForms.OfType<TaskDetailForm>().Single();
-                    Find<TextEdit>(detail, "txtSubject").Text = subject;
+                    Find<TextEdit>(detail, "txtSubject").EditValue = subject;
                     var status = Find<LookUpEdit>(detail, "lkpStatus");
                     status.EditValue = 1;
                     var users = Find<GridControl>(detail, "grdAssignedTo");
