@@ -24,6 +24,9 @@ using WinApp.UICommon;
 using Xunit;
 using static MelriRel.TestSupport.StandInDatabase;
 
+// The client's tests share its statics (the session, the service locator, the connection string): they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace MelriRel.Tests
 {
     public class ModuleScreensTests
@@ -172,7 +175,9 @@ namespace MelriRel.Tests
                     All<Button>(list).First(b => b.Text == "New").PerformClick();
                     Pump();
                     var detail = Application.OpenForms.OfType<TaskDetailForm>().Single();
-                    Find<TextEdit>(detail, "txtSubject").EditValue = subject;
+                    var txt = Find<TextEdit>(detail, "txtSubject");
+                    txt.EditValue = subject;
+                    txt.DataBindings[0].WriteValue();
                     var status = Find<LookUpEdit>(detail, "lkpStatus");
                     status.EditValue = 1;
                     var users = Find<GridControl>(detail, "grdAssignedTo");
