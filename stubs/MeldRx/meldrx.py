@@ -78,11 +78,10 @@ class Handler(BaseHTTPRequestHandler):
     def body(self):
         return self.rfile.read(int(self.headers.get('Content-Length') or 0))
 
-    def answer(self, status, value=None):
-        data = b'' if value is None else json.dumps(value).encode()
+    def answer(self, status, value):
+        data = json.dumps(value).encode()
         self.send_response(status)
-        if value is not None:
-            self.send_header('Content-Type', 'application/json; charset=utf-8')
+        self.send_header('Content-Type', 'application/json; charset=utf-8')
         self.send_header('Content-Length', str(len(data)))
         self.end_headers()
         self.wfile.write(data)
@@ -132,7 +131,8 @@ class Handler(BaseHTTPRequestHandler):
             if method == 'POST' and path == ['invites', 'create']:
                 return self.invite(store)
             if method == 'DELETE' and len(path) == 2 and path[0] == 'invites':
-                return self.answer(204) if store['invites'].pop(path[1], None) else self.answer(404, {'message': 'Invite not found'})
+                # The 204 comes as the JSON body, which is where MeldRxAction.DeleteInvite reads it.
+                return self.answer(200, 204) if store['invites'].pop(path[1], None) else self.answer(404, {'message': 'Invite not found'})
         self.answer(404, {'message': 'Not found'})
 
     def token(self):

@@ -3,7 +3,8 @@
 # answering POST /io/<Method> with JSON as 005's UpdoxDataExchanger writes and reads it; state is kept in memory.
 # Settings: MELRIREL_UPDOX_PORT (15201), MELRIREL_UPDOX_APPLICATION_ID (melrirel), MELRIREL_UPDOX_APPLICATION_PASSWORD
 # (stand-in). A direct address belongs to the account named by the first label of its domain
-# (drlee@lakeside.direct.example is user drlee of account lakeside).
+# (drlee@lakeside.direct.example is user drlee of account lakeside). Video calls and failed webhook deliveries arise on
+# Updox's side and no call of the code makes one, so the stand-in holds none and answers those look-ups with not found.
 import json, os, re, threading
 from datetime import datetime
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
@@ -142,7 +143,7 @@ def webhook_failures_get(auth, req):
 def webhook_retry(auth, req):
     validity = {}
     for i in req.get('failures') or []:
-        validity[str(i)] = failures.pop((auth['accountId'], i), None) is not None
+        validity[str(i)] = 'true' if failures.pop((auth['accountId'], i), None) else 'false'  # read as text by the code
     return ok(validity=validity)
 
 
