@@ -2,7 +2,7 @@
 # A stand-in for CyreVel, the billing service: an http.server on 127.0.0.1 answering the calls of 010's CyreVel classes:
 # POST /oauth/token (Basic client credentials), POST /api/charge/saveChargeAPI (an HL7 charge, whose PID patient it
 # keeps), POST /api/patient/getPatient (a kept patient) and GET /sso/<page> (a plain HTML page naming what was asked).
-# Data is kept in memory per account. Settings: MELRIREL_CYREVEL_PORT (15203), MELRIREL_CYREVEL_CLIENT_ID (melrirel),
+# Data is kept in memory per account. Settings: MELRIREL_CYREVEL_PORT (18083), MELRIREL_CYREVEL_CLIENT_ID (melrirel),
 # MELRIREL_CYREVEL_CLIENT_SECRET (stand-in), MELRIREL_CYREVEL_ACCOUNT_ID (lakeside): the one account of that client.
 import base64, hashlib, hmac, html, json, os, threading, uuid
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
@@ -131,6 +131,6 @@ class Handler(BaseHTTPRequestHandler):
 
 
 if __name__ == '__main__':
-    server = ThreadingHTTPServer(('127.0.0.1', int(setting('PORT', '15203'))), Handler)
+    server = ThreadingHTTPServer(('127.0.0.1', int(setting('PORT', '18083'))), Handler)
     print('CyreVel stand-in listening on 127.0.0.1:%d' % server.server_port, flush=True)
     server.serve_forever()

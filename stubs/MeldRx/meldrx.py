@@ -2,7 +2,7 @@
 # A stand-in for MeldRx (FHIR): an http.server on 127.0.0.1 answering the calls of 005's FHIRExchanger (MeldRxAction):
 # the client-credentials token (POST /connect/token) and, under /api, C-CDA validation and import (a background job
 # that reads the document's patient), the job's status, the patients of the imported documents and invites.
-# Data is kept in memory per client. Settings: MELRIREL_MELDRX_PORT (15202), MELRIREL_MELDRX_CLIENT_ID (melrirel),
+# Data is kept in memory per client. Settings: MELRIREL_MELDRX_PORT (18082), MELRIREL_MELDRX_CLIENT_ID (melrirel),
 # MELRIREL_MELDRX_CLIENT_SECRET (stand-in), MELRIREL_MELDRX_ORGANIZATION (melrirel-sample).
 # FHIRSetting: AuthorizationURL http://127.0.0.1:<port>, MeldRxAPIURL http://127.0.0.1:<port>/api.
 import hashlib, hmac, json, os, secrets, threading, time, uuid
@@ -28,6 +28,11 @@ def signed(client):
     return client + '.' + hmac.new(key, client.encode(), hashlib.sha256).hexdigest()
 
 
+def attribute(parent, tag, name):
+    element = parent.find(V3 + tag)
+    return element.get(name) if element is not None else None
+
+
 def read_ccda(data):
     # The document's patient when it is a C-CDA (ClinicalDocument of urn:hl7-org:v3 with the US Realm header).
     try:
@@ -45,9 +50,8 @@ def read_ccda(data):
     name = person.find(V3 + 'name')
     given = [g.text for g in name.findall(V3 + 'given')] if name is not None else []
     family = name.findtext(V3 + 'family') if name is not None else None
-    gender = {'M': 'male', 'F': 'female'}.get(person.find(V3 + 'administrativeGenderCode').get('code')
-                                              if person.find(V3 + 'administrativeGenderCode') is not None else None, 'unknown')
-    birth = person.find(V3 + 'birthTime').get('value') or '' if person.find(V3 + 'birthTime') is not None else ''
+    gender = {'M': 'male', 'F': 'female'}.get(attribute(person, 'administrativeGenderCode', 'code'), 'unknown')
+    birth = attribute(person, 'birthTime', 'value') or ''
     ids = [i.get('extension') for i in role.findall(V3 + 'id') if i.get('extension')]
     return {'resourceType': 'Patient', 'identifier': [{'value': i} for i in ids],
             'name': [{'family': family, 'given': given}], 'gender': gender,
@@ -186,6 +190,6 @@ class Handler(BaseHTTPRequestHandler):
 
 
 if __name__ == '__main__':
-    server = ThreadingHTTPServer(('127.0.0.1', int(setting('PORT', '15202'))), Handler)
+    server = ThreadingHTTPServer(('127.0.0.1', int(setting('PORT', '18082'))), Handler)
     print('MeldRx stand-in listening on 127.0.0.1:%d' % server.server_port, flush=True)
     server.serve_forever()

@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
 # A stand-in for the Updox API (direct messages, patient portal, video calls, webhooks): an http.server on 127.0.0.1
 # answering POST /io/<Method> with JSON as 005's UpdoxDataExchanger writes and reads it; state is kept in memory.
-# Settings: MELRIREL_UPDOX_PORT (15201), MELRIREL_UPDOX_APPLICATION_ID (melrirel), MELRIREL_UPDOX_APPLICATION_PASSWORD
+# Settings: MELRIREL_UPDOX_PORT (18081), MELRIREL_UPDOX_APPLICATION_ID (melrirel), MELRIREL_UPDOX_APPLICATION_PASSWORD
 # (stand-in). A direct address belongs to the account named by the first label of its domain
 # (drlee@lakeside.direct.example is user drlee of account lakeside). Video calls and failed webhook deliveries arise on
 # Updox's side and no call of the code makes one, so the stand-in holds none and answers those look-ups with not found.
@@ -183,6 +183,6 @@ class Handler(BaseHTTPRequestHandler):
 
 
 if __name__ == '__main__':
-    server = ThreadingHTTPServer(('127.0.0.1', int(os.environ.get('MELRIREL_UPDOX_PORT', '15201'))), Handler)
+    server = ThreadingHTTPServer(('127.0.0.1', int(os.environ.get('MELRIREL_UPDOX_PORT', '18081'))), Handler)
     print('Updox stand-in listening on 127.0.0.1:%d' % server.server_port, flush=True)
     server.serve_forever()
