@@ -24,6 +24,7 @@ namespace MelriRel.DataExchange
             Bind<IRcopiaChangedEntityDAO>().To<RcopiaChangedEntityDAO>();
             Bind<LytecSynchronizers.ILytecHelper>().To<LytecSynchronizers.LytecHelper>();
             Bind<LytecSynchronizers.ILytecLogger>().To<LytecSynchronizers.LytecLogger>();
+            Bind<MelriRel.DataAccess.DrFirstTool.IDrFirstHttpHelper>().To<DrFirstDataExchanger.DrFirstHttpHelper>();
         }
     }
 }

@@ -184,7 +184,7 @@ namespace MelriRel.DataAccess.DrFirstTool
 
     public enum ANSConnectionStatus { Success, Invalid, ANSNotDefined, NetworkError, UnknownError }
 
-    // The outcome of one engine request. A response naming an Error element is Invalid, with its code and text.
+    // The outcome of one engine request. A response whose root holds an Error element is Invalid, with its code and text (a record's own Error is the record's).
     public class ANSConnectionResult
     {
         public ANSConnectionResult(string responseXml)
@@ -192,7 +192,7 @@ namespace MelriRel.DataAccess.DrFirstTool
             ResponseXml = responseXml;
             try
             {
-                var error = XDocument.Parse(responseXml ?? "").Descendants().FirstOrDefault(x => x.Name.LocalName == "Error");
+                var error = XDocument.Parse(responseXml ?? "").Root.Elements().FirstOrDefault(x => x.Name.LocalName == "Error");
                 Status = error == null ? ANSConnectionStatus.Success : ANSConnectionStatus.Invalid;
                 ErrorCode = error?.Elements().FirstOrDefault(x => x.Name.LocalName == "ErrorCode" || x.Name.LocalName == "Code")?.Value;
                 ErrorText = error?.Elements().FirstOrDefault(x => x.Name.LocalName == "ErrorText" || x.Name.LocalName == "Text")?.Value ?? (error != null && !error.HasElements ? error.Value : null);

@@ -270,9 +270,10 @@ namespace MelriRel.DataAccess.Accessor.DrFirstTool
         public static void Delete(string connectionString, DrFirstEntityType type, IList<int> entityIDs)
         {
             if (entityIDs == null || entityIDs.Count == 0) return;
+            var ids = entityIDs.ToList(); // LINQ to SQL translates List<int>.Contains, not IList<int>.Contains
             using (var dc = Create(connectionString))
             {
-                dc.DeleteAllOnSubmit(dc.GetEntities<RcopiaChangedEntity>().Where(x => x.EntityType == (int)type && entityIDs.Contains(x.EntityID)));
+                dc.DeleteAllOnSubmit(dc.GetEntities<RcopiaChangedEntity>().Where(x => x.EntityType == (int)type && ids.Contains(x.EntityID)));
                 dc.SubmitChanges();
             }
         }
@@ -311,7 +312,9 @@ namespace MelriRel.DataAccess.Accessor.DrFirstTool
         private static void Set(IDataContextWrapper dc, DrFirstEntityType type, int? patientID, DateTime? date)
         {
             if (!date.HasValue) return;
-            var row = dc.GetEntities<RcopiaEntityUpdateHistory>().FirstOrDefault(x => x.EntityType == (int)type && x.PatientID == patientID);
+            var rows = dc.GetEntities<RcopiaEntityUpdateHistory>().Where(x => x.EntityType == (int)type);
+            // A null patientID is compared as "IS NULL" only when written as a null constant.
+            var row = patientID.HasValue ? rows.FirstOrDefault(x => x.PatientID == patientID) : rows.FirstOrDefault(x => x.PatientID == null);
             if (row == null)
             {
                 row = new RcopiaEntityUpdateHistory { EntityType = (int)type, PatientID = patientID };
