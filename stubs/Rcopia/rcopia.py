@@ -128,8 +128,9 @@ def send_patient(store, request, response):
         rcopia_id = rcopia_id or store.new_id()
         patients[rcopia_id] = dict({f: text(sent, f) for f in PATIENT_FIELDS}, RcopiaID=rcopia_id, ExternalID=external_id,
                                    Deleted=text(sent, "Deleted") or "n")
-        for f in ("RcopiaID", "ExternalID", "Status"):
-            add(answer, f, {"RcopiaID": rcopia_id, "ExternalID": external_id, "Status": status}[f])
+        add(answer, "RcopiaID", rcopia_id)
+        add(answer, "ExternalID", external_id)
+        add(answer, "Status", status)
 
 
 def changed_entries(store, kind, request):
