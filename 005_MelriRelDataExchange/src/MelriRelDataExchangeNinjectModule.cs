@@ -25,6 +25,7 @@ namespace MelriRel.DataExchange
             Bind<LytecSynchronizers.ILytecHelper>().To<LytecSynchronizers.LytecHelper>();
             Bind<LytecSynchronizers.ILytecLogger>().To<LytecSynchronizers.LytecLogger>();
             Bind<UpdoxDataExchanger.IUpdoxExchangeHelper>().To<UpdoxDataExchanger.BelneTorUpdoxExchangeHelper>();
+            Bind<MelriRel.DataAccess.DrFirstTool.IDrFirstHttpHelper>().To<DrFirstDataExchanger.DrFirstHttpHelper>();
         }
     }
 }
