@@ -4,6 +4,7 @@ using System.Linq;
 using CommonServiceLocator;
 using DevExpress.XtraRichEdit.API.Native;
 using MelriRel.BussinessManager.Common;
+using MelriRel.BussinessManager.Dictionaries;
 using MelriRel.BussinessManager.Guides;
 using MelriRel.BussinessManager.ListData;
 using MelriRel.BussinessManager.PatientNotes.Expression;
@@ -143,6 +144,20 @@ namespace MelriRel.BussinessManager.Tests
             Assert.Equal(new TimeSpan(6, 30, 0), read.StartTime);
             Assert.Equal(new[] { 1, 15 }, read.GetMonthlyDateCollection());
             Assert.Null(SchedulerTriggerMgr.GetEnabledTrigger(Context(), read.ID));
+        }
+
+        [Fact]
+        public void AllergySavedThroughTheTransactionScopeIsStoredOnThePatient()
+        {
+            ConfigHelper.ConnString = Practice.Value;
+            var dc = Context();
+            var patient = new Patient { PersOrg = new PersOrg { FirstName = "Eve", LastName = "Park", IsPerson = true, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+            dc.InsertOnSubmit(patient);
+            dc.SubmitChanges();
+
+            int id = PatientAllergyMgr.Instance.SaveOrUpdate(new PatientAllergy { Name = "Penicillin", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now }, patient.ID, false, null, null);
+
+            Assert.Equal("Penicillin", Context().GetEntities<PatientAllergy>().Single(a => a.ID == id && a.PatientID == patient.ID).Name);
         }
     }
 }

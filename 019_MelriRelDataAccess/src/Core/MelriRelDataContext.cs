@@ -30,6 +30,19 @@ namespace MelriRel.DataAccess
             IsToAudit = isAudit;
         }
 
+        // Inside a TransactionScope the connection stays open until the transaction ends: Mono's SqlClient cannot
+        // commit a transaction whose connection was closed and reopened within it.
+        public override void SubmitChanges(ConflictMode failureMode)
+        {
+            var ambient = System.Transactions.Transaction.Current;
+            if (ambient != null && Connection.State == System.Data.ConnectionState.Closed)
+            {
+                Connection.Open();
+                ambient.TransactionCompleted += (s, e) => Connection.Close();
+            }
+            base.SubmitChanges(failureMode);
+        }
+
         // Links the audit record of a note save to the note's editing session.
         [Function(Name = "dbo.spAuditPatientNote")]
         public int spAuditPatientNote([Parameter(Name = "Session", DbType = "UniqueIdentifier")] Guid? session, [Parameter(Name = "AuditRecordID", DbType = "Int")] int? auditRecordID)
