@@ -116,5 +116,18 @@ namespace MelriRel.DataExchange.Tests
             Assert.Equal(new[] { "Medication, Dispensed", "Medication, Active" }.OrderBy(x => x),
                 medications.Select(m => ((string)m.Element(V3 + "text")).Split(':')[0].Trim()).OrderBy(x => x));
         }
+
+        [Fact]
+        public void GenerateQRDA1_SendsAPatientWithoutEthnicityAsUnknown()
+        {
+            var dc = Context();
+            var patient = new Patient { Birthday = new DateTime(1980, 7, 1), Sex = 1, PersOrg = Person("Cy", "Hale") };
+            dc.InsertOnSubmit(patient);
+            dc.SubmitChanges();
+
+            var xml = new QRDAGenSample(dc.GetEntities<Patient>().Single(p => p.ID == patient.ID), null, Measure, dc, new DateTime(2025, 1, 1), new DateTime(2025, 12, 31)).GenerateQRDA1();
+
+            Assert.Equal("UNK", (string)XDocument.Parse(xml).Descendants(V3 + "ethnicGroupCode").Single().Attribute("nullFlavor"));
+        }
     }
 }

@@ -94,10 +94,10 @@ namespace MelriRel.DataExchange.QRDADataExchanger
 				c.patientRoleObj.raceCode = strCode;
 				c.patientRoleObj.raceCodeDisplayName = strName;
 			}
-			// First throws if IsHispanic matches no HispanicType item, so every stored value must
-			// exist in that dictionary.
-			var hispanicValue = HispanicType.Items.First(x => x.ID == _patient.IsHispanic);
-			c.patientRoleObj.ethnicGroupCode = hispanicValue.CDACode;
+			// No ethnicity recorded (IsHispanic NULL) or an unlisted value counts as Unknown; a type
+			// without a CDC code goes out as its null flavor ("UNK", or "ASKU" when declined).
+			var hispanicValue = HispanicType.Items.FirstOrDefault(x => x.ID == _patient.IsHispanic) ?? HispanicType.Unknown;
+			c.patientRoleObj.ethnicGroupCode = hispanicValue.CDACode ?? hispanicValue.GranularethnicCDACode;
 			c.patientRoleObj.ethnicGroupCodeDisplayName = hispanicValue.CDAName;
 			c.patientRoleObj.insuranceProvider = "Other";
 			// This overwrites the patient ID set above with a fresh dashless GUID, so the emitted
