@@ -89,5 +89,31 @@ namespace MelriRel.DataExchange.Tests
             Assert.Contains("Reed", File.ReadAllText(file));
             Assert.NotNull(new DataContextWrapper(new MelriRelDataContext(Practice.Value, false)).GetEntities<CCDASchedulerTrigger>().Single(t => t.ID == trigger.ID).LastExportedDate);
         }
+
+        [Fact]
+        public void ImportedAllergiesAndMedications_ShowTheirNamesInThePatientsLists()
+        {
+            var dc = Context();
+            var patient = new Patient { Birthday = new DateTime(1955, 9, 1), Sex = 1, PersOrg = new PersOrg { FirstName = "Al", LastName = "Voss", IsPerson = true, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+            patient.PatientAllergies.Add(new PatientAllergy { TypeID = (int)AllergyIntolType.Drug, Allergy = new Allergy { Name = "Penicillin G", RxnormID = 7980, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } });
+            patient.PatientMedications.Add(new PatientMedication { TypeID = 7, StartDate = new DateTime(2025, 2, 1), Medication = new Medication { Name = "Lisinopril 10 MG Oral Tablet", RxnormID = 314076, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } });
+            var practice = new Practice { Name = "Hill Clinic", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now, PersOrg = new PersOrg { Name = "Hill Clinic", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+            dc.InsertOnSubmit(patient);
+            dc.InsertOnSubmit(practice);
+            dc.SubmitChanges();
+            var path = Path.Combine(Path.GetTempPath(), "ccda-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(path, CCDAGenerator.GenerateCCDA(dc, patient, new[] { CCDASectionType.Allergy.ID, CCDASectionType.Medication.ID }, practice));
+
+            var parsing = CCDAParsing.CreateFromXmlFile(dc, path);
+            var imported = new Patient { PersOrg = new PersOrg { FirstName = "Al", LastName = "Voss", IsPerson = true, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+            parsing.ParsePatientAllergies(null).ForEach(imported.PatientAllergies.Add);
+            parsing.ParsePatientMedications(null).ForEach(imported.PatientMedications.Add);
+            dc.InsertOnSubmit(imported);
+            dc.SubmitChanges();
+
+            var lists = new DataContextWrapper(new MelriRelDataContext(Practice.Value, false));
+            Assert.Equal("Penicillin G", lists.GetEntities<vPatientAllergyList>().Single(x => x.PatientID == imported.ID).Name);
+            Assert.Equal("Lisinopril 10 MG Oral Tablet", lists.GetEntities<vPatientMedicationList>().Single(x => x.PatientID == imported.ID).Name);
+        }
     }
 }

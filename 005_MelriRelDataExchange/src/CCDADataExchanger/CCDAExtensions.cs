@@ -751,6 +751,8 @@ namespace MelriRel.DataExchange.CCDADataExchanger
             patientAllergy.DateIdentified = GetDateTime(item.effectiveTimeLow, item.effectiveTimeHigh);
             var allergy = GetAllergy(item, dc);
             patientAllergy.Allergy = allergy;
+            // The allergy lists (vPatientAllergyList) show the patient allergy's own name.
+            patientAllergy.Name = allergy.Name;
             // The allergy is attached before validation as well, so it stays linked even when it
             // is not valid.
             if (allergy.Validate(dc).IsValid)
@@ -1366,6 +1368,8 @@ namespace MelriRel.DataExchange.CCDADataExchanger
             }
 
             var med = GetMedication(item, dc);
+            // The medication lists (vPatientMedicationList) show the patient medication's own name.
+            patientMedication.Name = med?.Name;
             // A medication that fails validation is not linked, and the record is still returned.
             if (med != null && med.Validate(dc).IsValid)
             {
