@@ -4,7 +4,9 @@ using System.Linq;
 using CommonServiceLocator;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;
+using MelriRel.DataAccess.BizEntities.Jobs;
 using MelriRel.DataAccess.Enums;
+using MelriRel.DataAccess.SchedulerJob;
 using MelriRel.DataExchange.CCDADataExchanger;
 using MelriRel.DataExchange.CCDADataExchanger.Jobs;
 using Ninject;
@@ -28,6 +30,7 @@ namespace MelriRel.DataExchange.Tests
             var kernel = new StandardKernel();
             kernel.Bind<IDataContextWrapperFactory>().To<DataContextWrapperFactory>();
             kernel.Bind<ICCDAScheduledLogger>().To<CCDAScheduledLogger>();
+            kernel.Bind<ICCDACalendarJobSchedulerProvider>().To<CCDACalendarJobManagerProvider>();
             ServiceLocator.SetLocatorProvider(() => new NinjectServiceLocator(kernel));
             return new DataContextWrapper(new MelriRelDataContext(Practice.Value, false));
         }
@@ -114,6 +117,37 @@ namespace MelriRel.DataExchange.Tests
             var lists = new DataContextWrapper(new MelriRelDataContext(Practice.Value, false));
             Assert.Equal("Penicillin G", lists.GetEntities<vPatientAllergyList>().Single(x => x.PatientID == imported.ID).Name);
             Assert.Equal("Lisinopril 10 MG Oral Tablet", lists.GetEntities<vPatientMedicationList>().Single(x => x.PatientID == imported.ID).Name);
+        }
+
+        [Fact]
+        public void ScheduledExport_ScheduledForThePracticeLikeLytec_WritesTheFilesAtTheTriggersTime()
+        {
+            var dc = Context();
+            if (!dc.Practices.Any())
+                dc.InsertOnSubmit(new Practice { Name = "Lakeside Clinic", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now, PersOrg = new PersOrg { Name = "Lakeside Clinic", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } });
+            dc.InsertOnSubmit(new Patient { Birthday = new DateTime(1966, 4, 3), Sex = 2, PersOrg = new PersOrg { Code = "P88", FirstName = "Di", LastName = "Moss", IsPerson = true, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } });
+            var at = DateTime.Now.AddSeconds(6);
+            var trigger = new CCDASchedulerTrigger { HasEnabled = true, ExportFolder = Path.Combine(Path.GetTempPath(), "ccda-timed-" + Guid.NewGuid().ToString("N")), StartDate = DateTime.Today,
+                StartTime = new TimeSpan(at.Hour, at.Minute, at.Second), RecurrencyType = (int)DevExpress.XtraScheduler.RecurrenceType.Daily, RecurrencyInterval = 1, SectionTypes = CCDASectionType.VitalSign.ID.ToString() };
+            dc.InsertOnSubmit(trigger);
+            dc.SubmitChanges();
+            var practice = new ServicePracticeInfo(Guid.NewGuid(), "BelneTor_PracticeList", 1, Practice.Value);
+
+            var data = new SchedulerData(practice, CCDASchedulerFactory.Instance.GetScheduler(), L.Get<ICCDAScheduledLogger>());
+            CalendarJobSchedulerCollection.Instance.CreateCalendarJobScheduler(data, ScheduleUseType.CCDA, L.Get<ICCDACalendarJobSchedulerProvider>()).CreateTimerThenSchedule();
+            try
+            {
+                Assert.False(Directory.Exists(trigger.ExportFolder));
+                for (int i = 0; i < 60 && !(Directory.Exists(trigger.ExportFolder) && Directory.GetFiles(trigger.ExportFolder, "P88_*").Any()); i++)
+                    System.Threading.Thread.Sleep(500);
+                var file = Directory.GetFiles(trigger.ExportFolder, "P88_*").Single();
+                Assert.True(File.GetLastWriteTime(file) >= at.AddSeconds(-1));
+                Assert.Contains("Moss", File.ReadAllText(file));
+            }
+            finally
+            {
+                CalendarJobSchedulerCollection.Instance.RemoveCalendarJobSchedulers(practice, ScheduleUseType.CCDA);
+            }
         }
     }
 }
