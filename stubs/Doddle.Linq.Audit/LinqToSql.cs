@@ -376,7 +376,8 @@ namespace Doddle.Linq.Audit.LinqToSql
                 audited.Add(ae);
             }
             var inserts = changes.Inserts.Where(IsAudited).ToList();
-            bool ownTransaction = Transaction == null;
+            // Inside a TransactionScope the changes and their audit records go in the ambient transaction, as LINQ to SQL does.
+            bool ownTransaction = Transaction == null && System.Transactions.Transaction.Current == null;
             bool opened = false;
             if (ownTransaction)
             {

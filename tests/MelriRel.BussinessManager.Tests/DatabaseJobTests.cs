@@ -159,5 +159,21 @@ namespace MelriRel.BussinessManager.Tests
 
             Assert.Equal("Penicillin", Context().GetEntities<PatientAllergy>().Single(a => a.ID == id && a.PatientID == patient.ID).Name);
         }
+
+        [Fact]
+        public void AllergySavedInAScopeWhoseNextActionFailsIsRolledBack()
+        {
+            ConfigHelper.ConnString = Practice.Value;
+            var dc = Context();
+            var patient = new Patient { PersOrg = new PersOrg { FirstName = "Ned", LastName = "Park", IsPerson = true, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+            dc.InsertOnSubmit(patient);
+            dc.SubmitChanges();
+
+            Assert.Throws<InvalidOperationException>(() => TransactionHelper.ExecuteTransactionScope(
+                () => PatientAllergyMgr.Instance.SaveOrUpdate(dc, patient.ID, new PatientAllergy { Name = "Latex", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now }, null),
+                () => throw new InvalidOperationException("the next save fails")));
+
+            Assert.False(Context().GetEntities<PatientAllergy>().Any(a => a.PatientID == patient.ID));
+        }
     }
 }
