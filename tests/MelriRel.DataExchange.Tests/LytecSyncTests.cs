@@ -22,10 +22,9 @@ namespace MelriRel.DataExchange.Tests
         [Fact]
         public void Synchronize_AddsNewLytecProcedures_ThenUpdatesTheLinkedOneWhenItChanges()
         {
-            string practice = Create("LytecSyncTest", "Membership.sql", "Practice.sql");
-            Create("LytecSource");
-            Run("LytecSource", "CREATE TABLE [Patient]([Chart Number] nvarchar(20))\nGO\nCREATE TABLE [Procedure]([Code] nvarchar(20), [Description] nvarchar(100), [Inactive] bit, [Date Modified] datetime)\nGO\n"
-                + "INSERT INTO [Procedure] VALUES (N'99213', N'Office visit', 0, '2025-01-02'), (N'90658', N'Flu shot', 1, '2025-01-03')");
+            string practice = Create("LytecSyncTest", "Membership.sql", "Practice.sql", "NetSqlAzMan.sql", "Seed.sql");
+            Create("LytecSource", "Lytec.sql");
+            Run("LytecSource", "INSERT INTO [Procedure]([Code], [Description], [Inactive], [Date Modified]) VALUES (N'99213', N'Office visit', 0, '2025-01-02'), (N'90658', N'Flu shot', 1, '2025-01-03')");
             ConfigHelper.ConnString = practice;
             var kernel = new StandardKernel();
             kernel.Bind<IDataContextWrapperFactory>().To<DataContextWrapperFactory>();
@@ -33,9 +32,6 @@ namespace MelriRel.DataExchange.Tests
             kernel.Bind<ILytecHelper>().To<LytecHelper>();
             ServiceLocator.SetLocatorProvider(() => new NinjectServiceLocator(kernel));
             int type = LytecEntityType.ProcedureCode.ID;
-            Run("LytecSyncTest", "INSERT INTO Lytec_LytecColumnMap(EntityTypeID,FieldID,LytecColumnName,CreatedDate,CreatedBy,ModifiedDate,ModifiedBy) VALUES "
-                + string.Join(",", new[] { ProcedureCodeFieldID.Code, ProcedureCodeFieldID.Description, ProcedureCodeFieldID.Inactive }
-                    .Select(f => "(" + type + "," + f.ID + ",N'[" + (f == ProcedureCodeFieldID.Code ? "Code" : f.FieldName) + "]',GETDATE(),N't',GETDATE(),N't')")));
             var config = new LytecConnectionConfig("LytecSyncTest", practice, Conn("LytecSource"));
 
             var errors = new System.Collections.Generic.List<string>();

@@ -87,6 +87,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers
         protected override void CopyProperties(DcDataRow dcRow, Attorney internalEntity, LytecLocalCache localCache)
         {
             //people org
+            if (internalEntity.PersOrg == null) internalEntity.PersOrg = new PersOrg();
             CopyPeopleBaseInformation(dcRow, internalEntity.PersOrg, MelriRel.DataAccess.LytecEntities.LytecAttorneyColumn.Instance,
                 null);
 
@@ -94,6 +95,8 @@ namespace MelriRel.DataExchange.LytecSynchronizers
             // says.
             internalEntity.PersOrg.TypeID = 1;
             internalEntity.PersOrg.IsPerson = false;
+            // The lookups and screens read the attorney's own Name.
+            internalEntity.Name = internalEntity.PersOrg.FullTitle;
         }
 
     }

@@ -41,6 +41,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers
 
         protected override void CopyProperties(DcDataRow dcRow, Employer internalEntity, LytecLocalCache localCache)
         {
+            if (internalEntity.PersOrg == null) internalEntity.PersOrg = new PersOrg();
             CopyPeopleBaseInformation(dcRow, internalEntity.PersOrg, LytecEmployerColumn.Instance, localCache);
             internalEntity.PersOrg.TypeID = (int)PersOrgTypes.Employer;
             internalEntity.PersOrg.IsPerson = false;

@@ -41,6 +41,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers
 
         protected override void CopyProperties(DcDataRow dcRow, Facility internalEntity, LytecLocalCache localCache)
         {
+            if (internalEntity.PersOrg == null) internalEntity.PersOrg = new PersOrg();
             CopyPeopleBaseInformation(dcRow, internalEntity.PersOrg, LytecFacilityColumn.Instance, localCache);
             internalEntity.PersOrg.TypeID = (int)PersOrgTypes.Facility;
             internalEntity.PersOrg.IsPerson = false;

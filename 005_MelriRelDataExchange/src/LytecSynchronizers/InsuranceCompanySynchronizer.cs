@@ -98,11 +98,13 @@ namespace MelriRel.DataExchange.LytecSynchronizers
 
         protected override void CopyProperties(DcDataRow dc, InsuranceCompany internalEntity, LytecLocalCache localCache)
         {
+            if (internalEntity.PersOrg == null) internalEntity.PersOrg = new PersOrg();
             CopyPeopleBaseInformation(dc, internalEntity.PersOrg, LytecInsuranceCompanyColumn.Instance);
             // Insurance companies are always stored as non-person business records, whatever the
             // source row contains.
             internalEntity.PersOrg.TypeID = (int)PersOrgType.Business;
             internalEntity.PersOrg.IsPerson = false;
+            internalEntity.Name = internalEntity.PersOrg.FullTitle;
         }
     }
 }

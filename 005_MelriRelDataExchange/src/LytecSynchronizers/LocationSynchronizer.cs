@@ -70,10 +70,12 @@ namespace MelriRel.DataExchange.LytecSynchronizers
 
         protected override void CopyProperties(DcDataRow dc, Location internalEntity, LytecLocalCache localCache)
         {
+            if (internalEntity.PersOrg == null) internalEntity.PersOrg = new PersOrg();
             CopyPeopleBaseInformation(dc, internalEntity.PersOrg, LytecLocationColumn.Instance);
             // Every imported location is forced to a non-person Location record.
             internalEntity.PersOrg.TypeID = (int)PersOrgType.Location;
             internalEntity.PersOrg.IsPerson = false;
+            internalEntity.Name = internalEntity.PersOrg.FullTitle;
         }
     }
 }

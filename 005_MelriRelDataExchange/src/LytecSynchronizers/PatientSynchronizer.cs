@@ -167,6 +167,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers
             patient.IsDeleted = false;
 
             #region 基本信息
+            if (patient.PersOrg == null) patient.PersOrg = new PersOrg();
             this.CopyPeopleBaseInformation(dc, patient.PersOrg, LytecPatientCoumn.Instance, localCache);//person、org共同部分
 
             base._globalCache.SetPropertyValue(patient.PersOrg, this.EntityType, x => x.Fax, dc, PatientFieldID.Fax, localCache);

@@ -107,6 +107,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers
 
         protected override void CopyProperties(DcDataRow dc, Provider internalEntity, LytecLocalCache localCache)
         {
+            if (internalEntity.PersOrg == null) internalEntity.PersOrg = new PersOrg();
             CopyPeopleBaseInformation(dc, internalEntity.PersOrg, LytecProviderColumn.Instance);
 
             // A license record is created on first import, so the field copies below always have a

@@ -66,6 +66,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers
 
         protected override void CopyProperties(DcDataRow dc, ReferringPhysician internalEntity, LytecLocalCache localCache)
         {
+            if (internalEntity.PersOrg == null) internalEntity.PersOrg = new PersOrg();
             CopyPeopleBaseInformation(dc, internalEntity.PersOrg, ReferringPhysicianColumn.Instance);
             // These values are written on every copy, so any existing type and person flag are
             // overwritten.

@@ -34,6 +34,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers
 
         protected override void Add(IDataContextWrapper dc, ScheduleReason entity, IReadOnlyList<int> adminGroupIDs, string lytecPKID, LytecLocalCache localCache)
         {
+            entity.CreatedDate = entity.ModifiedDate = System.DateTime.Now;
             ScheduleReasonDAO.Instance.Add(dc, entity);
         }
 

@@ -41,6 +41,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers
         protected override void Add(IDataContextWrapper dc, ScheduleResource entity
             , IReadOnlyList<int> adminGroupIDs, string lytecPKID, LytecLocalCache localCache)
         {
+            entity.CreatedDate = entity.ModifiedDate = System.DateTime.Now;
             ScheduleResourceDAO.Add(dc.CastTo<IGMDataContextWrapper>(), entity);
         }
 

@@ -44,6 +44,11 @@ namespace MelriRel.DataAccess.Entities
 
         [Column]
         public string ModifiedBy { get; set; }
+
+        private void OnValidate(ChangeAction action)
+        {
+            EntityMapper.Stamp(this, action);
+        }
     }
 
     [Table(Name = "dbo.Dic_ReferringPhysician")]
@@ -81,6 +86,11 @@ namespace MelriRel.DataAccess.Entities
 
         [Column]
         public string ModifiedBy { get; set; }
+
+        private void OnValidate(ChangeAction action)
+        {
+            EntityMapper.Stamp(this, action);
+        }
     }
 
     [Table(Name = "dbo.Dic_School")]
