@@ -134,5 +134,50 @@ namespace MelriRel.Services.Tests
             Assert.Equal("Follow-up visit|2026-01-20 09:00|2026-01-20 09:30|MRN1001", Scalar(practice, "SELECT s.Subject + '|' + CONVERT(nvarchar(16), s.StartTime, 120) + '|' + CONVERT(nvarchar(16), s.EndTime, 120) + '|' + p.Code " +
                 "FROM dbo.Tol_Schedule s JOIN dbo.Dic_Patient d ON d.ID = s.CustomFieldEntityID JOIN dbo.Com_PersOrg p ON p.ID = d.PersOrgID WHERE s.HL7UniqueID = 'APT7001'"));
         }
+
+        // From the Lytec service's own start: with the practice's Lytec database setting and a trigger that syncs patients and
+        // appointments every minute, two patients, their provider and an appointment of a Lytec database (stubs/Lytec/Lytec.sql)
+        // land in a new practice database (its default column map from Seed.sql); a patient changed in Lytec is updated by the
+        // next run of the service's repeating job.
+        [Fact]
+        public void LytecService_SyncsPatientsProviderAndAppointment_ThenUpdatesAChangedPatient()
+        {
+            var practice = Create("ServiceLytecJob", "Membership.sql", "Practice.sql", "NetSqlAzMan.sql", "Seed.sql");
+            var list = Create("ServiceLytecList", "PracticeList.sql");
+            var lytec = Create("ServiceLytecSource", "Lytec.sql");
+            DBHelper.ExecuteNonQuery(list, "INSERT INTO dbo.PracticeDBInfo (PracticeName, UDL, CreatedDate) VALUES ('Lytec Clinic', '" + practice + "', GETDATE())");
+            DBHelper.ExecuteNonQuery(practice, "INSERT INTO dbo.Lytec_LytecDatabaseSetting (ConnectionString, CreatedDate, ModifiedDate) VALUES ('" + lytec + "', GETDATE(), GETDATE()) " +
+                "INSERT INTO dbo.Com_SchedulerTrigger (UseType, EnableType, HasEnabled, LytecEntityTypes, StartDate, StartTime, RecurrencyType, RecurrencyInterval, MonthlyStyle, RepeatMinutes) " +
+                "VALUES (2, 2, 1, '1,7', CONVERT(date, GETDATE()), 0, 0, 1, 0, 1)");
+            DBHelper.ExecuteNonQuery(lytec, "INSERT INTO [Provider] ([Code], [First Name], [Last Name], [Name], [Date Modified]) VALUES ('DR1', 'Grace', 'Hopper', 'Grace Hopper MD', GETDATE()) " +
+                "INSERT INTO [Patient] ([Chart Number], [First Name], [Last Name], [City], [Sex], [Provider], [Date Modified]) VALUES ('SMIAN000', 'Ann', 'Smith', 'Peoria', 2, 'DR1', GETDATE()), ('REEBO000', 'Bo', 'Reed', 'Springfield', 1, 'DR1', GETDATE()) " +
+                "INSERT INTO [Appointment] ([Chart], [Name], [Appointment], [Appt Date], [Appt Time], [Length], [Date Modified]) VALUES ('SMIAN000', 'Smith, Ann', 'Follow-up visit', '2026-01-20', '1899-12-30 09:00', 30, GETDATE())");
+            var listFile = App.GetFileOrDirFullPath(ServicePracticeListXmlFileMgr.WindowServiceFileName);
+            var listID = Guid.NewGuid();
+            File.WriteAllText(listFile, new XElement("ServicesDatabases", new XElement("ServicesDatabase", new XAttribute("ID", listID),
+                new XAttribute("Database", "ServiceLytecList"), new XAttribute("Server", Server), new XAttribute("UDL", list))).ToString());
+            const string patients = "SELECT p.Code + ' ' + p.CityName + ' ' + pp.LastName FROM dbo.Dic_Patient d JOIN dbo.Com_PersOrg p ON p.ID = d.PersOrgID " +
+                "JOIN dbo.Dic_PatientAssociation a ON a.ID = d.PatientAssociationID JOIN dbo.Dic_Provider v ON v.ID = a.ProviderID JOIN dbo.Com_PersOrg pp ON pp.ID = v.PersOrgID ORDER BY p.Code";
+            string Synced() => string.Join("|", new DBHelper().Query<System.Data.DataTable>(practice, patients).Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
+
+            AutoMapper.Mapper.Reset();
+            var service = new MelriRel.LytecSyncWindowsService.LytecSyncService();
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            service.GetType().GetMethod("OnStart", flags).Invoke(service, new object[] { null });
+            for (var i = 0; i < 60 && Scalar(practice, "SELECT COUNT(*) FROM dbo.Tol_Schedule").Equals(0); i++) Thread.Sleep(500);
+            var first = Synced();
+            DBHelper.ExecuteNonQuery(lytec, "UPDATE [Patient] SET [City] = 'Chicago', [Date Modified] = GETDATE() WHERE [Chart Number] = 'REEBO000'");
+            // The next run of the repeating job, without waiting the minute for it.
+            MelriRel.DataExchange.LytecSynchronizers.LytecSchedulerFactory.Instance.GetScheduler().TriggerJob(new Quartz.JobKey("LytecDailyRepeatingJob_1", listID + "_1")).Wait();
+            for (var i = 0; i < 60 && !Synced().Contains("Chicago"); i++) Thread.Sleep(500);
+            var second = Synced();
+            service.GetType().GetMethod("OnStop", flags).Invoke(service, null);
+            File.Delete(listFile);
+
+            Assert.Equal("REEBO000 Springfield Hopper|SMIAN000 Peoria Hopper", first);
+            Assert.Equal("REEBO000 Chicago Hopper|SMIAN000 Peoria Hopper", second);
+            Assert.Equal("Follow-up visit|2026-01-20 09:00|2026-01-20 09:30|SMIAN000", Scalar(practice, "SELECT s.Description + '|' + CONVERT(nvarchar(16), s.StartTime, 120) + '|' + CONVERT(nvarchar(16), s.EndTime, 120) + '|' + p.Code " +
+                "FROM dbo.Tol_Schedule s JOIN dbo.Dic_Patient d ON d.ID = s.CustomFieldEntityID JOIN dbo.Com_PersOrg p ON p.ID = d.PersOrgID"));
+        }
     }
 }

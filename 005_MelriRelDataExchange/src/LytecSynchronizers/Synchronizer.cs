@@ -335,6 +335,8 @@ namespace MelriRel.DataExchange.LytecSynchronizers
             var localCache = CreateLytecLocalCache(dc, externalData);
 
             (this as IMarkDuplicateSynchronizer)?.MarkDuplicate(dc, externalData);
+            // A row already linked is validated as the record it updates (so its own code is not taken as used).
+            var linkedEntities = GetInsideEntities(dc, externalData.GetPKIDs(EntityType));
 
             // Removal happens after the loop, and it walks backward so that the reported row
             // position counts from the end of the page.
@@ -342,7 +344,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers
             {
                 var dcRow = new DcDataRow(dc, externalData[i], new ModelStateDictionary());
                 var lytecPKID = externalData[i].GetPKID(EntityType);
-                var insideEntity = CreateInsideEntityWrapper(dcRow, localCache);
+                var insideEntity = CreateInsideEntityWrapper(dcRow, localCache, linkedEntities[i].Inside);
 
                 var modelStateDictionary = insideEntity.Validate(dc);
 
