@@ -45,6 +45,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers
             CopyPeopleBaseInformation(dcRow, internalEntity.PersOrg, LytecEmployerColumn.Instance, localCache);
             internalEntity.PersOrg.TypeID = (int)PersOrgTypes.Employer;
             internalEntity.PersOrg.IsPerson = false;
+            internalEntity.Name = internalEntity.PersOrg.FullTitle;
         }
     }
 }

@@ -45,6 +45,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers
             CopyPeopleBaseInformation(dcRow, internalEntity.PersOrg, LytecFacilityColumn.Instance, localCache);
             internalEntity.PersOrg.TypeID = (int)PersOrgTypes.Facility;
             internalEntity.PersOrg.IsPerson = false;
+            internalEntity.Name = internalEntity.PersOrg.FullTitle;
         }
     }
 }
