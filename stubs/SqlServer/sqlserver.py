@@ -754,6 +754,7 @@ class Session(socketserver.BaseRequestHandler):
         if '0x' in sql:  # binary literals keep their length (sqlglot reads them as numbers)
             sql = TOKEN.sub(lambda m: "CAST('\\x%s' AS varbinary(max))" % m.group(4)[2:] if m.group(4) and re.match(r'0x[0-9a-fA-F]*$', m.group(4)) else m.group(0), sql)
         sql = re.sub(r'\bmaster\s*\.\s*(sys|dbo)\s*\.', r'\1.', sql, flags=re.I)
+        sql = re.sub(r'\bINFORMATION_SCHEMA\s*\.\s*TABLES\b', 'sys.information_schema_tables', sql, flags=re.I)
         sql = re.sub(r'\bREFERENCES\s+\[?dbo\]?\s*\.\s*', 'REFERENCES ', sql, flags=re.I)
         sql = re.sub(r'\bDATEPART\s*\(\s*(\w+)\s*,', r"MELRIREL_DATEPART('\1',", sql, flags=re.I)  # sqlglot garbles DATEPART
         try:

@@ -30,6 +30,9 @@ CREATE VIEW sys.objects AS
 -- sys.all_objects: names compare without case, as under SQL Server's default collation.
 CREATE EXTENSION IF NOT EXISTS citext;
 CREATE VIEW sys.all_objects AS SELECT name::citext AS name, object_id, type FROM sys.objects;
+-- INFORMATION_SCHEMA.TABLES (the stand-in reads sys.information_schema_tables for it): the tables and views of dbo, names compared without case.
+CREATE VIEW sys.information_schema_tables AS SELECT table_catalog::citext AS table_catalog, table_schema::citext AS table_schema,
+  table_name::citext AS table_name, table_type::text AS table_type FROM information_schema.tables WHERE table_schema = 'dbo';
 -- The old catalog views (sysdatabases, sysobjects, syscolumns with SQL Server's xtype numbers of the common types).
 CREATE VIEW public.sysdatabases AS SELECT name, database_id AS dbid FROM sys.databases;
 CREATE VIEW public.sysobjects AS SELECT object_id AS id, name, type AS xtype FROM sys.objects;

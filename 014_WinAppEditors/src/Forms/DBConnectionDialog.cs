@@ -5,6 +5,7 @@ using System.ComponentModel;
 using WinApp.Resources;
 using DevExpress.Xpo.DB;
 using DevExpress.Xpo;
+using WinApp.DataAccess;
 using WinApp.DataAccess.Connection;
 using WinApp.Editors.Panels;
 using WinApp.Enums;
@@ -109,7 +110,7 @@ namespace WinApp.Editors.Forms
             {
                 // The file is overwritten with the encrypted text only. The event below still
                 // receives the plain string.
-                FileHelper.WriteAllText(file, Encryptor.EncryptAES(connectionString, string.Empty));
+                FileHelper.WriteAllText(file, PracticeDBHelper.EncryptConnectionString(connectionString));
             }
             // Raised whether or not a file was written.
             this.OnSavingConnectionString(connectionString);
