@@ -2946,6 +2946,15 @@ GO
 -- MelriRel.DataAccess.Entities.vPatientList
 CREATE VIEW dbo.vPatientList AS SELECT b.ID, b.Birthday, p.AddressLine1 AS AddressLine1, p.AddressLine2 AS AddressLine2, p.CityName AS City, p.Code AS Code, CAST(NULL AS nvarchar(max)) AS ContactAlias, CAST(NULL AS nvarchar(max)) AS ContactNickName, p.Fax AS Fax, p.FirstName AS FirstName, p.HomeEmail AS HomeEmail, p.HomePhone AS HomePhone, p.LastName AS LastName, p.MaidenName AS MaidenName, p.MiddleInitial AS MiddleName, p.MobilePhone AS MobilePhone, p.Name AS Name, p.OtherPhone AS OtherPhone, p.PagerPhone AS PagerPhone, p.WorkEmail AS WorkEmail, p.OfficePhone AS WorkPhone, p.ZipCode AS ZipCode FROM dbo.Dic_Patient b LEFT JOIN dbo.Com_PersOrg p ON p.ID = b.PersOrgID
 GO
+-- MelriRel.BussinessManager.ListData.PatientList (XPO): the patient picker's server-mode list, as PatientListWithoutXPO fills it.
+CREATE VIEW dbo.PatientList AS SELECT b.ID, p.Name, p.Code, p.Inactive, p.FirstName, p.LastName, p.AddressLine AS Address, p.ZipCode, p.StateID,
+  p.CityName AS City, p.HomePhone, p.OfficePhone AS WorkPhone, p.MobilePhone, p.Fax, ISNULL(p.PreferredPhoneMark, 0) AS PreferredPhoneMark,
+  p.HomeEmail, p.PagerPhone, p.WorkEmail, p.OtherPhone, c.Name AS PatientCode, t.Name AS PatientType, b.LastVisitDate, b.InitialVisitDate,
+  b.NewPatientDate, CAST(0 AS bit) AS IsInterpreterNeeded, l.Name AS PreferredLanguage, CAST(NULL AS nvarchar(max)) AS PreferredContact, b.SSN,
+  b.Sex, b.Birthday, b.BirthdayHour, b.MaritalStatusID, b.IsHispanic AS HispanicID, b.RaceIDs
+  FROM dbo.Dic_Patient b JOIN dbo.Com_PersOrg p ON p.ID = b.PersOrgID LEFT JOIN dbo.Dic_PatientCode c ON c.ID = b.PatientCodeID
+  LEFT JOIN dbo.Dic_PatientType t ON t.ID = b.PatientTypeID LEFT JOIN dbo.Dic_PreferredLanguage l ON l.ID = b.PreferredLanguageID
+GO
 -- MelriRel.DataAccess.Entities.vPatientMedicationList
 CREATE VIEW dbo.vPatientMedicationList AS SELECT b.IsDispensed, b.PrescriptionStatus, b.ID, b.PatientID, b.TypeID, b.Name, b.Sig, b.StartDate, b.StopDate, b.IsDeleted, b.CreatedDate FROM dbo.Dic_PatientMedication b
 GO

@@ -47,6 +47,13 @@ namespace MelriRel
         public Control CreateModuleControl(int moduleID) => null;
     }
 
+    // The quick-add forms the pickers (004) open from their find dialogs: the repository holds none yet, so the
+    // find dialogs show no Quick Add button.
+    public class QuickAddHelper : WinApp.UICommon.IQuickAddHelper
+    {
+        public IDictionary<Type, Func<Form>> GetQuickAddForms() => new Dictionary<Type, Func<Form>>();
+    }
+
     // The client's entity is the patient; its detail screen is not in the repository yet.
     public class PatientDetailHelper : IEntityDetailHelper
     {

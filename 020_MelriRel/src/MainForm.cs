@@ -199,6 +199,7 @@ namespace MelriRel
                     return;
                 ClosePractice();
                 ConfigHelper.ConnString = dialog.Practice.ConnectionString;
+                DevExpress.Xpo.XpoDefault.ConnectionString = ConfigHelper.ConnString; // the patient picker's server-mode list
                 ClientSession.LogOn(dialog.UserName);
                 Initialize();
                 Text += " - " + dialog.Practice.Name;

@@ -96,6 +96,7 @@ namespace MelriRel
             Bind<IDBBackupSetting>().To<DBBackupSetting>();
             Bind<ILocationHelper>().To<LocationHelper>();
             Bind<IDashboardHelper>().To<DashboardHelper>();
+            Bind<IQuickAddHelper>().To<QuickAddHelper>();
             Bind<IEntityDetailHelper>().ToConstant(new PatientDetailHelper(_mainForm));
         }
     }

@@ -77,6 +77,41 @@ namespace DevExpress.XtraGrid
             ColumnHeaderMouseClick += (s, e) => { if (MainView is ColumnView v) v.OnHeaderClick(GridColumnAt(e.ColumnIndex)); };
             // A text cell is edited in the view's in-place editor rather than the DataGridView's own text box.
             CellBeginEdit += (s, e) => { if (!(Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) && MainView is ColumnView v) { e.Cancel = true; v.FocusedColumn = GridColumnAt(e.ColumnIndex); v.ShowEditor(); } };
+            Scroll += (s, e) => LayoutAutoFilterRow();
+            ColumnWidthChanged += (s, e) => LayoutAutoFilterRow();
+        }
+
+        // GridView's auto filter row: a text box under the header of each text column; the typed text keeps the rows whose
+        // value begins with it (DevExpress's Like condition for text).
+        private readonly List<TextBox> _autoFilter = new List<TextBox>();
+
+        private void CreateAutoFilterRow(ColumnView view)
+        {
+            foreach (var box in _autoFilter) { Controls.Remove(box); box.Dispose(); }
+            _autoFilter.Clear();
+            if (!(view is GridView gv) || !gv.OptionsView.ShowAutoFilterRow) return;
+            foreach (DataGridViewColumn col in Columns)
+            {
+                var column = (GridColumn)col.Tag;
+                if (column.ColumnType != typeof(string)) continue;
+                var box = new TextBox { Name = "autoFilter" + column.FieldName, Text = column.FilterInfo.DisplayText ?? string.Empty, Tag = col };
+                box.TextChanged += (s, e) => column.FilterInfo = box.Text.Length == 0 ? null
+                    : new ColumnFilterInfo("[" + column.FieldName + "] Like '" + box.Text.Replace("'", "''") + "%'", box.Text);
+                _autoFilter.Add(box);
+                Controls.Add(box);
+            }
+            ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+            ColumnHeadersHeight = 56;
+        }
+
+        private void LayoutAutoFilterRow()
+        {
+            foreach (var box in _autoFilter)
+            {
+                var r = GetColumnDisplayRectangle(((DataGridViewColumn)box.Tag).Index, true);
+                box.Visible = r.Width > 0;
+                box.SetBounds(r.X, ColumnHeadersHeight - 21, r.Width, 20);
+            }
         }
 
         private GridColumn GridColumnAt(int index) { return index >= 0 && index < Columns.Count ? Columns[index].Tag as GridColumn : null; }
@@ -170,6 +205,7 @@ namespace DevExpress.XtraGrid
                         col.SortMode = DataGridViewColumnSortMode.Programmatic;
                         Columns.Add(col);
                     }
+                    CreateAutoFilterRow(view);
                 }
                 if (Rows.Count > 0) Rows.Clear();
                 if (Columns.Count > 0 && view.RowCount > 0) RowCount = view.RowCount;
@@ -177,6 +213,7 @@ namespace DevExpress.XtraGrid
                 MultiSelect = view is GridView g2 && g2.OptionsSelection.MultiSelect;
                 if (view.FocusedRowHandle >= 0 && view.FocusedRowHandle < RowCount && Columns.Count > 0)
                     CurrentCell = Rows[view.FocusedRowHandle].Cells[0];
+                LayoutAutoFilterRow();
                 Invalidate();
             }
             finally { _syncing = false; }
