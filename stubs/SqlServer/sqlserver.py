@@ -719,7 +719,7 @@ class Session(socketserver.BaseRequestHandler):
             pk = c.fetchone()
             defs = []
             for n, t, notnull, ident, default, generated in cols:
-                t = types.get(t) or re.sub(r'^character varying', 'nvarchar', re.sub(r'^numeric', 'decimal', t))
+                t = types.get(t) or re.sub(r'^character varying', 'nvarchar', re.sub(r'^numeric', 'decimal', re.sub(r'^character\(', 'nchar(', t)))
                 if generated:
                     defs.append('[%s] AS CAST(%s AS %s)' % (NAMES.get(n, n), ' '.join(re.sub(r'::[\w ]+(\(\d+\))?', '', default).split()), t))
                     continue
