@@ -26,6 +26,7 @@ namespace MelriRel.Services.Tests
             DBHelper.ExecuteNonQuery(Program.PracticeConnectString, "CREATE TABLE dbo.Login (ID int IDENTITY(1,1) NOT NULL PRIMARY KEY, LoginName nvarchar(50) NOT NULL, LoginPassword nvarchar(50) NOT NULL)");
             LoginHelper.SetLoginTable();
             Assert.Equal("admin", PracticeLogin.GetDefaultLogin(Program.PracticeConnectString).LoginName);
+            Assert.True(login.ValidatePassword(Program.PracticeConnectString, "!123abc"));
             Assert.True(login.SavePassword(Program.PracticeConnectString, "n3w-Pass"));
             Assert.True(login.ValidatePassword(Program.PracticeConnectString, "n3w-Pass"));
             Assert.False(login.ValidatePassword(Program.PracticeConnectString, "wrong"));

@@ -76,6 +76,8 @@ namespace MelriRel.Tests
                 {
                     Program.Initialize(form);
                     Assert.IsType<DefaultMessageService>(L.Get<IMessageService>());
+                    Assert.IsType<WinApp.Editors.Forms.MainWaitFormHelper>(L.Get<WinApp.Editors.Forms.IMainWaitFormHelper>());
+                    Assert.IsType<QuickAddHelper>(L.Get<IQuickAddHelper>());
                     Assert.IsType<TimerFactory>(L.Get<ITimerFactory>());
                     Assert.Empty(L.Get<IDashboardHelper>().GetModules());
                     Assert.NotNull(L.Get<ILocationHelper>());

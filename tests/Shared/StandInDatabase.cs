@@ -41,6 +41,8 @@ namespace MelriRel.TestSupport
         public static void ConfigureMembership(string connectionString)
         {
             var section = (MembershipSection)WebConfigurationManager.GetSection("system.web/membership");
+            if (section.Providers["MelriRelMembership"] != null)
+                return;
             section.DefaultProvider = "MelriRelMembership";
             section.HashAlgorithmType = "SHA1";
             var settings = new ProviderSettings("MelriRelMembership", typeof(SqlMembershipProvider).AssemblyQualifiedName);
