@@ -91,7 +91,8 @@ namespace MelriRel.Services.Tests
             connection.EntityMatchings.Add(new HL7ConnectionEntityMatching { Type = (int)HL7EntityMatchingType.Schedule, Sequence = "SCH-1-1", InternalFieldID = ScheduleFieldID.HL7UniqueID.ID });
             var layout = new (string Code, (string, FieldID)[] Fields)[] {
                 ("SCH", new (string, FieldID)[] { ("1-1", ScheduleFieldID.HL7UniqueID), ("7-2", ScheduleFieldID.Subject), ("11-4", ScheduleFieldID.StartTime), ("11-5", ScheduleFieldID.EndTime) }),
-                ("PID", new (string, FieldID)[] { ("3-1", ExcelPatientFieldID.Code), ("5-1", PatientFieldID.LastName), ("5-2", PatientFieldID.FirstName), ("7", PatientFieldID.Birthday), ("8", PatientFieldID.Sex) }) };
+                ("PID", new (string, FieldID)[] { ("3-1", ExcelPatientFieldID.Code), ("5-1", PatientFieldID.LastName), ("5-2", PatientFieldID.FirstName), ("7", PatientFieldID.Birthday), ("8", PatientFieldID.Sex),
+                    ("11-1", PatientFieldID.AddressLine1), ("11-3", PatientFieldID.City), ("11-5", PatientFieldID.ZipCode), ("13-1", PatientFieldID.HomePhone), ("13-4", PatientFieldID.HomeEmail) }) };
             for (var i = 0; i < layout.Length; i++)
             {
                 var segment = new HL7ConnectionSegment { Code = layout[i].Code, SegmentType = (int)HL7SegmentType.Segment, SortOrder = i };
@@ -119,7 +120,7 @@ namespace MelriRel.Services.Tests
             typeof(BaseWindowService).GetMethod("OnStart", flags).Invoke(service, new object[] { null });
             typeof(BaseWindowService).GetMethod("Handle", flags).Invoke(service, null);
             Arrive("a04.hl7", @"MSH|^~\&|FRONTDESK|CLINIC|MELRIREL|CLINIC|20260105093000||ADT^A04^ADT_A01|MSG0001|P|2.5", "EVN|A04|20260105093000",
-                "PID|1||MRN1001^^^CLINIC^MR||Rivera^Ana^M||19800214|F|||12 Oak St^^Springfield^IL^62701", "PV1|1|O");
+                "PID|1||MRN1001^^^CLINIC^MR||Rivera^Ana^M||19800214|F|||12 Oak St^^Springfield^IL^62701||555-0100^^^ana@example.org", "PV1|1|O");
             Arrive("s12.hl7", @"MSH|^~\&|SCHEDULER|CLINIC|MELRIREL|CLINIC|20260105094000||SIU^S12^SIU_S12|MSG0002|P|2.5",
                 "SCH|APT7001^SCHEDULER|||||ROUTINE|^Follow-up visit|NORMAL|30|min|^^30^202601200900^202601200930", "PID|1||MRN1001^^^CLINIC^MR||Rivera^Ana^M||19800214|F", "RGS|1");
             for (var i = 0; i < 60 && !File.Exists(Path.Combine(dir, "error", "broken.hl7")); i++) Thread.Sleep(500);
@@ -131,6 +132,7 @@ namespace MelriRel.Services.Tests
             Assert.Equal(new[] { "a04.hl7", "s12.hl7" }, Array.ConvertAll(Directory.GetFiles(Path.Combine(dir, "archive")), x => Path.GetFileName(x)).OrderBy(x => x));
             Assert.Equal("Rivera|Ana|1980-02-14|2", Scalar(practice, "SELECT p.LastName + '|' + p.FirstName + '|' + CONVERT(nvarchar(10), d.Birthday, 23) + '|' + CONVERT(nvarchar(3), d.Sex) " +
                 "FROM dbo.Dic_Patient d JOIN dbo.Com_PersOrg p ON p.ID = d.PersOrgID WHERE p.Code = 'MRN1001'"));
+            Assert.Equal("Rivera, Ana|12 Oak St|Springfield|62701|555-0100|ana@example.org", Scalar(practice, "SELECT Name + '|' + AddressLine1 + '|' + City + '|' + ZipCode + '|' + HomePhone + '|' + HomeEmail FROM dbo.vPatientList WHERE Code = 'MRN1001'"));
             Assert.Equal("Follow-up visit|2026-01-20 09:00|2026-01-20 09:30|MRN1001", Scalar(practice, "SELECT s.Subject + '|' + CONVERT(nvarchar(16), s.StartTime, 120) + '|' + CONVERT(nvarchar(16), s.EndTime, 120) + '|' + p.Code " +
                 "FROM dbo.Tol_Schedule s JOIN dbo.Dic_Patient d ON d.ID = s.CustomFieldEntityID JOIN dbo.Com_PersOrg p ON p.ID = d.PersOrgID WHERE s.HL7UniqueID = 'APT7001'"));
         }

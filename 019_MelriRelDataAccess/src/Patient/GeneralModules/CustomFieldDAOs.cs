@@ -86,7 +86,7 @@ namespace MelriRel.DataAccess.Accessor.Dictionaries
 
     public partial class PatientDAO
     {
-        // Adds the patient (with its person record) and its custom field values; DrFirst hears of the new patient.
+        // Adds the patient (with its person record, named "Last, First") and its custom field values; DrFirst hears of the new patient.
         public int Add(IDataContextWrapper dc, Patient entity, bool uploadDrFirst, IList<CustomFieldData> datas, ValidationMessageType validationMessageType)
         {
             if (entity == null)
@@ -97,6 +97,8 @@ namespace MelriRel.DataAccess.Accessor.Dictionaries
             {
                 throw new ArgumentException("A patient needs its person record.", nameof(entity));
             }
+            if (entity.PersOrg != null)
+                entity.PersOrg.Name = $"{entity.PersOrg.LastName}, {entity.PersOrg.FirstName}";
             dc.InsertOnSubmit(entity);
             dc.MainAuditedTable = MainAuditedTable.CreateInstance(entity, AuditAction.Insert);
             dc.SubmitChanges(ConflictMode.FailOnFirstConflict, validationMessageType);
@@ -129,6 +131,8 @@ namespace MelriRel.DataAccess.Accessor.Dictionaries
                     EntityMapper.Copy(entity.PersOrg, dbEntity.PersOrg);
                 }
             }
+            if (dbEntity.PersOrg != null)
+                dbEntity.PersOrg.Name = $"{dbEntity.PersOrg.LastName}, {dbEntity.PersOrg.FirstName}";
             CustomFieldSaver.Save(dc, dbEntity, dbEntity.ID, customFieldDatas, entityTypeID > 0 ? entityTypeID : (int)CustomFieldEntityType.Patient, AuditAction.Update);
             dc.SubmitChanges(ConflictMode.FailOnFirstConflict, validationMessageType);
             DrFirstEventBus.Instance.Publish(new PatientUpdatedEvent(dc.ConnectionString, dbEntity, uploadDrFirst));
