@@ -1,8 +1,10 @@
 // An internal field's command as the HL7 connector uses it: it writes a message value into the entity and an entity value into a message component.
 using System;
+using System.Linq;
 using HL7Lib.Base;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.FieldCommands;
+using MelriRel.DataAccess.FieldIDs;
 using WinApp.Objects;
 
 namespace MelriRel.DataAccess.HL7
@@ -53,6 +55,9 @@ namespace MelriRel.DataAccess.HL7
                     }
                 }
             }
+            // The lab name is a row of the lab names: the result takes the active one of that name.
+            if (FieldID == LabResultFieldID.LabName && entity is PatientLabResult labResult)
+                return (labResult.LabNameID = cache.Dc.GetEntities<LabName>().Where(x => x.Name == text.Trim() && !x.Inactive).Select(x => (int?)x.ID).FirstOrDefault()) != null;
             return WriteEntityProperty(patient, entity, text.ToRaw());
         }
 

@@ -109,5 +109,12 @@ namespace MelriRel.DataAccess.FieldIDs
     public static partial class LabResultFieldID
     {
         public static readonly FieldID LabName = new FieldID(10005, FieldGroupID.LabResult, "Lab Name", true, FieldUsage.HL7);
+        public static readonly FieldID Value = new FieldID(10006, FieldGroupID.LabResult, "Value", true, FieldUsage.HL7);
+        public static readonly FieldID Unit = new FieldID(10007, FieldGroupID.LabResult, "Unit", true, FieldUsage.HL7);
+        public static readonly FieldID Range = new FieldID(10008, FieldGroupID.LabResult, "Range", true, FieldUsage.HL7);
+        public static readonly FieldID Flag = new FieldID(10009, FieldGroupID.LabResult, "Flag", true, FieldUsage.HL7);
+        public static readonly FieldID Comments = new FieldID(10010, FieldGroupID.LabResult, "Comments", true, FieldUsage.HL7);
+        public static readonly FieldID ObservedDate = new FieldID(10011, FieldGroupID.LabResult, "Observed Date", true, FieldUsage.HL7);
+        public static readonly FieldID ReportedDate = new FieldID(10012, FieldGroupID.LabResult, "Reported Date", true, FieldUsage.HL7);
     }
 }

@@ -52,6 +52,12 @@ namespace MelriRel.DataAccess.HL7
         public static IList<PatientLabResult> UpdateEachWithHeader(this IList<PatientLabResult> labResults, IDataContextWrapper dc, Guid groupID, IList<LabName> activeLabNames)
         {
             var group = labResults.Where(x => x.GroupID == groupID).ToList();
+            // Results that no nested group of the message joined into a report make one report of their own.
+            if (groupID == Guid.Empty)
+            {
+                var reportID = Guid.NewGuid();
+                group.ForEach(x => x.GroupID = reportID);
+            }
             foreach (var labResult in group.Concat(group.SelectMany(x => x.PatientLabResults)))
             {
                 if (labResult.LabNameID.HasValue)

@@ -931,6 +931,7 @@ namespace MelriRel.DataAccess.Entities
             _Patient = default(EntityRef<Patient>);
             _LabName = default(EntityRef<LabName>);
             _Dic_PatientLabResult1 = default(EntityRef<PatientLabResult>);
+            CreatedDate = ModifiedDate = ReceivedDate = DateTime.Now;
         }
 
         [Column(IsPrimaryKey = true, IsDbGenerated = true)] public int ID { get; set; }
