@@ -11,6 +11,7 @@ namespace MelriRel.HL7Connector
             Rebind<IHL7ConnectorLogger>().To<HL7ConnectorLogger>().InSingletonScope();
             Rebind<IHL7Factory>().To<HL7Factory>();
             Rebind<WinApp.ITimerFactory>().To<WinApp.TimerFactory>();
+            Rebind<WinApp.GeneralModules.ILocalMultimediaOption>().To<WinApp.GeneralModules.LocalMultimediaOption>();
         }
     }
 }

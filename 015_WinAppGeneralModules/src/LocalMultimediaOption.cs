@@ -18,6 +18,14 @@ namespace WinApp.GeneralModules
         string GetTempMessageAttachmentDir();
     }
 
+    // Multimedia and attachment folders under the user's application-data folder (the client and the services).
+    public class LocalMultimediaOption : ILocalMultimediaOption
+    {
+        public string GetMultimediaDir() => App.CreateDirectoryUnderAppData(DefaultFolder.MULTIMEDIA);
+        public string GetTempMultimediaDir() => App.CreateDirectoryUnderAppData(DefaultFolder.MULTIMEDIA_TEMP);
+        public string GetTempMessageAttachmentDir() => App.CreateDirectoryUnderAppData(DefaultFolder.MESSAGE_ATTACHMENT_TEMP);
+    }
+
     /// <summary>
     /// Folder names used under a base directory; changing them moves where existing files are
     /// looked for.

@@ -14,14 +14,6 @@ using WinApp.Objects;
 
 namespace MelriRel
 {
-    // Multimedia and attachment folders under the user's application-data folder.
-    public class LocalMultimediaOption : ILocalMultimediaOption
-    {
-        public string GetMultimediaDir() => App.CreateDirectoryUnderAppData(DefaultFolder.MULTIMEDIA);
-        public string GetTempMultimediaDir() => App.CreateDirectoryUnderAppData(DefaultFolder.MULTIMEDIA_TEMP);
-        public string GetTempMessageAttachmentDir() => App.CreateDirectoryUnderAppData(DefaultFolder.MESSAGE_ATTACHMENT_TEMP);
-    }
-
     public class DBBackupSetting : IDBBackupSetting
     {
         public string GetDBBackupXmlFilePath() => App.GetFileInAppdata("DBBackupSetting.xml");

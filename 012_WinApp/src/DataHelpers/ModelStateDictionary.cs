@@ -21,9 +21,10 @@ namespace WinApp.DataHelpers
             ErrorMessage = errorMessage ?? string.Empty;
         }
 
+        // The message also stands as the error's exception, which the logs read.
         public ModelError(string errorMessage)
+            : this(new Exception(errorMessage ?? string.Empty), errorMessage)
         {
-            ErrorMessage = errorMessage ?? string.Empty;
         }
 
         public Exception Exception { get; private set; }

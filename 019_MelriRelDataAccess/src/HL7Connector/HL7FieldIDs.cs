@@ -118,3 +118,15 @@ namespace MelriRel.DataAccess.FieldIDs
         public static readonly FieldID ReportedDate = new FieldID(10012, FieldGroupID.LabResult, "Reported Date", true, FieldUsage.HL7);
     }
 }
+
+namespace MelriRel.DataAccess.FieldIDs
+{
+    // The text lab report an ORU message brings: its plain text, category by name, date and comments.
+    public static class TextLabResultFieldID
+    {
+        public static readonly FieldID DescriptionText = new FieldID(11001, FieldGroupID.TextLab, "Description Text", true, FieldUsage.HL7);
+        public static readonly FieldID TextLabCategoryName = new FieldID(11002, FieldGroupID.TextLab, "Text Lab Category Name", true, FieldUsage.HL7);
+        public static readonly FieldID ReceivedDate = new FieldID(11003, FieldGroupID.TextLab, "Received Date", true, FieldUsage.HL7);
+        public static readonly FieldID Comments = new FieldID(11004, FieldGroupID.TextLab, "Comments", true, FieldUsage.HL7);
+    }
+}
