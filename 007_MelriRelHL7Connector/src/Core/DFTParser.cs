@@ -99,6 +99,7 @@ namespace MelriRel.HL7Connector.Core
                 if (segment != null && HasSuperBillDetailEntityField(hl7ConnectionSegments, segment, fieldGroupID))
                 {
                     HL7ConnectionSegment hl7ConnectionSegment = hl7ConnectionSegments.FirstOrDefault(x => x.Code.Equals(segment.Name, StringComparison.CurrentCultureIgnoreCase));
+                    hasValue = hl7ConnectionSegment != null;
                     if (hl7ConnectionSegment != null)
                         bCount = hasValue | bCount;
                 }

@@ -130,3 +130,13 @@ namespace MelriRel.DataAccess.FieldIDs
         public static readonly FieldID Comments = new FieldID(11004, FieldGroupID.TextLab, "Comments", true, FieldUsage.HL7);
     }
 }
+
+namespace MelriRel.DataAccess.FieldIDs
+{
+    // The codes a billing (DFT) message brings for a super bill, shared with the Lytec sync.
+    public static class SuperBillFieldID
+    {
+        public static readonly FieldID DiagnosisCode = new FieldID(38001, FieldGroupID.SuperBillDiagnosisCode, "Diagnosis Code", true, FieldUsage.HL7 | FieldUsage.Lytec);
+        public static readonly FieldID ProcedureCode = new FieldID(39001, FieldGroupID.SuperBillProcedureCode, "Procedure Code", true, FieldUsage.HL7 | FieldUsage.Lytec);
+    }
+}

@@ -21,6 +21,9 @@ namespace MelriRel.DataAccess.Entities
         {
             _SuperBillDiagnosisCodes = new EntitySet<SuperBillDiagnosisCode>(x => x.SuperBillMain = this, x => x.SuperBillMain = null);
             _SuperBillProcedureCodes = new EntitySet<SuperBillProcedureCode>(x => x.SuperBillMain = this, x => x.SuperBillMain = null);
+            // A new bill is for today's visit.
+            DateOfService = DateTime.Today;
+            CreatedDate = ModifiedDate = DateTime.Now;
         }
 
         [Column(IsPrimaryKey = true, IsDbGenerated = true)] public int ID { get; set; }
