@@ -99,6 +99,8 @@ namespace MelriRel.DataAccess.Entities
         // The user asked for one more (empty) repetition of the field.
         [Column] public bool IsUserDefinedRepeatingField { get; set; }
 
+        // Made anew by each export; not part of the connection written to XML.
+        [System.Runtime.Serialization.IgnoreDataMember]
         public HL7IDGenerator HL7IDGenerator { get; set; }
 
         // The components this mapping wrote in the current export, with their entities.
@@ -131,6 +133,8 @@ namespace MelriRel.DataAccess.Entities
         [Column] public int DataTypeID { get; set; }
         [Column] public string Rule { get; set; }
 
+        // Made anew by each export; not part of the connection written to XML.
+        [System.Runtime.Serialization.IgnoreDataMember]
         public HL7IDGenerator HL7IDGenerator { get; set; }
 
         // The MSH component this mapping wrote in the current export.
