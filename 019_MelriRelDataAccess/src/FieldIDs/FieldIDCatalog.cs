@@ -12,7 +12,7 @@ namespace MelriRel.DataAccess.FieldIDs
         public static readonly PatientFieldID Sex = new PatientFieldID(1002, FieldGroupID.Demographic, "Sex");
     }
 
-    public static class ProblemFieldID
+    public static partial class ProblemFieldID
     {
         public static readonly FieldID DiagnosisCode = new FieldID(6001, FieldGroupID.Problem, "Diagnosis Code");
     }

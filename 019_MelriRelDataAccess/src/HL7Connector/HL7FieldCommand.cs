@@ -61,23 +61,23 @@ namespace MelriRel.DataAccess.HL7
             return WriteEntityProperty(patient, entity, text.ToRaw());
         }
 
-        // The entity's value goes into the component, through the mapping's cross references (internal to external).
+        // The entity's value goes into the component in its HL7 form: through the mapping's cross references (internal to
+        // external), else a date as the Date data type's rule (format) gives it or as an HL7 timestamp, sex by its letter.
         public void WriteComponent(Patient patient, IIDEntity entity, ISequenceMapping mapping, Component component)
         {
             if (component == null || entity == null)
                 return;
+            var raw = GetValue(entity, true);
             var text = GetValue(entity, false)?.ToString();
-            if (mapping is HL7SegmentSequenceMapping sequenceMapping)
-            {
-                foreach (var crossReference in sequenceMapping.CrossReferences)
-                {
-                    if (crossReference.ExistInternal(text))
-                    {
-                        text = crossReference.ExternalValue;
-                        break;
-                    }
-                }
-            }
+            var crossReference = (mapping as HL7SegmentSequenceMapping)?.CrossReferences.FirstOrDefault(x => x.ExistInternal(text));
+            var dateRule = mapping is HL7SegmentSequenceMapping s && s.DataTypeID == HL7DataType.Date.ID ? s.Rule
+                : mapping is HL7ConnectionMSHMapping m && m.DataTypeID == HL7DataType.Date.ID ? m.Rule : null;
+            if (crossReference != null)
+                text = crossReference.ExternalValue;
+            else if (raw is DateTime date)
+                text = date.ToString(!string.IsNullOrWhiteSpace(dateRule) ? dateRule.Trim() : date.TimeOfDay == TimeSpan.Zero ? "yyyyMMdd" : "yyyyMMddHHmm", System.Globalization.CultureInfo.InvariantCulture);
+            else if (_inner is SexFieldCommand && !string.IsNullOrEmpty(text))
+                text = text.Substring(0, 1);
             component.Value = text;
             mapping?.OnComponentWritten(component, entity);
         }

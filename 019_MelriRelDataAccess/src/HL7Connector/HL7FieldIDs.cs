@@ -140,3 +140,19 @@ namespace MelriRel.DataAccess.FieldIDs
         public static readonly FieldID ProcedureCode = new FieldID(39001, FieldGroupID.SuperBillProcedureCode, "Procedure Code", true, FieldUsage.HL7 | FieldUsage.Lytec);
     }
 }
+
+namespace MelriRel.DataAccess.FieldIDs
+{
+    // What the VXU and syndromic ADT exports write of an immunization and a problem.
+    public static class PatientImmunizationFieldID
+    {
+        public static readonly FieldID InjectionDate = new FieldID(9001, FieldGroupID.PatientImmunization, "Injection Date", true, FieldUsage.HL7);
+        public static readonly FieldID LotNumber = new FieldID(9002, FieldGroupID.PatientImmunization, "Lot Number", true, FieldUsage.HL7);
+    }
+
+    public static partial class ProblemFieldID
+    {
+        public static readonly FieldID Description = new FieldID(6002, FieldGroupID.Problem, "Description", true, FieldUsage.HL7);
+        public static readonly FieldID OnsetDate = new FieldID(6003, FieldGroupID.Problem, "Onset Date", true, FieldUsage.HL7);
+    }
+}

@@ -27,10 +27,14 @@ namespace HL7Lib.Base
             }
         }
 
-        // index counts from 1; null when the field has no such component.
+        // index counts from 1; a component the field does not have yet is added empty, as a writer sets it.
         public Component GetComponent(int index)
         {
-            return index >= 1 && index <= Components.Count ? Components[index - 1] : null;
+            while (index > Components.Count)
+            {
+                Components.Add(new Component(string.Empty));
+            }
+            return index >= 1 ? Components[index - 1] : null;
         }
 
         // A component without sub-components is its own first sub-component.

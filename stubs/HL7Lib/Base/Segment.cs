@@ -38,7 +38,7 @@ namespace HL7Lib.Base
         {
             var componentID = new ComponentID(id);
             Field field = Fields.FirstOrDefault(x => x.Index == componentID.FieldIndex);
-            if (field == null)
+            if (field == null || componentID.ComponentIndex > field.Components.Count)
             {
                 return null;
             }

@@ -46,6 +46,7 @@ namespace MelriRel.DataAccess.FieldCommands
             { FieldGroupID.ClinicalEncounter.ID, typeof(PatientClinicalEncounter) },
             { FieldGroupID.Amendment.ID, typeof(PatientAmendment) },
             { FieldGroupID.TeleHealth.ID, typeof(PatientTeleHealth) },
+            { WelnenixFieldGroupID.Schedule.ID, typeof(WinApp.GeneralModules.DataAccess.Entities.Schedule) },
         };
 
         public static Type GetEntityType(FieldGroupID group)
