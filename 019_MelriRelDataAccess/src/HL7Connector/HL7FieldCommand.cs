@@ -1,8 +1,10 @@
 // An internal field's command as the HL7 connector uses it: it writes a message value into the entity and an entity value into a message component.
 using System;
+using System.Linq;
 using HL7Lib.Base;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.FieldCommands;
+using MelriRel.DataAccess.FieldIDs;
 using WinApp.Objects;
 
 namespace MelriRel.DataAccess.HL7
@@ -53,26 +55,29 @@ namespace MelriRel.DataAccess.HL7
                     }
                 }
             }
+            // The lab name is a row of the lab names: the result takes the active one of that name.
+            if (FieldID == LabResultFieldID.LabName && entity is PatientLabResult labResult)
+                return (labResult.LabNameID = cache.Dc.GetEntities<LabName>().Where(x => x.Name == text.Trim() && !x.Inactive).Select(x => (int?)x.ID).FirstOrDefault()) != null;
             return WriteEntityProperty(patient, entity, text.ToRaw());
         }
 
-        // The entity's value goes into the component, through the mapping's cross references (internal to external).
+        // The entity's value goes into the component in its HL7 form: through the mapping's cross references (internal to
+        // external), else a date as the Date data type's rule (format) gives it or as an HL7 timestamp, sex by its letter.
         public void WriteComponent(Patient patient, IIDEntity entity, ISequenceMapping mapping, Component component)
         {
             if (component == null || entity == null)
                 return;
+            var raw = GetValue(entity, true);
             var text = GetValue(entity, false)?.ToString();
-            if (mapping is HL7SegmentSequenceMapping sequenceMapping)
-            {
-                foreach (var crossReference in sequenceMapping.CrossReferences)
-                {
-                    if (crossReference.ExistInternal(text))
-                    {
-                        text = crossReference.ExternalValue;
-                        break;
-                    }
-                }
-            }
+            var crossReference = (mapping as HL7SegmentSequenceMapping)?.CrossReferences.FirstOrDefault(x => x.ExistInternal(text));
+            var dateRule = mapping is HL7SegmentSequenceMapping s && s.DataTypeID == HL7DataType.Date.ID ? s.Rule
+                : mapping is HL7ConnectionMSHMapping m && m.DataTypeID == HL7DataType.Date.ID ? m.Rule : null;
+            if (crossReference != null)
+                text = crossReference.ExternalValue;
+            else if (raw is DateTime date)
+                text = date.ToString(!string.IsNullOrWhiteSpace(dateRule) ? dateRule.Trim() : date.TimeOfDay == TimeSpan.Zero ? "yyyyMMdd" : "yyyyMMddHHmm", System.Globalization.CultureInfo.InvariantCulture);
+            else if (_inner is SexFieldCommand && !string.IsNullOrEmpty(text))
+                text = text.Substring(0, 1);
             component.Value = text;
             mapping?.OnComponentWritten(component, entity);
         }

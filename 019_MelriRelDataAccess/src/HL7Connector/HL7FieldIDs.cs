@@ -109,5 +109,50 @@ namespace MelriRel.DataAccess.FieldIDs
     public static partial class LabResultFieldID
     {
         public static readonly FieldID LabName = new FieldID(10005, FieldGroupID.LabResult, "Lab Name", true, FieldUsage.HL7);
+        public static readonly FieldID Value = new FieldID(10006, FieldGroupID.LabResult, "Value", true, FieldUsage.HL7);
+        public static readonly FieldID Unit = new FieldID(10007, FieldGroupID.LabResult, "Unit", true, FieldUsage.HL7);
+        public static readonly FieldID Range = new FieldID(10008, FieldGroupID.LabResult, "Range", true, FieldUsage.HL7);
+        public static readonly FieldID Flag = new FieldID(10009, FieldGroupID.LabResult, "Flag", true, FieldUsage.HL7);
+        public static readonly FieldID Comments = new FieldID(10010, FieldGroupID.LabResult, "Comments", true, FieldUsage.HL7);
+        public static readonly FieldID ObservedDate = new FieldID(10011, FieldGroupID.LabResult, "Observed Date", true, FieldUsage.HL7);
+        public static readonly FieldID ReportedDate = new FieldID(10012, FieldGroupID.LabResult, "Reported Date", true, FieldUsage.HL7);
+    }
+}
+
+namespace MelriRel.DataAccess.FieldIDs
+{
+    // The text lab report an ORU message brings: its plain text, category by name, date and comments.
+    public static class TextLabResultFieldID
+    {
+        public static readonly FieldID DescriptionText = new FieldID(11001, FieldGroupID.TextLab, "Description Text", true, FieldUsage.HL7);
+        public static readonly FieldID TextLabCategoryName = new FieldID(11002, FieldGroupID.TextLab, "Text Lab Category Name", true, FieldUsage.HL7);
+        public static readonly FieldID ReceivedDate = new FieldID(11003, FieldGroupID.TextLab, "Received Date", true, FieldUsage.HL7);
+        public static readonly FieldID Comments = new FieldID(11004, FieldGroupID.TextLab, "Comments", true, FieldUsage.HL7);
+    }
+}
+
+namespace MelriRel.DataAccess.FieldIDs
+{
+    // The codes a billing (DFT) message brings for a super bill, shared with the Lytec sync.
+    public static class SuperBillFieldID
+    {
+        public static readonly FieldID DiagnosisCode = new FieldID(38001, FieldGroupID.SuperBillDiagnosisCode, "Diagnosis Code", true, FieldUsage.HL7 | FieldUsage.Lytec);
+        public static readonly FieldID ProcedureCode = new FieldID(39001, FieldGroupID.SuperBillProcedureCode, "Procedure Code", true, FieldUsage.HL7 | FieldUsage.Lytec);
+    }
+}
+
+namespace MelriRel.DataAccess.FieldIDs
+{
+    // What the VXU and syndromic ADT exports write of an immunization and a problem.
+    public static class PatientImmunizationFieldID
+    {
+        public static readonly FieldID InjectionDate = new FieldID(9001, FieldGroupID.PatientImmunization, "Injection Date", true, FieldUsage.HL7);
+        public static readonly FieldID LotNumber = new FieldID(9002, FieldGroupID.PatientImmunization, "Lot Number", true, FieldUsage.HL7);
+    }
+
+    public static partial class ProblemFieldID
+    {
+        public static readonly FieldID Description = new FieldID(6002, FieldGroupID.Problem, "Description", true, FieldUsage.HL7);
+        public static readonly FieldID OnsetDate = new FieldID(6003, FieldGroupID.Problem, "Onset Date", true, FieldUsage.HL7);
     }
 }
