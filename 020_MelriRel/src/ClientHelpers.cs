@@ -14,14 +14,6 @@ using WinApp.Objects;
 
 namespace MelriRel
 {
-    // Multimedia and attachment folders under the user's application-data folder.
-    public class LocalMultimediaOption : ILocalMultimediaOption
-    {
-        public string GetMultimediaDir() => App.CreateDirectoryUnderAppData(DefaultFolder.MULTIMEDIA);
-        public string GetTempMultimediaDir() => App.CreateDirectoryUnderAppData(DefaultFolder.MULTIMEDIA_TEMP);
-        public string GetTempMessageAttachmentDir() => App.CreateDirectoryUnderAppData(DefaultFolder.MESSAGE_ATTACHMENT_TEMP);
-    }
-
     public class DBBackupSetting : IDBBackupSetting
     {
         public string GetDBBackupXmlFilePath() => App.GetFileInAppdata("DBBackupSetting.xml");
@@ -45,6 +37,13 @@ namespace MelriRel
     {
         public IList<IDName> GetModules() => new List<IDName>();
         public Control CreateModuleControl(int moduleID) => null;
+    }
+
+    // The quick-add forms the pickers (004) open from their find dialogs: the repository holds none yet, so the
+    // find dialogs show no Quick Add button.
+    public class QuickAddHelper : WinApp.UICommon.IQuickAddHelper
+    {
+        public IDictionary<Type, Func<Form>> GetQuickAddForms() => new Dictionary<Type, Func<Form>>();
     }
 
     // The client's entity is the patient; its detail screen is not in the repository yet.
