@@ -13,6 +13,7 @@ using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.Enums;
 using MelriRel.DataAccess.FieldIDs;
+using MelriRel.DataAccess.HL7;
 using MelriRel.DataAccess.SchedulerJob;
 using MelriRel.HL7Connector.Forms;
 using WinApp;
@@ -135,6 +136,138 @@ namespace MelriRel.Services.Tests
             Assert.Equal("Rivera, Ana|12 Oak St|Springfield|62701|555-0100|ana@example.org", Scalar(practice, "SELECT Name + '|' + AddressLine1 + '|' + City + '|' + ZipCode + '|' + HomePhone + '|' + HomeEmail FROM dbo.vPatientList WHERE Code = 'MRN1001'"));
             Assert.Equal("Follow-up visit|2026-01-20 09:00|2026-01-20 09:30|MRN1001", Scalar(practice, "SELECT s.Subject + '|' + CONVERT(nvarchar(16), s.StartTime, 120) + '|' + CONVERT(nvarchar(16), s.EndTime, 120) + '|' + p.Code " +
                 "FROM dbo.Tol_Schedule s JOIN dbo.Dic_Patient d ON d.ID = s.CustomFieldEntityID JOIN dbo.Com_PersOrg p ON p.ID = d.PersOrgID WHERE s.HL7UniqueID = 'APT7001'"));
+        }
+
+        static HL7ConnectionSegment Segment(HL7Connection connection, string code, int order, bool textLab, params (string Sequence, FieldID Field)[] fields)
+        {
+            var segment = new HL7ConnectionSegment { Code = code, SegmentType = (int)HL7SegmentType.Segment, SortOrder = order, IsRepeating = true, IsTextImageLab = textLab };
+            foreach (var (sequence, field) in fields) segment.SequenceMappings.Add(new HL7SegmentSequenceMapping { Sequence = sequence, InternalFieldID = field.ID.ToString() });
+            connection.Segments.Add(segment);
+            return segment;
+        }
+
+        // A practice (one patient, MRN3001) served by the HL7 service from its own start while the action runs.
+        static void WithHL7Service(string name, Action<string> setUp, Action<string> whileRunning)
+        {
+            var practice = Create(name, "Membership.sql", "Practice.sql");
+            var list = Create(name + "List", "PracticeList.sql");
+            DBHelper.ExecuteNonQuery(list, "INSERT INTO dbo.PracticeDBInfo (PracticeName, UDL, CreatedDate) VALUES ('HL7 Clinic', '" + practice + "', GETDATE())");
+            DBHelper.ExecuteNonQuery(practice, "INSERT INTO dbo.Com_PersOrg (TypeID, IsPerson, Inactive, CreatedDate, ModifiedDate, Code, FirstName, LastName, Name) VALUES (0, 1, 0, GETDATE(), GETDATE(), 'MRN3001', 'Ana', 'Rivera', 'Rivera, Ana'); " +
+                "INSERT INTO dbo.Dic_Patient (IsArchived, PersOrgID, IsNoFamilyMember, ImmunizationReporting, Birthday, Sex, CreatedDate, ModifiedDate, IsDeleted, IsWrongChart) SELECT 0, ID, 0, 1, '1980-02-14', 2, GETDATE(), GETDATE(), 0, 0 FROM dbo.Com_PersOrg");
+            setUp(practice);
+            DBHelper.ExecuteNonQuery(practice, "INSERT INTO dbo.HL7Interval (ConnectionIDs, CreatedDate, ModifiedDate, SendIntervalSecond, ReceiveIntervalSecond) SELECT STRING_AGG(CONVERT(nvarchar(10), ID), ','), GETDATE(), GETDATE(), 1, 1 FROM dbo.HL7Connection");
+            var listFile = App.GetFileOrDirFullPath(ServicePracticeListXmlFileMgr.WindowServiceFileName);
+            File.WriteAllText(listFile, new XElement("ServicesDatabases", new XElement("ServicesDatabase", new XAttribute("ID", Guid.NewGuid()),
+                new XAttribute("Database", name + "List"), new XAttribute("Server", Server), new XAttribute("UDL", list))).ToString());
+            AutoMapper.Mapper.Reset();
+            var service = new BelneTor.HL7WindowService.BelneTorHL7Service();
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            typeof(BaseWindowService).GetMethod("OnStart", flags).Invoke(service, new object[] { null });
+            typeof(BaseWindowService).GetMethod("Handle", flags).Invoke(service, null);
+            try { whileRunning(practice); }
+            finally { service.GetType().GetMethod("OnStop", flags).Invoke(service, null); File.Delete(listFile); }
+        }
+
+        // ORU^R01 with two OBX rows stores both results in one report group; a text-lab ORU (OBR-4-1 PATH) stores the report;
+        // a DFT^P03 stores the patient's super bill. Each file is archived.
+        [Fact]
+        public void HL7Service_ImportsLabTextLabAndBillingFiles()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "hl7oru-" + Guid.NewGuid().ToString("N"));
+            HL7Connection Inbound(string name, string type)
+            {
+                foreach (var d in new[] { "in", "archive", "error" }) Directory.CreateDirectory(Path.Combine(dir, name, d));
+                var connection = new HL7Connection { Name = name, MessageType = type, Version = "2.5", Destination = (int)HL7Destination.Importing,
+                    IncomingDirectory = Path.Combine(dir, name, "in"), ArchiveDirectory = Path.Combine(dir, name, "archive"), ErrorDirectory = Path.Combine(dir, name, "error") };
+                connection.EntityMatchings.Add(new HL7ConnectionEntityMatching { Type = (int)HL7EntityMatchingType.Patient, Sequence = "PID-3-1", InternalFieldID = ExcelPatientFieldID.Code.ID });
+                return connection;
+            }
+            WithHL7Service("ServiceHL7Lab", practice =>
+            {
+                DBHelper.ExecuteNonQuery(practice, "INSERT INTO dbo.Gui_LabName (Code, Name, IsNumeric, Inactive, CreatedDate, ModifiedDate) VALUES ('WBC', 'White blood cells', 1, 0, GETDATE(), GETDATE()), ('HGB', 'Hemoglobin', 1, 0, GETDATE(), GETDATE()); " +
+                    "INSERT INTO dbo.Gui_TextLabCategory (Name, Inactive, CreatedDate, ModifiedDate) VALUES ('Pathology', 0, GETDATE(), GETDATE())");
+                var lab = Inbound("lab", "ORU");
+                Segment(lab, "OBX", 0, false, ("3-2", LabResultFieldID.LabName), ("5", LabResultFieldID.Value), ("6", LabResultFieldID.Unit), ("14", LabResultFieldID.ObservedDate));
+                lab.TextLabConditions.Add(new HL7ConnectionTextLabCondition { Value = "PATH" });
+                Segment(lab, "OBR", 0, true, ("4-2", TextLabResultFieldID.TextLabCategoryName), ("7", TextLabResultFieldID.ReceivedDate));
+                Segment(lab, "OBX", 1, true, ("5", TextLabResultFieldID.DescriptionText));
+                var billing = Inbound("billing", "DFT");
+                Segment(billing, "FT1", 0, false, ("19-1", SuperBillFieldID.DiagnosisCode), ("25-1", SuperBillFieldID.ProcedureCode));
+                HL7ConnectionXml.SaveOrUpdate(new DataContextWrapper(false, practice), new List<HL7Connection> { lab, billing }, null, false);
+            }, practice =>
+            {
+                void Arrive(string connection, string name, params string[] segments)
+                {
+                    File.WriteAllText(Path.Combine(dir, name), string.Join("\r", segments));
+                    File.Move(Path.Combine(dir, name), Path.Combine(dir, connection, "in", name));
+                    for (var i = 0; i < 60 && !File.Exists(Path.Combine(dir, connection, "archive", name)); i++) Thread.Sleep(500);
+                    Assert.True(File.Exists(Path.Combine(dir, connection, "archive", name)), name);
+                }
+                const string pid = "PID|1||MRN3001^^^CLINIC^MR||Rivera^Ana";
+                Arrive("lab", "oru.hl7", @"MSH|^~\&|LAB|ACME|MELRIREL|CLINIC|20260106101500||ORU^R01^ORU_R01|LAB1|P|2.5", pid, "OBR|1||ORD55|CBC^Complete blood count|||20260106080000",
+                    "OBX|1|NM|WBC^White blood cells||7.2|10*3/uL|4.0-11.0|N|||F|||20260106080000", "OBX|2|NM|HGB^Hemoglobin||13.5|g/dL|12.0-16.0|N|||F|||20260106080000");
+                Arrive("lab", "text.hl7", @"MSH|^~\&|LAB|ACME|MELRIREL|CLINIC|20260107110000||ORU^R01^ORU_R01|LAB2|P|2.5", pid, "OBR|1||ORD56|PATH^Pathology|||20260107090000",
+                    "OBX|1|TX|PATH^Report||Benign tissue.||||||F");
+                Arrive("billing", "dft.hl7", @"MSH|^~\&|BILLING|CLINIC|MELRIREL|CLINIC|20260108120000||DFT^P03^DFT_P03|BIL1|P|2.5", "EVN|P03|20260108120000", pid,
+                    "FT1|1|||20260108|20260108|CG|99213^Office visit||1|||||||||||J06.9^Acute URI^I10||||99213^Office visit^CPT");
+                Assert.Equal("2|1", Scalar(practice, "SELECT CONVERT(nvarchar(5), COUNT(*)) + '|' + CONVERT(nvarchar(5), COUNT(DISTINCT GroupID)) FROM dbo.Dic_PatientLabResult"));
+                Assert.Equal("13.5 g/dL", Scalar(practice, "SELECT r.Value + ' ' + r.Unit FROM dbo.Dic_PatientLabResult r JOIN dbo.Gui_LabName n ON n.ID = r.LabNameID WHERE n.Name = 'Hemoglobin'"));
+                Assert.Equal("Pathology|2026-01-07", Scalar(practice, "SELECT c.Name + '|' + CONVERT(nvarchar(10), t.OnDate, 23) FROM dbo.Dic_PatientTextLabResult t JOIN dbo.Gui_TextLabCategory c ON c.ID = t.TextLabCategoryID WHERE t.Content LIKE '%Benign tissue.%'"));
+                Assert.Equal(1, Scalar(practice, "SELECT COUNT(*) FROM dbo.SuperBillMain m JOIN dbo.Dic_Patient d ON d.ID = m.PatientID WHERE m.DateOfService IS NOT NULL"));
+            });
+        }
+
+        // The export job writes two appointments (SIU^S12), a patient's two immunizations (one VXU^V04) and a problem
+        // (syndromic ADT^A01), each field in its HL7 form and MSH-9/MSH-12 from the connection's MSH mappings.
+        [Fact]
+        public void HL7Service_ExportsAppointmentsImmunizationsAndASyndromicProblem()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "hl7out-" + Guid.NewGuid().ToString("N"));
+            WithHL7Service("ServiceHL7Out", practice =>
+            {
+                DBHelper.ExecuteNonQuery(practice, "INSERT INTO dbo.Tol_Schedule (Subject, StartTime, EndTime, AllDay, Type, CustomFieldTypeID, CustomFieldEntityID, HL7UniqueID, IsFromLyte) VALUES " +
+                    "('Annual physical', '2026-02-03 09:00', '2026-02-03 09:30', 0, 0, 0, 1, 'APT1', 0), ('Follow-up', '2026-02-17 14:15', '2026-02-17 14:45', 0, 0, 0, 1, 'APT2', 0); " +
+                    "INSERT INTO dbo.Dic_PatientImmunization (IsCurrent, PatientID, GroupID, SendToRegistry, InjectionDate, LotNumber, CreatedDate, ModifiedDate, IsDeleted, IsWrongChart) VALUES " +
+                    "(1, 1, '7d3c1e2a-0b4f-4c55-9a61-2f1e3d4c5b6a', 1, '2026-01-10', 'LOT-A1', GETDATE(), GETDATE(), 0, 0), (1, 1, '7d3c1e2a-0b4f-4c55-9a61-2f1e3d4c5b6a', 1, '2026-01-24', 'LOT-B2', GETDATE(), GETDATE(), 0, 0); " +
+                    "INSERT INTO dbo.Dic_PatientProblem (DateIdentified, PatientID, TypeID, Description, OnsetDate, CreatedDate, ModifiedDate, IsDeleted, IsWrongChart) VALUES ('2026-01-12', 1, 1, 'Influenza-like illness', '2026-01-11', GETDATE(), GETDATE(), 0, 0)");
+                var connections = new List<HL7Connection>();
+                foreach (var type in new[] { "SIU_S12", "VXU_V04", "ADT_A01" })
+                {
+                    var connection = new HL7Connection { Name = type, MessageType = type, Version = "2.5", Destination = (int)HL7Destination.Out, OutputDirectory = Path.Combine(dir, type) };
+                    // MSH-9 and MSH-12 as CreateMSH reads them: the mapping writes an internal field, its expression sets the value.
+                    foreach (var (sequence, value) in new[] { ("9-1", type.Substring(0, 3)), ("9-2", type.Substring(4)), ("12", "2.5") })
+                        connection.MSHMappings.Add(new HL7ConnectionMSHMapping { Sequence = sequence, InternalFieldID = ExcelPatientFieldID.Code.ID.ToString(), ConditionalExpression = "ME = \"" + value + "\"" });
+                    var pid = Segment(connection, "PID", 1, false, ("3-1", ExcelPatientFieldID.Code), ("5-1", PatientFieldID.LastName), ("5-2", PatientFieldID.FirstName), ("7", PatientFieldID.Birthday), ("8", PatientFieldID.Sex));
+                    pid.IsRepeating = false;
+                    connections.Add(connection);
+                }
+                var sch = Segment(connections[0], "SCH", 0, false, ("1-1", ScheduleFieldID.HL7UniqueID), ("11-4", ScheduleFieldID.StartTime));
+                sch.IsRepeating = false;
+                sch.SequenceMappings.Single(x => x.Sequence == "11-4").DataTypeID = HL7DataType.Date.ID;
+                sch.SequenceMappings.Single(x => x.Sequence == "11-4").Rule = "yyyyMMddHHmm";
+                var order = new HL7ConnectionSegment { Code = "ORDER", SegmentType = (int)HL7SegmentType.SegmentGroup, SortOrder = 2, IsRepeating = true };
+                connections[1].Segments.Add(order);
+                var rxa = Segment(connections[1], "RXA", 0, false, ("3", PatientImmunizationFieldID.InjectionDate), ("15", PatientImmunizationFieldID.LotNumber));
+                rxa.ParentSegment = order;
+                rxa.IsRepeating = false;
+                Segment(connections[2], "DG1", 2, false, ("3-2", ProblemFieldID.Description)).IsRepeating = false;
+                HL7ConnectionXml.SaveOrUpdate(new DataContextWrapper(false, practice), connections, null, false);
+            }, practice =>
+            {
+                string[] Files(string type) => Directory.Exists(Path.Combine(dir, type)) ? Directory.GetFiles(Path.Combine(dir, type)).Select(f => File.ReadAllText(f).Replace("\r", "\n")).OrderBy(x => x).ToArray() : new string[0];
+                for (var i = 0; i < 60 && (Files("SIU_S12").Length < 2 || Files("VXU_V04").Length < 1 || Files("ADT_A01").Length < 1); i++) Thread.Sleep(500);
+                var siu = Files("SIU_S12");
+                Assert.Equal(2, siu.Length);
+                Assert.Contains("|SIU^S12|", siu[0]);
+                Assert.Contains("SCH|APT1||||||||||^^^202602030900", siu[0]);
+                Assert.Contains("PID|||MRN3001||Rivera^Ana||19800214|F", siu[0]);
+                Assert.Contains("SCH|APT2||||||||||^^^202602171415", siu[1]);
+                var vxu = Files("VXU_V04").Single();
+                Assert.Contains("|VXU^V04|", vxu);
+                Assert.Contains("|2.5", vxu.Split('\n')[0]);
+                Assert.Contains("RXA|||20260110||||||||||||LOT-A1\nRXA|||20260124||||||||||||LOT-B2", vxu);
+                Assert.Contains("DG1|||^Influenza-like illness", Files("ADT_A01").Single());
+            });
         }
     }
 }
