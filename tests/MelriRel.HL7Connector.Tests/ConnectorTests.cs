@@ -105,5 +105,30 @@ namespace MelriRel.HL7Connector.Tests
             Assert.Equal("99213", message.GetByID("FT1-25-1")[0].Value);
             Assert.Equal(new[] { "J06.9", "R05.9" }, message.GetByID("DG1-3-1").Select(x => x.Value));
         }
+
+        // Two connections with segments, mappings (one an ID generator) and MSH mappings go to XML and come back whole.
+        [Fact]
+        public void HL7ConnectionXml_ExportsConnectionsWithMappingsAndImportsThemBack()
+        {
+            var connections = new List<HL7Connection>();
+            foreach (var name in new[] { "Front desk", "Scheduler" })
+            {
+                var connection = new HL7Connection { Name = name, MessageType = "SIU_S12", Version = "2.5", Destination = (int)HL7Destination.Out };
+                connection.MSHMappings.Add(new HL7ConnectionMSHMapping { Sequence = "10", DataTypeID = HL7DataType.UUID.ID, HL7IDGenerator = HL7IDGenerator.CreateHL7IDGenerator(HL7DataType.UUID, null) });
+                var segment = new HL7ConnectionSegment { Code = "PID", SegmentType = 1 };
+                segment.SequenceMappings.Add(new HL7SegmentSequenceMapping { Sequence = "5-1", InternalFieldID = "1004", HL7IDGenerator = HL7IDGenerator.CreateHL7IDGenerator(HL7DataType.RepeatingSegmentAutoIncrement, "1") });
+                connection.Segments.Add(segment);
+                connections.Add(connection);
+            }
+            var file = Path.Combine(Path.GetTempPath(), "hl7-connections-" + Guid.NewGuid().ToString("N") + ".xml");
+
+            MelriRel.HL7Connector.Forms.HL7ConnectionXml.Export(file, connections, null, false);
+            var read = MelriRel.HL7Connector.Forms.HL7ConnectionXml.Import(file, null, false);
+            File.Delete(file);
+
+            Assert.True(read.Item1);
+            Assert.Equal(new[] { "Front desk|PID|5-1|1004|10", "Scheduler|PID|5-1|1004|10" }, read.Item2.Select(c =>
+                c.Name + "|" + c.Segments.Single().Code + "|" + c.Segments.Single().SequenceMappings.Single().Sequence + "|" + c.Segments.Single().SequenceMappings.Single().InternalFieldID + "|" + c.MSHMappings.Single().Sequence));
+        }
     }
 }
