@@ -19,6 +19,7 @@ using static MelriRel.TestSupport.StandInDatabase;
 
 namespace MelriRel.Tests
 {
+    [Collection("Practice login")]
     public class PracticeLoginTests
     {
         static string Database(string name) => DbConnectionExt.BuildConnectionString(Server, name, "sa", "stand-in");

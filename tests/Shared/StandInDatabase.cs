@@ -41,6 +41,9 @@ namespace MelriRel.TestSupport
         public static void ConfigureMembership(string connectionString)
         {
             var section = (MembershipSection)WebConfigurationManager.GetSection("system.web/membership");
+            // Once per AppDomain: the provider and its connection string stay (the client's login then follows the practice).
+            if (section.Providers["MelriRelMembership"] != null)
+                return;
             section.DefaultProvider = "MelriRelMembership";
             section.HashAlgorithmType = "SHA1";
             var settings = new ProviderSettings("MelriRelMembership", typeof(SqlMembershipProvider).AssemblyQualifiedName);
