@@ -1,7 +1,6 @@
-using System.IO;
-using System.Text;
 using MelriRel.DataAccess.DrFirstTool;
 using WinApp.DataAccess.SystemWrapper.Interface.Net;
+using WinApp.Web;
 
 namespace MelriRel.DataExchange.DrFirstDataExchanger
 {
@@ -9,32 +8,12 @@ namespace MelriRel.DataExchange.DrFirstDataExchanger
     /// Posts a request XML to the Rcopia engine URL and returns the response XML. Network and HTTP
     /// errors are thrown as WebException, which EngineRequester retries.
     /// </summary>
-    public class DrFirstHttpHelper : IDrFirstHttpHelper
+    public class DrFirstHttpHelper : HttpHelper, IDrFirstHttpHelper
     {
-        private readonly IHttpWebRequestWrapFactory _requestFactory;
-
-        public DrFirstHttpHelper(IHttpWebRequestWrapFactory requestFactory)
+        public DrFirstHttpHelper(IHttpWebRequestWrapFactory requestFactory) : base(requestFactory)
         {
-            _requestFactory = requestFactory;
         }
 
-        public string GetResponse(string url, string requestXml)
-        {
-            var webRequest = _requestFactory.Create(url);
-            var body = Encoding.UTF8.GetBytes(requestXml ?? string.Empty);
-            webRequest.Method = "POST";
-            webRequest.ContentType = "text/xml; charset=utf-8";
-            webRequest.ContentLength = body.Length;
-            using (var stream = webRequest.GetRequestStream())
-            {
-                stream.Write(body, 0, body.Length);
-            }
-
-            using (var response = webRequest.GetResponse())
-            using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
-            {
-                return reader.ReadToEnd();
-            }
-        }
+        protected override string ContentType => "text/xml; charset=utf-8";
     }
 }

@@ -9,7 +9,7 @@ namespace WinApp.Web
         string GetResponse(string url, string request);
     }
 
-    // Posts a JSON request body and returns the response text.
+    // Posts a request body (JSON unless a subclass names another content type) and returns the response text.
     public class HttpHelper : IHttpHelper
     {
         private readonly IHttpWebRequestWrapFactory _requestFactory;
@@ -19,13 +19,15 @@ namespace WinApp.Web
             _requestFactory = requestFactory;
         }
 
+        protected virtual string ContentType => "application/json";
+
         public string GetResponse(string url, string request)
         {
             var webRequest = _requestFactory.Create(url);
             var body = Encoding.UTF8.GetBytes(request ?? string.Empty);
             webRequest.Method = "POST";
-            webRequest.ContentType = "application/json";
-            webRequest.Accept = "application/json";
+            webRequest.ContentType = ContentType;
+            webRequest.Accept = ContentType;
             webRequest.ContentLength = body.Length;
             using (var stream = webRequest.GetRequestStream())
             {
