@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using MelriRel.BussinessManager.WindowService;
@@ -14,6 +12,7 @@ using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.SchedulerJob;
 using WinApp.DataAccess;
+using MelriRel.TestSupport;
 using Xunit;
 using static MelriRel.TestSupport.StandInDatabase;
 
@@ -21,60 +20,25 @@ namespace MelriRel.Services.Tests
 {
     public class DrFirstServiceTests : IDisposable
     {
-        private readonly int _port = FreePort();
         private readonly string _store = Path.Combine(Path.GetTempPath(), "rcopia-" + Guid.NewGuid().ToString("N"));
-        private readonly Process _engine;
+        private readonly StandInServer _engine;
 
         public DrFirstServiceTests()
         {
+            _engine = new StandInServer("rcopia.py", "RCOPIA", _store);
             Rcopia("vendor", "acme", "s3cret");
-            _engine = Process.Start(Python(""));
-            for (int i = 0; i < 100; i++)
-            {
-                try
-                {
-                    using (new TcpClient("127.0.0.1", _port))
-                        return;
-                }
-                catch (SocketException)
-                {
-                    Thread.Sleep(100);
-                }
-            }
-            throw new InvalidOperationException("The Rcopia stand-in did not start.");
         }
 
         public void Dispose()
         {
-            if (!_engine.HasExited)
-                _engine.Kill();
-            _engine.WaitForExit(5000);
+            _engine.Dispose();
             Directory.Delete(_store, true);
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
-        private ProcessStartInfo Python(string args)
-        {
-            var start = new ProcessStartInfo(File.Exists("/usr/bin/python3") ? "/usr/bin/python3" : "python3",
-                "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "rcopia.py") + "\" " + args)
-            { UseShellExecute = false, RedirectStandardOutput = true };
-            start.EnvironmentVariables["MELRIREL_RCOPIA_PORT"] = _port.ToString();
-            start.EnvironmentVariables["MELRIREL_RCOPIA_DATA"] = _store;
-            return start;
         }
 
         // A prescriber's entry (or the vendor account) through the stand-in's command.
         private void Rcopia(params string[] args)
         {
-            using (var command = Process.Start(Python(string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")))))
+            using (var command = Process.Start(_engine.Python("rcopia.py", "RCOPIA", _store, string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")))))
             {
                 command.StandardOutput.ReadToEnd();
                 command.WaitForExit();
@@ -95,7 +59,7 @@ namespace MelriRel.Services.Tests
             foreach (var (first, last, birthday) in patients)
                 dc.InsertOnSubmit(new Patient { Birthday = birthday, Sex = 2, PersOrg = new PersOrg { FirstName = first, LastName = last, IsPerson = true, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } });
             dc.SubmitChanges();
-            var url = "http://127.0.0.1:" + _port + "/rcopia/engine";
+            var url = _engine.Url + "/rcopia/engine";
             DBHelper.ExecuteNonQuery(conn, "INSERT INTO dbo.RcopiaSetting (IsEnabled, VendorUserName, VendorPassword, PracticeUserName, SystemName, SendIntervalTime, ReceiveIntervalTime) " +
                 "VALUES (1, 'acme', 's3cret', 'clinic', 'MelriRel', 3600, 3600) INSERT INTO dbo.ANSUrl (EngineUploadUrl, EngineDownloadUrl) VALUES ('" + url + "', '" + url + "')");
             return conn;

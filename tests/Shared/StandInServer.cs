@@ -17,19 +17,15 @@ namespace MelriRel.TestSupport
 
         public string Url => "http://127.0.0.1:" + Port;
 
-        // script: e.g. "updox.py"; name: the NAME of its MELRIREL_<NAME>_PORT setting.
-        public StandInServer(string script, string name)
+        // script: e.g. "updox.py"; name: the NAME of its MELRIREL_<NAME>_PORT setting (and of MELRIREL_<NAME>_DATA,
+        // its store, where data is given).
+        public StandInServer(string script, string name, string data = null)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            var start = new ProcessStartInfo("python3", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, script) + "\"")
-            {
-                UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
-            };
-            start.EnvironmentVariables["MELRIREL_" + name + "_PORT"] = Port.ToString();
-            _process = Process.Start(start);
+            _process = Process.Start(Python(script, name, data, ""));
             _process.OutputDataReceived += (s, e) => { };
             _process.ErrorDataReceived += (s, e) => { };
             _process.BeginOutputReadLine();
@@ -48,6 +44,19 @@ namespace MelriRel.TestSupport
             }
             Dispose();
             throw new InvalidOperationException(script + " did not start.");
+        }
+
+        // The stand-in's script with the given arguments, its settings pointing at this server's port and store.
+        public ProcessStartInfo Python(string script, string name, string data, string args)
+        {
+            var start = new ProcessStartInfo("python3", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, script) + "\" " + args)
+            {
+                UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
+            };
+            start.EnvironmentVariables["MELRIREL_" + name + "_PORT"] = Port.ToString();
+            if (data != null)
+                start.EnvironmentVariables["MELRIREL_" + name + "_DATA"] = data;
+            return start;
         }
 
         public void Dispose()
