@@ -14,6 +14,12 @@ INSERT INTO dbo.Users (UserID, FirstName, LastName, IsLocked, IsChangePasswordAt
 INSERT INTO dbo.UserGroup (Name, IsAdmin) VALUES (N'Administrators', 1)
 INSERT INTO dbo.UserGroupUser (UserGroupID, UserID) SELECT ID, 'edd5acd2-22c6-4942-8bf4-dc1be3ea7a19' FROM dbo.UserGroup WHERE IsAdmin = 1
 GO
+-- Multimedia: where files are kept (Multimedia Storage's settings: type 3 is this computer) and a category to import into.
+INSERT INTO dbo.Con_Setting ([Key], Value) VALUES (N'MULTIMEDIA_STORAGE_TYPE', N'3'), (N'MULTIMEDIA_STORAGE_FOLDER', NULL),
+  (N'MULTIMEDIA_STORAGE_FOLDER_USERNAME', NULL), (N'MULTIMEDIA_STORAGE_FOLDER_PASSWORD', NULL), (N'MULTIMEDIA_STORAGE_FOLDER_DOMAIN', NULL)
+INSERT INTO dbo.Com_MultimediaCategory (CreatedDate, CreatedBy, ModifiedBy, ModifiedDate, Code, Name, Inactive)
+  VALUES ('2026-01-01', N'admin', N'admin', '2026-01-01', N'GEN', N'General', 0)
+GO
 -- The permission store the client reads at login (App.RefreshUserPermissionCache): JustNotesStore with its application
 -- JustNotesWinApp, no items yet; administrators pass App.CheckAccess without them.
 INSERT INTO dbo.netsqlazman_Stores (Name, Description) VALUES (N'JustNotesStore', N'')

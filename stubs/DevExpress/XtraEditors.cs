@@ -872,6 +872,10 @@ namespace DevExpress.XtraEditors
         protected override void OnEditValueChanged()
         {
             base.OnEditValueChanged();
+            // Checking one of a radio group (the same RadioGroupIndex in the same parent) unchecks the others.
+            if (Checked && Properties.RadioGroupIndex >= 0 && Parent != null)
+                foreach (var other in Parent.Controls.OfType<CheckEdit>().Where(c => c != this && c.Properties.RadioGroupIndex == Properties.RadioGroupIndex))
+                    other.Checked = false;
             CheckedChanged?.Invoke(this, EventArgs.Empty);
             CheckStateChanged?.Invoke(this, EventArgs.Empty);
         }

@@ -26,6 +26,14 @@ namespace WinApp.Editors.Controls
             set { _richEdit.HtmlText = value; }
         }
 
+        // The plain text of the editor.
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public override string Text
+        {
+            get { return _richEdit.Text; }
+            set { _richEdit.Text = value; }
+        }
+
         public bool ReadOnly
         {
             get { return _richEdit.ReadOnly; }

@@ -30,6 +30,7 @@ namespace WinApp.GeneralModules.DataAccess.Entities
             {
                 _Multimedia.Entity = value;
                 if (value != null) MultimediaID = value.ID;
+                if (value != null && value.MultimediaContent != this) value.MultimediaContent = this;
             }
         }
     }

@@ -82,7 +82,7 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
             }
             else
             {
-                userMessageFolder = new UserMessageFolder { Name = txtFolderName.Text };
+                userMessageFolder = new UserMessageFolder { Name = txtFolderName.Text, UserID = App.UserGID };
 
                 UserMessageFolderDAO.Add(_dc, userMessageFolder);
             }

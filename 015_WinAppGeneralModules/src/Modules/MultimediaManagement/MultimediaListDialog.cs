@@ -151,7 +151,7 @@ namespace WinApp.GeneralModules.Modules.MultimediaManagement
                 {
                     // The file is stored through _dc as soon as the import dialog returns OK,
                     // whether or not the new row can be shown in the current list.
-                    var multimedia = MultimediaPersister.Instance.Save(_dc, ofdFile.FileName, _multimediaType.ID, dialog.CategoryID, _entityID, null, "", true);
+                    var multimedia = MultimediaPersister.Instance.Save(_dc, ofdFile.FileName, _multimediaType.ID, dialog.CategoryID, _entityID, null, dialog.SafeFileName, true);
 
                     //import when no category selection OR selected category is the same as the imported new category
                     if (lkpCategory.NullableEntityID == multimedia.Multimedia.CategoryID)
