@@ -9,6 +9,7 @@ using AppRegistrationHelper.Enums;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using MelriRel.DataAccess.Enums;
+using MelriRel.DataControls;
 using MelriRel.DataControls.Toolkit;
 using MelriRel.HL7Connector.Forms;
 using WinApp;
@@ -63,7 +64,7 @@ namespace MelriRel
             AddItem(modules, "Multimedia", Operation.Retrieve_Multimedia, () => ShowDialog(new MultimediaListDialog()));
             AddItem(modules, "Schedule", Operation.Retrieve_Schedule, () => ShowChild(new ScheduleForm()));
             AddItem(modules, "Tasks", Operation.Task_Retrieve, () => ShowChild(new TaskListForm()));
-            AddItem(modules, "Workflows", Operation.Retrieve_Work_Flow, () => ShowDialog(new SelectWorkflowDialog()));
+            AddItem(modules, "Workflows", Operation.Retrieve_Work_Flow, StartWorkflow);
             AddItem(modules, "Dashboard", Operation.Retrieve_Dashboard, () => ShowChild(new DashboardForm()));
             AddItem(modules, "Record Locks", Operation.Locked_Entities, () => ShowDialog(new LockedEntityDialog(typeof(CustomFieldEntityType), typeof(CustomFieldEntityType))));
 
@@ -76,6 +77,7 @@ namespace MelriRel
             AddItem(settings, "HL7 Connection...", Operation.Create_HL7_Connection, () => ShowDialog(new HL7ConnectionDetailForm(new MelriRel.DataAccess.DataContextWrapper(true), null)));
             AddItem(settings, "Multimedia Storage", Operation.Multimedia_Storage_Setting, () => MultimediaStorageSettingDialog.ShowMe(this, ActiveMdiChild as IBaseForm));
             AddItem(settings, "Profile Storage", Operation.Profile_Storage_Setting, () => ProfileStorageSettingDialog.ShowMe(this, ActiveMdiChild as IBaseForm));
+            AddItem(settings, "Custom Fields", Operation.Patient_Demographics_Custom_Fields, () => ShowDialog(new CustomFieldDialog()));
 
             var help = AddGroup("Help", false);
             AddItem(help, "Update Settings...", null, () => ShowDialog(new AutoUpdateSettingDialog(DBVersionType.DBScriptInFolder)), false);
@@ -121,6 +123,20 @@ namespace MelriRel
         {
             using (form)
                 form.ShowDialog(this);
+        }
+
+        // The chosen workflow opens in its instance screen for a patient picked in the patient finder.
+        private void StartWorkflow()
+        {
+            using (var select = new SelectWorkflowDialog())
+            using (var patient = new PatientButtonEdit())
+            {
+                if (select.ShowDialog(this) != DialogResult.OK)
+                    return;
+                patient.PerformClick(patient.Properties.Buttons[0]);
+                if (patient.NullableEntityID != null)
+                    ShowDialog(new WorkflowInstanceDialog(select.SelectedWorkflowID, select.SelectedWorkflowName, patient.EntityID));
+            }
         }
 
         protected override void OnShown(EventArgs e)

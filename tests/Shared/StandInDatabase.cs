@@ -41,6 +41,8 @@ namespace MelriRel.TestSupport
         public static void ConfigureMembership(string connectionString)
         {
             var section = (MembershipSection)WebConfigurationManager.GetSection("system.web/membership");
+            if (section.Providers["MelriRelMembership"] != null)
+                return; // set up by an earlier test: the login points it at the chosen practice
             section.DefaultProvider = "MelriRelMembership";
             section.HashAlgorithmType = "SHA1";
             var settings = new ProviderSettings("MelriRelMembership", typeof(SqlMembershipProvider).AssemblyQualifiedName);

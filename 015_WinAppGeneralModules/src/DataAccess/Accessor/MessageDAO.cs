@@ -239,9 +239,10 @@ namespace WinApp.GeneralModules.DataAccess.Accessor
         /// <param name="boxType">To indicate where the message to be update. Default value is pending.</param>
         public static void SendMessage(IGMDataContextWrapper dc, Message msg, MessageBoxType boxType = MessageBoxType.Pending)
         {
-            // Sent messages get recipient rows for To, Cc and Bcc and their sender. Unsent ones get only the
-            // sender's own row in the given box, which defaults to Pending, and no sender: the 009 service,
-            // whose user is empty, sends them.
+            // The writer's name is the From the mailboxes show. Sent messages get recipient rows for To, Cc and
+            // Bcc and their sender. Unsent ones get only the sender's own row in the given box, which defaults
+            // to Pending, and no sender: the 009 service, whose user is empty, sends them.
+            msg.CreatedBy = App.UserName;
             if (msg.IsSent)
             {
                 msg.SenderID = App.UserGID;
