@@ -19,7 +19,11 @@ using WinApp.DataAccess.Connection;
 using WinApp.Editors.Controls;
 using WinApp.GeneralModules.DataAccess.Accessor;
 using WinApp.GeneralModules.DataAccess.Enums;
+using WinApp.GeneralModules;
+using WinApp.GeneralModules.DataAccess.BizEntities;
+using WinApp.GeneralModules.Interfaces;
 using WinApp.GeneralModules.Modules.MessageManagement;
+using WinApp.GeneralModules.Modules.MultimediaManagement;
 using WinApp.UICommon;
 using Xunit;
 using static MelriRel.TestSupport.StandInDatabase;
@@ -56,7 +60,7 @@ namespace MelriRel.Tests
                 var form = Open<T>();
                 if (form == null) return;
                 timer.Stop();
-                act(form);
+                try { act(form); } catch (Exception ex) { Console.Error.WriteLine("I28B " + ex); throw; }
             };
             timer.Start();
         }
@@ -169,6 +173,103 @@ namespace MelriRel.Tests
                 Assert.Equal("Lab results", MessageDAO.GetSentList(false, null).Single().Subject);
                 foreach (var name in new[] { "Nurse", "Doctor" })
                     Assert.Equal("Admin", MessageDAO.GetBoxList(MessageBoxType.Inbox, (Guid)Membership.GetUser(name).ProviderUserKey).Single().From);
+            });
+        }
+
+        // Multimedia, on the seeded category: imports each file with the name typed in the import dialog.
+        static void Import(MainForm form, params string[] fileAndName)
+        {
+            When<MultimediaListDialog>(list =>
+            {
+                Find<LookUpEdit>(list, "lkpCategory").EditValue = 1;
+                var files = Field<OpenFileDialog>(list, "ofdFile");
+                // It opens on an empty folder: Mono's file dialog can hang stopping its thumbnails of a folder of images.
+                files.InitialDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "melrirel-empty")).FullName;
+                for (int i = 0; i < fileAndName.Length; i += 2)
+                {
+                    string file = fileAndName[i], name = fileAndName[i + 1];
+                    // The file dialog takes the path typed in its name box; the import dialog the shown name.
+                    When<Form>(f => f != list && f.GetType().Name == "DialogForm", f =>
+                    {
+                        Field<ComboBox>(files, "fileNameComboBox", typeof(FileDialog)).Text = file;
+                        Field<Button>(files, "openSaveButton", typeof(FileDialog)).PerformClick();
+                    });
+                    When<ImportOrEditMediaDialog>(d => { Find<TextEdit>(d).Text = name; Click(d, "OK"); });
+                    Click(list, "Import");
+                }
+                Click(list, "Close");
+            });
+            form.GetItem("Multimedia").PerformClick();
+        }
+
+        // A private field of a screen, as the user sees it on that screen.
+        static T Field<T>(object owner, string name, Type type = null) =>
+            (T)(type ?? owner.GetType()).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+        static void When<T>(Func<T, bool> match, Action<T> act) where T : Form
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var found = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && match(f));
+                if (found == null) return;
+                timer.Stop();
+                try { act(found); } catch (Exception ex) { Console.Error.WriteLine("I28B " + ex); throw; }
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void Multimedia_ImportsUnderLocalAndDatabaseStorage_ViewsRenamesAndDeletes()
+        {
+            RunAsAdmin("ModMedia", form =>
+            {
+                var images = Enumerable.Range(1, 4).Select(i =>
+                {
+                    string path = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "melrirel-scans")).FullName, "scan" + i + ".png");
+                    using (var bitmap = new System.Drawing.Bitmap(10 + i, 10)) bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+                    return path;
+                }).ToList();
+                Import(form, images[0], "Chest X-ray", images[1], "Knee X-ray");
+                Assert.Equal(2, Scalar("ModMedia", "SELECT COUNT(*) FROM dbo.Com_Multimedia WHERE ShowName IN ('Chest X-ray', 'Knee X-ray')"));
+                var stored = MultimediaDAO.GetCommonList(1).Select(m => Path.Combine(MultimediaCredential.GetLocalComputerDirectory(), m.NameInDisk)).ToList();
+                Assert.All(stored, file => Assert.True(File.Exists(file)));
+
+                // Settings > Multimedia Storage: the database (one storage choice at a time); the stored files move into it.
+                When<MultimediaStorageSettingDialog>(d =>
+                {
+                    Find<CheckEdit>(d, "rdDatabase").Checked = true;
+                    Assert.False(Find<CheckEdit>(d, "rdLocal").Checked);
+                    AnswerBox(DialogResult.Yes);
+                    Click(d, "OK");
+                });
+                form.GetItem("Multimedia Storage").PerformClick();
+                Assert.Equal("2", Scalar("ModMedia", "SELECT Value FROM dbo.Con_Setting WHERE [Key] = 'MULTIMEDIA_STORAGE_TYPE'"));
+                Assert.All(stored, file => Assert.False(File.Exists(file)));
+                Import(form, images[2], "Hand X-ray", images[3], "Foot X-ray");
+                Assert.Equal(4, Scalar("ModMedia", "SELECT COUNT(*) FROM dbo.Com_MultimediaContent c JOIN dbo.Com_Multimedia m ON m.ID = c.MultimediaID WHERE c.Content IS NOT NULL"));
+
+                // View the first, rename the second, delete the fourth.
+                Messager.Confirm = DialogResult.Yes;
+                When<MultimediaListDialog>(list =>
+                {
+                    Find<LookUpEdit>(list, "lkpCategory").EditValue = 1;
+                    var view = Field<BaseGridView>(list, "grvMain");
+                    Action<string> focus = name => view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).First(h => ((EntityMedia)view.GetRow(h)).ShowName == name);
+                    focus("Chest X-ray");
+                    AnswerBox();
+                    Click(list, "View");
+                    string viewed = Path.Combine(L.Get<ILocalMultimediaOption>().GetTempMultimediaDir(), ((EntityMedia)view.GetFocusedRow()).NameInDisk);
+                    Assert.Equal(File.ReadAllBytes(images[0]), File.ReadAllBytes(viewed));
+                    focus("Knee X-ray");
+                    When<ImportOrEditMediaDialog>(d => { Find<TextEdit>(d).Text = "Left knee X-ray"; Click(d, "OK"); });
+                    Click(list, "Edit");
+                    focus("Foot X-ray");
+                    Click(list, "Delete");
+                    Click(list, "Close");
+                });
+                form.GetItem("Multimedia").PerformClick();
+                Assert.Equal("Chest X-ray,Left knee X-ray,Hand X-ray", string.Join(",", MultimediaDAO.GetCommonList(1).OrderBy(m => m.ID).Select(m => m.ShowName)));
             });
         }
 

@@ -47,8 +47,9 @@ namespace MelriRel.Tests
         internal class RecordingMessager : IMessagerWrapper
         {
             public string Last;
+            public DialogResult Confirm = DialogResult.No;
             public DialogResult ShowOk(IWin32Window owner, string message) { Last = message; return DialogResult.OK; }
-            public DialogResult ShowConfirm(IWin32Window owner, string message) { Last = message; return DialogResult.No; }
+            public DialogResult ShowConfirm(IWin32Window owner, string message) { Last = message; return Confirm; }
             public DialogResult ShowWarning(IWin32Window owner, string message) { Last = message; return DialogResult.OK; }
             public DialogResult ShowError(IWin32Window owner, string message) { Last = message; return DialogResult.OK; }
             public DialogResult ShowConfirmCrossThread(Control owner, string message) { Last = message; return DialogResult.No; }
