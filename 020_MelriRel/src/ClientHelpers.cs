@@ -90,4 +90,11 @@ namespace MelriRel
                     select new IDNameCodeEntity(p.ID, o.Name, o.Code)).ToList<IDNameCode>();
         }
     }
+
+    // The client's workflow task screens are not in the repository: a workflow step is named by its description and opens no screen.
+    public class WorkflowHelper : IWorkflowHelper
+    {
+        public List<IDName> GetTasks() => new List<IDName>();
+        public Form GetTaskForm(int entityID, int taskID) => null;
+    }
 }

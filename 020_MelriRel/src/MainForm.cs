@@ -9,7 +9,6 @@ using AppRegistrationHelper.Enums;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using MelriRel.DataAccess.Enums;
-using MelriRel.DataControls;
 using MelriRel.DataControls.Toolkit;
 using MelriRel.HL7Connector.Forms;
 using WinApp;
@@ -125,17 +124,18 @@ namespace MelriRel
                 form.ShowDialog(this);
         }
 
-        // The chosen workflow opens in its instance screen for a patient picked in the patient finder.
+        // The chosen workflow opens in its instance screen for one of the client's entities (patients), picked in a find dialog.
         private void StartWorkflow()
         {
             using (var select = new SelectWorkflowDialog())
-            using (var patient = new PatientButtonEdit())
             {
                 if (select.ShowDialog(this) != DialogResult.OK)
                     return;
-                patient.PerformClick(patient.Properties.Buttons[0]);
-                if (patient.NullableEntityID != null)
-                    ShowDialog(new WorkflowInstanceDialog(select.SelectedWorkflowID, select.SelectedWorkflowName, patient.EntityID));
+                var entities = L.Get<WinApp.GeneralModules.Interfaces.IEntityDetailHelper>();
+                using (var find = new FindDialog(new FindDialogConfig(entities.GetEntityNamesWithoutInactive(new MelriRel.DataAccess.DataContextWrapper()),
+                    false, true, null, null, null, entities.EntityTypeName, null)))
+                    if (find.ShowDialog(this) == DialogResult.OK)
+                        ShowDialog(new WorkflowInstanceDialog(select.SelectedWorkflowID, select.SelectedWorkflowName, find.SelectedEntity.ID));
             }
         }
 

@@ -98,6 +98,7 @@ namespace MelriRel
             Bind<IDashboardHelper>().To<DashboardHelper>();
             Bind<IScheduleCustomEntityControlFactory>().To<ScheduleCustomEntityControlFactory>();
             Bind<IEntityDetailHelper>().ToConstant(new PatientDetailHelper(_mainForm));
+            Bind<IWorkflowHelper>().To<WorkflowHelper>();
         }
     }
 }

@@ -16,7 +16,11 @@ using Ninject;
 using WinApp;
 using WinApp.DataAccess;
 using WinApp.DataAccess.Connection;
+using DevExpress.XtraGrid.Columns;
 using WinApp.Editors.Controls;
+using WinApp.Editors.Forms;
+using WinApp.GeneralModules.Modules.WorkflowManagement;
+using WinApp.Objects;
 using WinApp.GeneralModules.DataAccess.Accessor;
 using WinApp.GeneralModules.DataAccess.Enums;
 using WinApp.GeneralModules;
@@ -270,6 +274,49 @@ namespace MelriRel.Tests
                 });
                 form.GetItem("Multimedia").PerformClick();
                 Assert.Equal("Chest X-ray,Left knee X-ray,Hand X-ray", string.Join(",", MultimediaDAO.GetCommonList(1).OrderBy(m => m.ID).Select(m => m.ShowName)));
+            });
+        }
+
+        [Fact]
+        public void Workflows_StartTheChosenWorkflowForThePickedPatient()
+        {
+            RunAsAdmin("ModFlows", form =>
+            {
+                // Two patients and a workflow of two steps (no screen defines workflows).
+                Run("ModFlows", "INSERT INTO dbo.Com_PersOrg (TypeID, IsPerson, Inactive, Name, Code, CreatedDate, ModifiedDate) VALUES (1, 1, 0, 'Rivera, Ana', 'P1', GETDATE(), GETDATE()), (1, 1, 0, 'Stone, Ben', 'P2', GETDATE(), GETDATE()) " +
+                    "INSERT INTO dbo.Dic_Patient (PersOrgID, IsArchived, IsNoFamilyMember, ImmunizationReporting, CreatedDate, ModifiedDate, IsDeleted, IsWrongChart) SELECT ID, 0, 0, 0, GETDATE(), GETDATE(), 0, 0 FROM dbo.Com_PersOrg " +
+                    "INSERT INTO dbo.Tol_Workflow (CreatedDate, ModifiedDate, Code, Name, Inactive) VALUES (GETDATE(), GETDATE(), 'INTAKE', 'New patient intake', 0) " +
+                    "INSERT INTO dbo.Tol_WorkflowTask (WorkflowID, TaskID, Sequence, DueInDays, Description) VALUES (1, 1, 1, 2, 'Verify insurance'), (1, 2, 2, 7, 'Schedule first visit')");
+                When<SelectWorkflowDialog>(select =>
+                {
+                    Find<LookUpEdit>(select).EditValue = 1;
+                    When<FindDialog>(find =>
+                    {
+                        var patients = Field<BaseGridView>(Find<FindControl>(find), "grvMain");
+                        patients.FocusedRowHandle = Enumerable.Range(0, patients.RowCount).First(h => ((IDNameCode)patients.GetRow(h)).Name == "Stone, Ben");
+                        When<WorkflowInstanceDialog>(dialog =>
+                        {
+                            // Every step needs someone: the dialog says so and starts nothing.
+                            AnswerBox();
+                            Click(dialog, "Save && Start");
+                            Assert.Equal("At least one task does not assign to a user group or a user", LastBox);
+                            var steps = Field<BaseGridView>(dialog, "grvTask");
+                            for (int h = 0; h < steps.RowCount; h++)
+                                steps.SetRowCellValue(h, Field<GridColumn>(dialog, "colAssignedToUser"), App.UserGID);
+                            // Started, the dialog closes and asks whether to save its changes.
+                            AnswerBox(DialogResult.Yes);
+                            Click(dialog, "Save && Start");
+                        });
+                        Click(find, "OK");
+                    });
+                    Click(select, "OK");
+                });
+                form.GetItem("Workflows").PerformClick();
+
+                int patient = (int)Scalar("ModFlows", "SELECT p.ID FROM dbo.Dic_Patient p JOIN dbo.Com_PersOrg o ON o.ID = p.PersOrgID WHERE o.Name = 'Stone, Ben'");
+                Assert.Equal(1, Scalar("ModFlows", "SELECT COUNT(*) FROM dbo.Tol_WorkflowInstance WHERE WorkFlowName = 'New patient intake' AND StatusID = 2 AND RelatedEntityID = " + patient));
+                Assert.Equal(2, Scalar("ModFlows", "SELECT COUNT(*) FROM dbo.Tol_Task t JOIN dbo.Tol_TaskUser u ON u.TaskID = t.ID WHERE t.EntityID = " + patient + " AND u.UserID = '" + App.UserGID + "'"));
+                Assert.Equal("Schedule first visit - Patient: Stone, Ben", Scalar("ModFlows", "SELECT Subject FROM dbo.Tol_Task WHERE Description = 'Schedule first visit'"));
             });
         }
 
