@@ -47,7 +47,8 @@ namespace MelriRel
         {
             _designer.MainGridView.PostEditor();
             _designer.MainGridView.UpdateCurrentRow();
-            CustomTabDAO.SaveOrUpdate(_tab, _tab.CustomTabFields.ToList(), true);
+            // One submit saves the tab with its fields (SaveOrUpdate's TransactionScope fails under Mono: "Transaction failed").
+            CustomTabDAO.SaveOrUpdateCore(new GMDataContextWrapper(), _tab, _tab.CustomTabFields.ToList());
             return OperationResult.Success;
         }
     }

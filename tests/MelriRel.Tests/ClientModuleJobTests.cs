@@ -19,7 +19,9 @@ using WinApp.DataAccess.Connection;
 using DevExpress.XtraGrid.Columns;
 using WinApp.Editors.Controls;
 using WinApp.Editors.Forms;
+using WinApp.GeneralModules.Modules.CustomFieldManagement;
 using WinApp.GeneralModules.Modules.WorkflowManagement;
+using DevExpress.XtraBars;
 using WinApp.Objects;
 using WinApp.GeneralModules.DataAccess.Accessor;
 using WinApp.GeneralModules.DataAccess.Enums;
@@ -317,6 +319,39 @@ namespace MelriRel.Tests
                 Assert.Equal(1, Scalar("ModFlows", "SELECT COUNT(*) FROM dbo.Tol_WorkflowInstance WHERE WorkFlowName = 'New patient intake' AND StatusID = 2 AND RelatedEntityID = " + patient));
                 Assert.Equal(2, Scalar("ModFlows", "SELECT COUNT(*) FROM dbo.Tol_Task t JOIN dbo.Tol_TaskUser u ON u.TaskID = t.ID WHERE t.EntityID = " + patient + " AND u.UserID = '" + App.UserGID + "'"));
                 Assert.Equal("Schedule first visit - Patient: Stone, Ben", Scalar("ModFlows", "SELECT Subject FROM dbo.Tol_Task WHERE Description = 'Schedule first visit'"));
+            });
+        }
+
+        [Fact]
+        public void CustomFields_TwoFieldsDefinedForPatientsShowOnTheirRuntimeTab()
+        {
+            RunAsAdmin("ModFields", form =>
+            {
+                When<CustomFieldDialog>(dialog =>
+                {
+                    var view = dialog.Designer.MainGridView;
+                    var types = Field<DataTypeMenuBase>(dialog.Designer, "_pmDataType").GetBarItems().OfType<BarButtonItem>().ToList();
+                    foreach (var field in new[] { "Text:Insurance ID", "Date:First visit" })
+                    {
+                        // A field added on the new-item row gets its type from the type menu and its name typed in.
+                        view.AddNewRow();
+                        types.First(t => t.Caption == field.Split(':')[0]).PerformClick();
+                        view.SetFocusedRowCellValue(dialog.Designer.ColName, field.Split(':')[1]);
+                        view.UpdateCurrentRow();
+                    }
+                    When<PreviewLayoutDialog>(preview =>
+                    {
+                        var page = Find<CustomFieldTabPage>(preview);
+                        Assert.Equal("Patient Fields", page.Text);
+                        var columns = Find<DevExpress.XtraGrid.GridControl>(page).MainView as DevExpress.XtraGrid.Views.Grid.GridView;
+                        Assert.Equal(new[] { "Insurance ID", "First visit" }, columns.Columns.Cast<GridColumn>().Where(c => c.Visible).Select(c => c.Caption).ToArray());
+                        preview.Close();
+                    });
+                    Click(dialog, "Preview");
+                    Click(dialog, "OK");
+                });
+                form.GetItem("Custom Fields").PerformClick();
+                Assert.Equal(2, Scalar("ModFields", "SELECT COUNT(*) FROM dbo.Con_CustomTabField f JOIN dbo.Con_CustomTab t ON t.ID = f.TabID WHERE f.Name IN ('Insurance ID', 'First visit') AND t.Name = 'Patient Fields' AND t.EntityTypeID = 1 AND t.DisplayWayID = 2"));
             });
         }
 
