@@ -34,6 +34,9 @@ using WinApp.UICommon;
 using Xunit;
 using static MelriRel.TestSupport.StandInDatabase;
 
+// The client's tests share its static session, Membership and AutoMapper: one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace MelriRel.Tests
 {
     public class ClientModuleJobTests
