@@ -150,14 +150,16 @@ namespace Doddle.Linq.Audit
         private static bool Same(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
     }
 
-    // AutoMapper profile base; OnlyColumnAttribute limits a map to the destination's mapped [Column] members.
+    // AutoMapper profile base; OnlyColumnAttribute limits a map to the destination's mapped [Column] members that the database
+    // does not generate (a copy keeps its own key and row version).
     public abstract class MappingProfile : Profile
     {
         protected IMappingExpression<TSource, TDestination> OnlyColumnAttribute<TSource, TDestination>(IMappingExpression<TSource, TDestination> expression)
         {
             foreach (var p in typeof(TDestination).GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
-                if (p.GetCustomAttribute<ColumnAttribute>() == null)
+                var column = p.GetCustomAttribute<ColumnAttribute>();
+                if (column == null || column.IsDbGenerated)
                 {
                     expression.ForMember(p.Name, o => o.Ignore());
                 }

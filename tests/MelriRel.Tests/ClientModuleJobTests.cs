@@ -82,7 +82,7 @@ namespace MelriRel.Tests
             Assert.True(done());
         }
 
-        static void Click(Form form, string text) => Find<SimpleButton>(form, null, text).PerformClick();
+        static void Click(Control form, string text) => ((IButtonControl)Find<ButtonBase>(form, null, text)).PerformClick();
 
         static T Find<T>(Control root, string name, string text) where T : Control
         {
@@ -182,6 +182,41 @@ namespace MelriRel.Tests
                 Assert.Equal("Lab results", MessageDAO.GetSentList(false, null).Single().Subject);
                 foreach (var name in new[] { "Nurse", "Doctor" })
                     Assert.Equal("Admin", MessageDAO.GetBoxList(MessageBoxType.Inbox, (Guid)Membership.GetUser(name).ProviderUserKey).Single().From);
+            });
+        }
+
+        [Fact]
+        public void Messages_ATemplatesGuideCodeFillsANewMessageWhichSends()
+        {
+            RunAsAdmin("ModGuides", form =>
+            {
+                Membership.CreateUser("Nurse", "pass-Nurse", "nurse@clinic.example");
+                form.GetItem("Message Templates").PerformClick();
+                var templates = Until(() => form.MdiChildren.OfType<MessageGuideListForm>().FirstOrDefault());
+                Click(templates, "New");
+                var guide = Until(() => Open<MessageGuideDetailForm>());
+                var header = Find<MessageGuideDetailHeaderBase>(guide);
+                header.Code.Text = "FU";
+                Field<TextEdit>(header, "txtSubject", typeof(MessageGuideDetailHeaderBase)).Text = "Follow-up visit";
+                Find<TextEdit>(header, "txtTO").Text = "Nurse";
+                Find<RichTextboxControl>(guide).RichEdit.Text = "Please book a follow-up visit.";
+                Click(guide, "Save");
+                Until(() => !guide.Visible);
+
+                form.GetItem("Messages").PerformClick();
+                Until(() => form.MdiChildren.OfType<MessageListForm>().FirstOrDefault()).BMMain.Items.First(i => i.Caption == "New").PerformClick();
+                var dialog = Until(() => Open<NewMessageDialog>());
+                // The code typed in Guide (and the box left) fills the message.
+                var code = Find<MessageTemplateButtonEdit>(dialog, "beGuide");
+                code.Focus();
+                code.Text = "FU";
+                Find<TextEdit>(dialog, "txtSubject").Focus();
+                Until(() => Find<TextEdit>(dialog, "txtSubject").Text == "Follow-up visit");
+                Assert.Equal("Nurse", Find<TextEdit>(dialog, "txtTo").Text);
+                Click(dialog, "Send");
+                Until(() => !dialog.Visible);
+                Assert.Equal("Please book a follow-up visit.", Scalar("ModGuides", "SELECT m.ContentText FROM dbo.Tol_Message m JOIN dbo.Tol_MessageTemplate t ON t.ID = m.MessageTemplateID WHERE t.Code = 'FU' AND m.IsSent = 1"));
+                Assert.Equal("Follow-up visit", MessageDAO.GetBoxList(MessageBoxType.Inbox, (Guid)Membership.GetUser("Nurse").ProviderUserKey).Single().Subject);
             });
         }
 
