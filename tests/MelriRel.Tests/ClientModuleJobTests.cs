@@ -46,7 +46,7 @@ namespace MelriRel.Tests
             using (var c = new System.Data.SqlClient.SqlConnection(Conn(database))) { c.Open(); return DBHelper.ExecuteScalar(c, sql); }
         }
 
-        // The first visible control of the type (and name) under the root.
+        // The first control of the type (and name) under the root.
         static T Find<T>(Control root, string name = null) where T : Control
         {
             foreach (Control c in root.Controls)
@@ -69,7 +69,7 @@ namespace MelriRel.Tests
                 var form = Open<T>();
                 if (form == null) return;
                 timer.Stop();
-                try { act(form); } catch (Exception ex) { Console.Error.WriteLine("I28B " + ex); throw; }
+                act(form);
             };
             timer.Start();
         }
@@ -82,14 +82,15 @@ namespace MelriRel.Tests
             Assert.True(done());
         }
 
-        static void Click(Control form, string text) => ((IButtonControl)Find<ButtonBase>(form, null, text)).PerformClick();
+        // Clicks the visible button with the caption.
+        static void Click(Control form, string text) => ((IButtonControl)FindText(form, text)).PerformClick();
 
-        static T Find<T>(Control root, string name, string text) where T : Control
+        static ButtonBase FindText(Control root, string text)
         {
             foreach (Control c in root.Controls)
             {
-                if (c is T t && c.Text == text && c.Visible) return t;
-                var inner = Find<T>(c, name, text);
+                if (c is ButtonBase b && c.Text == text && c.Visible) return b;
+                var inner = FindText(c, text);
                 if (inner != null) return inner;
             }
             return null;
@@ -258,7 +259,7 @@ namespace MelriRel.Tests
                 var found = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && match(f));
                 if (found == null) return;
                 timer.Stop();
-                try { act(found); } catch (Exception ex) { Console.Error.WriteLine("I28B " + ex); throw; }
+                act(found);
             };
             timer.Start();
         }
