@@ -34,9 +34,6 @@ using WinApp.UICommon;
 using Xunit;
 using static MelriRel.TestSupport.StandInDatabase;
 
-// The client's tests share its static session, Membership and AutoMapper: one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace MelriRel.Tests
 {
     public class ClientModuleJobTests
@@ -58,12 +55,22 @@ namespace MelriRel.Tests
             return null;
         }
 
+        // The timers of a job's dialogs; stopped when it ends, so none outlives it.
+        static readonly List<System.Windows.Forms.Timer> Timers = new List<System.Windows.Forms.Timer>();
+
+        static System.Windows.Forms.Timer Timer()
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            Timers.Add(timer);
+            return timer;
+        }
+
         static T Open<T>() where T : Form => Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
 
         // Once a form of the type is open, acts on it (from the message loop, so also inside a modal dialog).
         static void When<T>(Action<T> act) where T : Form
         {
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            var timer = Timer();
             timer.Tick += (s, e) =>
             {
                 var form = Open<T>();
@@ -102,7 +109,7 @@ namespace MelriRel.Tests
         // Closes the next message box with the answer, keeping its text in LastBox.
         static void AnswerBox(DialogResult answer = DialogResult.OK)
         {
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            var timer = Timer();
             timer.Tick += (s, e) =>
             {
                 var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
@@ -144,7 +151,8 @@ namespace MelriRel.Tests
                         form.Show();
                         Application.DoEvents();
                         Assert.True(App.IsAdmin);
-                        job(form);
+                        try { job(form); }
+                        finally { Timers.ForEach(t => t.Stop()); Timers.Clear(); }
                         form.Close();
                     }
                 }
@@ -253,7 +261,7 @@ namespace MelriRel.Tests
 
         static void When<T>(Func<T, bool> match, Action<T> act) where T : Form
         {
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            var timer = Timer();
             timer.Tick += (s, e) =>
             {
                 var found = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && match(f));
