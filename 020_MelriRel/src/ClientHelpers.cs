@@ -10,6 +10,7 @@ using WinApp.Editors;
 using WinApp.Editors.Controls;
 using WinApp.GeneralModules;
 using WinApp.GeneralModules.Interfaces;
+using WinApp.GeneralModules.Modules;
 using WinApp.Objects;
 
 namespace MelriRel
@@ -32,11 +33,23 @@ namespace MelriRel
         }
     }
 
-    // The dashboard's module controls are not in the repository: the dashboard offers none.
+    // The dashboard offers the modules whose controls 015 holds: the schedule and the tasks (no message module control exists).
     public class DashboardHelper : IDashboardHelper
     {
-        public IList<IDName> GetModules() => new List<IDName>();
-        public Control CreateModuleControl(int moduleID) => null;
+        public IList<IDName> GetModules() => new List<IDName> { new IDName(DashboardModuleType.Schedule.ID, "Schedule"), new IDName(DashboardModuleType.Task.ID, "Task") };
+
+        public Control CreateModuleControl(int moduleID)
+        {
+            if (moduleID == DashboardModuleType.Schedule.ID) return new WinApp.GeneralModules.Modules.ScheduleManagement.BaseScheduleDashboardControl();
+            if (moduleID == DashboardModuleType.Task.ID) return new WinApp.GeneralModules.Modules.TaskManagement.TaskDashboardControl();
+            return null;
+        }
+    }
+
+    // The patient picker of the appointment and task screens: 004's PatientButtonEdit.
+    public class ScheduleCustomEntityControlFactory : IScheduleCustomEntityControlFactory
+    {
+        public Control CreateControl() => new MelriRel.DataControls.PatientButtonEdit();
     }
 
     // The quick-add forms the pickers (004) open from their find dialogs: the repository holds none yet, so the
@@ -75,5 +88,12 @@ namespace MelriRel
                     orderby o.Name
                     select new IDNameCodeEntity(p.ID, o.Name, o.Code)).ToList<IDNameCode>();
         }
+    }
+
+    // The client's workflow task screens are not in the repository: a workflow step is named by its description and opens no screen.
+    public class WorkflowHelper : IWorkflowHelper
+    {
+        public List<IDName> GetTasks() => new List<IDName>();
+        public Form GetTaskForm(int entityID, int taskID) => null;
     }
 }

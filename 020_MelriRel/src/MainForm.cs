@@ -63,7 +63,7 @@ namespace MelriRel
             AddItem(modules, "Multimedia", Operation.Retrieve_Multimedia, () => ShowDialog(new MultimediaListDialog()));
             AddItem(modules, "Schedule", Operation.Retrieve_Schedule, () => ShowChild(new ScheduleForm()));
             AddItem(modules, "Tasks", Operation.Task_Retrieve, () => ShowChild(new TaskListForm()));
-            AddItem(modules, "Workflows", Operation.Retrieve_Work_Flow, () => ShowDialog(new SelectWorkflowDialog()));
+            AddItem(modules, "Workflows", Operation.Retrieve_Work_Flow, StartWorkflow);
             AddItem(modules, "Dashboard", Operation.Retrieve_Dashboard, () => ShowChild(new DashboardForm()));
             AddItem(modules, "Record Locks", Operation.Locked_Entities, () => ShowDialog(new LockedEntityDialog(typeof(CustomFieldEntityType), typeof(CustomFieldEntityType))));
 
@@ -76,6 +76,7 @@ namespace MelriRel
             AddItem(settings, "HL7 Connection...", Operation.Create_HL7_Connection, () => ShowDialog(new HL7ConnectionDetailForm(new MelriRel.DataAccess.DataContextWrapper(true), null)));
             AddItem(settings, "Multimedia Storage", Operation.Multimedia_Storage_Setting, () => MultimediaStorageSettingDialog.ShowMe(this, ActiveMdiChild as IBaseForm));
             AddItem(settings, "Profile Storage", Operation.Profile_Storage_Setting, () => ProfileStorageSettingDialog.ShowMe(this, ActiveMdiChild as IBaseForm));
+            AddItem(settings, "Custom Fields", Operation.Patient_Demographics_Custom_Fields, () => ShowDialog(new CustomFieldDialog()));
 
             var help = AddGroup("Help", false);
             AddItem(help, "Update Settings...", null, () => ShowDialog(new AutoUpdateSettingDialog(DBVersionType.DBScriptInFolder)), false);
@@ -121,6 +122,21 @@ namespace MelriRel
         {
             using (form)
                 form.ShowDialog(this);
+        }
+
+        // The chosen workflow opens in its instance screen for one of the client's entities (patients), picked in a find dialog.
+        private void StartWorkflow()
+        {
+            using (var select = new SelectWorkflowDialog())
+            {
+                if (select.ShowDialog(this) != DialogResult.OK)
+                    return;
+                var entities = L.Get<WinApp.GeneralModules.Interfaces.IEntityDetailHelper>();
+                using (var find = new FindDialog(new FindDialogConfig(entities.GetEntityNamesWithoutInactive(new MelriRel.DataAccess.DataContextWrapper()),
+                    false, true, null, null, null, entities.EntityTypeName, null)))
+                    if (find.ShowDialog(this) == DialogResult.OK)
+                        ShowDialog(new WorkflowInstanceDialog(select.SelectedWorkflowID, select.SelectedWorkflowName, find.SelectedEntity.ID));
+            }
         }
 
         protected override void OnShown(EventArgs e)

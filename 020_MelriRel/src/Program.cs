@@ -97,7 +97,9 @@ namespace MelriRel
             Bind<ILocationHelper>().To<LocationHelper>();
             Bind<IDashboardHelper>().To<DashboardHelper>();
             Bind<IQuickAddHelper>().To<QuickAddHelper>();
+            Bind<IScheduleCustomEntityControlFactory>().To<ScheduleCustomEntityControlFactory>();
             Bind<IEntityDetailHelper>().ToConstant(new PatientDetailHelper(_mainForm));
+            Bind<IWorkflowHelper>().To<WorkflowHelper>();
         }
     }
 }

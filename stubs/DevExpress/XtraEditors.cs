@@ -872,6 +872,10 @@ namespace DevExpress.XtraEditors
         protected override void OnEditValueChanged()
         {
             base.OnEditValueChanged();
+            // Checking one of a radio group (the same RadioGroupIndex in the same parent) unchecks the others.
+            if (Checked && Properties.RadioGroupIndex >= 0 && Parent != null)
+                foreach (var other in Parent.Controls.OfType<CheckEdit>().Where(c => c != this && c.Properties.RadioGroupIndex == Properties.RadioGroupIndex))
+                    other.Checked = false;
             CheckedChanged?.Invoke(this, EventArgs.Empty);
             CheckStateChanged?.Invoke(this, EventArgs.Empty);
         }
@@ -926,6 +930,14 @@ namespace DevExpress.XtraEditors
     public class TimeEdit : DateEdit
     {
         public DateTime Time { get { return DateTime; } set { DateTime = value; } }
+
+        // A time of day: the picker shows and takes hours and minutes.
+        protected override Control CreateInnerEditor()
+        {
+            var d = new DateTimePicker { Format = DateTimePickerFormat.Time, ShowUpDown = true };
+            d.ValueChanged += (s, e) => { if (!IsUpdatingEditor) SetValueFromEditor(d.Value); };
+            return d;
+        }
     }
 
     public class BaseSpinEdit : ButtonEdit { }

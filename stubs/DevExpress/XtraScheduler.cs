@@ -289,10 +289,11 @@ namespace DevExpress.XtraScheduler
         {
             base.OnMouseDown(e);
             Focus();
-            var a = HitTest(e.Location);
+            // Rows and bars are drawn below the 20-pixel date line.
+            var a = HitTest(new Point(e.X, e.Y - 20));
             SelectedAppointments.Clear();
             if (a != null) SelectedAppointments.Add(a);
-            int slot = (e.Y + VerticalOffset) / RowHeight;
+            int slot = (e.Y - 20 + VerticalOffset) / RowHeight;
             SelectedInterval = new TimeInterval(_start.AddMinutes(slot * 30), _start.AddMinutes(slot * 30 + 30));
             SelectionChanged?.Invoke(this, EventArgs.Empty);
             Invalidate();
@@ -456,8 +457,10 @@ namespace DevExpress.XtraScheduler.UI
             btnCancel = new SimpleButton { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(90, 210) };
             btnDelete = new SimpleButton { Text = "Delete", Location = new Point(172, 210) };
             btnRecurrence = new SimpleButton { Text = "Recurrence", Location = new Point(254, 210) };
-            Controls.AddRange(new Control[] { lblSubject, tbSubject, lblLocation, tbLocation, lblLabel, edtLabel, lblStartTime, edtStartDate, edtStartTime,
-                lblEndTime, edtEndDate, edtEndTime, chkAllDay, lblShowTimeAs, edtShowTimeAs, lblResource, edtResource, edtResources, chkReminder, cbReminder,
+            // The label, all-day, resource and reminder editors sit inside panel1, where derived forms arrange them.
+            panel1.Controls.AddRange(new Control[] { lblLabel, edtLabel, chkAllDay, lblResource, edtResource, edtResources, chkReminder, cbReminder });
+            Controls.AddRange(new Control[] { lblSubject, tbSubject, lblLocation, tbLocation, lblStartTime, edtStartDate, edtStartTime,
+                lblEndTime, edtEndDate, edtEndTime, lblShowTimeAs, edtShowTimeAs,
                 tbDescription, panel1, progressPanel, btnOk, btnCancel, btnDelete, btnRecurrence });
             AcceptButton = btnOk;
             CancelButton = btnCancel;

@@ -1,0 +1,412 @@
+// The module screens of the client's menus on a practice database of the SQL Server stand-in (019's schema and seed rows, as
+// in 002's MelriRel.bak): the main window opens behind the licence check as PracticeLoginTests opens it, Admin logs in, each
+// job starts from its menu item, and the rows are read back.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Web.Security;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using MelriRel.BussinessManager.Configuration;
+using MelriRel.DataAccess;
+using Ninject;
+using WinApp;
+using WinApp.DataAccess;
+using WinApp.DataAccess.Connection;
+using DevExpress.XtraGrid.Columns;
+using WinApp.Editors.Controls;
+using WinApp.Editors.Forms;
+using WinApp.GeneralModules.Modules.CustomFieldManagement;
+using WinApp.GeneralModules.Modules.WorkflowManagement;
+using DevExpress.XtraBars;
+using WinApp.Objects;
+using WinApp.GeneralModules.DataAccess.Accessor;
+using WinApp.GeneralModules.DataAccess.Enums;
+using WinApp.GeneralModules;
+using WinApp.GeneralModules.DataAccess.BizEntities;
+using WinApp.GeneralModules.Interfaces;
+using WinApp.GeneralModules.Modules.MessageManagement;
+using WinApp.GeneralModules.Modules.MultimediaManagement;
+using WinApp.UICommon;
+using Xunit;
+using static MelriRel.TestSupport.StandInDatabase;
+
+namespace MelriRel.Tests
+{
+    public class ClientModuleJobTests
+    {
+        static object Scalar(string database, string sql)
+        {
+            using (var c = new System.Data.SqlClient.SqlConnection(Conn(database))) { c.Open(); return DBHelper.ExecuteScalar(c, sql); }
+        }
+
+        // The first control of the type (and name) under the root.
+        static T Find<T>(Control root, string name = null) where T : Control
+        {
+            foreach (Control c in root.Controls)
+            {
+                if (c is T t && (name == null || c.Name == name)) return t;
+                var inner = Find<T>(c, name);
+                if (inner != null) return inner;
+            }
+            return null;
+        }
+
+        // The timers of a job's dialogs; stopped when it ends, so none outlives it.
+        static readonly List<System.Windows.Forms.Timer> Timers = new List<System.Windows.Forms.Timer>();
+
+        static System.Windows.Forms.Timer Timer()
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            Timers.Add(timer);
+            return timer;
+        }
+
+        static T Open<T>() where T : Form => Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
+
+        // Once a form of the type is open, acts on it (from the message loop, so also inside a modal dialog).
+        static void When<T>(Action<T> act) where T : Form
+        {
+            var timer = Timer();
+            timer.Tick += (s, e) =>
+            {
+                var form = Open<T>();
+                if (form == null) return;
+                timer.Stop();
+                act(form);
+            };
+            timer.Start();
+        }
+
+        // Runs the message loop until the condition holds.
+        static void Until(Func<bool> done, int seconds = 20)
+        {
+            var end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(20); }
+            Assert.True(done());
+        }
+
+        // Clicks the visible button with the caption.
+        static void Click(Control form, string text) => ((IButtonControl)FindText(form, text)).PerformClick();
+
+        static ButtonBase FindText(Control root, string text)
+        {
+            foreach (Control c in root.Controls)
+            {
+                if (c is ButtonBase b && c.Text == text && c.Visible) return b;
+                var inner = FindText(c, text);
+                if (inner != null) return inner;
+            }
+            return null;
+        }
+
+        static ClientTests.RecordingMessager Messager;
+        static string LastBox;
+
+        // Closes the next message box with the answer, keeping its text in LastBox.
+        static void AnswerBox(DialogResult answer = DialogResult.OK)
+        {
+            var timer = Timer();
+            timer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box == null) return;
+                timer.Stop();
+                LastBox = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                box.DialogResult = answer;
+            };
+            timer.Start();
+        }
+
+        // Logs in as Admin on a new practice of its own practice list and runs the job in the main window.
+        static void RunAsAdmin(string practice, Action<MainForm> job)
+        {
+            Create(practice + "List", "PracticeList.sql");
+            Create(practice, "Membership.sql", "Practice.sql", "NetSqlAzMan.sql", "Seed.sql");
+            string list = DbConnectionExt.BuildConnectionString(Server, practice + "List", "sa", "stand-in");
+            PracticeDBInfoMgr.AddPractice(list, practice, DbConnectionExt.BuildConnectionString(Server, practice, "sa", "stand-in"));
+            PracticeDBHelper.PracticeDBConnectionPath = Path.GetTempFileName();
+            File.WriteAllText(PracticeDBHelper.PracticeDBConnectionPath, list);
+            ConfigureMembership(list);
+
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    using (var form = new MainForm())
+                    {
+                        var kernel = Program.Initialize(form);
+                        kernel.Rebind<IMessagerWrapper>().ToConstant(Messager = new ClientTests.RecordingMessager());
+                        When<LoginDialog>(dialog =>
+                        {
+                            var boxes = dialog.Controls.OfType<TextEdit>().Where(c => !(c is LookUpEdit)).ToList();
+                            boxes[0].Text = "Admin";
+                            boxes[1].Text = "!123abc";
+                            dialog.Controls.OfType<SimpleButton>().First(b => b.Text == "OK").PerformClick();
+                        });
+                        form.Show();
+                        Application.DoEvents();
+                        Assert.True(App.IsAdmin);
+                        try { job(form); }
+                        finally { Timers.ForEach(t => t.Stop()); Timers.Clear(); }
+                        form.Close();
+                    }
+                }
+                catch (Exception ex) { error = ex; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(120)));
+            if (error != null) throw new Exception(error.Message, error);
+        }
+
+        [Fact]
+        public void Messages_AdminSendsToTwoUsers_TheyReceiveItFromAdminAndItIsInSentItems()
+        {
+            RunAsAdmin("ModMessages", form =>
+            {
+                foreach (var name in new[] { "Nurse", "Doctor" })
+                    Membership.CreateUser(name, "pass-" + name, name + "@clinic.example");
+                form.GetItem("Messages").PerformClick();
+                var list = Until(() => form.MdiChildren.OfType<MessageListForm>().FirstOrDefault());
+                list.BMMain.Items.First(i => i.Caption == "New").PerformClick();
+                var dialog = Until(() => Open<NewMessageDialog>());
+                Find<TextEdit>(dialog, "txtTo").Text = "Nurse; Doctor";
+                Find<TextEdit>(dialog, "txtSubject").Text = "Lab results";
+                // Without a body the dialog says so and sends nothing.
+                AnswerBox();
+                Click(dialog, "Send");
+                Assert.Equal("The message body can't be empty", LastBox);
+                Find<RichTextboxControl>(dialog, "txtMessage").RichEdit.Text = "The results are in.";
+                Click(dialog, "Send");
+                Until(() => !dialog.Visible);
+
+                Assert.Equal(App.UserGID, Scalar("ModMessages", "SELECT SenderID FROM dbo.Tol_Message WHERE Subject = 'Lab results'"));
+                Assert.Equal("The results are in.", Scalar("ModMessages", "SELECT ContentText FROM dbo.Tol_Message"));
+                Assert.Equal("Lab results", MessageDAO.GetSentList(false, null).Single().Subject);
+                foreach (var name in new[] { "Nurse", "Doctor" })
+                    Assert.Equal("Admin", MessageDAO.GetBoxList(MessageBoxType.Inbox, (Guid)Membership.GetUser(name).ProviderUserKey).Single().From);
+            });
+        }
+
+        [Fact]
+        public void Messages_ATemplatesGuideCodeFillsANewMessageWhichSends()
+        {
+            RunAsAdmin("ModGuides", form =>
+            {
+                Membership.CreateUser("Nurse", "pass-Nurse", "nurse@clinic.example");
+                form.GetItem("Message Templates").PerformClick();
+                var templates = Until(() => form.MdiChildren.OfType<MessageGuideListForm>().FirstOrDefault());
+                Click(templates, "New");
+                var guide = Until(() => Open<MessageGuideDetailForm>());
+                var header = Find<MessageGuideDetailHeaderBase>(guide);
+                header.Code.Text = "FU";
+                Field<TextEdit>(header, "txtSubject", typeof(MessageGuideDetailHeaderBase)).Text = "Follow-up visit";
+                Find<TextEdit>(header, "txtTO").Text = "Nurse";
+                Find<RichTextboxControl>(guide).RichEdit.Text = "Please book a follow-up visit.";
+                Click(guide, "Save");
+                Until(() => !guide.Visible);
+
+                form.GetItem("Messages").PerformClick();
+                Until(() => form.MdiChildren.OfType<MessageListForm>().FirstOrDefault()).BMMain.Items.First(i => i.Caption == "New").PerformClick();
+                var dialog = Until(() => Open<NewMessageDialog>());
+                // The code typed in Guide (and the box left) fills the message.
+                var code = Find<MessageTemplateButtonEdit>(dialog, "beGuide");
+                code.Focus();
+                code.Text = "FU";
+                Find<TextEdit>(dialog, "txtSubject").Focus();
+                Until(() => Find<TextEdit>(dialog, "txtSubject").Text == "Follow-up visit");
+                Assert.Equal("Nurse", Find<TextEdit>(dialog, "txtTo").Text);
+                Click(dialog, "Send");
+                Until(() => !dialog.Visible);
+                Assert.Equal("Please book a follow-up visit.", Scalar("ModGuides", "SELECT m.ContentText FROM dbo.Tol_Message m JOIN dbo.Tol_MessageTemplate t ON t.ID = m.MessageTemplateID WHERE t.Code = 'FU' AND m.IsSent = 1"));
+                Assert.Equal("Follow-up visit", MessageDAO.GetBoxList(MessageBoxType.Inbox, (Guid)Membership.GetUser("Nurse").ProviderUserKey).Single().Subject);
+            });
+        }
+
+        // Multimedia, on the seeded category: imports each file with the name typed in the import dialog.
+        static void Import(MainForm form, params string[] fileAndName)
+        {
+            When<MultimediaListDialog>(list =>
+            {
+                Find<LookUpEdit>(list, "lkpCategory").EditValue = 1;
+                var files = Field<OpenFileDialog>(list, "ofdFile");
+                // It opens on an empty folder: Mono's file dialog can hang stopping its thumbnails of a folder of images.
+                files.InitialDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "melrirel-empty")).FullName;
+                for (int i = 0; i < fileAndName.Length; i += 2)
+                {
+                    string file = fileAndName[i], name = fileAndName[i + 1];
+                    // The file dialog takes the path typed in its name box; the import dialog the shown name.
+                    When<Form>(f => f != list && f.GetType().Name == "DialogForm", f =>
+                    {
+                        Field<ComboBox>(files, "fileNameComboBox", typeof(FileDialog)).Text = file;
+                        Field<Button>(files, "openSaveButton", typeof(FileDialog)).PerformClick();
+                    });
+                    When<ImportOrEditMediaDialog>(d => { Find<TextEdit>(d).Text = name; Click(d, "OK"); });
+                    Click(list, "Import");
+                }
+                Click(list, "Close");
+            });
+            form.GetItem("Multimedia").PerformClick();
+        }
+
+        // A private field of a screen, as the user sees it on that screen.
+        static T Field<T>(object owner, string name, Type type = null) =>
+            (T)(type ?? owner.GetType()).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+        static void When<T>(Func<T, bool> match, Action<T> act) where T : Form
+        {
+            var timer = Timer();
+            timer.Tick += (s, e) =>
+            {
+                var found = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && match(f));
+                if (found == null) return;
+                timer.Stop();
+                act(found);
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void Multimedia_ImportsUnderLocalAndDatabaseStorage_ViewsRenamesAndDeletes()
+        {
+            RunAsAdmin("ModMedia", form =>
+            {
+                var images = Enumerable.Range(1, 4).Select(i =>
+                {
+                    string path = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "melrirel-scans")).FullName, "scan" + i + ".png");
+                    using (var bitmap = new System.Drawing.Bitmap(10 + i, 10)) bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+                    return path;
+                }).ToList();
+                Import(form, images[0], "Chest X-ray", images[1], "Knee X-ray");
+                Assert.Equal(2, Scalar("ModMedia", "SELECT COUNT(*) FROM dbo.Com_Multimedia WHERE ShowName IN ('Chest X-ray', 'Knee X-ray')"));
+                var stored = MultimediaDAO.GetCommonList(1).Select(m => Path.Combine(MultimediaCredential.GetLocalComputerDirectory(), m.NameInDisk)).ToList();
+                Assert.All(stored, file => Assert.True(File.Exists(file)));
+
+                // Settings > Multimedia Storage: the database (one storage choice at a time); the stored files move into it.
+                When<MultimediaStorageSettingDialog>(d =>
+                {
+                    Find<CheckEdit>(d, "rdDatabase").Checked = true;
+                    Assert.False(Find<CheckEdit>(d, "rdLocal").Checked);
+                    AnswerBox(DialogResult.Yes);
+                    Click(d, "OK");
+                });
+                form.GetItem("Multimedia Storage").PerformClick();
+                Assert.Equal("2", Scalar("ModMedia", "SELECT Value FROM dbo.Con_Setting WHERE [Key] = 'MULTIMEDIA_STORAGE_TYPE'"));
+                Assert.All(stored, file => Assert.False(File.Exists(file)));
+                Import(form, images[2], "Hand X-ray", images[3], "Foot X-ray");
+                Assert.Equal(4, Scalar("ModMedia", "SELECT COUNT(*) FROM dbo.Com_MultimediaContent c JOIN dbo.Com_Multimedia m ON m.ID = c.MultimediaID WHERE c.Content IS NOT NULL"));
+
+                // View the first, rename the second, delete the fourth.
+                Messager.Confirm = DialogResult.Yes;
+                When<MultimediaListDialog>(list =>
+                {
+                    Find<LookUpEdit>(list, "lkpCategory").EditValue = 1;
+                    var view = Field<BaseGridView>(list, "grvMain");
+                    Action<string> focus = name => view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).First(h => ((EntityMedia)view.GetRow(h)).ShowName == name);
+                    focus("Chest X-ray");
+                    AnswerBox();
+                    Click(list, "View");
+                    string viewed = Path.Combine(L.Get<ILocalMultimediaOption>().GetTempMultimediaDir(), ((EntityMedia)view.GetFocusedRow()).NameInDisk);
+                    Assert.Equal(File.ReadAllBytes(images[0]), File.ReadAllBytes(viewed));
+                    focus("Knee X-ray");
+                    When<ImportOrEditMediaDialog>(d => { Find<TextEdit>(d).Text = "Left knee X-ray"; Click(d, "OK"); });
+                    Click(list, "Edit");
+                    focus("Foot X-ray");
+                    Click(list, "Delete");
+                    Click(list, "Close");
+                });
+                form.GetItem("Multimedia").PerformClick();
+                Assert.Equal("Chest X-ray,Left knee X-ray,Hand X-ray", string.Join(",", MultimediaDAO.GetCommonList(1).OrderBy(m => m.ID).Select(m => m.ShowName)));
+            });
+        }
+
+        [Fact]
+        public void Workflows_StartTheChosenWorkflowForThePickedPatient()
+        {
+            RunAsAdmin("ModFlows", form =>
+            {
+                // Two patients and a workflow of two steps (no screen defines workflows).
+                Run("ModFlows", "INSERT INTO dbo.Com_PersOrg (TypeID, IsPerson, Inactive, Name, Code, CreatedDate, ModifiedDate) VALUES (1, 1, 0, 'Rivera, Ana', 'P1', GETDATE(), GETDATE()), (1, 1, 0, 'Stone, Ben', 'P2', GETDATE(), GETDATE()) " +
+                    "INSERT INTO dbo.Dic_Patient (PersOrgID, IsArchived, IsNoFamilyMember, ImmunizationReporting, CreatedDate, ModifiedDate, IsDeleted, IsWrongChart) SELECT ID, 0, 0, 0, GETDATE(), GETDATE(), 0, 0 FROM dbo.Com_PersOrg " +
+                    "INSERT INTO dbo.Tol_Workflow (CreatedDate, ModifiedDate, Code, Name, Inactive) VALUES (GETDATE(), GETDATE(), 'INTAKE', 'New patient intake', 0) " +
+                    "INSERT INTO dbo.Tol_WorkflowTask (WorkflowID, TaskID, Sequence, DueInDays, Description) VALUES (1, 1, 1, 2, 'Verify insurance'), (1, 2, 2, 7, 'Schedule first visit')");
+                When<SelectWorkflowDialog>(select =>
+                {
+                    Find<LookUpEdit>(select).EditValue = 1;
+                    When<FindDialog>(find =>
+                    {
+                        var patients = Field<BaseGridView>(Find<FindControl>(find), "grvMain");
+                        patients.FocusedRowHandle = Enumerable.Range(0, patients.RowCount).First(h => ((IDNameCode)patients.GetRow(h)).Name == "Stone, Ben");
+                        When<WorkflowInstanceDialog>(dialog =>
+                        {
+                            // Every step needs someone: the dialog says so and starts nothing.
+                            AnswerBox();
+                            Click(dialog, "Save && Start");
+                            Assert.Equal("At least one task does not assign to a user group or a user", LastBox);
+                            var steps = Field<BaseGridView>(dialog, "grvTask");
+                            for (int h = 0; h < steps.RowCount; h++)
+                                steps.SetRowCellValue(h, Field<GridColumn>(dialog, "colAssignedToUser"), App.UserGID);
+                            // Started, the dialog closes and asks whether to save its changes.
+                            AnswerBox(DialogResult.Yes);
+                            Click(dialog, "Save && Start");
+                        });
+                        Click(find, "OK");
+                    });
+                    Click(select, "OK");
+                });
+                form.GetItem("Workflows").PerformClick();
+
+                int patient = (int)Scalar("ModFlows", "SELECT p.ID FROM dbo.Dic_Patient p JOIN dbo.Com_PersOrg o ON o.ID = p.PersOrgID WHERE o.Name = 'Stone, Ben'");
+                Assert.Equal(1, Scalar("ModFlows", "SELECT COUNT(*) FROM dbo.Tol_WorkflowInstance WHERE WorkFlowName = 'New patient intake' AND StatusID = 2 AND RelatedEntityID = " + patient));
+                Assert.Equal(2, Scalar("ModFlows", "SELECT COUNT(*) FROM dbo.Tol_Task t JOIN dbo.Tol_TaskUser u ON u.TaskID = t.ID WHERE t.EntityID = " + patient + " AND u.UserID = '" + App.UserGID + "'"));
+                Assert.Equal("Schedule first visit - Patient: Stone, Ben", Scalar("ModFlows", "SELECT Subject FROM dbo.Tol_Task WHERE Description = 'Schedule first visit'"));
+            });
+        }
+
+        [Fact]
+        public void CustomFields_TwoFieldsDefinedForPatientsShowOnTheirRuntimeTab()
+        {
+            RunAsAdmin("ModFields", form =>
+            {
+                When<CustomFieldDialog>(dialog =>
+                {
+                    var view = dialog.Designer.MainGridView;
+                    var types = Field<DataTypeMenuBase>(dialog.Designer, "_pmDataType").GetBarItems().OfType<BarButtonItem>().ToList();
+                    foreach (var field in new[] { "Text:Insurance ID", "Date:First visit" })
+                    {
+                        // A field added on the new-item row gets its type from the type menu and its name typed in.
+                        view.AddNewRow();
+                        types.First(t => t.Caption == field.Split(':')[0]).PerformClick();
+                        view.SetFocusedRowCellValue(dialog.Designer.ColName, field.Split(':')[1]);
+                        view.UpdateCurrentRow();
+                    }
+                    When<PreviewLayoutDialog>(preview =>
+                    {
+                        var page = Find<CustomFieldTabPage>(preview);
+                        Assert.Equal("Patient Fields", page.Text);
+                        var columns = Find<DevExpress.XtraGrid.GridControl>(page).MainView as DevExpress.XtraGrid.Views.Grid.GridView;
+                        Assert.Equal(new[] { "Insurance ID", "First visit" }, columns.Columns.Cast<GridColumn>().Where(c => c.Visible).Select(c => c.Caption).ToArray());
+                        preview.Close();
+                    });
+                    Click(dialog, "Preview");
+                    Click(dialog, "OK");
+                });
+                form.GetItem("Custom Fields").PerformClick();
+                Assert.Equal(2, Scalar("ModFields", "SELECT COUNT(*) FROM dbo.Con_CustomTabField f JOIN dbo.Con_CustomTab t ON t.ID = f.TabID WHERE f.Name IN ('Insurance ID', 'First visit') AND t.Name = 'Patient Fields' AND t.EntityTypeID = 1 AND t.DisplayWayID = 2"));
+            });
+        }
+
+        static T Until<T>(Func<T> get) where T : class
+        {
+            T value = null;
+            Until(() => (value = get()) != null);
+            return value;
+        }
+    }
+}
