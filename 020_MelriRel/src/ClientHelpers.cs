@@ -15,14 +15,6 @@ using WinApp.Objects;
 
 namespace MelriRel
 {
-    // Multimedia and attachment folders under the user's application-data folder.
-    public class LocalMultimediaOption : ILocalMultimediaOption
-    {
-        public string GetMultimediaDir() => App.CreateDirectoryUnderAppData(DefaultFolder.MULTIMEDIA);
-        public string GetTempMultimediaDir() => App.CreateDirectoryUnderAppData(DefaultFolder.MULTIMEDIA_TEMP);
-        public string GetTempMessageAttachmentDir() => App.CreateDirectoryUnderAppData(DefaultFolder.MESSAGE_ATTACHMENT_TEMP);
-    }
-
     public class DBBackupSetting : IDBBackupSetting
     {
         public string GetDBBackupXmlFilePath() => App.GetFileInAppdata("DBBackupSetting.xml");
@@ -60,6 +52,13 @@ namespace MelriRel
         public Control CreateControl() => new MelriRel.DataControls.PatientButtonEdit();
     }
 
+    // The quick-add forms the pickers (004) open from their find dialogs: the repository holds none yet, so the
+    // find dialogs show no Quick Add button.
+    public class QuickAddHelper : WinApp.UICommon.IQuickAddHelper
+    {
+        public IDictionary<Type, Func<Form>> GetQuickAddForms() => new Dictionary<Type, Func<Form>>();
+    }
+
     // The client's entity is the patient; its detail screen is not in the repository yet.
     public class PatientDetailHelper : IEntityDetailHelper
     {
@@ -89,5 +88,12 @@ namespace MelriRel
                     orderby o.Name
                     select new IDNameCodeEntity(p.ID, o.Name, o.Code)).ToList<IDNameCode>();
         }
+    }
+
+    // The client's workflow task screens are not in the repository: a workflow step is named by its description and opens no screen.
+    public class WorkflowHelper : IWorkflowHelper
+    {
+        public List<IDName> GetTasks() => new List<IDName>();
+        public Form GetTaskForm(int entityID, int taskID) => null;
     }
 }

@@ -96,8 +96,10 @@ namespace MelriRel
             Bind<IDBBackupSetting>().To<DBBackupSetting>();
             Bind<ILocationHelper>().To<LocationHelper>();
             Bind<IDashboardHelper>().To<DashboardHelper>();
+            Bind<IQuickAddHelper>().To<QuickAddHelper>();
             Bind<IScheduleCustomEntityControlFactory>().To<ScheduleCustomEntityControlFactory>();
             Bind<IEntityDetailHelper>().ToConstant(new PatientDetailHelper(_mainForm));
+            Bind<IWorkflowHelper>().To<WorkflowHelper>();
         }
     }
 }

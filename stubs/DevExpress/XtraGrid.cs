@@ -81,6 +81,41 @@ namespace DevExpress.XtraGrid
                 if (e.RowIndex < v.RowCount) { v.SetFocusedRowFromGrid(e.RowIndex); edit(); } else if (!_adding) { _adding = true; BeginInvoke(new Action(() => { _adding = false; v.AddNewRow(); edit(); })); } } };
             // A click on a cell of an editable grid opens its editor, as DevExpress's default EditorShowMode does.
             CellClick += (s, e) => { if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && !ReadOnly) BeginEdit(false); };
+            Scroll += (s, e) => LayoutAutoFilterRow();
+            ColumnWidthChanged += (s, e) => LayoutAutoFilterRow();
+        }
+
+        // GridView's auto filter row: a text box under the header of each text column; the typed text keeps the rows whose
+        // value begins with it (DevExpress's Like condition for text).
+        private readonly List<TextBox> _autoFilter = new List<TextBox>();
+
+        private void CreateAutoFilterRow(ColumnView view)
+        {
+            foreach (var box in _autoFilter) { Controls.Remove(box); box.Dispose(); }
+            _autoFilter.Clear();
+            if (!(view is GridView gv) || !gv.OptionsView.ShowAutoFilterRow) return;
+            foreach (DataGridViewColumn col in Columns)
+            {
+                var column = (GridColumn)col.Tag;
+                if (column.ColumnType != typeof(string)) continue;
+                var box = new TextBox { Name = "autoFilter" + column.FieldName, Text = column.FilterInfo.DisplayText ?? string.Empty, Tag = col };
+                box.TextChanged += (s, e) => column.FilterInfo = box.Text.Length == 0 ? null
+                    : new ColumnFilterInfo("[" + column.FieldName + "] Like '" + box.Text.Replace("'", "''") + "%'", box.Text);
+                _autoFilter.Add(box);
+                Controls.Add(box);
+            }
+            ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+            ColumnHeadersHeight = 56;
+        }
+
+        private void LayoutAutoFilterRow()
+        {
+            foreach (var box in _autoFilter)
+            {
+                var r = GetColumnDisplayRectangle(((DataGridViewColumn)box.Tag).Index, true);
+                box.Visible = r.Width > 0;
+                box.SetBounds(r.X, ColumnHeadersHeight - 21, r.Width, 20);
+            }
         }
 
         private GridColumn GridColumnAt(int index) { return index >= 0 && index < Columns.Count ? Columns[index].Tag as GridColumn : null; }
@@ -174,6 +209,7 @@ namespace DevExpress.XtraGrid
                         col.SortMode = DataGridViewColumnSortMode.Programmatic;
                         Columns.Add(col);
                     }
+                    CreateAutoFilterRow(view);
                 }
                 if (Rows.Count > 0) Rows.Clear();
                 int newItemRow = view is GridView gn && gn.OptionsBehavior.Editable && !gn.OptionsBehavior.ReadOnly && gn.OptionsView.NewItemRowPosition != DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.None ? 1 : 0;
@@ -182,6 +218,7 @@ namespace DevExpress.XtraGrid
                 MultiSelect = view is GridView g2 && g2.OptionsSelection.MultiSelect;
                 if (view.FocusedRowHandle >= 0 && view.FocusedRowHandle < RowCount && Columns.Count > 0)
                     CurrentCell = Rows[view.FocusedRowHandle].Cells[0];
+                LayoutAutoFilterRow();
                 Invalidate();
             }
             finally { _syncing = false; }

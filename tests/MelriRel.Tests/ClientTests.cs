@@ -47,8 +47,9 @@ namespace MelriRel.Tests
         internal class RecordingMessager : IMessagerWrapper
         {
             public string Last;
+            public DialogResult Confirm = DialogResult.No;
             public DialogResult ShowOk(IWin32Window owner, string message) { Last = message; return DialogResult.OK; }
-            public DialogResult ShowConfirm(IWin32Window owner, string message) { Last = message; return DialogResult.No; }
+            public DialogResult ShowConfirm(IWin32Window owner, string message) { Last = message; return Confirm; }
             public DialogResult ShowWarning(IWin32Window owner, string message) { Last = message; return DialogResult.OK; }
             public DialogResult ShowError(IWin32Window owner, string message) { Last = message; return DialogResult.OK; }
             public DialogResult ShowConfirmCrossThread(Control owner, string message) { Last = message; return DialogResult.No; }
@@ -76,6 +77,8 @@ namespace MelriRel.Tests
                 {
                     Program.Initialize(form);
                     Assert.IsType<DefaultMessageService>(L.Get<IMessageService>());
+                    Assert.IsType<WinApp.Editors.Forms.MainWaitFormHelper>(L.Get<WinApp.Editors.Forms.IMainWaitFormHelper>());
+                    Assert.IsType<QuickAddHelper>(L.Get<IQuickAddHelper>());
                     Assert.IsType<TimerFactory>(L.Get<ITimerFactory>());
                     Assert.NotNull(L.Get<ILocationHelper>());
                     Assert.IsType<MelriRel.DataControls.GeneralModuleHelpers.MelriRelUserDataHelper>(L.Get<IUserDataHelper>());

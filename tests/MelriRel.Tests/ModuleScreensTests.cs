@@ -24,9 +24,6 @@ using WinApp.UICommon;
 using Xunit;
 using static MelriRel.TestSupport.StandInDatabase;
 
-// The client's tests share its statics (the session, the service locator, the connection string): they run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace MelriRel.Tests
 {
     public class ModuleScreensTests
@@ -96,10 +93,11 @@ namespace MelriRel.Tests
                         AdminSession.LogOn(practice);
                         form.SetMenuToolbarVisibility(true);
                         var timer = new System.Windows.Forms.Timer { Interval = 300 };
+                        var handled = new HashSet<Form>();
                         timer.Tick += (s, e) =>
                         {
                             var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-                            if (dialog != null && dialog.Visible) onDialog?.Invoke(dialog);
+                            if (dialog != null && dialog.Visible && handled.Add(dialog)) onDialog?.Invoke(dialog);
                         };
                         timer.Start();
                         test(form, practice);
