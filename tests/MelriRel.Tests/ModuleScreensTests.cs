@@ -81,12 +81,12 @@ namespace MelriRel.Tests
             {
                 try
                 {
+                    PracticeDBHelper.PracticeDBConnectionPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "melrirel-no-list-" + Guid.NewGuid().ToString("N") + ".txt");
                     using (var form = new MainForm())
                     {
                         var kernel = Program.Initialize(form);
                         kernel.Rebind<IMessagerWrapper>().ToConstant(new ClientTests.RecordingMessager());
                         // Shown with no practice list (Open Practice only reports it), then in Admin's session on the practice.
-                        PracticeDBHelper.PracticeDBConnectionPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "melrirel-no-list-" + Guid.NewGuid().ToString("N") + ".txt");
                         form.Show();
                         Pump();
                         ConfigHelper.ConnString = practice;
