@@ -132,37 +132,27 @@ namespace MelriRel.Tests
             File.WriteAllText(PracticeDBHelper.PracticeDBConnectionPath, list);
             ConfigureMembership(list);
 
-            Exception error = null;
-            var thread = new Thread(() =>
+            ClientTests.OnUiThread(() =>
             {
-                try
+                using (var form = new MainForm())
                 {
-                    using (var form = new MainForm())
+                    var kernel = Program.Initialize(form);
+                    kernel.Rebind<IMessagerWrapper>().ToConstant(Messager = new ClientTests.RecordingMessager());
+                    When<LoginDialog>(dialog =>
                     {
-                        var kernel = Program.Initialize(form);
-                        kernel.Rebind<IMessagerWrapper>().ToConstant(Messager = new ClientTests.RecordingMessager());
-                        When<LoginDialog>(dialog =>
-                        {
-                            var boxes = dialog.Controls.OfType<TextEdit>().Where(c => !(c is LookUpEdit)).ToList();
-                            boxes[0].Text = "Admin";
-                            boxes[1].Text = "!123abc";
-                            dialog.Controls.OfType<SimpleButton>().First(b => b.Text == "OK").PerformClick();
-                        });
-                        form.Show();
-                        Application.DoEvents();
-                        Assert.True(App.IsAdmin);
-                        try { job(form); }
-                        finally { Timers.ForEach(t => t.Stop()); Timers.Clear(); }
-                        form.Close();
-                    }
+                        var boxes = dialog.Controls.OfType<TextEdit>().Where(c => !(c is LookUpEdit)).ToList();
+                        boxes[0].Text = "Admin";
+                        boxes[1].Text = "!123abc";
+                        dialog.Controls.OfType<SimpleButton>().First(b => b.Text == "OK").PerformClick();
+                    });
+                    form.Show();
+                    Application.DoEvents();
+                    Assert.True(App.IsAdmin);
+                    try { job(form); }
+                    finally { Timers.ForEach(t => t.Stop()); Timers.Clear(); }
+                    form.Close();
                 }
-                catch (Exception ex) { error = ex; }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.IsBackground = true;
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(120)));
-            if (error != null) throw new Exception(error.Message, error);
         }
 
         [Fact]

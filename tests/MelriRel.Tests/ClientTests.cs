@@ -60,11 +60,18 @@ namespace MelriRel.Tests
         private static void RunSta(Action action)
         {
             PracticeDBHelper.PracticeDBConnectionPath = Path.Combine(Path.GetTempPath(), "melrirel-no-list-" + Guid.NewGuid().ToString("N") + ".txt");
+            OnUiThread(action);
+        }
+
+        // Runs the action on a UI (STA) thread of its own and throws what it threw.
+        internal static void OnUiThread(Action action)
+        {
             Exception error = null;
             var thread = new Thread(() => { try { action(); } catch (Exception ex) { error = ex; } });
             thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
             thread.Start();
-            thread.Join(TimeSpan.FromSeconds(60));
+            Assert.True(thread.Join(TimeSpan.FromSeconds(120)));
             if (error != null) throw new Exception(error.Message, error);
         }
 

@@ -40,95 +40,85 @@ namespace MelriRel.Tests
 
             string shown = string.Empty, reopened = null;
             int step = 0;
-            Exception error = null;
-            var thread = new Thread(() =>
+            ClientTests.OnUiThread(() =>
             {
-                try
+                using (var form = new MainForm())
                 {
-                    using (var form = new MainForm())
+                    Program.Initialize(form);
+                    var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                    timer.Tick += (s, e) => Tick();
+                    void Tick()
                     {
-                        Program.Initialize(form);
-                        var timer = new System.Windows.Forms.Timer { Interval = 200 };
-                        timer.Tick += (s, e) => Tick();
-                        void Tick()
+                        // The client's messages (a refused name) are read and closed.
+                        foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                         {
-                            // The client's messages (a refused name) are read and closed.
-                            foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                            {
-                                shown += string.Join(string.Empty, box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))) + "|";
-                                box.Close();
-                            }
-                            var login = Application.OpenForms.OfType<LoginDialog>().FirstOrDefault();
-                            if (login != null)
-                            {
-                                var boxes = login.Controls.OfType<TextEdit>().Where(c => !(c is LookUpEdit)).ToList();
-                                boxes[0].Text = "Admin";
-                                boxes[1].Text = "!123abc";
-                                login.Controls.OfType<SimpleButton>().First(b => b.Text == "OK").PerformClick();
-                                return;
-                            }
-                            var segmentDialog = Application.OpenForms.OfType<SegmentDetailDialog>().FirstOrDefault();
-                            if (segmentDialog != null)
-                            {
-                                Field<TextBox>(segmentDialog, "_txtCode").Text = "PID";
-                                Ok(segmentDialog);
-                                return;
-                            }
-                            var detail = Application.OpenForms.OfType<HL7ConnectionDetailForm>().FirstOrDefault();
-                            if (detail == null || !detail.Visible || step == 1) return;
-                            if (step == 2)
-                            {
-                                // The saved connection shown again.
-                                var segment = Field<HL7Connection>(Field<InternalSegmentControl>(detail, "_segments"), "_entity").Segments.Single();
-                                reopened = Field<TextBox>(detail, "_txtName").Text + "|" + segment.Code + "|" + segment.SequenceMappings.Single().InternalFieldID;
-                                detail.Close();
-                                return;
-                            }
-                            step = 1;
-                            // Outside the tick: the dialogs this opens need the timer again.
-                            detail.BeginInvoke((Action)(() => Fill(detail)));
+                            shown += string.Join(string.Empty, box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))) + "|";
+                            box.Close();
                         }
-                        void Fill(HL7ConnectionDetailForm detail)
+                        var login = Application.OpenForms.OfType<LoginDialog>().FirstOrDefault();
+                        if (login != null)
                         {
-                            Ok(detail);
-                            Field<TextBox>(detail, "_txtName").Text = "Front desk";
-                            Field<MessageTypeLookUpEdit>(detail, "_lkpMessageType").EditValue = MessageTypeLookUpEdit.GetID("ADT_A04");
-                            Field<TextBox>(detail, "_txtVersion").Text = "2.5";
-                            foreach (var folder in new[] { "_txtIncoming", "_txtArchive", "_txtError" })
-                                Field<TextBox>(detail, folder).Text = Path.GetTempPath();
-                            var segments = Field<InternalSegmentControl>(detail, "_segments");
-                            Field<SimpleButton>(segments, "btnAddSegment").PerformClick();
-                            // The segment's mapping, in the dialog its Sequence Mapping cell opens.
-                            var pid = Field<HL7Connection>(segments, "_entity").Segments.Single();
-                            using (var mappings = new SegmentSequenceMappingDialog(pid, detail.GetHL7MessageType(), detail.GetHL7Destinations(), false))
-                            {
-                                mappings.Shown += (o, a) =>
-                                {
-                                    Field<System.Data.Linq.EntitySet<HL7SegmentSequenceMapping>>(mappings, "_mappings").Add(new HL7SegmentSequenceMapping { Sequence = "5-1", InternalFieldID = PatientFieldID.LastName.ID.ToString() });
-                                    Ok(mappings);
-                                };
-                                mappings.ShowDialog(detail);
-                            }
-                            Ok(detail);
+                            var boxes = login.Controls.OfType<TextEdit>().Where(c => !(c is LookUpEdit)).ToList();
+                            boxes[0].Text = "Admin";
+                            boxes[1].Text = "!123abc";
+                            login.Controls.OfType<SimpleButton>().First(b => b.Text == "OK").PerformClick();
+                            return;
                         }
-                        timer.Start();
-                        form.Show();
-                        Application.DoEvents();
-                        form.GetItem("HL7 Connection...").PerformClick();
-                        var saved = new DataContextWrapper(false).HL7Connections.Single();
-                        step = 2;
-                        using (var again = new HL7ConnectionDetailForm(new DataContextWrapper(false), saved))
-                            again.ShowDialog(form);
-                        form.Close();
+                        var segmentDialog = Application.OpenForms.OfType<SegmentDetailDialog>().FirstOrDefault();
+                        if (segmentDialog != null)
+                        {
+                            Field<TextBox>(segmentDialog, "_txtCode").Text = "PID";
+                            Ok(segmentDialog);
+                            return;
+                        }
+                        var detail = Application.OpenForms.OfType<HL7ConnectionDetailForm>().FirstOrDefault();
+                        if (detail == null || !detail.Visible || step == 1) return;
+                        if (step == 2)
+                        {
+                            // The saved connection shown again.
+                            var segment = Field<HL7Connection>(Field<InternalSegmentControl>(detail, "_segments"), "_entity").Segments.Single();
+                            reopened = Field<TextBox>(detail, "_txtName").Text + "|" + segment.Code + "|" + segment.SequenceMappings.Single().InternalFieldID;
+                            detail.Close();
+                            return;
+                        }
+                        step = 1;
+                        // Outside the tick: the dialogs this opens need the timer again.
+                        detail.BeginInvoke((Action)(() => Fill(detail)));
                     }
+                    void Fill(HL7ConnectionDetailForm detail)
+                    {
+                        Ok(detail);
+                        Field<TextBox>(detail, "_txtName").Text = "Front desk";
+                        Field<MessageTypeLookUpEdit>(detail, "_lkpMessageType").EditValue = MessageTypeLookUpEdit.GetID("ADT_A04");
+                        Field<TextBox>(detail, "_txtVersion").Text = "2.5";
+                        foreach (var folder in new[] { "_txtIncoming", "_txtArchive", "_txtError" })
+                            Field<TextBox>(detail, folder).Text = Path.GetTempPath();
+                        var segments = Field<InternalSegmentControl>(detail, "_segments");
+                        Field<SimpleButton>(segments, "btnAddSegment").PerformClick();
+                        // The segment's mapping, in the dialog its Sequence Mapping cell opens.
+                        var pid = Field<HL7Connection>(segments, "_entity").Segments.Single();
+                        using (var mappings = new SegmentSequenceMappingDialog(pid, detail.GetHL7MessageType(), detail.GetHL7Destinations(), false))
+                        {
+                            mappings.Shown += (o, a) =>
+                            {
+                                Field<System.Data.Linq.EntitySet<HL7SegmentSequenceMapping>>(mappings, "_mappings").Add(new HL7SegmentSequenceMapping { Sequence = "5-1", InternalFieldID = PatientFieldID.LastName.ID.ToString() });
+                                Ok(mappings);
+                            };
+                            mappings.ShowDialog(detail);
+                        }
+                        Ok(detail);
+                    }
+                    timer.Start();
+                    form.Show();
+                    Application.DoEvents();
+                    form.GetItem("HL7 Connection...").PerformClick();
+                    var saved = new DataContextWrapper(false).HL7Connections.Single();
+                    step = 2;
+                    using (var again = new HL7ConnectionDetailForm(new DataContextWrapper(false), saved))
+                        again.ShowDialog(form);
+                    form.Close();
                 }
-                catch (Exception ex) { error = ex; }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.IsBackground = true;
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(120)));
-            if (error != null) throw new Exception(error.Message, error);
             Assert.Equal("Please enter the name.|", shown);
             Assert.Equal("Front desk|PID|" + PatientFieldID.LastName.ID, reopened);
         }

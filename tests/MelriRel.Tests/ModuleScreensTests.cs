@@ -76,41 +76,31 @@ namespace MelriRel.Tests
         private static void RunClient(string database, Action<MainForm, string> test, Action<Form> onDialog = null)
         {
             string practice = Create(database, "Membership.sql", "Practice.sql", "NetSqlAzMan.sql", "Seed.sql");
-            Exception error = null;
-            var thread = new Thread(() =>
+            ClientTests.OnUiThread(() =>
             {
-                try
+                PracticeDBHelper.PracticeDBConnectionPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "melrirel-no-list-" + Guid.NewGuid().ToString("N") + ".txt");
+                using (var form = new MainForm())
                 {
-                    PracticeDBHelper.PracticeDBConnectionPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "melrirel-no-list-" + Guid.NewGuid().ToString("N") + ".txt");
-                    using (var form = new MainForm())
+                    var kernel = Program.Initialize(form);
+                    kernel.Rebind<IMessagerWrapper>().ToConstant(new ClientTests.RecordingMessager());
+                    // Shown with no practice list (Open Practice only reports it), then in Admin's session on the practice.
+                    form.Show();
+                    Pump();
+                    ConfigHelper.ConnString = practice;
+                    AdminSession.LogOn(practice);
+                    form.SetMenuToolbarVisibility(true);
+                    var timer = new System.Windows.Forms.Timer { Interval = 300 };
+                    var handled = new HashSet<Form>();
+                    timer.Tick += (s, e) =>
                     {
-                        var kernel = Program.Initialize(form);
-                        kernel.Rebind<IMessagerWrapper>().ToConstant(new ClientTests.RecordingMessager());
-                        // Shown with no practice list (Open Practice only reports it), then in Admin's session on the practice.
-                        form.Show();
-                        Pump();
-                        ConfigHelper.ConnString = practice;
-                        AdminSession.LogOn(practice);
-                        form.SetMenuToolbarVisibility(true);
-                        var timer = new System.Windows.Forms.Timer { Interval = 300 };
-                        var handled = new HashSet<Form>();
-                        timer.Tick += (s, e) =>
-                        {
-                            var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-                            if (dialog != null && dialog.Visible && handled.Add(dialog)) onDialog?.Invoke(dialog);
-                        };
-                        timer.Start();
-                        test(form, practice);
-                        timer.Stop();
-                    }
+                        var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                        if (dialog != null && dialog.Visible && handled.Add(dialog)) onDialog?.Invoke(dialog);
+                    };
+                    timer.Start();
+                    test(form, practice);
+                    timer.Stop();
                 }
-                catch (Exception ex) { error = ex; }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.IsBackground = true;
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(120)));
-            if (error != null) throw new Exception(error.Message, error);
         }
 
         private static void Pump()

@@ -45,45 +45,35 @@ namespace MelriRel.Tests
             // MelriRel.exe.config's Membership settings; its database is not the practice's.
             ConfigureMembership(Database("LoginPracticeList"));
 
-            Exception error = null;
-            var thread = new Thread(() =>
+            ClientTests.OnUiThread(() =>
             {
-                try
+                using (var form = new MainForm())
                 {
-                    using (var form = new MainForm())
+                    var kernel = Program.Initialize(form);
+                    var messager = new ClientTests.RecordingMessager();
+                    kernel.Rebind<IMessagerWrapper>().ToConstant(messager);
+                    // Fills in the login dialog: first a wrong password, then Admin's; a third round cancels.
+                    int tries = 0;
+                    var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                    timer.Tick += (s, e) =>
                     {
-                        var kernel = Program.Initialize(form);
-                        var messager = new ClientTests.RecordingMessager();
-                        kernel.Rebind<IMessagerWrapper>().ToConstant(messager);
-                        // Fills in the login dialog: first a wrong password, then Admin's; a third round cancels.
-                        int tries = 0;
-                        var timer = new System.Windows.Forms.Timer { Interval = 200 };
-                        timer.Tick += (s, e) =>
-                        {
-                            var dialog = Application.OpenForms.OfType<LoginDialog>().FirstOrDefault();
-                            if (dialog == null) return;
-                            var boxes = dialog.Controls.OfType<TextEdit>().Where(c => !(c is LookUpEdit)).ToList();
-                            boxes[0].Text = "Admin";
-                            boxes[1].Text = tries == 0 ? "wrong" : "!123abc";
-                            dialog.Controls.OfType<SimpleButton>().First(b => b.Text == (++tries > 2 ? "Cancel" : "OK")).PerformClick();
-                        };
-                        timer.Start();
-                        form.Show();
-                        Application.DoEvents();
-                        timer.Stop();
-                        Assert.Equal(UserMgr.INVALID_USERNAME, messager.Last);
-                        Assert.Equal("MelriRel - Admin - Login Clinic", form.Text);
-                        Assert.True(App.IsAdmin);
-                        form.Close();
-                    }
+                        var dialog = Application.OpenForms.OfType<LoginDialog>().FirstOrDefault();
+                        if (dialog == null) return;
+                        var boxes = dialog.Controls.OfType<TextEdit>().Where(c => !(c is LookUpEdit)).ToList();
+                        boxes[0].Text = "Admin";
+                        boxes[1].Text = tries == 0 ? "wrong" : "!123abc";
+                        dialog.Controls.OfType<SimpleButton>().First(b => b.Text == (++tries > 2 ? "Cancel" : "OK")).PerformClick();
+                    };
+                    timer.Start();
+                    form.Show();
+                    Application.DoEvents();
+                    timer.Stop();
+                    Assert.Equal(UserMgr.INVALID_USERNAME, messager.Last);
+                    Assert.Equal("MelriRel - Admin - Login Clinic", form.Text);
+                    Assert.True(App.IsAdmin);
+                    form.Close();
                 }
-                catch (Exception ex) { error = ex; }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.IsBackground = true;
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(90)));
-            if (error != null) throw new Exception(error.Message, error);
         }
 
         // Practice List Connection: a database without the practice list's tables is refused; the practice list is saved
@@ -268,21 +258,11 @@ namespace MelriRel.Tests
 
         private static void RunSta(Action<MainForm, IKernel> action)
         {
-            Exception error = null;
-            var thread = new Thread(() =>
+            ClientTests.OnUiThread(() =>
             {
-                try
-                {
-                    using (var form = new MainForm())
-                        action(form, Program.Initialize(form));
-                }
-                catch (Exception ex) { error = ex; }
+                using (var form = new MainForm())
+                    action(form, Program.Initialize(form));
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.IsBackground = true;
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(120)));
-            if (error != null) throw new Exception(error.Message, error);
         }
     }
 }
