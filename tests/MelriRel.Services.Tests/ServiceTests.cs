@@ -87,7 +87,8 @@ namespace MelriRel.Services.Tests
             var service = new MelriRel.DrFirstWindowsService.MelriRelDrFirstService();
             service.tmrPractice.Interval = 100;
             Call(service, "OnStart", new object[] { null });
-            Thread.Sleep(1500);
+            // The first connection attempt of the process may take a few seconds.
+            for (int i = 0; i < 100 && !ReadLog("DrFirstServiceLogs/log.log").Contains(ListName); i++) Thread.Sleep(150);
             Assert.True(service.tmrPractice.Enabled);
             Assert.Contains("Cannot reach the practice list database " + ListName, ReadLog("DrFirstServiceLogs/log.log"));
             Call(service, "OnStop");
