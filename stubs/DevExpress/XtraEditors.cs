@@ -61,6 +61,7 @@ namespace DevExpress.XtraEditors
         private int _lockUpdate;
         private int _initCount;
         private string _errorText;
+        private bool _typed;
 
         public event EventHandler EditValueChanged;
         public event ChangingEventHandler EditValueChanging;
@@ -169,7 +170,7 @@ namespace DevExpress.XtraEditors
                 if (e.Cancel) { _lockUpdate--; try { UpdateEditorFromValue(); } finally { _lockUpdate++; } return; }
                 OldEditValue = _editValue;
                 _editValue = e.NewValue;
-                IsModified = true;
+                IsModified = _typed = true;
                 Modified?.Invoke(this, EventArgs.Empty);
             }
             finally { _lockUpdate--; }
@@ -291,6 +292,8 @@ namespace DevExpress.XtraEditors
         {
             base.OnValidating(e);
             if (!e.Cancel && !DoValidate()) e.Cancel = true;
+            // A typed value is posted once more when it passes validation (after Leave has resolved it), as the real editor does.
+            else if (!e.Cancel && _typed) { _typed = false; RaiseEditValueChanged(); }
         }
 
         protected virtual void OnLoaded() { }

@@ -141,9 +141,15 @@ namespace MelriRel.Tests
             {
                 if (!(dialog is UserDefinedAppointmentForm) || starts.Count == 0) return;
                 var start = day.AddHours(starts.Dequeue());
-                if (starts.Count > 0)
-                    ((IScheduleCustomEntityControl)Find<Control>(dialog, "_entityControl")).SetEditValue(patientID);
                 var times = All<TimeEdit>(dialog).OrderBy(t => t.Top).ToList();
+                if (starts.Count > 0)
+                {
+                    // The patient's code typed into the picker, then Tab to the next box.
+                    var entity = Find<Control>(dialog, "_entityControl");
+                    Find<TextBox>(entity).Focus();
+                    Find<TextBox>(entity).Text = "P001";
+                    times[0].Focus();
+                }
                 times[0].Time = start;
                 times[1].Time = start.AddMinutes(30);
                 All<SimpleButton>(dialog).First(b => b.Text == "OK").PerformClick();
