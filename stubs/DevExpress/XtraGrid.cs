@@ -57,6 +57,9 @@ namespace DevExpress.XtraGrid
         private object _dataSource;
         private bool _syncing, _adding;
 
+        // Focus can't leave the grid while its row is refused, so OK and Apply are not reached.
+        protected override void OnValidating(CancelEventArgs e) { base.OnValidating(e); e.Cancel |= (MainView as ColumnView)?.RowInvalid == true; }
+
         public GridControl()
         {
             AutoGenerateColumns = false;
@@ -819,6 +822,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (value < 0 && value != GridControlConst.NewItemRowHandle) v = value == GridControlConst.InvalidRowHandle ? GridControlConst.InvalidRowHandle : v;
                 if (v == _focusedRowHandle) return;
                 CloseEditor();
+                // A row refused by ValidateRow keeps the focus until it is mended, as in DevExpress.
+                if (RowInvalid) return;
                 int prev = _focusedRowHandle;
                 _focusedRowHandle = v;
                 GridControl?.SelectRowFromView(v);
@@ -826,6 +831,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
+        internal bool RowInvalid { get; private set; }
         internal void SetFocusedRowFromGrid(int rowHandle) { FocusedRowHandle = rowHandle; }
         internal void RaiseSelectionChanged() { SelectionChanged?.Invoke(this, new SelectionChangedEventArgs()); }
 
@@ -936,7 +942,7 @@ namespace DevExpress.XtraGrid.Views.Base
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
             var vr = new ValidateRowEventArgs(rowHandle, row);
             ValidateRow?.Invoke(this, vr);
-            if (!vr.Valid)
+            if (RowInvalid = !vr.Valid)
             {
                 var ie = new InvalidRowExceptionEventArgs(vr.ErrorText, row) { ExceptionMode = ExceptionMode.DisplayError };
                 InvalidRowException?.Invoke(this, ie);
@@ -1003,7 +1009,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (src is IListSource ls) src = ls.GetList();
             var list = src as IList;
             var type = DataHelper.GetElementType(src);
-            if (list == null || type == null || type.IsAbstract) return;
+            if (list == null || type == null || type.IsAbstract || RowInvalid) return;
             var row = src is System.Data.DataView dv ? dv.AddNew() : Activator.CreateInstance(type);
             if (!(src is System.Data.DataView)) list.Add(row);
             RefreshData();
@@ -1016,6 +1022,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             var row = GetRow(rowHandle);
             if (row == null) return;
+            RowInvalid = false;
             object src = GridControl?.DataSource;
             if (src is IListSource ls) src = ls.GetList();
             if (row is System.Data.DataRowView drv) drv.Delete();
