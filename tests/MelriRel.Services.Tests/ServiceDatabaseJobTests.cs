@@ -10,6 +10,7 @@ using System.Xml.Linq;
 using HL7Lib;
 using MelriRel.BussinessManager.WindowService;
 using MelriRel.DataAccess;
+using MelriRel.DataAccess.BizEntities.Jobs;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.Enums;
 using MelriRel.DataAccess.FieldIDs;
@@ -140,21 +141,20 @@ namespace MelriRel.Services.Tests
 
         // From the Lytec service's own start: with the practice's Lytec database setting and a trigger that syncs patients and
         // appointments every minute, two patients, their provider and an appointment of a Lytec database (stubs/Lytec/Lytec.sql)
-        // land in a new practice database (its default column map from Seed.sql); a patient changed in Lytec is updated by the
+        // land in a new practice database (its default column map from Seed.sql) once the Lytec database, missing when the
+        // service starts, is there at the service's next read of its triggers; a patient changed in Lytec is updated by the
         // next run of the service's repeating job.
         [Fact]
         public void LytecService_SyncsPatientsProviderAndAppointment_ThenUpdatesAChangedPatient()
         {
             var practice = Create("ServiceLytecJob", "Membership.sql", "Practice.sql", "NetSqlAzMan.sql", "Seed.sql");
             var list = Create("ServiceLytecList", "PracticeList.sql");
-            var lytec = Create("ServiceLytecSource", "Lytec.sql");
+            Run("master", "IF DB_ID('ServiceLytecSource') IS NOT NULL DROP DATABASE ServiceLytecSource");
+            var lytec = Conn("ServiceLytecSource");
             DBHelper.ExecuteNonQuery(list, "INSERT INTO dbo.PracticeDBInfo (PracticeName, UDL, CreatedDate) VALUES ('Lytec Clinic', '" + practice + "', GETDATE())");
             DBHelper.ExecuteNonQuery(practice, "INSERT INTO dbo.Lytec_LytecDatabaseSetting (ConnectionString, CreatedDate, ModifiedDate) VALUES ('" + lytec + "', GETDATE(), GETDATE()) " +
                 "INSERT INTO dbo.Com_SchedulerTrigger (UseType, EnableType, HasEnabled, LytecEntityTypes, StartDate, StartTime, RecurrencyType, RecurrencyInterval, MonthlyStyle, RepeatMinutes) " +
                 "VALUES (2, 2, 1, '1,7', CONVERT(date, GETDATE()), 0, 0, 1, 0, 1)");
-            DBHelper.ExecuteNonQuery(lytec, "INSERT INTO [Provider] ([Code], [First Name], [Last Name], [Name], [Date Modified]) VALUES ('DR1', 'Grace', 'Hopper', 'Grace Hopper MD', GETDATE()) " +
-                "INSERT INTO [Patient] ([Chart Number], [First Name], [Last Name], [City], [Sex], [Provider], [Date Modified]) VALUES ('SMIAN000', 'Ann', 'Smith', 'Peoria', 2, 'DR1', GETDATE()), ('REEBO000', 'Bo', 'Reed', 'Springfield', 1, 'DR1', GETDATE()) " +
-                "INSERT INTO [Appointment] ([Chart], [Name], [Appointment], [Appt Date], [Appt Time], [Length], [Date Modified]) VALUES ('SMIAN000', 'Smith, Ann', 'Follow-up visit', '2026-01-20', '1899-12-30 09:00', 30, GETDATE())");
             var listFile = App.GetFileOrDirFullPath(ServicePracticeListXmlFileMgr.WindowServiceFileName);
             var listID = Guid.NewGuid();
             File.WriteAllText(listFile, new XElement("ServicesDatabases", new XElement("ServicesDatabase", new XAttribute("ID", listID),
@@ -167,7 +167,16 @@ namespace MelriRel.Services.Tests
             var service = new MelriRel.LytecSyncWindowsService.LytecSyncService();
             var flags = BindingFlags.Instance | BindingFlags.NonPublic;
             service.GetType().GetMethod("OnStart", flags).Invoke(service, new object[] { null });
-            for (var i = 0; i < 60 && Scalar(practice, "SELECT COUNT(*) FROM dbo.Tol_Schedule").Equals(0); i++) Thread.Sleep(500);
+            CalendarJobScheduler scheduler = null;
+            for (var i = 0; i < 60 && (scheduler = CalendarJobSchedulerCollection.Instance.GetCalendarJobScheduler(new ServicePracticeInfo(listID, null, 1, practice), ScheduleUseType.Lytec)) == null; i++) Thread.Sleep(500);
+            scheduler.Schedule(); // the Lytec database is not there yet
+            Create("ServiceLytecSource", "Lytec.sql");
+            DBHelper.ExecuteNonQuery(lytec, "INSERT INTO [Provider] ([Code], [First Name], [Last Name], [Name], [Date Modified]) VALUES ('DR1', 'Grace', 'Hopper', 'Grace Hopper MD', GETDATE()) " +
+                "INSERT INTO [Patient] ([Chart Number], [First Name], [Last Name], [City], [Sex], [Provider], [Date Modified]) VALUES ('SMIAN000', 'Ann', 'Smith', 'Peoria', 2, 'DR1', GETDATE()), ('REEBO000', 'Bo', 'Reed', 'Springfield', 1, 'DR1', GETDATE()) " +
+                "INSERT INTO [Appointment] ([Chart], [Name], [Appointment], [Appt Date], [Appt Time], [Length], [Date Modified]) VALUES ('SMIAN000', 'Smith, Ann', 'Follow-up visit', '2026-01-20', '1899-12-30 09:00', 30, GETDATE())");
+            // The service's next reads, without waiting the minute (SqlClient answers a connection string that failed with the same
+            // failure for the next 5 s).
+            for (var i = 0; i < 60 && Scalar(practice, "SELECT COUNT(*) FROM dbo.Tol_Schedule").Equals(0); i++) { scheduler.Schedule(); Thread.Sleep(500); }
             var first = Synced();
             DBHelper.ExecuteNonQuery(lytec, "UPDATE [Patient] SET [City] = 'Chicago', [Date Modified] = GETDATE() WHERE [Chart Number] = 'REEBO000'");
             // The next run of the repeating job, without waiting the minute for it.

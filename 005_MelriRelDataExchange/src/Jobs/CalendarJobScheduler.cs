@@ -74,7 +74,7 @@ namespace MelriRel.DataAccess.BizEntities.Jobs
             Schedule();
         }
 
-        // Schedules every enabled trigger that is new or changed, and removes the jobs of triggers no longer enabled.
+        // Schedules every enabled trigger that is new, changed or not scheduled yet, and removes the jobs of triggers no longer enabled.
         public void Schedule()
         {
             lock (_lock)
@@ -90,7 +90,8 @@ namespace MelriRel.DataAccess.BizEntities.Jobs
                         current[trigger.ID] = _provider.Clone(trigger, dc);
                         if (!_scheduled.TryGetValue(trigger.ID, out var old) || !_provider.ArePropertiesEqual(trigger, old))
                         {
-                            _provider.ScheduleCalendarJob(trigger, Data.PracticeInfo, Data.Logger);
+                            // A trigger not scheduled now (e.g. Lytec not answering) is not kept, so the next read tries it again.
+                            if (!_provider.ScheduleCalendarJob(trigger, Data.PracticeInfo, Data.Logger)) current.Remove(trigger.ID);
                         }
                     }
                     _scheduled = current;

@@ -57,7 +57,7 @@ namespace MelriRel.DataAccess.BizEntities.Jobs
     {
         IList<ISchedulerTrigger> GetEnabledSchedulerTriggers(IDataContextWrapper dc);
         ISchedulerTrigger Clone(ISchedulerTrigger schedulerTrigger, IDataContextWrapper dc);
-        void ScheduleCalendarJob(ISchedulerTrigger schedulerTrigger, ServicePracticeInfo practiceInfo, IBelneTorLogger logger);
+        bool ScheduleCalendarJob(ISchedulerTrigger schedulerTrigger, ServicePracticeInfo practiceInfo, IBelneTorLogger logger);
         bool ArePropertiesEqual(ISchedulerTrigger schedulerTrigger, ISchedulerTrigger oldSchedulerTrigger);
     }
 

@@ -25,11 +25,12 @@ namespace MelriRel.DataExchange.CCDADataExchanger.Jobs
             return (schedulerTrigger as CCDASchedulerTrigger)?.Clone((IGMDataContextWrapper)dc);
         }
 
-        public void ScheduleCalendarJob(ISchedulerTrigger schedulerTrigger, ServicePracticeInfo practiceInfo, IBelneTorLogger logger)
+        public bool ScheduleCalendarJob(ISchedulerTrigger schedulerTrigger, ServicePracticeInfo practiceInfo, IBelneTorLogger logger)
         {
             // Unlike CCDACalendarJob, this does not start the scheduler before scheduling.
             SchedulerData schedulerData = new SchedulerData(practiceInfo, CCDASchedulerFactory.Instance.GetScheduler(), logger);
             CalendarJobHelper.ScheduleCCDA(schedulerTrigger, schedulerData);
+            return true;
         }
 
         public bool ArePropertiesEqual(ISchedulerTrigger schedulerTrigger, ISchedulerTrigger oldSchedulerTrigger)

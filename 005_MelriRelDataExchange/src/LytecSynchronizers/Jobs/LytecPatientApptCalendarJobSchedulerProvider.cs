@@ -47,14 +47,14 @@ namespace MelriRel.DataExchange.LytecSynchronizers.Jobs
             };
         }
 
-        public void ScheduleCalendarJob(ISchedulerTrigger schedulerTrigger, ServicePracticeInfo practiceInfo, IBelneTorLogger logger)
+        public bool ScheduleCalendarJob(ISchedulerTrigger schedulerTrigger, ServicePracticeInfo practiceInfo, IBelneTorLogger logger)
         {
-            // When the external database cannot be reached, nothing is scheduled and only a debug
-            // line is logged.
+            // When the external database cannot be reached, nothing is scheduled: a debug line is
+            // logged and false tells the caller to try again on its next read.
             if (!CalendarJobScheduler.CanConnectToLytec(practiceInfo.PracticeConnectionString, logger))
             {
                 logger?.Debug($"CanConnectToLytec  failed:{practiceInfo.PracticeDatabaseName}");
-                return;
+                return false;
             }
 
             var quartzCalJobData = new SchedulerData(practiceInfo, LytecSchedulerFactory.Instance.GetScheduler(), logger);
@@ -64,6 +64,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers.Jobs
             {
                 CalendarJobHelper.ScheduleLytec(schedulerTrigger, quartzCalJobData);
             }
+            return true;
         }
     }
 }
