@@ -84,6 +84,8 @@ namespace DevExpress.XtraGrid
                 if (e.RowIndex < v.RowCount) { v.SetFocusedRowFromGrid(e.RowIndex); edit(); } else if (!_adding) { _adding = true; BeginInvoke(new Action(() => { _adding = false; v.AddNewRow(); edit(); })); } } };
             // A click on a cell of an editable grid opens its editor, as DevExpress's default EditorShowMode does.
             CellClick += (s, e) => { if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && !ReadOnly) BeginEdit(false); };
+            // A click (or Space) on a check box writes the tick into the row at once; Mono's check box cell keeps it in its edit until the cell is left.
+            CellContentClick += (s, e) => { if (e.RowIndex >= 0 && Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) EndEdit(); };
             Scroll += (s, e) => LayoutAutoFilterRow();
             ColumnWidthChanged += (s, e) => LayoutAutoFilterRow();
         }

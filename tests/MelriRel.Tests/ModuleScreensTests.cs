@@ -4,7 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using System.Web.Security;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DevExpress.XtraEditors;
@@ -156,12 +158,15 @@ namespace MelriRel.Tests
             });
         }
 
-        // Tasks: two tasks assigned to Admin from New, one marked done; the list shows the done one (its default filter).
+        // Tasks: two tasks from New, the first for Admin and Nurse ticked by mouse, one marked done; the list shows the done one (its default filter).
         [Fact]
-        public void Tasks_CreatesTwoTasksForAdminAndMarksOneDone()
+        public void Tasks_CreatesTwoTasksForUsersTickedByMouseAndMarksOneDone()
         {
             RunClient("ModulesTasks", (form, practice) =>
             {
+                ConfigureMembership(practice);
+                AspNetDBHelper.SetMembershipProviderConnectionString(practice);
+                Membership.CreateUser("Nurse", "pass-Nurse", "nurse@clinic.example");
                 form.GetItem("Tasks").PerformClick();
                 var list = form.MdiChildren.OfType<TaskListForm>().Single();
                 foreach (var subject in new[] { "Call the lab", "Order supplies" })
@@ -174,8 +179,19 @@ namespace MelriRel.Tests
                     txt.DataBindings[0].WriteValue();
                     var status = Find<LookUpEdit>(detail, "lkpStatus");
                     status.EditValue = 1;
-                    var users = Find<GridControl>(detail, "grdAssignedTo");
-                    ((List<WinApp.GeneralModules.DataAccess.FlagGuidName>)users.DataSource).Single(u => u.Name == "Admin").Flag = true;
+                    // Assigned To's popup: the first task's users ticked by a click on each check box (the second's: Admin).
+                    var assigned = Find<PopupContainerEdit>(detail, "pceAssignedTo");
+                    assigned.ShowPopup();
+                    var users = Find<GridControl>(assigned.PopupForm, "grdAssignedTo");
+                    foreach (int row in subject == "Call the lab" ? new[] { 0, 1 } : new[] { 0 })
+                    {
+                        var cell = users.GetCellDisplayRectangle(0, row, false);
+                        foreach (int msg in new[] { 0x201, 0x202 }) // WM_LBUTTONDOWN, WM_LBUTTONUP
+                            typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(users, new object[] {
+                                Message.Create(users.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)((cell.Y + cell.Height / 2) << 16 | (cell.X + cell.Width / 2))) });
+                    }
+                    assigned.ClosePopup();
+                    Assert.Equal(subject == "Call the lab" ? "Admin, Nurse" : "Admin", assigned.Text);
                     var apply = All<SimpleButton>(detail).First(b => b.Name == "btnApply");
                     apply.PerformClick();
                     // The second task is marked done once saved.
@@ -185,6 +201,7 @@ namespace MelriRel.Tests
                 Assert.Equal("Order supplies|3|Admin;Call the lab|1|Admin", string.Join(";", Enumerable.Range(0, 2).Select(i => Scalar(practice,
                     "SELECT t.Subject + '|' + CAST(t.StatusID AS varchar(5)) + '|' + u.UserName FROM Tol_Task t JOIN Tol_TaskUser tu ON tu.TaskID = t.ID " +
                     "JOIN aspnet_Users u ON u.UserId = tu.UserId WHERE t.CreatorID = u.UserId ORDER BY t.StatusID DESC OFFSET " + i + " ROWS FETCH NEXT 1 ROWS ONLY"))));
+                Assert.Equal("2", Scalar(practice, "SELECT COUNT(*) FROM Tol_TaskUser tu JOIN Tol_Task t ON t.ID = tu.TaskID WHERE t.Subject = 'Call the lab'").ToString());
                 All<Button>(list).First(b => b.Text == "Refresh").PerformClick();
                 Assert.Equal(1, ((DevExpress.XtraGrid.Views.Base.ColumnView)Find<GridControl>(list, "grdMain").MainView).RowCount);
             });
