@@ -77,6 +77,8 @@ namespace DevExpress.XtraTreeList
     public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
 
     // A tree view: a right click raises PopupMenuShowing with the node's menu; check changes raise NodeChanged.
+    // With two or more visible columns each node's row shows one cell per column, side by side at the columns' widths
+    // (the first holds the tree's indent), and a button editor's cell shows its button.
     public class TreeList : TreeView, ISupportInitialize
     {
         public event PopupMenuShowingEventHandler PopupMenuShowing;
@@ -85,7 +87,42 @@ namespace DevExpress.XtraTreeList
         public void BeginUnboundLoad() { BeginUpdate(); }
         public void EndUnboundLoad() { EndUpdate(); }
         public void BeginInit() { }
-        public void EndInit() { }
+        public void EndInit()
+        {
+            if (VisibleColumns.Count < 2) return;
+            DrawMode = TreeViewDrawMode.OwnerDrawText;
+            FullRowSelect = true;
+            if (Parent == null) return;
+            // The column headers: a strip docked above the tree in its parent (docked before the tree, after its other neighbours).
+            var header = new Panel { Dock = DockStyle.Top, Height = ItemHeight + 6 };
+            header.Paint += (s, e) => { int x = 0; foreach (var c in VisibleColumns) { var r = new Rectangle(x, 0, c.Width, header.Height); ControlPaint.DrawButton(e.Graphics, r, ButtonState.Normal); TextRenderer.DrawText(e.Graphics, c.Caption, Font, r, SystemColors.ControlText, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis); x += c.Width; } };
+            Parent.Controls.Add(header);
+            Parent.Controls.SetChildIndex(header, Parent.Controls.GetChildIndex(this) + 1);
+        }
+
+        private List<Columns.TreeListColumn> VisibleColumns => Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
+
+        protected override void OnDrawNode(DrawTreeNodeEventArgs e)
+        {
+            base.OnDrawNode(e);
+            int x = 0;
+            var node = (TreeListNode)e.Node;
+            var color = (e.State & TreeNodeStates.Selected) != 0 && Focused ? SystemColors.HighlightText : ForeColor;
+            foreach (var column in VisibleColumns)
+            {
+                var cell = new Rectangle(x, e.Bounds.Y, column.Width, e.Bounds.Height);
+                var text = Rectangle.FromLTRB(Math.Max(x, e.Bounds.X), cell.Y, cell.Right - 1, cell.Bottom);
+                if (GetNodeCellEditor(node, column) is DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit edit && edit.Buttons.Count > 0)
+                {
+                    ControlPaint.DrawButton(e.Graphics, new Rectangle(cell.Right - 20, cell.Y, 18, cell.Height), ButtonState.Normal);
+                    TextRenderer.DrawText(e.Graphics, "...", Font, new Rectangle(cell.Right - 20, cell.Y, 18, cell.Height), SystemColors.ControlText);
+                    text.Width -= 20;
+                }
+                TextRenderer.DrawText(e.Graphics, GetDisplayText(node, column), Font, text, color, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+                if (OptionsView.ShowVertLines) e.Graphics.DrawLine(SystemPens.ControlDark, cell.Right - 1, cell.Y, cell.Right - 1, cell.Bottom);
+                x += column.Width;
+            }
+        }
 
         // Data binding: a list of records becomes nodes, nested by KeyFieldName/ParentFieldName; the first visible column gives the text.
         private object _dataSource;
@@ -161,11 +198,12 @@ namespace DevExpress.XtraTreeList
             }
         }
 
-        // The node under the point; the column is the first visible one (the stand-in shows one text per node).
+        // The node under the point and the column whose cell it is in (the first one where the tree shows one text per node).
         public TreeListHitInfo CalcHitInfo(Point point)
         {
             var node = GetNodeAt(point) as TreeListNode;
-            var column = Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).FirstOrDefault();
+            int x = 0;
+            var column = VisibleColumns.Count < 2 ? VisibleColumns.FirstOrDefault() : VisibleColumns.FirstOrDefault(c => point.X >= x && point.X < (x += c.Width));
             return new TreeListHitInfo(node == null ? HitInfoType.Empty : HitInfoType.Cell, node, node == null ? null : column);
         }
 
@@ -238,9 +276,9 @@ namespace DevExpress.XtraTreeList.Columns
         public string FieldName { get; set; }
         public string Caption { get; set; }
         public string Name { get; set; }
-        public bool Visible { get; set; } = true;
-        public int VisibleIndex { get; set; }
-        public int Width { get; set; }
+        public bool Visible { get; set; } // hidden until made visible, as in DevExpress
+        public int VisibleIndex { get; set; } = -1;
+        public int Width { get; set; } = 75;
         public int MinWidth { get; set; }
         public System.Windows.Forms.SortOrder SortOrder { get; set; }
         public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }

@@ -1,12 +1,14 @@
 // Settings → HL7 Connection in the client, logged in as Admin on a practice of the SQL Server stand-in: the connection screen
-// refuses an empty name, saves a connection with a segment and its mapping, and shows them again when reopened.
+// refuses an empty name, saves a connection with a segment and the mapping its Sequence Mapping cell opens, and shows them again when reopened.
 using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraTreeList.Columns;
 using MelriRel.BussinessManager.Configuration;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;
@@ -71,6 +73,13 @@ namespace MelriRel.Tests
                             Ok(segmentDialog);
                             return;
                         }
+                        var mappings = Application.OpenForms.OfType<SegmentSequenceMappingDialog>().FirstOrDefault();
+                        if (mappings != null)
+                        {
+                            Field<System.Data.Linq.EntitySet<HL7SegmentSequenceMapping>>(mappings, "_mappings").Add(new HL7SegmentSequenceMapping { Sequence = "5-1", InternalFieldID = PatientFieldID.LastName.ID.ToString() });
+                            Ok(mappings);
+                            return;
+                        }
                         var detail = Application.OpenForms.OfType<HL7ConnectionDetailForm>().FirstOrDefault();
                         if (detail == null || !detail.Visible || step == 1) return;
                         if (step == 2)
@@ -95,17 +104,15 @@ namespace MelriRel.Tests
                             Field<TextBox>(detail, folder).Text = Path.GetTempPath();
                         var segments = Field<InternalSegmentControl>(detail, "_segments");
                         Field<SimpleButton>(segments, "btnAddSegment").PerformClick();
-                        // The segment's mapping, in the dialog its Sequence Mapping cell opens.
-                        var pid = Field<HL7Connection>(segments, "_entity").Segments.Single();
-                        using (var mappings = new SegmentSequenceMappingDialog(pid, detail.GetHL7MessageType(), detail.GetHL7Destinations(), false))
-                        {
-                            mappings.Shown += (o, a) =>
-                            {
-                                Field<System.Data.Linq.EntitySet<HL7SegmentSequenceMapping>>(mappings, "_mappings").Add(new HL7SegmentSequenceMapping { Sequence = "5-1", InternalFieldID = PatientFieldID.LastName.ID.ToString() });
-                                Ok(mappings);
-                            };
-                            mappings.ShowDialog(detail);
-                        }
+                        // The segment's mapping, in the dialog a left click on its Sequence Mapping cell opens (the pointer
+                        // on the cell, the button messages to the tree).
+                        var tree = Field<InternalSegmentTreeList>(segments, "treeListSegment");
+                        var column = Field<TreeListColumn>(segments, "colSequenceMapping");
+                        var cell = new Point(tree.Columns.Where(c => c.Visible && c.VisibleIndex < column.VisibleIndex).Sum(c => c.Width) + 10, tree.Nodes[0].Bounds.Y + 5);
+                        Cursor.Position = tree.PointToScreen(cell);
+                        var wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+                        foreach (int message in new[] { 0x201, 0x202 })
+                            wndProc.Invoke(tree, new object[] { Message.Create(tree.Handle, message, (IntPtr)1, (IntPtr)(cell.Y << 16 | cell.X)) });
                         Ok(detail);
                     }
                     timer.Start();

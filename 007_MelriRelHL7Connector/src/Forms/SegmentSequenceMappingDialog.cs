@@ -29,6 +29,10 @@ namespace MelriRel.HL7Connector.Forms
             Size = new System.Drawing.Size(720, 420);
             grdMain.MainView = grvMain;
             grvMain.GridControl = grdMain;
+            // Mappings are typed in the grid; its last (new-item) row adds one.
+            grvMain.OptionsBehavior.Editable = true;
+            grvMain.OptionsBehavior.ReadOnly = false;
+            grvMain.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Bottom;
             grvMain.Columns.AddVisible("Sequence", "Sequence");
             grvMain.Columns.AddVisible("InternalFieldID", "Internal Field");
             grvMain.Columns.AddVisible("ConditionalExpression", "Conditional Expression");
