@@ -97,12 +97,14 @@ namespace MelriRel.Services.Tests
         }
 
         [Fact]
-        public void Download_SavesTheAllergyAndMedicationEnteredInRcopia_AndFetchesNothingNewTheSecondTime()
+        public void Download_SavesTheAllergyMedicationAndProblemsEnteredInRcopia_AndFetchesNothingNewTheSecondTime()
         {
             var conn = Practice("DrFirstDownload", ("Ann", "Smith", new DateTime(1960, 2, 14)), ("Bo", "Reed", new DateTime(1971, 5, 6)));
             Tick(conn, "_uploadTimers", "Upload_Elapsed")();
             Rcopia("add", "allergy", "1", "Allergen.Name=Penicillin", "Reaction=Hives");
             Rcopia("add", "medication", "2", "Sig.Drug.BrandName=Lipitor", "Sig.Dose=1", "Sig.DoseUnit=tablet", "StartDate=03/01/2026");
+            Rcopia("add", "problem", "1", "Description=Asthma", "OnsetDate=02/01/2026");
+            Rcopia("add", "problem", "2", "Description=Gout");
 
             var download = Tick(conn, "_downloadTimers", "Download_Elapsed");
             download();
@@ -110,6 +112,7 @@ namespace MelriRel.Services.Tests
 
             Assert.Equal("1|Penicillin|Hives", Scalar(conn, "SELECT CONVERT(nvarchar(9), PatientID) + '|' + Name + '|' + Reaction FROM dbo.Dic_PatientAllergy"));
             Assert.Equal("2|Lipitor|1 tablet|2026-03-01", Scalar(conn, "SELECT CONVERT(nvarchar(9), PatientID) + '|' + Name + '|' + Sig + '|' + CONVERT(nvarchar(10), StartDate, 23) FROM dbo.Dic_PatientMedication"));
+            Assert.Equal("1|Asthma|2|Gout", Scalar(conn, "SELECT STRING_AGG(CONVERT(nvarchar(9), PatientID) + '|' + Description, '|') WITHIN GROUP (ORDER BY PatientID) FROM dbo.Dic_PatientProblem"));
             // Both downloads asked; only the first got the two entries.
             Assert.Equal(2, Scalar(conn, "SELECT COUNT(*) FROM dbo.DrFirstRequestLog WHERE Command = 'UpdateAllergy'"));
             Assert.Equal(2, Scalar(conn, "SELECT COUNT(*) FROM dbo.DrFirstRequestLog WHERE ResponseXml LIKE '%<Allergy>%' OR ResponseXml LIKE '%<Medication>%'"));

@@ -19,7 +19,8 @@ namespace MelriRel.DataAccess.Entities
 {
     public partial class PatientProblem
     {
-        [Column] public DateTime DateIdentified { get; set; }
+        // Defaults to the day the record is made (never DateTime.MinValue), as PatientAllergy's does.
+        [Column] public DateTime DateIdentified { get; set; } = DateTime.Today;
         [Column] public DateTime? HospitalAdmit { get; set; }
         [Column] public DateTime? DischargeDates { get; set; }
         [Column] public string Notes { get; set; }
