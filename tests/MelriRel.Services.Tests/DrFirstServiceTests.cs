@@ -7,6 +7,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using MelriRel.BussinessManager.WindowService;
 using MelriRel.DataAccess;
 using MelriRel.DataAccess.Entities;
@@ -116,6 +117,35 @@ namespace MelriRel.Services.Tests
             // Both downloads asked; only the first got the two entries.
             Assert.Equal(2, Scalar(conn, "SELECT COUNT(*) FROM dbo.DrFirstRequestLog WHERE Command = 'UpdateAllergy'"));
             Assert.Equal(2, Scalar(conn, "SELECT COUNT(*) FROM dbo.DrFirstRequestLog WHERE ResponseXml LIKE '%<Allergy>%' OR ResponseXml LIKE '%<Medication>%'"));
+        }
+
+        [Fact]
+        public void UploadAndDownloadEndingTogether_BothAnswersAreHandled()
+        {
+            var conn = Practice("DrFirstTogether", ("Ann", "Smith", new DateTime(1960, 2, 14)), ("Cy", "Later", new DateTime(2099, 1, 1)));
+            Tick(conn, "_uploadTimers", "Upload_Elapsed")();
+            Rcopia("add", "problem", "1", "Description=Asthma");
+            // Cy's birthday mended, so the next upload takes him while the download fetches Ann's problem.
+            DBHelper.ExecuteNonQuery(conn, "UPDATE dbo.Dic_Patient SET Birthday = '1980-03-04' WHERE ID = 2");
+            var ticks = new[] { Tick(conn, "_uploadTimers", "Upload_Elapsed"), Tick(conn, "_downloadTimers", "Download_Elapsed") };
+
+            // The ANSUrl row is held until both answers are in, so both timers write their last request date together.
+            using (var hold = new SqlConnection(conn))
+            {
+                hold.Open();
+                var tran = hold.BeginTransaction();
+                new SqlCommand("UPDATE dbo.ANSUrl SET EngineUploadUrl = EngineUploadUrl", hold, tran).ExecuteNonQuery();
+                var running = Array.ConvertAll(ticks, Task.Run);
+                while ((int)Scalar(conn, "SELECT COUNT(*) FROM dbo.DrFirstRequestLog") < 3)
+                    Thread.Sleep(100);
+                Thread.Sleep(1000);
+                tran.Commit();
+                Task.WaitAll(running);
+            }
+
+            Assert.Equal(2, Scalar(conn, "SELECT COUNT(*) FROM dbo.RcopiaEntity WHERE EntityType = 1 AND RcopiaID > 0"));
+            Assert.Equal(5, Scalar(conn, "SELECT COUNT(*) FROM dbo.RcopiaEntityUpdateHistory WHERE PatientID IS NULL"));
+            Assert.Equal("Asthma", Scalar(conn, "SELECT Description FROM dbo.Dic_PatientProblem"));
         }
     }
 }

@@ -76,10 +76,11 @@ namespace MelriRel.DataAccess.Entities
         [Column] public string EngineDownloadUrl { get; set; }
         [Column] public string CachedEngineUploadUrl { get; set; }
         [Column] public string CachedEngineDownloadUrl { get; set; }
-        [Column] public DateTime? LastUploadRequestDate { get; set; }
-        [Column] public DateTime? LastDownloadRequestDate { get; set; }
-        [Column] public DateTime? LastCachedUploadRequestDate { get; set; }
-        [Column] public DateTime? LastCachedDownloadRequestDate { get; set; }
+        // Each timer sets only its own date, so an upload and a download that end together don't conflict over the row.
+        [Column(UpdateCheck = UpdateCheck.Never)] public DateTime? LastUploadRequestDate { get; set; }
+        [Column(UpdateCheck = UpdateCheck.Never)] public DateTime? LastDownloadRequestDate { get; set; }
+        [Column(UpdateCheck = UpdateCheck.Never)] public DateTime? LastCachedUploadRequestDate { get; set; }
+        [Column(UpdateCheck = UpdateCheck.Never)] public DateTime? LastCachedDownloadRequestDate { get; set; }
 
         public static ANSUrlType GetANSUrlType(bool isCached, DrFirstDataDirection direction)
         {
