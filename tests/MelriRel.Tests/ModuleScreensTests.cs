@@ -113,6 +113,7 @@ namespace MelriRel.Tests
         public void Schedule_AddsTwoAppointmentsForAPatientAndMovesOne()
         {
             int patientID = 0;
+            string reopenedBy = null;
             // The start hour typed into each appointment form: two new ones, then the first moved.
             var starts = new Queue<double>(new[] { 9.0, 10.0, 11.0 });
             DateTime day = DateTime.Today;
@@ -137,6 +138,10 @@ namespace MelriRel.Tests
                 Assert.Equal(new[] { 10.0, 11.0 }, scheduler.VisibleAppointments.Select(a => (a.Start - day).TotalHours).OrderBy(h => h));
                 Assert.Equal("2", Scalar(practice, "SELECT COUNT(*) FROM Tol_Schedule WHERE CustomFieldEntityID = " + patientID).ToString());
                 Assert.Equal(day.AddHours(11), Scalar(practice, "SELECT MAX(StartTime) FROM Tol_Schedule"));
+                // Both stamped by Admin; the moved one modified after it was created, and its form showed the stamps.
+                Assert.Equal("2", Scalar(practice, "SELECT COUNT(*) FROM Tol_Schedule WHERE CreatedBy = 'Admin' AND ModifiedBy = 'Admin'").ToString());
+                Assert.Equal(day.AddHours(11), Scalar(practice, "SELECT StartTime FROM Tol_Schedule WHERE ModifiedDate > CreatedDate"));
+                Assert.Equal("Admin", reopenedBy);
             }, dialog =>
             {
                 if (!(dialog is UserDefinedAppointmentForm) || starts.Count == 0) return;
@@ -150,6 +155,7 @@ namespace MelriRel.Tests
                     Find<TextBox>(entity).Text = "P001";
                     times[0].Focus();
                 }
+                else reopenedBy = Find<Label>(dialog, "lblCreateByContent").Text;
                 times[0].Time = start;
                 times[1].Time = start.AddMinutes(30);
                 All<SimpleButton>(dialog).First(b => b.Text == "OK").PerformClick();

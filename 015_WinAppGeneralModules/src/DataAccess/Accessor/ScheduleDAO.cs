@@ -298,6 +298,8 @@ namespace WinApp.GeneralModules.DataAccess.Accessor
                 target.CustomFieldStatusID = apt.GetCustomFieldStatusID();
                 target.CustomFieldProviderID = apt.GetProviderID();
                 target.CustomFieldWorkflowInstanceIDs = apt.GetWorkflowInstanceIDs();
+                target.ModifiedDate = DateTime.Now;
+                target.ModifiedBy = App.UserName;
                 dc.MainAuditedTable = new MainAuditedTable(typeof(Schedule), AuditAction.Update, target);
                 dc.SubmitChanges();
                 UICommon.L.Get<IApptListener>().OnUpdated(dc, target.ID);

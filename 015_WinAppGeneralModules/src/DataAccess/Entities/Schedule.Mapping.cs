@@ -107,6 +107,15 @@ namespace WinApp.GeneralModules.DataAccess.Entities
         [Column]
         public string ModifiedBy { get; set; }
 
+        public Schedule()
+        {
+            ModifiedDate = System.DateTime.Now;
+            ModifiedBy = App.UserName;
+
+            CreatedDate = System.DateTime.Now;
+            CreatedBy = App.UserName;
+        }
+
         private EntityRef<ScheduleReason> _ScheduleReason;
 
         [Association(Storage = "_ScheduleReason", ThisKey = "CustomFieldReasonID", OtherKey = "ID", IsForeignKey = true)]
