@@ -166,15 +166,15 @@ namespace WinApp.GeneralModules
             string errorMessage;
             UpgradeType upgradeType = GetUpgradeType(actions?.End, parentForm, true, out errorMessage);
 
-            // On Yes, Application.Exit runs before the updater starts.
+            // On Yes, the updater starts, then Application.Exit runs.
             if (upgradeType == UpgradeType.Upgrade)
             {
                 if (Messager.ShowConfirmCrossThread(parentForm, "The application will exit forcely. Are you sure?") ==
                     DialogResult.Yes)
                 {
-                    Application.Exit();
-
                     Update(isCompistedUpdateSetting);
+
+                    Application.Exit();
 
                 }
             }

@@ -52,8 +52,8 @@ namespace MelriRel.Tests
             public DialogResult ShowConfirm(IWin32Window owner, string message) { Last = message; return Confirm; }
             public DialogResult ShowWarning(IWin32Window owner, string message) { Last = message; return DialogResult.OK; }
             public DialogResult ShowError(IWin32Window owner, string message) { Last = message; return DialogResult.OK; }
-            public DialogResult ShowConfirmCrossThread(Control owner, string message) { Last = message; return DialogResult.No; }
-            public DialogResult ShowConfirmCrossThread(Control owner, string message, string caption) { Last = message; return DialogResult.No; }
+            public DialogResult ShowConfirmCrossThread(Control owner, string message) { Last = message; return Confirm; }
+            public DialogResult ShowConfirmCrossThread(Control owner, string message, string caption) { Last = message; return Confirm; }
         }
 
         // Runs on a UI thread, with no practice list set up.

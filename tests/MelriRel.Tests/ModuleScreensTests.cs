@@ -162,6 +162,41 @@ namespace MelriRel.Tests
             });
         }
 
+        // Help > Check for Updates with a newer version in the update folder, Yes and Yes: the updater (beside the client) is running
+        // with the client's versions when Application.Exit closes the main window.
+        [Fact]
+        public void CheckForUpdates_StartsTheUpdaterWithTheClientsVersionsThenExits()
+        {
+            string source = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "melrirel-updates-" + Guid.NewGuid().ToString("N"))).FullName;
+            System.IO.File.WriteAllText(System.IO.Path.Combine(source, "Version.xml"), "<Version AppNo=\"9.0.0.0\" DBNo=\"0.0.0.0\" />");
+            string setting = WinApp.UpdateUtil.DiskUpdateSettingStrategy.GetXmlFilePath();
+            System.IO.File.WriteAllText(setting, "<Source Type=\"Folder\" Folder=\"" + source + "\" />");
+            string expected = null, running = null;
+            // This process's children started from WinAppUpdator.exe: their ids and command lines.
+            Func<Dictionary<int, string>> updaters = () => System.IO.Directory.GetDirectories("/proc").Select(System.IO.Path.GetFileName).Where(n => n.All(char.IsDigit))
+                .Select(n => { try { return new[] { n, System.IO.File.ReadAllText("/proc/" + n + "/stat").Split(')')[1].Split(' ')[2], System.IO.File.ReadAllText("/proc/" + n + "/cmdline").Replace('\0', ' ').Trim() }; } catch (System.IO.IOException) { return new[] { n, "", "" }; } })
+                .Where(p => p[1] == System.Diagnostics.Process.GetCurrentProcess().Id.ToString() && p[2].Contains("WinAppUpdator.exe")).ToDictionary(p => int.Parse(p[0]), p => p[2]);
+            try
+            {
+                RunClient("ModulesUpdates", (form, practice) =>
+                {
+                    ((ClientTests.RecordingMessager)L.Get<IMessagerWrapper>()).Confirm = DialogResult.Yes;
+                    expected = "WinAppUpdator.exe " + WinApp.UpdateUtil.SysVersion.GetLocalAppVersion() + "," + L.Get<WinApp.GeneralModules.DataAccess.Accessor.IVersionHistoryDAO>().GetLatestVersion() + ",1,True";
+                    form.FormClosing += (s, e) => running = updaters().Values.SingleOrDefault();
+                    form.GetItem("Check for Updates").PerformClick();
+                    for (int i = 0; i < 3000 && !form.IsDisposed; i++) { Application.DoEvents(); Thread.Sleep(20); }
+                    Assert.True(form.IsDisposed);
+                }, dialog => { if (dialog.GetType().Name.StartsWith("MessageBox")) dialog.DialogResult = DialogResult.Yes; });
+            }
+            finally
+            {
+                System.IO.File.Delete(setting);
+                System.IO.Directory.Delete(source, true);
+                foreach (int id in updaters().Keys) System.Diagnostics.Process.GetProcessById(id).Kill();
+            }
+            Assert.EndsWith(expected, running);
+        }
+
         // Tasks: two tasks assigned to Admin from New, one marked done; the list shows the done one (its default filter).
         [Fact]
         public void Tasks_CreatesTwoTasksForAdminAndMarksOneDone()
