@@ -1,4 +1,4 @@
-// Stands in for DevExpress (DevExpress.XtraLayout): the layout control is a panel; groups and items keep their settings.
+// Stands in for DevExpress (DevExpress.XtraLayout): the layout control is a panel that stacks its root group's items; groups and items keep their settings.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -63,8 +63,9 @@ namespace DevExpress.XtraLayout
         private readonly LayoutControlGroup _owner;
         public LayoutItemCollection(LayoutControlGroup owner) { _owner = owner; }
         public void AddRange(BaseLayoutItem[] items) { foreach (var i in items) Add(i); }
-        protected override void InsertItem(int index, BaseLayoutItem item) { item.Owner = _owner; base.InsertItem(index, item); }
-        protected override void RemoveItem(int index) { this[index].Owner = null; base.RemoveItem(index); }
+        // The layout control of the group shows an added or removed item at once.
+        protected override void InsertItem(int index, BaseLayoutItem item) { item.Owner = _owner; base.InsertItem(index, item); _owner.LayoutControl?.PerformLayout(); }
+        protected override void RemoveItem(int index) { this[index].Owner = null; base.RemoveItem(index); _owner.LayoutControl?.PerformLayout(); }
     }
 
     public class OptionsCustomizationForm { public Rectangle DesignTimeCustomizationFormPositionAndSize { get; set; } }
@@ -72,6 +73,7 @@ namespace DevExpress.XtraLayout
     public class LayoutControlGroup : BaseLayoutItem
     {
         public LayoutItemCollection Items { get; }
+        internal LayoutControl LayoutControl { get; set; }
         public LayoutControlGroup() { Items = new LayoutItemCollection(this); }
         public AppearanceObject AppearanceGroup { get; } = new AppearanceObject();
         public bool GroupBordersVisible { get; set; } = true;
@@ -121,7 +123,8 @@ namespace DevExpress.XtraLayout
                 y += h;
             }
         }
-        public LayoutControlGroup Root { get; set; }
+        private LayoutControlGroup _root;
+        public LayoutControlGroup Root { get { return _root; } set { _root = value; if (value != null) value.LayoutControl = this; } }
         public void BeginUpdate() { SuspendLayout(); }
         public void EndUpdate() { ResumeLayout(); }
         public void BestFit() { }

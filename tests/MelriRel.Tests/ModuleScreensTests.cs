@@ -190,7 +190,8 @@ namespace MelriRel.Tests
             });
         }
 
-        // Dashboard: the client offers the modules whose controls 015 holds, and a layout naming one shows its control.
+        // Dashboard: the client offers the modules whose controls 015 holds, and a layout naming one shows its control; the
+        // Schedule module dragged from the Modules list onto it is shown above it and saved with the layout on closing.
         [Fact]
         public void Dashboard_OffersTheScheduleAndTaskModulesAndShowsAnAddedOne()
         {
@@ -198,11 +199,46 @@ namespace MelriRel.Tests
             {
                 var helper = L.Get<IDashboardHelper>();
                 Assert.Equal(new[] { "101:Schedule", "102:Task" }, helper.GetModules().Select(m => m.ID + ":" + m.Name));
+                string saved = System.IO.Path.Combine(ProfileHelper.CurrentUserProfileDirectory, "Dashboard.xml");
+                System.IO.File.Delete(saved);
                 form.GetItem("Dashboard").PerformClick();
-                var container = Find<DashboardContainerControl>(form.MdiChildren.OfType<DashboardForm>().Single());
+                var dashboard = form.MdiChildren.OfType<DashboardForm>().Single();
+                var container = Find<DashboardContainerControl>(dashboard);
                 container.LoadDraggableLayout(XElement.Parse("<XtraSerializer version=\"1.0\"><property name=\"Items\" iskey=\"true\" value=\"1\">" +
                     "<property name=\"Item1\" isnull=\"true\" iskey=\"true\"><property name=\"Name\">102-" + Guid.NewGuid() + "</property></property></property></XtraSerializer>"));
                 Assert.IsType<TaskDashboardControl>(container.Root.Items.OfType<DevExpress.XtraLayout.LayoutControlItem>().Single().Control);
+                Pump();
+
+                // Press and move on "Schedule" start the list's DoDragDrop (from a dispatched message, as a mouse event comes); within
+                // Mono's drag loop the layout gets the drag events X gives over it, then a button release posted to Mono's queue ends the loop.
+                var list = Find<ListBoxControl>(dashboard, "lbcModules");
+                var press = list.GetItemRectangle(0).Location + new System.Drawing.Size(5, 5);
+                var drop = container.LayoutControl.PointToScreen(new System.Drawing.Point(20, 20));
+                var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                var post = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethods(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)
+                    .First(m => m.Name == "PostMessage" && m.GetParameters().Length == 4);
+                var inDrag = new System.Windows.Forms.Timer { Interval = 200 };
+                inDrag.Tick += (s, e) =>
+                {
+                    inDrag.Stop();
+                    foreach (string raise in new[] { "OnDragEnter", "OnDragOver", "OnDragDrop" })
+                        typeof(Control).GetMethod(raise, flags).Invoke(container.LayoutControl, new object[] { new DragEventArgs(new DataObject(), 1, drop.X, drop.Y, DragDropEffects.Copy, DragDropEffects.Copy) });
+                    post.Invoke(null, new object[] { list.Handle, Enum.ToObject(post.GetParameters()[1].ParameterType, 0x202), IntPtr.Zero, IntPtr.Zero });
+                };
+                inDrag.Start();
+                bool dragged = false;
+                list.BeginInvoke((Action)(() =>
+                {
+                    typeof(Control).GetMethod("OnMouseDown", flags).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, press.X, press.Y, 0) });
+                    typeof(Control).GetMethod("OnMouseMove", flags).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 0, press.X + 10, press.Y, 0) });
+                    dragged = true;
+                }));
+                while (!dragged) Pump();
+                var added = container.Root.Items.OfType<DevExpress.XtraLayout.LayoutControlItem>().First();
+                Assert.StartsWith("101-", added.Name);
+                Assert.True(added.Control.Parent == container.LayoutControl && added.Control.Visible && added.Control.Height > 0);
+                dashboard.Close();
+                Assert.Matches("101-.*102-", string.Concat(XElement.Load(saved).Descendants("property").Where(p => (string)p.Attribute("name") == "Name").Select(p => p.Value + ";")));
             });
         }
     }
