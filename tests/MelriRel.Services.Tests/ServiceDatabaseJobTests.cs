@@ -109,7 +109,8 @@ namespace MelriRel.Services.Tests
             {
                 File.WriteAllText(Path.Combine(dir, name), string.Join("\r", segments));
                 File.Move(Path.Combine(dir, name), Path.Combine(dir, "in", name));
-                for (var i = 0; i < 60 && Directory.GetFiles(Path.Combine(dir, "in"), name).Length > 0; i++) Thread.Sleep(500);
+                // It leaves the folder for a temp copy before it is parsed: wait until it is archived.
+                for (var i = 0; i < 60 && !File.Exists(Path.Combine(dir, "archive", name)); i++) Thread.Sleep(500);
             }
             var listFile = App.GetFileOrDirFullPath(ServicePracticeListXmlFileMgr.WindowServiceFileName);
             File.WriteAllText(listFile, new XElement("ServicesDatabases", new XElement("ServicesDatabase", new XAttribute("ID", Guid.NewGuid()),
