@@ -226,11 +226,13 @@ namespace MelriRel.Tests
             {
                 Find<LookUpEdit>(list, "lkpCategory").EditValue = 1;
                 var files = Field<OpenFileDialog>(list, "ofdFile");
-                // It opens on an empty folder: Mono's file dialog can hang stopping its thumbnails of a folder of images.
+                // It opens on an empty folder: Open clicked while Mono's file dialog still makes thumbnails of a folder of images
+                // hangs it. Mono opens it on the folder of its last file, before InitialDirectory, so that name is cleared each time.
                 files.InitialDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "melrirel-empty")).FullName;
                 for (int i = 0; i < fileAndName.Length; i += 2)
                 {
                     string file = fileAndName[i], name = fileAndName[i + 1];
+                    files.FileName = string.Empty;
                     // The file dialog takes the path typed in its name box; the import dialog the shown name.
                     When<Form>(f => f != list && f.GetType().Name == "DialogForm", f =>
                     {
