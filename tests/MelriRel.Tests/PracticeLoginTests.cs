@@ -177,11 +177,11 @@ namespace MelriRel.Tests
                 {
                     OnTimer(() =>
                     {
-                        var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                        var name = dialog == null ? null : Find<ComboBox>(dialog, c => c.Text.EndsWith(".bak"));
+                        // The save dialog, not the first modal form open (one left by another test's UI thread).
+                        var name = Application.OpenForms.Cast<Form>().Where(f => f.Modal).Select(f => Find<ComboBox>(f, c => c.Text.EndsWith(".bak"))).FirstOrDefault(c => c != null);
                         if (name == null) return;
                         name.Text = path;
-                        Find<Button>(dialog, b => b.Text.Replace("&", "") == "Save").PerformClick();
+                        Find<Button>(name.FindForm(), b => b.Text.Replace("&", "") == "Save").PerformClick();
                     }, () => form.GetItem("Backup Database...").PerformClick());
                     if (path == file) saved = messager.Last; else refused = messager.Last;
                 }
