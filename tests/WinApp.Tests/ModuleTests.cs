@@ -12,6 +12,9 @@ using WinApp.UICommon;
 using WinApp.Web;
 using Xunit;
 
+// Mono's class loader crashed now and then (SIGSEGV in mono_class_from_typeref_checked) when test classes loaded WinApp's types in parallel.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace WinApp.Tests
 {
     public class ModuleTests
