@@ -1,5 +1,6 @@
 // Settings → HL7 Connection in the client, logged in as Admin on a practice of the SQL Server stand-in: the connection screen
-// refuses an empty name, saves a connection with a segment and the mapping its Sequence Mapping cell opens, and shows them again when reopened.
+// refuses an empty name, saves a connection with a segment and the mapping its Sequence Mapping cell opens, and a segment group, shows
+// each one's type in the Segment Type column, and shows them again when reopened.
 using System;
 using System.IO;
 using System.Linq;
@@ -30,6 +31,10 @@ namespace MelriRel.Tests
 
         static void Ok(Form dialog) => dialog.Controls.Find("btnOK", true).OfType<SimpleButton>().First().PerformClick();
 
+        // The Segment Type cell of each row as the tree draws it.
+        static string Types(InternalSegmentControl segments) => string.Join(",", Field<InternalSegmentTreeList>(segments, "treeListSegment").Nodes.Cast<TreeNode>().Select(n => typeof(DevExpress.XtraTreeList.TreeList)
+            .GetMethod("GetDisplayText", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<InternalSegmentTreeList>(segments, "treeListSegment"), new object[] { n, Field<TreeListColumn>(segments, "colSegmentType") })));
+
         [Fact]
         public void HL7ConnectionMenu_SavesAConnectionWithASegmentAndItsMappingAndRefusesAnEmptyName()
         {
@@ -40,7 +45,7 @@ namespace MelriRel.Tests
             File.WriteAllText(PracticeDBHelper.PracticeDBConnectionPath, Database("FormPracticeList"));
             ConfigureMembership(Database("FormPracticeList"));
 
-            string shown = string.Empty, reopened = null;
+            string shown = string.Empty, reopened = null, types = null;
             int step = 0;
             ClientTests.OnUiThread(() =>
             {
@@ -69,7 +74,7 @@ namespace MelriRel.Tests
                         var segmentDialog = Application.OpenForms.OfType<SegmentDetailDialog>().FirstOrDefault();
                         if (segmentDialog != null)
                         {
-                            Field<TextBox>(segmentDialog, "_txtCode").Text = "PID";
+                            Field<TextBox>(segmentDialog, "_txtCode").Text = segmentDialog.Text == "Segment Group" ? "ORDER" : "PID";
                             Ok(segmentDialog);
                             return;
                         }
@@ -85,8 +90,8 @@ namespace MelriRel.Tests
                         if (step == 2)
                         {
                             // The saved connection shown again.
-                            var segment = Field<HL7Connection>(Field<InternalSegmentControl>(detail, "_segments"), "_entity").Segments.Single();
-                            reopened = Field<TextBox>(detail, "_txtName").Text + "|" + segment.Code + "|" + segment.SequenceMappings.Single().InternalFieldID;
+                            var segment = Field<HL7Connection>(Field<InternalSegmentControl>(detail, "_segments"), "_entity").Segments.Single(x => x.Code == "PID");
+                            reopened = Field<TextBox>(detail, "_txtName").Text + "|" + segment.Code + "|" + segment.SequenceMappings.Single().InternalFieldID + "|" + Types(Field<InternalSegmentControl>(detail, "_segments"));
                             detail.Close();
                             return;
                         }
@@ -113,6 +118,8 @@ namespace MelriRel.Tests
                         var wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
                         foreach (int message in new[] { 0x201, 0x202 })
                             wndProc.Invoke(tree, new object[] { Message.Create(tree.Handle, message, (IntPtr)1, (IntPtr)(cell.Y << 16 | cell.X)) });
+                        Field<SimpleButton>(segments, "btnAddSegmentGroup").PerformClick();
+                        types = Types(segments);
                         Ok(detail);
                     }
                     timer.Start();
@@ -127,7 +134,8 @@ namespace MelriRel.Tests
                 }
             });
             Assert.Equal("Please enter the name.|", shown);
-            Assert.Equal("Front desk|PID|" + PatientFieldID.LastName.ID, reopened);
+            Assert.Equal("Segment,SegmentGroup", types);
+            Assert.Equal("Front desk|PID|" + PatientFieldID.LastName.ID + "|Segment,SegmentGroup", reopened);
         }
     }
 }

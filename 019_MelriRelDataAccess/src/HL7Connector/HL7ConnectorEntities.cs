@@ -39,6 +39,13 @@ namespace MelriRel.DataAccess.Entities
             set { SegmentType = (int)value; }
         }
 
+        // The segment list's Segment Type column (007's InternalSegmentControl) shows this.
+        public HL7SegmentType SegmentTypeEnum
+        {
+            get { return SegmentType_X; }
+            set { SegmentType_X = value; }
+        }
+
         // The segments nested directly under this one (a segment group's members).
         public IList<HL7ConnectionSegment> Segments
         {
