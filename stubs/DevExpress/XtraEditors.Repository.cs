@@ -235,7 +235,9 @@ namespace DevExpress.XtraEditors.Repository
     {
         public override string EditorTypeName => "PopupContainerEdit";
         protected override BaseEdit DefaultEditor() { return new PopupContainerEdit(); }
-        public PopupContainerControl PopupControl { get; set; }
+        private PopupContainerControl _popupControl;
+        // The control assigned here is hidden where the designer put it; it is shown only inside the popup.
+        public PopupContainerControl PopupControl { get { return _popupControl; } set { _popupControl = value; if (value != null) value.Visible = false; } }
         public bool ShowPopupShadow { get; set; }
         public event QueryResultValueEventHandler QueryResultValue;
         public event CancelEventHandler QueryPopUp;

@@ -85,7 +85,9 @@ namespace DevExpress.XtraGrid
             // A click on a cell of an editable grid opens its editor, as DevExpress's default EditorShowMode does.
             CellClick += (s, e) => { if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && !ReadOnly) BeginEdit(false); };
             // A click (or Space) on a check box writes the tick into the row at once; Mono's check box cell keeps it in its edit until the cell is left.
-            CellContentClick += (s, e) => { if (e.RowIndex >= 0 && Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) EndEdit(); };
+            // A changed tick raises the column's check editor's EditValueChanged, as DevExpress's in-place editor does.
+            CellContentClick += (s, e) => { if (e.RowIndex >= 0 && Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) { var cell = Rows[e.RowIndex].Cells[e.ColumnIndex]; var was = cell.Value; EndEdit();
+                if (!Equals(was, cell.Value)) GridColumnAt(e.ColumnIndex)?.ColumnEdit?.RaiseEditValueChanged(this); } };
             Scroll += (s, e) => LayoutAutoFilterRow();
             ColumnWidthChanged += (s, e) => LayoutAutoFilterRow();
         }

@@ -245,6 +245,22 @@ namespace MelriRel.Tests
                 Assert.Equal("2", Scalar(practice, "SELECT COUNT(*) FROM Tol_TaskUser tu JOIN Tol_Task t ON t.ID = tu.TaskID WHERE t.Subject = 'Call the lab'").ToString());
                 All<Button>(list).First(b => b.Text == "Refresh").PerformClick();
                 Assert.Equal(1, ((DevExpress.XtraGrid.Views.Base.ColumnView)Find<GridControl>(list, "grdMain").MainView).RowCount);
+                // The Status box: hidden until its drop button is clicked, Not Started ticked in its list, closed by the button
+                // again; the list shows both tasks, and the choice is saved with the user's filter when the list closes.
+                Action<Control, System.Drawing.Point> click = (c, p) => { foreach (int msg in new[] { 0x201, 0x202 })
+                    typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] {
+                        Message.Create(c.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)(p.Y << 16 | p.X)) }); };
+                var statusBox = Find<PopupContainerEdit>(list, "pceStatus");
+                Assert.False(Find<PopupContainerControl>(list, "pccStatus")?.Visible ?? false);
+                click(All<Button>(statusBox).First(), new System.Drawing.Point(5, 5));
+                var statuses = Find<GridControl>(statusBox.PopupForm, "grdSatus");
+                var notStarted = statuses.GetCellDisplayRectangle(0, 0, false);
+                click(statuses, new System.Drawing.Point(notStarted.X + notStarted.Width / 2, notStarted.Y + notStarted.Height / 2));
+                click(All<Button>(statusBox).First(), new System.Drawing.Point(5, 5));
+                Assert.Equal("Completed, Not Started", statusBox.Text);
+                Assert.Equal(2, ((DevExpress.XtraGrid.Views.Base.ColumnView)Find<GridControl>(list, "grdMain").MainView).RowCount);
+                list.Close();
+                Assert.Equal("1,3", Scalar(practice, "SELECT Value FROM Con_Setting WHERE [Key] LIKE 'TASK_STATUSES%'"));
             });
         }
 
