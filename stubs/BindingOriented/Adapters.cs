@@ -35,6 +35,8 @@ namespace BindingOriented.Adapters
 
         public void SetValue(string name, object value)
         {
+            // Mono's Binding gives an empty value as DBNull, which .NET gives a Nullable property as null.
+            if (value == DBNull.Value && Nullable.GetUnderlyingType(Properties()[name].PropertyType) != null) value = null;
             if (_editing)
             {
                 _pending[name] = value;

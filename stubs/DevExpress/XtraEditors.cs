@@ -896,7 +896,13 @@ namespace DevExpress.XtraEditors
         protected override Control CreateInnerEditor()
         {
             var d = new DateTimePicker { Format = DateTimePickerFormat.Short, ShowCheckBox = true };
-            d.ValueChanged += (s, e) => { if (!IsUpdatingEditor) SetValueFromEditor(d.Checked ? (object)d.Value.Date.Add(TimeOfValue()) : null); };
+            EventHandler changed = (s, e) => { if (!IsUpdatingEditor) SetValueFromEditor(d.Checked ? (object)d.Value.Date.Add(TimeOfValue()) : null); };
+            d.ValueChanged += changed;
+            // Mono's picker raises no ValueChanged when its check box is ticked or cleared (a click, Space, or its calendar opened).
+            Action checkedChanged = () => { if (d.Checked != (EditValue is DateTime)) changed(d, EventArgs.Empty); };
+            d.MouseUp += (s, e) => checkedChanged();
+            d.KeyUp += (s, e) => checkedChanged();
+            d.DropDown += (s, e) => checkedChanged();
             return d;
         }
 

@@ -203,6 +203,7 @@ namespace MelriRel.Tests
         [Fact]
         public void Tasks_CreatesTwoTasksForUsersTickedByMouseAndMarksOneDone()
         {
+            string asked = null;
             RunClient("ModulesTasks", (form, practice) =>
             {
                 ConfigureMembership(practice);
@@ -245,7 +246,51 @@ namespace MelriRel.Tests
                 Assert.Equal("2", Scalar(practice, "SELECT COUNT(*) FROM Tol_TaskUser tu JOIN Tol_Task t ON t.ID = tu.TaskID WHERE t.Subject = 'Call the lab'").ToString());
                 All<Button>(list).First(b => b.Text == "Refresh").PerformClick();
                 Assert.Equal(1, ((DevExpress.XtraGrid.Views.Base.ColumnView)Find<GridControl>(list, "grdMain").MainView).RowCount);
-            });
+                // With Not Started kept in Admin's saved status filter, the list opened again from the menu shows "Call the lab", reopened
+                // by a double-click: Cancel with nothing changed closes it without asking; Assigned To shows the same text before and after
+                // its list; Start Date ticked by a click on its check box and moved on by the Up key is saved, and cleared by a click, NULL.
+                Action<Control, int, int, int> send = (c, msg, wParam, lParam) => typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(c, new object[] { Message.Create(c.Handle, msg, (IntPtr)wParam, (IntPtr)lParam) });
+                list.Close();
+                WinApp.GeneralModules.DataAccess.Accessor.SettingDAO.SaveSetting("1", App.AppendUserID("TASK_STATUSES"));
+                form.GetItem("Tasks").PerformClick();
+                list = form.MdiChildren.OfType<TaskListForm>().Single();
+                var grid = Find<GridControl>(list, "grdMain");
+                Func<TaskDetailForm> reopen = () =>
+                {
+                    var cell = grid.GetCellDisplayRectangle(0, 0, false);
+                    Cursor.Position = grid.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2)); // Mono's grid reads it on a double-click
+                    foreach (int msg in new[] { 0x201, 0x202, 0x203, 0x202 }) // down, up, double-click, up
+                        send(grid, msg, msg == 0x202 ? 0 : 1, (cell.Y + cell.Height / 2) << 16 | (cell.X + cell.Width / 2));
+                    Pump();
+                    return Application.OpenForms.OfType<TaskDetailForm>().Single();
+                };
+                var reopened = reopen();
+                All<SimpleButton>(reopened).First(b => b.Name == "btnCancel").PerformClick();
+                Pump();
+                Assert.True(reopened.IsDisposed && asked == null, asked);
+                reopened = reopen();
+                var assignedTo = Find<PopupContainerEdit>(reopened, "pceAssignedTo");
+                string opened = assignedTo.Text;
+                assignedTo.ShowPopup();
+                assignedTo.ClosePopup();
+                Assert.Equal(assignedTo.Text, opened);
+                var picker = Find<DateTimePicker>(Find<DateEdit>(reopened, "deStart"));
+                foreach (bool pick in new[] { true, false })
+                {
+                    picker.Focus();
+                    foreach (int msg in new[] { 0x201, 0x202 })
+                        send(picker, msg, msg == 0x201 ? 1 : 0, picker.Height / 2 << 16 | 10);
+                    if (pick) foreach (var key in new[] { Keys.Right, Keys.Up }) send(picker, 0x100, (int)key, 0); // WM_KEYDOWN
+                    var save = All<SimpleButton>(reopened).First(b => b.Name == "btnApply");
+                    save.Focus();
+                    save.PerformClick();
+                    Assert.Equal(pick ? Find<DateEdit>(reopened, "deStart").DateTime : (object)DBNull.Value,
+                        Scalar(practice, "SELECT StartDate FROM Tol_Task WHERE Subject = 'Call the lab'"));
+                }
+                Assert.NotEqual(DateTime.Today, picker.Value.Date);
+                reopened.Dispose();
+            }, dialog => { asked = dialog.GetType().Name; dialog.DialogResult = DialogResult.No; });
         }
 
         // Dashboard: the client offers the modules whose controls 015 holds, and a layout naming one shows its control; the

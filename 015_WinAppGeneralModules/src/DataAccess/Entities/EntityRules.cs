@@ -524,7 +524,7 @@ namespace WinApp.GeneralModules.DataAccess.Entities
         public string GetTaskUserNames(IList<InactiveGuidName> users)
         {
             if (users == null) return string.Empty;
-            return string.Join("; ", TaskUsers.Select(tu => users.FirstOrDefault(u => u.Guid == tu.UserID)?.Name).Where(n => n != null));
+            return string.Join(", ", TaskUsers.Select(tu => users.FirstOrDefault(u => u.Guid == tu.UserID)?.Name).Where(n => n != null).OrderBy(n => n));
         }
 
         public IList<Guid> GetOrderedTaskUserIDCollection() => TaskUsers.Select(u => u.UserID).OrderBy(u => u).ToList();

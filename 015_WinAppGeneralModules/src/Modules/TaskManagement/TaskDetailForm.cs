@@ -143,10 +143,9 @@ namespace WinApp.GeneralModules.Modules.TaskManagement
 
                 if (_entity.PercentCompleted != seCompleted.Value) return true;
                 if (_entity.StatusID != NumericHelper.GetInt(lkpStatus.EditValue)) return true;
-                // Both lists must come in the same order for SequenceEqual to see no change.
-                // GetSelectedUserIDs follows grid order, so a different order alone counts as a
-                // change.
-                if (!CollectionHelper.SequenceEqual(_entity.GetOrderedTaskUserIDCollection(), GetSelectedUserIDs())) return true;
+                // Both lists must come in the same order for SequenceEqual to see no change, so the
+                // ticked users (in grid order) are ordered by ID as the task's are.
+                if (!CollectionHelper.SequenceEqual(_entity.GetOrderedTaskUserIDCollection(), GetSelectedUserIDs().OrderBy(u => u))) return true;
 
                 return base.HasChanges;
             }
