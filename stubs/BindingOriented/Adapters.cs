@@ -10,6 +10,7 @@ namespace BindingOriented.Adapters
     {
         private readonly Dictionary<string, object> _original = new Dictionary<string, object>();
         private readonly Dictionary<string, object> _pending = new Dictionary<string, object>();
+        private readonly HashSet<string> _written = new HashSet<string>();
         private bool _editing;
 
         public EditableAdapter(T wrapped)
@@ -25,8 +26,9 @@ namespace BindingOriented.Adapters
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        // True when a bound value differs from the value the object had when wrapped.
-        public bool HasChanges => Properties().Cast<PropertyDescriptor>().Any(p => !Equals(GetValue(p.Name), _original[p.Name]));
+        // True when a value written through the adapter differs from the object's value when wrapped or at the last EndEdit
+        // (values the program sets on the object itself, such as stamps on saving, are not the user's changes).
+        public bool HasChanges => _written.Any(n => !Equals(GetValue(n), _original[n]));
 
         public object GetValue(string name)
         {
@@ -37,6 +39,7 @@ namespace BindingOriented.Adapters
         {
             // Mono's Binding gives an empty value as DBNull, which .NET gives a Nullable property as null.
             if (value == DBNull.Value && Nullable.GetUnderlyingType(Properties()[name].PropertyType) != null) value = null;
+            _written.Add(name);
             if (_editing)
             {
                 _pending[name] = value;
@@ -69,6 +72,10 @@ namespace BindingOriented.Adapters
             foreach (var kv in _pending)
             {
                 Properties()[kv.Key].SetValue(Wrapped, kv.Value);
+            }
+            foreach (var n in _written)
+            {
+                _original[n] = Properties()[n].GetValue(Wrapped);
             }
             _pending.Clear();
             _editing = false;

@@ -304,7 +304,10 @@ namespace MelriRel.Tests
                         Scalar(practice, "SELECT StartDate FROM Tol_Task WHERE Subject = 'Call the lab'"));
                 }
                 Assert.NotEqual(DateTime.Today, picker.Value.Date);
-                reopened.Dispose();
+                // Saved, the task is unchanged: Cancel closes it without asking.
+                All<SimpleButton>(reopened).First(b => b.Name == "btnCancel").PerformClick();
+                Pump();
+                Assert.True(reopened.IsDisposed && asked == null, asked);
             }, dialog => { asked = dialog.GetType().Name; dialog.DialogResult = DialogResult.No; });
         }
 

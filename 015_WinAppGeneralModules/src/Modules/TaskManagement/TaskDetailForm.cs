@@ -321,7 +321,8 @@ namespace WinApp.GeneralModules.Modules.TaskManagement
         private void UpdateTaskUsers()
         {
             IList<Guid> originalTaskUsers = _entity.GetOrderedTaskUserIDCollection();
-            List<Guid> newTaskUsers = GetSelectedUserIDs();
+            // Ordered by ID as the task's are, so an unchanged list is seen as unchanged and its rows are kept.
+            List<Guid> newTaskUsers = GetSelectedUserIDs().OrderBy(u => u).ToList();
             
             TaskDAO.UpdateTaskUsers(_dc, _entity, originalTaskUsers, newTaskUsers);
         }
