@@ -1,6 +1,6 @@
 // Settings → HL7 Connection in the client, logged in as Admin on a practice of the SQL Server stand-in: the connection screen
-// refuses an empty name, saves a connection with a segment and the mapping its Sequence Mapping cell opens, and a segment group, shows
-// each one's type in the Segment Type column, and shows them again when reopened.
+// refuses an empty name, saves a connection with a segment and the mapping its Sequence Mapping cell opens, and a segment group with a segment under it, shows
+// each one's type in the Segment Type column and the segment nested under its group, and shows them again when reopened.
 using System;
 using System.IO;
 using System.Linq;
@@ -33,7 +33,9 @@ namespace MelriRel.Tests
 
         // The Segment Type cell of each row as the tree draws it.
         static string Types(InternalSegmentControl segments) => string.Join(",", Field<InternalSegmentTreeList>(segments, "treeListSegment").Nodes.Cast<TreeNode>().Select(n => typeof(DevExpress.XtraTreeList.TreeList)
-            .GetMethod("GetDisplayText", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<InternalSegmentTreeList>(segments, "treeListSegment"), new object[] { n, Field<TreeListColumn>(segments, "colSegmentType") })));
+            .GetMethod("GetDisplayText", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<InternalSegmentTreeList>(segments, "treeListSegment"), new object[] { n, Field<TreeListColumn>(segments, "colSegmentType") })))
+            // The node the segment OBR is nested under.
+            + ">" + (Field<InternalSegmentTreeList>(segments, "treeListSegment").Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).SingleOrDefault(n => ((HL7ConnectionSegment)n.Tag).Code == "OBR")?.Parent?.Tag as HL7ConnectionSegment)?.Code;
 
         [Fact]
         public void HL7ConnectionMenu_SavesAConnectionWithASegmentAndItsMappingAndRefusesAnEmptyName()
@@ -74,7 +76,10 @@ namespace MelriRel.Tests
                         var segmentDialog = Application.OpenForms.OfType<SegmentDetailDialog>().FirstOrDefault();
                         if (segmentDialog != null)
                         {
-                            Field<TextBox>(segmentDialog, "_txtCode").Text = segmentDialog.Text == "Segment Group" ? "ORDER" : "PID";
+                            // The segment added after the group ORDER goes under it.
+                            var parent = Field<ComboBox>(segmentDialog, "_cboParent");
+                            Field<TextBox>(segmentDialog, "_txtCode").Text = segmentDialog.Text == "Segment Group" ? "ORDER" : parent.Items.Count > 1 ? "OBR" : "PID";
+                            parent.SelectedIndex = parent.Items.Count - 1;
                             Ok(segmentDialog);
                             return;
                         }
@@ -119,6 +124,7 @@ namespace MelriRel.Tests
                         foreach (int message in new[] { 0x201, 0x202 })
                             wndProc.Invoke(tree, new object[] { Message.Create(tree.Handle, message, (IntPtr)1, (IntPtr)(cell.Y << 16 | cell.X)) });
                         Field<SimpleButton>(segments, "btnAddSegmentGroup").PerformClick();
+                        Field<SimpleButton>(segments, "btnAddSegment").PerformClick();
                         types = Types(segments);
                         Ok(detail);
                     }
@@ -134,8 +140,8 @@ namespace MelriRel.Tests
                 }
             });
             Assert.Equal("Please enter the name.|", shown);
-            Assert.Equal("Segment,SegmentGroup", types);
-            Assert.Equal("Front desk|PID|" + PatientFieldID.LastName.ID + "|Segment,SegmentGroup", reopened);
+            Assert.Equal("Segment,SegmentGroup>ORDER", types);
+            Assert.Equal("Front desk|PID|" + PatientFieldID.LastName.ID + "|Segment,SegmentGroup>ORDER", reopened);
         }
     }
 }

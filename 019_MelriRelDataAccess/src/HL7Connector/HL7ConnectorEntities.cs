@@ -46,6 +46,10 @@ namespace MelriRel.DataAccess.Entities
             set { SegmentType_X = value; }
         }
 
+        // The segment list's tree (007's InternalSegmentControl) nests rows by these keys: the segment itself, so rows not yet saved nest too.
+        public object PathID => this;
+        public object ParentPathID => ParentSegment;
+
         // The segments nested directly under this one (a segment group's members).
         public IList<HL7ConnectionSegment> Segments
         {
