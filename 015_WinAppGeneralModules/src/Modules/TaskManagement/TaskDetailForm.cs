@@ -143,9 +143,8 @@ namespace WinApp.GeneralModules.Modules.TaskManagement
 
                 if (_entity.PercentCompleted != seCompleted.Value) return true;
                 if (_entity.StatusID != NumericHelper.GetInt(lkpStatus.EditValue)) return true;
-                // Both lists must come in the same order for SequenceEqual to see no change, so the
-                // ticked users (in grid order) are ordered by ID as the task's are.
-                if (!CollectionHelper.SequenceEqual(_entity.GetOrderedTaskUserIDCollection(), GetSelectedUserIDs().OrderBy(u => u))) return true;
+                // Both lists must come in the same order for SequenceEqual to see no change.
+                if (!CollectionHelper.SequenceEqual(_entity.GetOrderedTaskUserIDCollection(), GetSelectedUserIDs())) return true;
 
                 return base.HasChanges;
             }
@@ -321,8 +320,7 @@ namespace WinApp.GeneralModules.Modules.TaskManagement
         private void UpdateTaskUsers()
         {
             IList<Guid> originalTaskUsers = _entity.GetOrderedTaskUserIDCollection();
-            // Ordered by ID as the task's are, so an unchanged list is seen as unchanged and its rows are kept.
-            List<Guid> newTaskUsers = GetSelectedUserIDs().OrderBy(u => u).ToList();
+            List<Guid> newTaskUsers = GetSelectedUserIDs();
             
             TaskDAO.UpdateTaskUsers(_dc, _entity, originalTaskUsers, newTaskUsers);
         }
@@ -522,7 +520,9 @@ namespace WinApp.GeneralModules.Modules.TaskManagement
         private List<Guid> GetSelectedUserIDs()
         {
             grvAssignedTo.UpdateCurrentRow();
-            return (grdAssignedTo.DataSource as List<FlagGuidName>).Where(x=>x.Flag).Select(x => x.Guid).ToList();
+            // Ordered by ID as the task's users are (GetOrderedTaskUserIDCollection), so an unchanged list compares equal
+            // in HasChanges and UpdateTaskUsers keeps its rows.
+            return (grdAssignedTo.DataSource as List<FlagGuidName>).Where(x=>x.Flag).Select(x => x.Guid).OrderBy(u => u).ToList();
         }
 
         private void lkpEntity_DoubleClick(object sender, EventArgs e)
