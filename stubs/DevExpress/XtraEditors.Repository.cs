@@ -358,10 +358,16 @@ namespace DevExpress.XtraEditors.Repository
             return row != null ? GetRowDisplayText(row) : string.Empty;
         }
 
+        // The editor refills its list when the update ends, after the data source and members are copied.
         public override void Assign(RepositoryItem item)
         {
-            base.Assign(item);
-            if (item is RepositoryItemLookUpEditBase src) { _dataSource = src.DataSource; _displayMember = src.DisplayMember; _valueMember = src.ValueMember; }
+            BeginUpdate();
+            try
+            {
+                base.Assign(item);
+                if (item is RepositoryItemLookUpEditBase src) { _dataSource = src.DataSource; _displayMember = src.DisplayMember; _valueMember = src.ValueMember; }
+            }
+            finally { EndUpdate(); }
         }
     }
 
