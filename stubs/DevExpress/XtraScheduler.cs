@@ -179,6 +179,7 @@ namespace DevExpress.XtraScheduler
             Member.Set(o, Mappings.Description, a.Description);
             Member.Set(o, Mappings.Location, a.Location);
             Member.Set(o, Mappings.AllDay, a.AllDay);
+            Member.Set(o, Mappings.ResourceId, a.ResourceId);
             foreach (var m in CustomFieldMappings) Member.Set(o, m.Member, a.CustomFields[m.Name]);
         }
 
@@ -362,6 +363,7 @@ namespace DevExpress.XtraScheduler.Xml
 namespace DevExpress.XtraScheduler.UI
 {
     using DevExpress.XtraEditors;
+    using DevExpress.XtraEditors.Controls;
 
     // Edits a copy of the appointment; ApplyChanges copies it back to the source appointment and its data object.
     public class AppointmentFormController
@@ -381,6 +383,7 @@ namespace DevExpress.XtraScheduler.UI
         public string Location { get { return EditedAppointmentCopy.Location; } set { EditedAppointmentCopy.Location = value; } }
         public string Description { get { return EditedAppointmentCopy.Description; } set { EditedAppointmentCopy.Description = value; } }
         public bool AllDay { get { return EditedAppointmentCopy.AllDay; } set { EditedAppointmentCopy.AllDay = value; } }
+        public object ResourceId { get { return EditedAppointmentCopy.ResourceId; } set { EditedAppointmentCopy.ResourceId = value; } }
         public bool IsNewAppointment => SourceAppointment.SourceObject == null;
 
         public virtual void ApplyChanges()
@@ -406,7 +409,7 @@ namespace DevExpress.XtraScheduler.UI
         public CheckedListBoxControl ResourcesCheckedListBoxControl { get; } = new CheckedListBoxControl();
     }
 
-    // The appointment editing form: subject, location, times, all-day, reminder and description bound to the controller.
+    // The appointment editing form: subject, location, times, all-day, resource, reminder and description bound to the controller.
     public class AppointmentForm : XtraForm
     {
         private AppointmentFormController _controller;
@@ -478,6 +481,9 @@ namespace DevExpress.XtraScheduler.UI
             edtStartTime.Time = _controller.Start;
             edtEndDate.DateTime = _controller.End;
             edtEndTime.Time = _controller.End;
+            // The resource box lists the storage's resources (the value is the resource's Id).
+            foreach (var r in control?.DataStorage?.Resources.Items ?? new List<Resource>()) edtResource.Properties.Items.Add(new ImageComboBoxItem(r.Caption, r.Id));
+            edtResource.EditValue = edtResource.Properties.Items.OfType<ImageComboBoxItem>().FirstOrDefault(i => Equals(i.Value, _controller.ResourceId));
             Text = _controller.FormCaption;
         }
 
@@ -495,6 +501,7 @@ namespace DevExpress.XtraScheduler.UI
             _controller.Location = string.IsNullOrEmpty(tbLocation.Text) ? _controller.Location : tbLocation.Text;
             _controller.Description = tbDescription.Text;
             _controller.AllDay = chkAllDay.Checked;
+            _controller.ResourceId = edtResource.EditValue is ImageComboBoxItem resource ? resource.Value : _controller.ResourceId;
             _controller.Start = edtStartDate.DateTime.Date + edtStartTime.Time.TimeOfDay;
             _controller.End = edtEndDate.DateTime.Date + edtEndTime.Time.TimeOfDay;
         }

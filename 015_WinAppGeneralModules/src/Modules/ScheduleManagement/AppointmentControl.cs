@@ -153,6 +153,7 @@ namespace WinApp.GeneralModules.Modules.ScheduleManagement
             schedule.Subject = apt.Subject;
             schedule.Description = apt.Description;
             schedule.Location = apt.Location;
+            schedule.ResourceId = apt.ResourceId.Get_Null_Int();
             schedule.CustomFieldTypeID = 1;
             schedule.CustomFieldEntityID = apt.GetEntityID();
             schedule.CustomFieldReasonID = apt.GetReasonID();
