@@ -239,6 +239,16 @@ namespace DevExpress.XtraGrid
             finally { _syncing = false; }
         }
 
+        // Mono's DataGridView rebinds when the form's binding context is first made (when the first editor with a list is added
+        // anywhere on the form, e.g. a look-up cell's editor), moving its current cell to the first row; the view's focused row stays.
+        protected override void OnBindingContextChanged(EventArgs e)
+        {
+            _syncing = true;
+            try { base.OnBindingContextChanged(e); }
+            finally { _syncing = false; }
+            if (MainView is ColumnView v) SelectRowFromView(v.FocusedRowHandle);
+        }
+
         internal int[] SelectedRowIndexes() { return SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).ToArray(); }
 
         public void ExportToXls(string fileName) { ExportToText(fileName, "\t"); }
