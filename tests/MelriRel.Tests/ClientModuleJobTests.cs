@@ -323,11 +323,12 @@ namespace MelriRel.Tests
         {
             RunAsAdmin("ModFlows", form =>
             {
-                // Two patients and a workflow of two steps (no screen defines workflows).
+                // Two patients, workflows of two steps and of one (no screen defines workflows) and a second user, Nurse.
+                Membership.CreateUser("Nurse", "pass-Nurse", "nurse@clinic.example");
                 Run("ModFlows", "INSERT INTO dbo.Com_PersOrg (TypeID, IsPerson, Inactive, Name, Code, CreatedDate, ModifiedDate) VALUES (1, 1, 0, 'Rivera, Ana', 'P1', GETDATE(), GETDATE()), (1, 1, 0, 'Stone, Ben', 'P2', GETDATE(), GETDATE()) " +
                     "INSERT INTO dbo.Dic_Patient (PersOrgID, IsArchived, IsNoFamilyMember, ImmunizationReporting, CreatedDate, ModifiedDate, IsDeleted, IsWrongChart) SELECT ID, 0, 0, 0, GETDATE(), GETDATE(), 0, 0 FROM dbo.Com_PersOrg " +
-                    "INSERT INTO dbo.Tol_Workflow (CreatedDate, ModifiedDate, Code, Name, Inactive) VALUES (GETDATE(), GETDATE(), 'INTAKE', 'New patient intake', 0) " +
-                    "INSERT INTO dbo.Tol_WorkflowTask (WorkflowID, TaskID, Sequence, DueInDays, Description) VALUES (1, 1, 1, 2, 'Verify insurance'), (1, 2, 2, 7, 'Schedule first visit')");
+                    "INSERT INTO dbo.Tol_Workflow (CreatedDate, ModifiedDate, Code, Name, Inactive) VALUES (GETDATE(), GETDATE(), 'INTAKE', 'New patient intake', 0), (GETDATE(), GETDATE(), 'FOLLOW', 'Follow-up care', 0) " +
+                    "INSERT INTO dbo.Tol_WorkflowTask (WorkflowID, TaskID, Sequence, DueInDays, Description) VALUES (1, 1, 1, 2, 'Verify insurance'), (1, 2, 2, 7, 'Schedule first visit'), (2, 1, 1, 14, 'Call about results')");
                 When<SelectWorkflowDialog>(select =>
                 {
                     Find<LookUpEdit>(select).EditValue = 1;
@@ -341,12 +342,26 @@ namespace MelriRel.Tests
                             AnswerBox();
                             Click(dialog, "Save && Start");
                             Assert.Equal("At least one task does not assign to a user group or a user", LastBox);
-                            var steps = Field<BaseGridView>(dialog, "grvTask");
-                            for (int h = 0; h < steps.RowCount; h++)
-                                steps.SetRowCellValue(h, Field<GridColumn>(dialog, "colAssignedToUser"), App.UserGID);
-                            // Started, the dialog closes and asks whether to save its changes.
-                            AnswerBox(DialogResult.Yes);
-                            Click(dialog, "Save && Start");
+                            // Each step's user picked in its Assigned To User cell (clicked twice) from the cell editor's list, the second
+                            // step first: with the first left without a user, it is refused again.
+                            var grid = Find<DevExpress.XtraGrid.GridControl>(dialog);
+                            var start = FindText(dialog, "Save && Start");
+                            foreach (var pick in new[] { new { Row = 1, User = "Nurse" }, new { Row = 0, User = "Admin" } })
+                            {
+                                var cell = grid.GetCellDisplayRectangle(Field<GridColumn>(dialog, "colAssignedToUser").VisibleIndex, pick.Row, false);
+                                for (int i = 0; i < 2; i++)
+                                    foreach (int msg in new[] { 0x201, 0x202 }) // WM_LBUTTONDOWN, WM_LBUTTONUP
+                                        typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] {
+                                            Message.Create(grid.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)((cell.Y + cell.Height / 2) << 16 | (cell.X + cell.Width / 2))) });
+                                var list = Find<ComboBox>(Find<LookUpEdit>(grid));
+                                list.SelectedIndex = list.Items.Cast<object>().Select(u => u.ToString()).ToList().IndexOf(pick.User);
+                                // Started, the dialog closes and asks whether to save its changes.
+                                LastBox = null;
+                                AnswerBox(DialogResult.Yes);
+                                start.Focus();
+                                ((IButtonControl)start).PerformClick();
+                                if (pick.Row == 1) Assert.Equal("At least one task does not assign to a user group or a user", LastBox);
+                            }
                         });
                         Click(find, "OK");
                     });
@@ -356,7 +371,9 @@ namespace MelriRel.Tests
 
                 int patient = (int)Scalar("ModFlows", "SELECT p.ID FROM dbo.Dic_Patient p JOIN dbo.Com_PersOrg o ON o.ID = p.PersOrgID WHERE o.Name = 'Stone, Ben'");
                 Assert.Equal(1, Scalar("ModFlows", "SELECT COUNT(*) FROM dbo.Tol_WorkflowInstance WHERE WorkFlowName = 'New patient intake' AND StatusID = 2 AND RelatedEntityID = " + patient));
-                Assert.Equal(2, Scalar("ModFlows", "SELECT COUNT(*) FROM dbo.Tol_Task t JOIN dbo.Tol_TaskUser u ON u.TaskID = t.ID WHERE t.EntityID = " + patient + " AND u.UserID = '" + App.UserGID + "'"));
+                Assert.Equal("Verify insurance:Admin,Schedule first visit:Nurse", string.Join(",", Enumerable.Range(0, 2).Select(i => Scalar("ModFlows",
+                    "SELECT t.Description + ':' + a.UserName FROM dbo.Tol_Task t JOIN dbo.Tol_TaskUser u ON u.TaskID = t.ID JOIN dbo.aspnet_Users a ON a.UserId = u.UserID " +
+                    "WHERE t.EntityID = " + patient + " ORDER BY t.ID OFFSET " + i + " ROWS FETCH NEXT 1 ROWS ONLY"))));
                 Assert.Equal("Schedule first visit - Patient: Stone, Ben", Scalar("ModFlows", "SELECT Subject FROM dbo.Tol_Task WHERE Description = 'Schedule first visit'"));
             });
         }

@@ -110,14 +110,16 @@ namespace MelriRel.Tests
             for (int i = 0; i < 10; i++) { Application.DoEvents(); Thread.Sleep(20); }
         }
 
-        // Schedule: two appointments for a patient picked in the client's PatientButtonEdit, shown in the day, one moved.
+        // Schedule: two appointments for a patient picked in the client's PatientButtonEdit, each with a resource picked in its
+        // Resource box (Ultrasound, ECG Machine), shown in the day; one moved, its resource shown again and changed.
         [Fact]
         public void Schedule_AddsTwoAppointmentsForAPatientAndMovesOne()
         {
             int patientID = 0;
-            string reopenedBy = null;
+            string reopenedBy = null, reopenedResource = null;
             // The start hour typed into each appointment form: two new ones, then the first moved.
             var starts = new Queue<double>(new[] { 9.0, 10.0, 11.0 });
+            var resources = new Queue<string>(new[] { "Ultrasound", "ECG Machine", "ECG Machine" });
             DateTime day = DateTime.Today;
             RunClient("ModulesSchedule", (form, practice) =>
             {
@@ -126,6 +128,8 @@ namespace MelriRel.Tests
                 dc.InsertOnSubmit(patient);
                 dc.SubmitChanges();
                 patientID = patient.ID;
+                Scalar(practice, "INSERT INTO Tol_ScheduleResource (CreatedDate, ModifiedDate, Name, Inactive, IsPublic, IsSendReminder) " +
+                    "VALUES (GETDATE(), GETDATE(), 'Ultrasound', 0, 1, 0), (GETDATE(), GETDATE(), 'ECG Machine', 0, 1, 0)");
 
                 form.GetItem("Schedule").PerformClick();
                 var scheduler = Find<SchedulerControl>(form.MdiChildren.OfType<ScheduleForm>().Single());
@@ -144,6 +148,8 @@ namespace MelriRel.Tests
                 Assert.Equal("2", Scalar(practice, "SELECT COUNT(*) FROM Tol_Schedule WHERE CreatedBy = 'Admin' AND ModifiedBy = 'Admin'").ToString());
                 Assert.Equal(day.AddHours(11), Scalar(practice, "SELECT StartTime FROM Tol_Schedule WHERE ModifiedDate > CreatedDate"));
                 Assert.Equal("Admin", reopenedBy);
+                Assert.Equal("Ultrasound", reopenedResource);
+                Assert.Equal("2", Scalar(practice, "SELECT COUNT(*) FROM Tol_Schedule s JOIN Tol_ScheduleResource r ON r.ID = s.ResourceID WHERE r.Name = 'ECG Machine'").ToString());
             }, dialog =>
             {
                 if (!(dialog is UserDefinedAppointmentForm) || starts.Count == 0) return;
@@ -158,6 +164,10 @@ namespace MelriRel.Tests
                     times[0].Focus();
                 }
                 else reopenedBy = Find<Label>(dialog, "lblCreateByContent").Text;
+                // The Resource box lists the schedule's resources; the pick is the list's own selection.
+                var resource = All<ComboBox>(dialog).Single(c => c.Items.Cast<object>().Any(i => i.ToString() == "Ultrasound"));
+                if (starts.Count == 0) reopenedResource = resource.Text;
+                resource.SelectedIndex = resource.Items.Cast<object>().Select(i => i.ToString()).ToList().IndexOf(resources.Dequeue());
                 times[0].Time = start;
                 times[1].Time = start.AddMinutes(30);
                 All<SimpleButton>(dialog).First(b => b.Text == "OK").PerformClick();
