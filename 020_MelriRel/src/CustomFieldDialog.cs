@@ -46,7 +46,8 @@ namespace MelriRel
         protected override OperationResult DoSave(object data = null)
         {
             _designer.MainGridView.PostEditor();
-            _designer.MainGridView.UpdateCurrentRow();
+            // A field refused by the grid's validation (e.g. one without a name) keeps the dialog open.
+            if (!_designer.MainGridView.UpdateCurrentRow()) return OperationResult.Failed;
             // One submit saves the tab with its fields (SaveOrUpdate's TransactionScope fails under Mono: "Transaction failed").
             CustomTabDAO.SaveOrUpdateCore(new GMDataContextWrapper(), _tab, _tab.CustomTabFields.ToList());
             return OperationResult.Success;

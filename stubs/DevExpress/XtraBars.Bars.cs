@@ -82,6 +82,7 @@ namespace DevExpress.XtraBars
         public string Name { get; set; }
         public event CancelEventHandler BeforePopup;
         public event EventHandler CloseUp;
+        private ContextMenuStrip _menu;
 
         public void AddItem(BarItem item) { LinksPersistInfo.Add(new LinkPersistInfo(item)); }
         public void AddItems(BarItem[] items) { foreach (var i in items) AddItem(i); }
@@ -90,16 +91,23 @@ namespace DevExpress.XtraBars
         internal ContextMenuStrip BuildMenu()
         {
             var menu = new ContextMenuStrip();
-            foreach (var link in LinksPersistInfo)
+            AddLinks(menu.Items, LinksPersistInfo);
+            menu.Closed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty);
+            return menu;
+        }
+
+        // A sub item's own links become the entries of its sub menu.
+        private static void AddLinks(ToolStripItemCollection items, LinksInfo links)
+        {
+            foreach (var link in links)
             {
-                if (link.BeginGroup && menu.Items.Count > 0) menu.Items.Add(new ToolStripSeparator());
+                if (link.BeginGroup && items.Count > 0) items.Add(new ToolStripSeparator());
                 var item = link.Item;
                 var mi = new ToolStripMenuItem(item.Caption) { Enabled = item.Enabled, Visible = item.Visibility != BarItemVisibility.Never };
                 mi.Click += (s, e) => item.PerformClick();
-                menu.Items.Add(mi);
+                if (item is BarSubItem sub) AddLinks(mi.DropDownItems, sub.LinksPersistInfo);
+                items.Add(mi);
             }
-            menu.Closed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty);
-            return menu;
         }
 
         public void ShowPopup(Point screenPoint)
@@ -107,7 +115,7 @@ namespace DevExpress.XtraBars
             var e = new CancelEventArgs();
             BeforePopup?.Invoke(this, e);
             if (e.Cancel) return;
-            BuildMenu().Show(screenPoint);
+            (_menu = BuildMenu()).Show(screenPoint);
         }
 
         public void BeginInit() { }

@@ -252,6 +252,16 @@ namespace DevExpress.XtraEditors.Repository
             QueryResultValue?.Invoke(sender, e);
             return e.Value;
         }
+
+        // The grid's in-place editor gets the popup control and the handlers of the column's item.
+        public override void Assign(RepositoryItem item)
+        {
+            base.Assign(item);
+            var src = item as RepositoryItemPopupContainerEdit;
+            if (src == null) return;
+            _popupControl = src.PopupControl; ShowPopupShadow = src.ShowPopupShadow;
+            QueryResultValue = src.QueryResultValue; QueryPopUp = src.QueryPopUp; Closed = src.Closed; Enter = src.Enter;
+        }
     }
 
     public class ComboBoxItemCollection : CollectionBase

@@ -544,7 +544,8 @@ namespace DevExpress.XtraEditors
         }
         public override void ShowPopup() { if (Properties.RaiseQueryPopUp(this)) base.ShowPopup(); }
         protected override void OnEnter(EventArgs e) { base.OnEnter(e); Properties.RaiseEnter(this); }
-        public new PopupContainerEditViewInfo GetViewInfo() { return new PopupContainerEditViewInfo(Properties) { Bounds = Bounds }; }
+        // The view info's bounds are the editor's own (client) rectangle, as PointToScreen takes them.
+        public new PopupContainerEditViewInfo GetViewInfo() { return new PopupContainerEditViewInfo(Properties) { Bounds = ClientRectangle }; }
     }
 
     // A colour picked from a list of the known colours; the popup raises the properties' Popup event with the list filled.

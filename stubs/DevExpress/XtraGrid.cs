@@ -943,6 +943,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 }
                 DataHelper.SetValue(row, column.FieldName, converted);
             }
+            // The cell's open editor shows the value set, so closing it doesn't write its old value back.
+            if (_activeEditor != null && rowHandle == _focusedRowHandle && column == _editColumn) _activeEditor.EditValue = value;
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
             var vr = new ValidateRowEventArgs(rowHandle, row);
             ValidateRow?.Invoke(this, vr);
@@ -969,7 +971,19 @@ namespace DevExpress.XtraGrid.Views.Base
         public void ClearColumnErrors() { _columnErrors.Clear(); }
 
         public bool PostEditor() { if (_activeEditor != null) SetRowCellValue(_focusedRowHandle, _editColumn, _activeEditor.EditValue); return true; }
-        public bool UpdateCurrentRow() { return true; }
+        // A refused focused row is validated again as it is left: DisplayError shows its error, and the row isn't left.
+        public bool UpdateCurrentRow()
+        {
+            var row = GetRow(_focusedRowHandle);
+            if (!RowInvalid || row == null) return true;
+            var vr = new ValidateRowEventArgs(_focusedRowHandle, row);
+            ValidateRow?.Invoke(this, vr);
+            if (!(RowInvalid = !vr.Valid)) return true;
+            var ie = new InvalidRowExceptionEventArgs(vr.ErrorText, row) { ExceptionMode = ExceptionMode.DisplayError };
+            InvalidRowException?.Invoke(this, ie);
+            if (ie.ExceptionMode == ExceptionMode.DisplayError) MessageBox.Show(GridControl?.FindForm(), ie.ErrorText, ie.WindowCaption ?? "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return false;
+        }
         public void CloseEditor() { PostEditor(); HideEditor(); }
 
         protected virtual RepositoryItem GetCellEditor(int rowHandle, GridColumn column) { return column.ColumnEdit; }
@@ -1018,8 +1032,9 @@ namespace DevExpress.XtraGrid.Views.Base
             if (!(src is System.Data.DataView)) list.Add(row);
             RefreshData();
             int handle = _rows.IndexOf(row);
-            InitNewRow?.Invoke(this, new InitNewRowEventArgs(handle));
+            // Focus moves to the new row before InitNewRow, as DevExpress focuses its new-item row first.
             FocusedRowHandle = handle;
+            InitNewRow?.Invoke(this, new InitNewRowEventArgs(handle));
         }
 
         public void DeleteRow(int rowHandle)

@@ -75,7 +75,19 @@ namespace WinApp.GeneralModules.DataAccess.Entities
             return copy;
         }
 
-        public void Map(CustomTabField target, IGMDataContextWrapper dc) => Mapper.Map(this, target);
+        // The field's columns and its list values: new ones are added, kept ones take the typed name, removed ones are deleted.
+        public void Map(CustomTabField target, IGMDataContextWrapper dc)
+        {
+            Mapper.Map(this, target);
+            foreach (var gone in target.CustomFieldListDatas.Where(t => t.ID > 0 && CustomFieldListDatas.All(d => d.ID != t.ID)).ToList())
+                dc.DeleteOnSubmit(gone);
+            foreach (var data in CustomFieldListDatas)
+            {
+                var to = data.ID > 0 ? target.CustomFieldListDatas.FirstOrDefault(t => t.ID == data.ID) : null;
+                if (to == null) target.CustomFieldListDatas.Add(to = new CustomFieldListData());
+                to.Name = data.Name; to.IsPrivate = data.IsPrivate; to.Sequence = data.Sequence;
+            }
+        }
 
         public bool HasAttached(IGMDataContextWrapper dc) => dc.CustomFieldDatas.Any(d => d.FieldID == ID) || L.Get<ICustomFieldService>().IsCustomFieldAttached(dc, ID);
 
