@@ -361,6 +361,17 @@ namespace MelriRel.Tests
             });
         }
 
+        // A click at the point of the control, as the mouse gives it (WM_MOUSEMOVE, WM_LBUTTONDOWN, WM_LBUTTONUP).
+        static void ClickAt(Control c, System.Drawing.Point p)
+        {
+            foreach (int msg in new[] { 0x200, 0x201, 0x202 })
+                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] {
+                    Message.Create(c.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)(p.Y << 16 | p.X)) });
+            Application.DoEvents();
+        }
+
+        static System.Drawing.Point Center(System.Drawing.Rectangle r) => new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+
         [Fact]
         public void CustomFields_TwoFieldsDefinedForPatientsShowOnTheirRuntimeTab()
         {
@@ -369,28 +380,70 @@ namespace MelriRel.Tests
                 When<CustomFieldDialog>(dialog =>
                 {
                     var view = dialog.Designer.MainGridView;
-                    var types = Field<DataTypeMenuBase>(dialog.Designer, "_pmDataType").GetBarItems().OfType<BarButtonItem>().ToList();
-                    foreach (var field in new[] { "Text:Insurance ID", "Date:First visit" })
+                    var grid = dialog.Designer.MainGrid;
+                    var choices = Field<BaseGrid>(dialog.Designer, "grdListData");
+                    // Opens the cell's editor by a click on the cell (the new-item row is the grid's last).
+                    Func<string, int, BaseEdit> cell = (caption, row) =>
                     {
-                        // A field added on the new-item row gets its type from the type menu and its name typed in.
-                        view.AddNewRow();
-                        types.First(t => t.Caption == field.Split(':')[0]).PerformClick();
-                        view.SetFocusedRowCellValue(dialog.Designer.ColName, field.Split(':')[1]);
-                        view.UpdateCurrentRow();
+                        var was = view.ActiveEditor;
+                        ClickAt(grid, Center(grid.GetCellDisplayRectangle(grid.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == caption).Index, row, false)));
+                        return Until(() => view.ActiveEditor != was ? view.ActiveEditor : null);
+                    };
+                    Action<BaseEdit> drop = edit => ClickAt(Find<Button>(edit), new System.Drawing.Point(5, 5));
+                    int row = 0;
+                    foreach (var field in new[] { "MultiSelectionComboBoxProp:Allergies:Peanuts,Penicillin", "ComboBox:Visit reason:Follow-up,Check-up", "Text::" })
+                    {
+                        var parts = field.Split(':');
+                        // The type: the Data Type cell's drop button shows the type menu, Commons opens its sub menu, the type is clicked.
+                        drop(cell("Data Type", row));
+                        var menu = Field<ContextMenuStrip>(Field<DataTypeMenuBase>(dialog.Designer, "_pmDataType"), "_menu", typeof(PopupMenu));
+                        var commons = menu.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "Commons");
+                        ClickAt(menu, Center(commons.Bounds));
+                        ClickAt(commons.DropDown, Center(commons.DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Text == parts[0]).Bounds));
+                        Assert.Equal(parts[0], view.ActiveEditor.EditValue);
+                        if (parts[1].Length > 0) cell("Name", row).EditValue = parts[1];
+                        if (parts[2].Length > 0)
+                        {
+                            // The choices: typed into the List cell's popup grid, one on its new-item row each, the last left by a click below;
+                            // the drop button closes it.
+                            var list = cell("List", row);
+                            drop(list);
+                            foreach (var choice in parts[2].Split(','))
+                            {
+                                ClickAt(choices, Center(choices.GetCellDisplayRectangle(0, choices.RowCount - 1, false)));
+                                Until(() => ((DevExpress.XtraGrid.Views.Base.ColumnView)choices.MainView).ActiveEditor).EditValue = choice;
+                            }
+                            ClickAt(choices, new System.Drawing.Point(20, choices.Height - 40));
+                            drop(list);
+                            Assert.Equal(parts[2], list.EditValue);
+                        }
+                        row++;
                     }
+                    // The third field has no name: OK says so and keeps the dialog; named, it is kept.
+                    AnswerBox();
+                    Click(dialog, "OK");
+                    Assert.Equal("Name is required.", LastBox);
+                    Assert.Equal(0, Scalar("ModFields", "SELECT COUNT(*) FROM dbo.Con_CustomTabField"));
+                    cell("Name", 2).EditValue = "Referral";
+                    ClickAt(grid, new System.Drawing.Point(20, grid.Height - 40));
                     When<PreviewLayoutDialog>(preview =>
                     {
                         var page = Find<CustomFieldTabPage>(preview);
                         Assert.Equal("Patient Fields", page.Text);
                         var columns = Find<DevExpress.XtraGrid.GridControl>(page).MainView as DevExpress.XtraGrid.Views.Grid.GridView;
-                        Assert.Equal(new[] { "Insurance ID", "First visit" }, columns.Columns.Cast<GridColumn>().Where(c => c.Visible).Select(c => c.Caption).ToArray());
+                        Assert.Equal(new[] { "Allergies", "Visit reason", "Referral" }, columns.Columns.Cast<GridColumn>().Where(c => c.Visible).Select(c => c.Caption).ToArray());
+                        var combo = (DevExpress.XtraEditors.Repository.RepositoryItemComboBox)columns.Columns.Cast<GridColumn>().First(c => c.Caption == "Visit reason").ColumnEdit;
+                        Assert.Equal(new[] { "Follow-up", "Check-up" }, combo.Items.Cast<object>().Select(Convert.ToString).ToArray());
                         preview.Close();
                     });
                     Click(dialog, "Preview");
                     Click(dialog, "OK");
                 });
                 form.GetItem("Custom Fields").PerformClick();
-                Assert.Equal(2, Scalar("ModFields", "SELECT COUNT(*) FROM dbo.Con_CustomTabField f JOIN dbo.Con_CustomTab t ON t.ID = f.TabID WHERE f.Name IN ('Insurance ID', 'First visit') AND t.Name = 'Patient Fields' AND t.EntityTypeID = 1 AND t.DisplayWayID = 2"));
+                Assert.Equal("Allergies:10;Visit reason:9;Referral:1", string.Join(";", Enumerable.Range(1, 3).Select(id => Scalar("ModFields", "SELECT f.Name + ':' + CAST(f.DataTypeID AS varchar(5)) " +
+                    "FROM dbo.Con_CustomTabField f JOIN dbo.Con_CustomTab t ON t.ID = f.TabID WHERE t.Name = 'Patient Fields' AND t.EntityTypeID = 1 AND f.ID = " + id))));
+                Assert.Equal("Allergies:Peanuts;Allergies:Penicillin;Visit reason:Follow-up;Visit reason:Check-up", string.Join(";", Enumerable.Range(1, 4).Select(id => Scalar("ModFields",
+                    "SELECT f.Name + ':' + d.Name FROM dbo.Con_CustomFieldListData d JOIN dbo.Con_CustomTabField f ON f.ID = d.FieldID WHERE d.ID = " + id))));
             });
         }
 
