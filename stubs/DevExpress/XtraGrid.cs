@@ -60,6 +60,52 @@ namespace DevExpress.XtraGrid
         // Focus can't leave the grid while its row is refused, so OK and Apply are not reached.
         protected override void OnValidating(CancelEventArgs e) { base.OnValidating(e); e.Cancel |= (MainView as ColumnView)?.RowInvalid == true; }
 
+        // Enter in a cell's editor posts its value and closes it, Escape closes it unposted (the DataGridView's own Enter moved the row
+        // with the editor left open); after Enter on a row added from the new-item row, the new-item row is focused for the next row.
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (!(MainView is ColumnView v) || !v.IsEditing || (keyData != Keys.Enter && keyData != Keys.Escape)) return base.ProcessDialogKey(keyData);
+            bool added = _added != null && v.GetFocusedRow() == _added;
+            if (keyData == Keys.Enter) v.CloseEditor(); else v.HideEditor();
+            Focus();
+            if (keyData == Keys.Enter && added && !v.RowInvalid && RowCount > v.RowCount) CurrentCell = Rows[v.RowCount].Cells[CurrentCell?.ColumnIndex ?? 0];
+            return true;
+        }
+
+        // A key typed on a cell opens its editor (Mono's BeginEdit on a keystroke) and is the editor's first character, as in DevExpress;
+        // on the new-item row, keys typed before the added row's editor opens are kept for it.
+        private string _typed;
+        private object _added;
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            base.OnKeyPress(e);
+            if (e.Handled || char.IsControl(e.KeyChar)) return;
+            if (_adding) _typed += e.KeyChar; else Type(e.KeyChar.ToString());
+        }
+
+        private void Type(string text)
+        {
+            if (!string.IsNullOrEmpty(text) && (MainView as ColumnView)?.ActiveEditor?.Editor is TextBoxBase box) { box.Text = text; box.Select(text.Length, 0); }
+        }
+
+        // Adds a cell's editor over its cell. A look-up editor (a ListControl) asks for the binding context, and Mono's DataGridView, given
+        // its first one, rebinds and moves its current cell to the first row, which moved the focused row and closed the editor at once.
+        internal void AddEditor(Control editor)
+        {
+            var cell = CurrentCell;
+            _syncing = true;
+            try { Controls.Add(editor); if (cell != null && CurrentCell != cell) CurrentCell = cell; }
+            finally { _syncing = false; }
+        }
+
+        // A column error set on the view (SetColumnError, e.g. in ValidateRow) shows on the focused row's cell: the DataGridView's error
+        // icon, with the error text as its hint.
+        internal void ShowColumnErrors(ColumnView view)
+        {
+            if (view != MainView || view.FocusedRowHandle < 0 || view.FocusedRowHandle >= RowCount) return;
+            foreach (DataGridViewCell cell in Rows[view.FocusedRowHandle].Cells) cell.ErrorText = view.GetColumnError(GridColumnAt(cell.ColumnIndex));
+        }
+
         public GridControl()
         {
             AutoGenerateColumns = false;
@@ -81,7 +127,7 @@ namespace DevExpress.XtraGrid
             // A text cell is edited in the view's in-place editor rather than the DataGridView's own text box.
             // Editing the new-item row (the empty last row) adds a row to the data source first.
             CellBeginEdit += (s, e) => { if (!(Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) && MainView is ColumnView v) { e.Cancel = true; var c = GridColumnAt(e.ColumnIndex); Action edit = () => { v.FocusedColumn = c; v.ShowEditor(); };
-                if (e.RowIndex < v.RowCount) { v.SetFocusedRowFromGrid(e.RowIndex); edit(); } else if (!_adding) { _adding = true; BeginInvoke(new Action(() => { _adding = false; v.AddNewRow(); edit(); })); } } };
+                if (e.RowIndex < v.RowCount) { v.SetFocusedRowFromGrid(e.RowIndex); edit(); } else if (!_adding) { _adding = true; BeginInvoke(new Action(() => { _adding = false; v.AddNewRow(); edit(); _added = v.GetFocusedRow(); Type(_typed); _typed = null; })); } } };
             // A click on a cell of an editable grid opens its editor, as DevExpress's default EditorShowMode does.
             CellClick += (s, e) => { if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && !ReadOnly) BeginEdit(false); };
             // A click (or Space) on a check box writes the tick into the row at once; Mono's check box cell keeps it in its edit until the cell is left.
@@ -226,6 +272,7 @@ namespace DevExpress.XtraGrid
                 if (view.FocusedRowHandle >= 0 && view.FocusedRowHandle < RowCount && Columns.Count > 0)
                     CurrentCell = Rows[view.FocusedRowHandle].Cells[0];
                 LayoutAutoFilterRow();
+                if (view.HasColumnErrors) ShowColumnErrors(view);
                 Invalidate();
             }
             finally { _syncing = false; }
@@ -235,7 +282,9 @@ namespace DevExpress.XtraGrid
         {
             if (_syncing || rowHandle < 0 || rowHandle >= RowCount || Columns.Count == 0) return;
             _syncing = true;
-            try { CurrentCell = Rows[rowHandle].Cells[0]; }
+            // The current column is kept: a click on another row's cell moves the row here (from CurrentCellChanged) and then opens that
+            // cell's editor; moved to the first (often read-only) cell, one click only moved the row.
+            try { CurrentCell = Rows[rowHandle].Cells[CurrentCell?.ColumnIndex ?? 0]; }
             finally { _syncing = false; }
         }
 
@@ -962,11 +1011,12 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             var key = column ?? RowErrorKey;
             if (string.IsNullOrEmpty(errorText)) _columnErrors.Remove(key); else _columnErrors[key] = errorText;
+            GridControl?.ShowColumnErrors(this);
         }
         private static readonly GridColumn RowErrorKey = new GridColumn();
         public string GetColumnError(GridColumn column) { string e; return _columnErrors.TryGetValue(column ?? RowErrorKey, out e) ? e : string.Empty; }
         public bool HasColumnErrors => _columnErrors.Count > 0;
-        public void ClearColumnErrors() { _columnErrors.Clear(); }
+        public void ClearColumnErrors() { _columnErrors.Clear(); GridControl?.ShowColumnErrors(this); }
 
         public bool PostEditor() { if (_activeEditor != null) SetRowCellValue(_focusedRowHandle, _editColumn, _activeEditor.EditValue); return true; }
         public bool UpdateCurrentRow() { return true; }
@@ -988,20 +1038,23 @@ namespace DevExpress.XtraGrid.Views.Base
             _activeEditor.EditValue = GetRowCellValue(_focusedRowHandle, column);
             _activeEditor.Bounds = GridControl.GetCellDisplayRectangle(index, _focusedRowHandle, false);
             _activeEditor.KeyDown += (s, k) => { if (k.KeyCode == Keys.Enter) CloseEditor(); else if (k.KeyCode == Keys.Escape) HideEditor(); };
-            // Focus moving elsewhere (another row, the dialog's OK) posts the edited value, as DevExpress does.
-            _activeEditor.Leave += (s, k) => { if (s == _activeEditor) CloseEditor(); };
-            GridControl.Controls.Add(_activeEditor);
+            // Focus moving elsewhere (another row, the dialog's OK) posts the edited value, as DevExpress does. The editor is removed once
+            // the focus has moved: removed at once, Mono's focus change would stop at it and not validate the grid, so a refused row reached OK.
+            _activeEditor.Leave += (s, k) => { if (s == _activeEditor) { PostEditor(); HideEditor(true); } };
+            GridControl.AddEditor(_activeEditor);
             _activeEditor.Focus();
             ShownEditor?.Invoke(this, EventArgs.Empty);
         }
 
-        public void HideEditor()
+        public void HideEditor() { HideEditor(false); }
+        private void HideEditor(bool later)
         {
             var editor = _activeEditor;
             if (editor == null) return;
             _activeEditor = null;
-            GridControl?.Controls.Remove(editor);
-            editor.Dispose();
+            var grid = GridControl;
+            Action remove = () => { grid?.Controls.Remove(editor); editor.Dispose(); };
+            if (later && grid != null && grid.IsHandleCreated) grid.BeginInvoke(remove); else remove();
             HiddenEditor?.Invoke(this, EventArgs.Empty);
         }
         public void CancelUpdateCurrentRow() { }
