@@ -88,13 +88,13 @@ namespace DevExpress.XtraGrid
             if (!string.IsNullOrEmpty(text) && (MainView as ColumnView)?.ActiveEditor?.Editor is TextBoxBase box) { box.Text = text; box.Select(text.Length, 0); }
         }
 
-        // Adds a cell's editor over its cell. A look-up editor (a ListControl) asks for the binding context, and Mono's DataGridView, given
-        // its first one, rebinds and moves its current cell to the first row, which moved the focused row and closed the editor at once.
-        internal void AddEditor(Control editor)
+        // Adds a cell's editor over its cell, which becomes the current cell (so Enter and the next typed key keep to its column). A look-up
+        // editor (a ListControl) asks for the binding context, and Mono's DataGridView, given its first one, rebinds and moves its current
+        // cell to the first row, which moved the focused row and closed the editor at once.
+        internal void AddEditor(Control editor, int column, int row)
         {
-            var cell = CurrentCell;
             _syncing = true;
-            try { Controls.Add(editor); if (cell != null && CurrentCell != cell) CurrentCell = cell; }
+            try { Controls.Add(editor); if (row < RowCount && column < Columns.Count) CurrentCell = Rows[row].Cells[column]; }
             finally { _syncing = false; }
         }
 
@@ -1041,7 +1041,7 @@ namespace DevExpress.XtraGrid.Views.Base
             // Focus moving elsewhere (another row, the dialog's OK) posts the edited value, as DevExpress does. The editor is removed once
             // the focus has moved: removed at once, Mono's focus change would stop at it and not validate the grid, so a refused row reached OK.
             _activeEditor.Leave += (s, k) => { if (s == _activeEditor) { PostEditor(); HideEditor(true); } };
-            GridControl.AddEditor(_activeEditor);
+            GridControl.AddEditor(_activeEditor, index, _focusedRowHandle);
             _activeEditor.Focus();
             ShownEditor?.Invoke(this, EventArgs.Empty);
         }
