@@ -247,6 +247,35 @@ namespace MelriRel.Tests
             form.GetItem("Multimedia").PerformClick();
         }
 
+        static readonly MethodInfo WndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        // A left click in the middle of a grid's cell, as the grid receives it.
+        static void ClickCell(DataGridView grid, int column, int row)
+        {
+            var r = grid.GetCellDisplayRectangle(column, row, false);
+            foreach (int msg in new[] { 0x201, 0x202 }) // WM_LBUTTONDOWN, WM_LBUTTONUP
+                WndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)((r.Y + r.Height / 2) << 16 | (r.X + r.Width / 2))) });
+            Application.DoEvents();
+        }
+
+        // Types the text ('\r' is Enter) into the focused control as the message loop hands it on: WM_KEYDOWN, and unless that was taken
+        // as a dialog key, WM_CHAR to the same control.
+        static void TypeKeys(Control root, string text)
+        {
+            foreach (char ch in text)
+            {
+                Control focused = root;
+                for (var inner = focused.Controls.Cast<Control>().FirstOrDefault(c => c.ContainsFocus); inner != null; inner = inner.Controls.Cast<Control>().FirstOrDefault(c => c.ContainsFocus)) focused = inner;
+                var down = Message.Create(focused.Handle, 0x100, (IntPtr)(ch == '\r' ? (int)Keys.Enter : char.ToUpperInvariant(ch)), IntPtr.Zero);
+                if (!focused.PreProcessMessage(ref down))
+                {
+                    WndProc.Invoke(focused, new object[] { down });
+                    WndProc.Invoke(focused, new object[] { Message.Create(focused.Handle, 0x102, (IntPtr)ch, IntPtr.Zero) });
+                }
+                Application.DoEvents();
+            }
+        }
+
         // A private field of a screen, as the user sees it on that screen.
         static T Field<T>(object owner, string name, Type type = null) =>
             (T)(type ?? owner.GetType()).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
@@ -372,11 +401,12 @@ namespace MelriRel.Tests
                     var types = Field<DataTypeMenuBase>(dialog.Designer, "_pmDataType").GetBarItems().OfType<BarButtonItem>().ToList();
                     foreach (var field in new[] { "Text:Insurance ID", "Date:First visit" })
                     {
-                        // A field added on the new-item row gets its type from the type menu and its name typed in.
+                        // A field added on the new-item row gets its type from the type menu and its name typed in its cell, ended by Enter.
                         view.AddNewRow();
                         types.First(t => t.Caption == field.Split(':')[0]).PerformClick();
-                        view.SetFocusedRowCellValue(dialog.Designer.ColName, field.Split(':')[1]);
-                        view.UpdateCurrentRow();
+                        ClickCell(view.GridControl, view.VisibleColumns.IndexOf(dialog.Designer.ColName), view.FocusedRowHandle);
+                        TypeKeys(dialog, field.Split(':')[1] + "\r");
+                        Assert.False(view.IsEditing);
                     }
                     When<PreviewLayoutDialog>(preview =>
                     {
