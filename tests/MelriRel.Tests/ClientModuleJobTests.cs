@@ -247,6 +247,26 @@ namespace MelriRel.Tests
             form.GetItem("Multimedia").PerformClick();
         }
 
+        static readonly MethodInfo WndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        // Types the text ('\r' is Enter) into the focused control as the message loop hands it on: WM_KEYDOWN, and unless that was taken
+        // as a dialog key, WM_CHAR to the same control.
+        static void TypeKeys(Control root, string text)
+        {
+            foreach (char ch in text)
+            {
+                Control focused = root;
+                for (var inner = focused.Controls.Cast<Control>().FirstOrDefault(c => c.ContainsFocus); inner != null; inner = inner.Controls.Cast<Control>().FirstOrDefault(c => c.ContainsFocus)) focused = inner;
+                var down = Message.Create(focused.Handle, 0x100, (IntPtr)(ch == '\r' ? (int)Keys.Enter : char.ToUpperInvariant(ch)), IntPtr.Zero);
+                if (!focused.PreProcessMessage(ref down))
+                {
+                    WndProc.Invoke(focused, new object[] { down });
+                    WndProc.Invoke(focused, new object[] { Message.Create(focused.Handle, 0x102, (IntPtr)ch, IntPtr.Zero) });
+                }
+                Application.DoEvents();
+            }
+        }
+
         // A private field of a screen, as the user sees it on that screen.
         static T Field<T>(object owner, string name, Type type = null) =>
             (T)(type ?? owner.GetType()).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
@@ -382,7 +402,7 @@ namespace MelriRel.Tests
         static void ClickAt(Control c, System.Drawing.Point p)
         {
             foreach (int msg in new[] { 0x200, 0x201, 0x202 })
-                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] {
+                WndProc.Invoke(c, new object[] {
                     Message.Create(c.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)(p.Y << 16 | p.X)) });
             Application.DoEvents();
         }
@@ -418,7 +438,7 @@ namespace MelriRel.Tests
                         ClickAt(menu, Center(commons.Bounds));
                         ClickAt(commons.DropDown, Center(commons.DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Text == parts[0]).Bounds));
                         Assert.Equal(parts[0], view.ActiveEditor.EditValue);
-                        if (parts[1].Length > 0) cell("Name", row).EditValue = parts[1];
+                        if (parts[1].Length > 0) { cell("Name", row); TypeKeys(dialog, parts[1] + "\r"); }
                         if (parts[2].Length > 0)
                         {
                             // The choices: typed into the List cell's popup grid, one on its new-item row each, the last left by a click below;
@@ -441,7 +461,8 @@ namespace MelriRel.Tests
                     Click(dialog, "OK");
                     Assert.Equal("Name is required.", LastBox);
                     Assert.Equal(0, Scalar("ModFields", "SELECT COUNT(*) FROM dbo.Con_CustomTabField"));
-                    cell("Name", 2).EditValue = "Referral";
+                    cell("Name", 2);
+                    TypeKeys(dialog, "Referral\r");
                     ClickAt(grid, new System.Drawing.Point(20, grid.Height - 40));
                     When<PreviewLayoutDialog>(preview =>
                     {
