@@ -362,17 +362,14 @@ namespace MelriRel.Tests
                             AnswerBox();
                             Click(dialog, "Save && Start");
                             Assert.Equal("At least one task does not assign to a user group or a user", LastBox);
-                            // Each step's user picked in its Assigned To User cell (clicked twice) from the cell editor's list, the second
+                            // Each step's user picked in its Assigned To User cell (one click) from the cell editor's list, the second
                             // step first: with the first left without a user, it is refused again.
                             var grid = Find<DevExpress.XtraGrid.GridControl>(dialog);
                             var start = FindText(dialog, "Save && Start");
                             foreach (var pick in new[] { new { Row = 1, User = "Nurse" }, new { Row = 0, User = "Admin" } })
                             {
                                 var cell = grid.GetCellDisplayRectangle(Field<GridColumn>(dialog, "colAssignedToUser").VisibleIndex, pick.Row, false);
-                                for (int i = 0; i < 2; i++)
-                                    foreach (int msg in new[] { 0x201, 0x202 }) // WM_LBUTTONDOWN, WM_LBUTTONUP
-                                        typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] {
-                                            Message.Create(grid.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)((cell.Y + cell.Height / 2) << 16 | (cell.X + cell.Width / 2))) });
+                                ClickAt(grid, Center(cell));
                                 var list = Find<ComboBox>(Find<LookUpEdit>(grid));
                                 list.SelectedIndex = list.Items.Cast<object>().Select(u => u.ToString()).ToList().IndexOf(pick.User);
                                 // Started, the dialog closes and asks whether to save its changes.
