@@ -201,6 +201,16 @@ namespace DevExpress.XtraEditors.Repository
 
         public virtual void CreateDefaultButton() { Buttons.Add(new EditorButton()); }
 
+        // Buttons a designer adds (between its first BeginInit and EndInit) take the place of the default ones.
+        private EditorButton[] _defaultButtons;
+        public override void BeginInit() { if (IsFirstInit && _defaultButtons == null) _defaultButtons = Buttons.Cast<EditorButton>().ToArray(); base.BeginInit(); }
+        public override void EndInit()
+        {
+            if (_defaultButtons != null && IsFirstInit && Buttons.Cast<EditorButton>().Any(b => Array.IndexOf(_defaultButtons, b) < 0))
+                foreach (var b in _defaultButtons) Buttons.Remove(b);
+            base.EndInit();
+        }
+
         protected internal void RaiseButtonClick(ButtonPressedEventArgs e) { ButtonClick?.Invoke(OwnerEdit ?? (object)this, e); }
         protected internal void RaiseButtonPressed(ButtonPressedEventArgs e) { ButtonPressed?.Invoke(OwnerEdit ?? (object)this, e); }
 

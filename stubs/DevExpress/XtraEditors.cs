@@ -436,6 +436,8 @@ namespace DevExpress.XtraEditors
                 var eb = b;
                 var btn = new Button { Width = b.Width > 0 ? b.Width : 20, Dock = DockStyle.None, Height = Math.Max(18, Height - 2), Margin = Padding.Empty, TabStop = false, Enabled = b.Enabled, Text = b.GetDisplayCaption(), Image = b.Image, FlatStyle = FlatStyle.Flat, Padding = Padding.Empty, Font = new Font(Font.FontFamily, Font.Size * 0.85f) };
                 btn.Click += (s, e) => PerformClick(eb);
+                // Mono draws a button's caption only where it fits within 4 px of each side, so an editor's low button draws its own.
+                btn.Paint += (s, e) => { if (btn.Image == null && btn.Height - 8 < TextRenderer.MeasureText(btn.Text, btn.Font).Height) TextRenderer.DrawText(e.Graphics, btn.Text, btn.Font, btn.ClientRectangle, btn.Enabled ? btn.ForeColor : SystemColors.GrayText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding); };
                 _buttonPanel.Controls.Add(btn);
             }
         }

@@ -283,6 +283,24 @@ namespace MelriRel.Tests
                 // Settings > Multimedia Storage: the database (one storage choice at a time); the stored files move into it.
                 When<MultimediaStorageSettingDialog>(d =>
                 {
+                    // Shared Server first: the folder box shows only its designer's two buttons; Browse takes the folder picked in
+                    // the folder dialog's tree (under Personal, which Mono's tree opens), Clear empties the box.
+                    Find<CheckEdit>(d, "rdSharedServer").Checked = true;
+                    var folder = Find<FolderBrowseButtonEdit>(d, "beServerFolder");
+                    var buttons = Find<FlowLayoutPanel>(folder).Controls.OfType<Button>().ToList();
+                    Assert.Equal(2, buttons.Count);
+                    string share = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "melrirel-share")).FullName;
+                    When<Form>(f => Find<TreeView>(f) != null, browse =>
+                    {
+                        var tree = Find<TreeView>(browse);
+                        tree.GetType().GetProperty("SelectedPath").SetValue(tree, share);
+                        Click(browse, "OK");
+                    });
+                    buttons[0].PerformClick();
+                    Assert.Equal(share, folder.EditValue);
+                    buttons[1].PerformClick();
+                    Assert.Null(folder.EditValue);
+                    Directory.Delete(share);
                     Find<CheckEdit>(d, "rdDatabase").Checked = true;
                     Assert.False(Find<CheckEdit>(d, "rdLocal").Checked);
                     AnswerBox(DialogResult.Yes);
