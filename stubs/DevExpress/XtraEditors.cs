@@ -431,8 +431,8 @@ namespace DevExpress.XtraEditors
             foreach (EditorButton b in Properties.Buttons)
             {
                 if (!b.Visible) continue;
-                // A combo box shows its own drop-down arrow.
-                if (Editor is ComboBox && (b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown)) continue;
+                // A combo box and a date picker show their own drop-down arrow.
+                if ((Editor is ComboBox || Editor is DateTimePicker) && (b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown)) continue;
                 var eb = b;
                 var btn = new Button { Width = b.Width > 0 ? b.Width : 20, Dock = DockStyle.None, Height = Math.Max(18, Height - 2), Margin = Padding.Empty, TabStop = false, Enabled = b.Enabled, Text = b.GetDisplayCaption(), Image = b.Image, FlatStyle = FlatStyle.Flat, Padding = Padding.Empty, Font = new Font(Font.FontFamily, Font.Size * 0.85f) };
                 btn.Click += (s, e) => PerformClick(eb);

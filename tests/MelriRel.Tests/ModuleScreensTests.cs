@@ -291,6 +291,7 @@ namespace MelriRel.Tests
                 assignedTo.ClosePopup();
                 Assert.Equal(assignedTo.Text, opened);
                 var picker = Find<DateTimePicker>(Find<DateEdit>(reopened, "deStart"));
+                Assert.Empty(All<Button>(Find<DateEdit>(reopened, "deStart"))); // the picker draws its own drop button, so the whole date shows
                 foreach (bool pick in new[] { true, false })
                 {
                     picker.Focus();
