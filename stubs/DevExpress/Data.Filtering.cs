@@ -556,6 +556,9 @@ namespace DevExpress.Data.Filtering
             if (l == DBNull.Value) l = null;
             if (r == DBNull.Value) r = null;
             if (l == null || r == null) return l == null && r == null ? 0 : (l == null ? -1 : 1);
+            // An enum against text (a filter "[Type]='User'") compares by its name, as DevExpress reads the text as the enum.
+            if (l is Enum && r is string) l = l.ToString();
+            if (r is Enum && l is string) r = r.ToString();
             if (l is Enum) l = Convert.ToInt64(l);
             if (r is Enum) r = Convert.ToInt64(r);
             if (IsNumber(l) && IsNumber(r)) return Convert.ToDecimal(l).CompareTo(Convert.ToDecimal(r));
