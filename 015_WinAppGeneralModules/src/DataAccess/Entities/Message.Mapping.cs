@@ -134,6 +134,7 @@ namespace WinApp.GeneralModules.DataAccess.Entities
 
         public Message()
         {
+            PriorityID = (int)Enums.MessagePriorities.Normal;
             _UserMessages = new EntitySet<UserMessage>(e => e.Message = this, e => e.Message = null);
             _MessageAttachments = new EntitySet<MessageAttachment>(e => e.Message = this, e => e.Message = null);
         }

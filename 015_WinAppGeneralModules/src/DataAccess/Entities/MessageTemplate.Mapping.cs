@@ -61,6 +61,7 @@ namespace WinApp.GeneralModules.DataAccess.Entities
 
         public MessageTemplate()
         {
+            PriorityID = (int)Enums.MessagePriorities.Normal;
             ModifiedDate = System.DateTime.Now;
             ModifiedBy = App.UserName;
 
