@@ -166,9 +166,34 @@ namespace MelriRel.Tests
                 var list = Until(() => form.MdiChildren.OfType<MessageListForm>().FirstOrDefault());
                 list.BMMain.Items.First(i => i.Caption == "New").PerformClick();
                 var dialog = Until(() => Open<NewMessageDialog>());
-                Find<TextEdit>(dialog, "txtTo").Text = "Nurse; Doctor";
+                Assert.Equal("Normal", Find<Control>(dialog, "lkpPriority").Text);
                 Find<TextEdit>(dialog, "txtSubject").Text = "Lab results";
-                // Without a body the dialog says so and sends nothing.
+                // Without a recipient, or a body, the dialog says so and sends nothing.
+                AnswerBox();
+                Click(dialog, "Send");
+                Assert.Equal("There must be at least one name in the To, Cc or Bcc box.", LastBox);
+                // To... lists the users under its User filter and the groups under User Group; Nurse and Doctor go into To by mouse.
+                var shown = new List<string>();
+                When<SelectRecipientDialog>(select =>
+                {
+                    var grid = Find<DevExpress.XtraGrid.GridControl>(select);
+                    var view = (DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView;
+                    Func<string> names = () => string.Join(",", Enumerable.Range(0, view.RowCount).Select(i => view.GetRowCellValue(i, "Name")));
+                    shown.Add(names());
+                    Press(Find<CheckEdit>(select, "chkUserGroup").Controls[0], 5, 5);
+                    shown.Add(names());
+                    Press(Find<CheckEdit>(select, "chkUser").Controls[0], 5, 5);
+                    foreach (var name in new[] { "Nurse", "Doctor" })
+                    {
+                        var cell = grid.GetCellDisplayRectangle(0, Enumerable.Range(0, view.RowCount).First(i => (string)view.GetRowCellValue(i, "Name") == name), false);
+                        Press(grid, cell.X + cell.Width / 2, cell.Y + cell.Height / 2);
+                        Click(select, "T&o ->");
+                    }
+                    Click(select, "OK");
+                });
+                Click(dialog, "To...");
+                Assert.Equal(new[] { "Admin,Doctor,Nurse", "Administrators" }, shown);
+                Assert.Equal("Nurse; Doctor", Find<TextEdit>(dialog, "txtTo").Text);
                 AnswerBox();
                 Click(dialog, "Send");
                 Assert.Equal("The message body can't be empty", LastBox);
@@ -177,6 +202,7 @@ namespace MelriRel.Tests
                 Until(() => !dialog.Visible);
 
                 Assert.Equal(App.UserGID, Scalar("ModMessages", "SELECT SenderID FROM dbo.Tol_Message WHERE Subject = 'Lab results'"));
+                Assert.Equal((int)MessagePriorities.Normal, Scalar("ModMessages", "SELECT PriorityID FROM dbo.Tol_Message"));
                 Assert.Equal("The results are in.", Scalar("ModMessages", "SELECT ContentText FROM dbo.Tol_Message"));
                 Assert.Equal("Lab results", MessageDAO.GetSentList(false, null).Single().Subject);
                 foreach (var name in new[] { "Nurse", "Doctor" })
@@ -198,8 +224,34 @@ namespace MelriRel.Tests
                 header.Code.Text = "FU";
                 Field<TextEdit>(header, "txtSubject", typeof(MessageGuideDetailHeaderBase)).Text = "Follow-up visit";
                 Find<TextEdit>(header, "txtTO").Text = "Nurse";
+                Assert.Equal("Normal", Field<Control>(header, "lkpPriority", typeof(MessageGuideDetailHeaderBase)).Text);
                 Find<RichTextboxControl>(guide).RichEdit.Text = "Please book a follow-up visit.";
                 Click(guide, "Save");
+                Until(() => !guide.Visible);
+                Assert.Equal((int)MessagePriorities.Normal, Scalar("ModGuides", "SELECT PriorityID FROM dbo.Tol_MessageTemplate"));
+                // Reopened by a double-click on its row, its subject and body replaced (the Code box left as the user moves on), saved and stamped.
+                var saved = (DateTime)Scalar("ModGuides", "SELECT ModifiedDate FROM dbo.Tol_MessageTemplate");
+                Func<MessageGuideDetailForm> reopen = () =>
+                {
+                    var rows = Find<DevExpress.XtraGrid.GridControl>(templates);
+                    var cell = rows.GetCellDisplayRectangle(0, 0, false);
+                    Press(rows, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, twice: true);
+                    return Until(() => Open<MessageGuideDetailForm>());
+                };
+                guide = reopen();
+                header = Find<MessageGuideDetailHeaderBase>(guide);
+                var subject = Field<TextEdit>(header, "txtSubject", typeof(MessageGuideDetailHeaderBase));
+                subject.Focus();
+                subject.Text = "Book your follow-up";
+                Find<RichTextboxControl>(guide).Focus();
+                Find<RichTextboxControl>(guide).RichEdit.Text = "Please book a follow-up visit. Call us.";
+                Click(guide, "Save");
+                Until(() => !guide.Visible);
+                Assert.Equal("Book your follow-up", Scalar("ModGuides", "SELECT Subject FROM dbo.Tol_MessageTemplate"));
+                Assert.True((DateTime)Scalar("ModGuides", "SELECT ModifiedDate FROM dbo.Tol_MessageTemplate") > saved);
+                guide = reopen();
+                Assert.Equal("Book your follow-up", Field<TextEdit>(Find<MessageGuideDetailHeaderBase>(guide), "txtSubject", typeof(MessageGuideDetailHeaderBase)).Text);
+                Click(guide, "Cancel");
                 Until(() => !guide.Visible);
 
                 form.GetItem("Messages").PerformClick();
@@ -210,13 +262,22 @@ namespace MelriRel.Tests
                 code.Focus();
                 code.Text = "FU";
                 Find<TextEdit>(dialog, "txtSubject").Focus();
-                Until(() => Find<TextEdit>(dialog, "txtSubject").Text == "Follow-up visit");
+                Until(() => Find<TextEdit>(dialog, "txtSubject").Text == "Book your follow-up");
                 Assert.Equal("Nurse", Find<TextEdit>(dialog, "txtTo").Text);
                 Click(dialog, "Send");
                 Until(() => !dialog.Visible);
-                Assert.Equal("Please book a follow-up visit.", Scalar("ModGuides", "SELECT m.ContentText FROM dbo.Tol_Message m JOIN dbo.Tol_MessageTemplate t ON t.ID = m.MessageTemplateID WHERE t.Code = 'FU' AND m.IsSent = 1"));
-                Assert.Equal("Follow-up visit", MessageDAO.GetBoxList(MessageBoxType.Inbox, (Guid)Membership.GetUser("Nurse").ProviderUserKey).Single().Subject);
+                Assert.Equal("Please book a follow-up visit. Call us.", Scalar("ModGuides", "SELECT m.ContentText FROM dbo.Tol_Message m JOIN dbo.Tol_MessageTemplate t ON t.ID = m.MessageTemplateID WHERE t.Code = 'FU' AND m.IsSent = 1"));
+                Assert.Equal("Book your follow-up", MessageDAO.GetBoxList(MessageBoxType.Inbox, (Guid)Membership.GetUser("Nurse").ProviderUserKey).Single().Subject);
             });
+        }
+
+        // A left click at the point of the control (twice: a double-click), as the mouse sends it.
+        static void Press(Control c, int x, int y, bool twice = false)
+        {
+            Cursor.Position = c.PointToScreen(new System.Drawing.Point(x, y)); // Mono's grid reads it on a double-click
+            foreach (int msg in twice ? new[] { 0x201, 0x202, 0x203, 0x202 } : new[] { 0x201, 0x202 })
+                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] {
+                    System.Windows.Forms.Message.Create(c.Handle, msg, (IntPtr)(msg == 0x202 ? 0 : 1), (IntPtr)(y << 16 | x)) });
         }
 
         // Multimedia, on the seeded category: imports each file with the name typed in the import dialog.

@@ -46,7 +46,8 @@ namespace WinApp.GeneralModules.DataAccess.Accessor
 
         /// <summary>
         /// ID 0 means a new row, audited as Copy when isCopy is set and as Insert otherwise. For
-        /// any other ID, SubmitChanges saves only changes to an entity already tracked by dc.
+        /// any other ID, SubmitChanges saves only changes to an entity already tracked by dc,
+        /// stamped with the modified date and user.
         /// </summary>
         public static int SaveOrUpdate(IGMDataContextWrapper dc, MessageTemplate entity, bool isCopy)
         {
@@ -58,6 +59,8 @@ namespace WinApp.GeneralModules.DataAccess.Accessor
             else
             {
                 dc.MainAuditedTable = Doddle.Linq.Audit.LinqToSql.MainAuditedTable.CreateInstance(entity);
+                entity.ModifiedDate = System.DateTime.Now;
+                entity.ModifiedBy = App.UserName;
             }
 
             dc.SubmitChanges();

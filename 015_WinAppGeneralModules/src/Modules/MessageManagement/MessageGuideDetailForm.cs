@@ -214,11 +214,12 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
 
         /// <summary>
         /// Picking an existing code in the header switches the form to that record and reloads it.
-        /// A null selection changes nothing.
+        /// A null selection, or the code of the record already open (the Code box left unchanged),
+        /// changes nothing: a reload would put a second header and editor behind the ones being edited.
         /// </summary>
         private void beCode_EntitySelected(object sender, IDNameCodeEntity entity)
         {
-            if (entity != null)
+            if (entity != null && entity.ID != _entity.ID)
             {
                 this._id = entity.ID;
                 this.OnLoad(EventArgs.Empty);
