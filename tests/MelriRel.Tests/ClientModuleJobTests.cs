@@ -251,8 +251,13 @@ namespace MelriRel.Tests
                 Assert.True((DateTime)Scalar("ModGuides", "SELECT ModifiedDate FROM dbo.Tol_MessageTemplate") > saved);
                 guide = reopen();
                 Assert.Equal("Book your follow-up", Field<TextEdit>(Find<MessageGuideDetailHeaderBase>(guide), "txtSubject", typeof(MessageGuideDetailHeaderBase)).Text);
+                // Left unchanged, it closes on Cancel without asking.
+                LastBox = null;
+                AnswerBox(DialogResult.No);
+                FindText(guide, "Cancel").Focus();
                 Click(guide, "Cancel");
                 Until(() => !guide.Visible);
+                Assert.Null(LastBox);
 
                 form.GetItem("Messages").PerformClick();
                 Until(() => form.MdiChildren.OfType<MessageListForm>().FirstOrDefault()).BMMain.Items.First(i => i.Caption == "New").PerformClick();

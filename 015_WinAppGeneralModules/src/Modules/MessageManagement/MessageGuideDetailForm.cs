@@ -214,12 +214,11 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
 
         /// <summary>
         /// Picking an existing code in the header switches the form to that record and reloads it.
-        /// A null selection, or the code of the record already open (the Code box left unchanged),
-        /// changes nothing: a reload would put a second header and editor behind the ones being edited.
+        /// A null selection changes nothing.
         /// </summary>
         private void beCode_EntitySelected(object sender, IDNameCodeEntity entity)
         {
-            if (entity != null && entity.ID != _entity.ID)
+            if (entity != null)
             {
                 this._id = entity.ID;
                 this.OnLoad(EventArgs.Empty);

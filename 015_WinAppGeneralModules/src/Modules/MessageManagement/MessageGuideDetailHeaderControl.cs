@@ -67,8 +67,8 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
             CreateEntityButtonEdit();
             // The default send time is now, so an untouched picker saves the current time.
             deSentOn.DateTime = DateTime.Now;
-
-            beCode.Focus();
+            // No beCode.Focus() here: the form focuses the Code box once shown. Focused while the form loads (as Mono
+            // allows), the box was entered before its code was loaded, so leaving it looked the code up as a change.
         }
 
         #endregion Protected Methods
