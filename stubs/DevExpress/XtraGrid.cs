@@ -171,9 +171,40 @@ namespace DevExpress.XtraGrid
         }
         public new string DataMember { get; set; }
         public bool ShowOnlyPredefinedDetails { get; set; }
-        public bool UseEmbeddedNavigator { get; set; }
+        private bool _useEmbeddedNavigator;
+        public bool UseEmbeddedNavigator { get { return _useEmbeddedNavigator; } set { _useEmbeddedNavigator = value; PlaceNavigator(); } }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
-        public ControlNavigator EmbeddedNavigator { get; } = new ControlNavigator();
+        private ControlNavigator _navigator;
+        public ControlNavigator EmbeddedNavigator => _navigator ?? (_navigator = new ControlNavigator(this));
+
+        // The embedded navigator is a strip of its buttons under the grid: in the grid's parent, docked just before the grid
+        // (a grid docked to fill leaves it the bottom), or in the grid's lowest strip, anchored as the grid is.
+        protected override void OnParentChanged(EventArgs e) { base.OnParentChanged(e); PlaceNavigator(); }
+        protected override void OnVisibleChanged(EventArgs e) { base.OnVisibleChanged(e); if (_navigator != null) _navigator.Visible = Visible; }
+
+        private void PlaceNavigator()
+        {
+            var nav = EmbeddedNavigator;
+            if (nav.Parent == Parent || !UseEmbeddedNavigator) return;
+            nav.Parent?.Controls.Remove(nav);
+            if (Parent == null) return;
+            Parent.Controls.Add(nav);
+            Parent.Controls.SetChildIndex(nav, Parent.Controls.GetChildIndex(this) + 1);
+            if (Dock != DockStyle.None) { nav.Dock = DockStyle.Bottom; return; }
+            Height -= nav.Height;
+            nav.SetBounds(Left, Bottom, Width, nav.Height);
+            nav.Anchor = (Anchor & (AnchorStyles.Left | AnchorStyles.Right)) | ((Anchor & AnchorStyles.Bottom) != 0 ? AnchorStyles.Bottom : AnchorStyles.Top);
+        }
+
+        // A navigator button's own work where no ButtonClick handler took it, as DevExpress's navigator does.
+        internal void DoNavigatorAction(NavigatorButtonType type)
+        {
+            if (!(MainView is ColumnView v)) return;
+            if (type == NavigatorButtonType.Remove) v.DeleteRow(v.FocusedRowHandle);
+            else if (type == NavigatorButtonType.Append) v.AddNewRow();
+            else if (type == NavigatorButtonType.EndEdit) v.CloseEditor();
+            else if (type == NavigatorButtonType.CancelEdit) v.HideEditor();
+        }
         public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
         public GridLevelTree LevelTree { get; } = new GridLevelTree();
         public void BeginUpdate() { SuspendLayout(); }
@@ -268,11 +299,15 @@ namespace DevExpress.XtraEditors
 
     public class NavigatorButton
     {
+        private bool _visible = true, _enabled = true;
         public NavigatorButton(NavigatorButtonType type) { ButtonType = type; }
         public NavigatorButtonType ButtonType { get; }
-        public bool Visible { get; set; } = true;
-        public bool Enabled { get; set; } = true;
+        public bool Visible { get { return _visible; } set { Control.Visible = _visible = value; } }
+        public bool Enabled { get { return _enabled; } set { Control.Enabled = _enabled = value; } }
         public string Hint { get; set; }
+        // The button drawn for it on the navigator's strip; like DevExpress's, it doesn't take the focus from the grid.
+        internal readonly StripButton Control = new StripButton();
+        internal class StripButton : Button { public StripButton() { SetStyle(ControlStyles.Selectable, false); } }
     }
 
     public class NavigatorButtons
@@ -288,17 +323,43 @@ namespace DevExpress.XtraEditors
         public NavigatorButton CancelEdit { get; } = new NavigatorButton(NavigatorButtonType.CancelEdit);
         public NavigatorButton PrevPage { get; } = new NavigatorButton(NavigatorButtonType.PrevPage);
         public NavigatorButton NextPage { get; } = new NavigatorButton(NavigatorButtonType.NextPage);
+        internal NavigatorButton[] InOrder => new[] { First, PrevPage, Prev, Next, NextPage, Last, Append, Remove, Edit, EndEdit, CancelEdit };
     }
 
-    public class ControlNavigator
+    // The grid's embedded navigator: a strip of the buttons left visible; a click closes the grid's cell editor, raises
+    // ButtonClick and, unless a handler set Handled, does the button's work on the grid.
+    public class ControlNavigator : FlowLayoutPanel
     {
+        private readonly DevExpress.XtraGrid.GridControl _grid;
         public event NavigatorButtonClickEventHandler ButtonClick;
         public NavigatorButtons Buttons { get; } = new NavigatorButtons();
         public NavigatorButtonsTextLocation TextLocation { get; set; }
         public string TextStringFormat { get; set; }
-        public string Name { get; set; }
-        public System.Windows.Forms.Padding Margin { get; set; }
-        public void PerformClick(NavigatorButton button) { ButtonClick?.Invoke(this, new NavigatorButtonClickEventArgs(button)); }
+
+        internal ControlNavigator(DevExpress.XtraGrid.GridControl grid)
+        {
+            _grid = grid;
+            Height = 26;
+            WrapContents = false;
+            var texts = new[] { "|<", "<<", "<", ">", ">>", ">|", "+", "-", "Edit", "End Edit", "Cancel Edit" };
+            for (int i = 0; i < texts.Length; i++)
+            {
+                var button = Buttons.InOrder[i];
+                button.Control.Text = texts[i];
+                button.Control.Name = button.ButtonType.ToString();
+                button.Control.AutoSize = true;
+                button.Control.MinimumSize = new System.Drawing.Size(28, 22);
+                button.Control.Click += (s, e) => { (_grid.MainView as DevExpress.XtraGrid.Views.Base.ColumnView)?.CloseEditor(); PerformClick(button); };
+                Controls.Add(button.Control);
+            }
+        }
+
+        public void PerformClick(NavigatorButton button)
+        {
+            var e = new NavigatorButtonClickEventArgs(button);
+            ButtonClick?.Invoke(this, e);
+            if (!e.Handled) _grid.DoNavigatorAction(button.ButtonType);
+        }
     }
 
     public class NavigatorButtonClickEventArgs : EventArgs
