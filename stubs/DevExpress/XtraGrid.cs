@@ -193,6 +193,7 @@ namespace DevExpress.XtraGrid
             if (Dock != DockStyle.None) { nav.Dock = DockStyle.Bottom; return; }
             Height -= nav.Height;
             nav.SetBounds(Left, Bottom, Width, nav.Height);
+            nav.BringToFront();
             nav.Anchor = (Anchor & (AnchorStyles.Left | AnchorStyles.Right)) | ((Anchor & AnchorStyles.Bottom) != 0 ? AnchorStyles.Bottom : AnchorStyles.Top);
         }
 
@@ -305,9 +306,8 @@ namespace DevExpress.XtraEditors
         public bool Visible { get { return _visible; } set { Control.Visible = _visible = value; } }
         public bool Enabled { get { return _enabled; } set { Control.Enabled = _enabled = value; } }
         public string Hint { get; set; }
-        // The button drawn for it on the navigator's strip; like DevExpress's, it doesn't take the focus from the grid.
-        internal readonly StripButton Control = new StripButton();
-        internal class StripButton : Button { public StripButton() { SetStyle(ControlStyles.Selectable, false); } }
+        // The button drawn for it on the navigator's strip.
+        internal readonly Button Control = new Button();
     }
 
     public class NavigatorButtons
@@ -348,6 +348,7 @@ namespace DevExpress.XtraEditors
                 button.Control.Text = texts[i];
                 button.Control.Name = button.ButtonType.ToString();
                 button.Control.AutoSize = true;
+                button.Control.AutoSizeMode = AutoSizeMode.GrowAndShrink;
                 button.Control.MinimumSize = new System.Drawing.Size(28, 22);
                 button.Control.Click += (s, e) => { (_grid.MainView as DevExpress.XtraGrid.Views.Base.ColumnView)?.CloseEditor(); PerformClick(button); };
                 Controls.Add(button.Control);

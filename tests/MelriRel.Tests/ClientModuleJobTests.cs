@@ -30,6 +30,7 @@ using WinApp.GeneralModules.DataAccess.BizEntities;
 using WinApp.GeneralModules.Interfaces;
 using WinApp.GeneralModules.Modules.MessageManagement;
 using WinApp.GeneralModules.Modules.MultimediaManagement;
+using WinApp.GeneralModules.Modules.ScheduleManagement;
 using WinApp.UICommon;
 using Xunit;
 using static MelriRel.TestSupport.StandInDatabase;
@@ -358,6 +359,61 @@ namespace MelriRel.Tests
                 Assert.Equal(1, Scalar("ModFlows", "SELECT COUNT(*) FROM dbo.Tol_WorkflowInstance WHERE WorkFlowName = 'New patient intake' AND StatusID = 2 AND RelatedEntityID = " + patient));
                 Assert.Equal(2, Scalar("ModFlows", "SELECT COUNT(*) FROM dbo.Tol_Task t JOIN dbo.Tol_TaskUser u ON u.TaskID = t.ID WHERE t.EntityID = " + patient + " AND u.UserID = '" + App.UserGID + "'"));
                 Assert.Equal("Schedule first visit - Patient: Stone, Ben", Scalar("ModFlows", "SELECT Subject FROM dbo.Tol_Task WHERE Description = 'Schedule first visit'"));
+            });
+        }
+
+        // A left click (button down and up) at the point of the control, as the mouse gives it.
+        static void Press(Control control, System.Drawing.Point at)
+        {
+            foreach (int msg in new[] { 0x201, 0x202 }) // WM_LBUTTONDOWN, WM_LBUTTONUP
+                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] {
+                    Message.Create(control.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)(at.Y << 16 | at.X)) });
+        }
+
+        [Fact]
+        public void ScheduleSettings_RowsRemovedByTheGridsNavigatorAreGoneOnceSaved()
+        {
+            RunAsAdmin("ModRooms", form =>
+            {
+                // On each dialog's grid: rows appended by the navigator's +, a row picked by a click on its cell and removed by
+                // the navigator's -, then OK. Rooms are saved first, so the dialog's handler checks their use; reasons are not.
+                Func<Form, string, string[]> edit = (dialog, remove) =>
+                {
+                    var grid = Find<DevExpress.XtraGrid.GridControl>(dialog, "grdMain");
+                    var view = (DevExpress.XtraGrid.Views.Base.ColumnView)grid.MainView;
+                    Func<string[]> names = () => Enumerable.Range(0, view.RowCount).Select(h => (string)view.GetRowCellValue(h, "Name")).ToArray();
+                    if (remove == null)
+                        foreach (var name in new[] { "Alpha", "Beta", "Gamma" })
+                        {
+                            Press(Find<Button>(dialog, "Append"), new System.Drawing.Point(5, 5));
+                            view.SetFocusedRowCellValue("Name", name);
+                        }
+                    var cell = grid.GetCellDisplayRectangle(0, Array.IndexOf(names(), remove ?? "Beta"), false);
+                    Press(grid, new System.Drawing.Point(cell.X + 5, cell.Y + 5));
+                    Press(Find<Button>(dialog, "Remove"), new System.Drawing.Point(5, 5));
+                    var left = names();
+                    Click(dialog, "OK");
+                    return left;
+                };
+                string[] shown = null;
+                When<ScheduleRoomDialog>(d => shown = edit(d, null));
+                form.GetItem("Schedule Rooms").PerformClick();
+                Assert.Equal(new[] { "Alpha", "Gamma" }, shown.OrderBy(n => n));
+                // A room an appointment uses isn't removed: the dialog's handler refuses it and the grid says so.
+                Run("ModRooms", "INSERT INTO dbo.Tol_Schedule (Subject, StartTime, EndTime, AllDay, Type, CustomFieldTypeID, IsFromLyte, CustomFieldRoomID) " +
+                    "SELECT 'Visit', GETDATE(), GETDATE(), 0, 0, 1, 0, ID FROM dbo.Tol_ScheduleRoom WHERE Name = 'Gamma'");
+                AnswerBox();
+                When<ScheduleRoomDialog>(d => shown = edit(d, "Gamma"));
+                form.GetItem("Schedule Rooms").PerformClick();
+                Assert.Equal("The record can't be deleted.", LastBox);
+                Assert.Equal(new[] { "Alpha", "Gamma" }, shown.OrderBy(n => n));
+                When<ScheduleRoomDialog>(d => shown = edit(d, "Alpha"));
+                form.GetItem("Schedule Rooms").PerformClick();
+                Assert.Equal(new[] { "Gamma" }, shown);
+                Assert.Equal("Gamma", Scalar("ModRooms", "SELECT STRING_AGG(Name, ',') FROM dbo.Tol_ScheduleRoom"));
+                When<ScheduleReasonDialog>(d => shown = edit(d, null));
+                form.GetItem("Schedule Reasons").PerformClick();
+                Assert.Equal("Alpha,Gamma", Scalar("ModRooms", "SELECT STRING_AGG(Name, ',') WITHIN GROUP (ORDER BY Name) FROM dbo.Tol_ScheduleReason"));
             });
         }
 

@@ -176,6 +176,8 @@ namespace WinApp.GeneralModules.Modules.ScheduleManagement
                     }
 
                     this.grvMain.DeleteRow(this.grvMain.FocusedRowHandle);
+                    // Removed here, so the navigator does not remove the next row as well.
+                    e.Handled = true;
                     // Removing an unsaved row leaves nothing to persist, so the dialog is not
                     // marked as changed.
                     this.grvMain.HasChanges = false;
