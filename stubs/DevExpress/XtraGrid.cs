@@ -178,7 +178,7 @@ namespace DevExpress.XtraGrid
         public ControlNavigator EmbeddedNavigator => _navigator ?? (_navigator = new ControlNavigator(this));
 
         // The embedded navigator is a strip of its buttons under the grid: in the grid's parent, docked just before the grid
-        // (a grid docked to fill leaves it the bottom), or in the grid's lowest strip, anchored as the grid is.
+        // (a grid docked to fill leaves it the bottom), or in front in the grid's lowest strip, anchored as the grid is.
         protected override void OnParentChanged(EventArgs e) { base.OnParentChanged(e); PlaceNavigator(); }
         protected override void OnVisibleChanged(EventArgs e) { base.OnVisibleChanged(e); if (_navigator != null) _navigator.Visible = Visible; }
 
@@ -203,6 +203,7 @@ namespace DevExpress.XtraGrid
             if (!(MainView is ColumnView v)) return;
             if (type == NavigatorButtonType.Remove) v.DeleteRow(v.FocusedRowHandle);
             else if (type == NavigatorButtonType.Append) v.AddNewRow();
+            else if (type == NavigatorButtonType.Edit) v.ShowEditor();
             else if (type == NavigatorButtonType.EndEdit) v.CloseEditor();
             else if (type == NavigatorButtonType.CancelEdit) v.HideEditor();
         }
