@@ -38,11 +38,14 @@ namespace WinApp.UICommon
 
     public static class ExceptionHelper
     {
-        // Records an exception that the caller has caught and handled.
+        // Records an exception that the caller has caught and handled: traced, and logged by the exception policy of the
+        // program's Enterprise Library configuration (the client's Log.config), in the category Logging Settings picks.
         public static void HandleCatched(this Exception ex)
         {
-            if (ex != null)
-                Trace.TraceError(ex.ToString());
+            if (ex == null)
+                return;
+            Trace.TraceError(ex.ToString());
+            Microsoft.Practices.EnterpriseLibrary.ExceptionHandling.ExceptionPolicy.HandleException(ex, "Policy");
         }
 
         public static void ShowAndLogException(IWin32Window owner, Exception ex)
