@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
 using AutoMapper;
 using WinApp.GeneralModules.DataAccess;
 using WinApp.GeneralModules.DataAccess.BizEntities;
@@ -37,11 +38,12 @@ namespace WinApp.GeneralModules
         }
 
         /// <summary>
-        /// Does nothing in this implementation.
+        /// Reloads the shown box of each open Messages window when includeMessageListForm is set.
         /// </summary>
         public void RefreshMessage(bool includeMessageListForm)
         {
-           
+            if (includeMessageListForm)
+                foreach (var form in Application.OpenForms.OfType<MessageListForm>().ToList()) form.RefreshMessage();
         }
 
         /// <summary>

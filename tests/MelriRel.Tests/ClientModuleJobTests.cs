@@ -164,6 +164,9 @@ namespace MelriRel.Tests
                     Membership.CreateUser(name, "pass-" + name, name + "@clinic.example");
                 form.GetItem("Messages").PerformClick();
                 var list = Until(() => form.MdiChildren.OfType<MessageListForm>().FirstOrDefault());
+                // Sent Items stays open in the window while the message is written.
+                var tree = Find<MessageTreeList>(list);
+                ClickNode(tree, "Sent Items");
                 list.BMMain.Items.First(i => i.Caption == "New").PerformClick();
                 var dialog = Until(() => Open<NewMessageDialog>());
                 Find<TextEdit>(dialog, "txtTo").Text = "Nurse; Doctor";
@@ -181,7 +184,75 @@ namespace MelriRel.Tests
                 Assert.Equal("Lab results", MessageDAO.GetSentList(false, null).Single().Subject);
                 foreach (var name in new[] { "Nurse", "Doctor" })
                     Assert.Equal("Admin", MessageDAO.GetBoxList(MessageBoxType.Inbox, (Guid)Membership.GetUser(name).ProviderUserKey).Single().From);
+                Assert.Equal("Lab results", Shown(list));
+
+                // One to Admin shows at once in the open Inbox; moved (the row's right-click menu) to a folder made by the
+                // tree's menu, it shows there and not in the Inbox; moved back, in the Inbox again.
+                ClickNode(tree, "Inbox");
+                list.BMMain.Items.First(i => i.Caption == "New").PerformClick();
+                dialog = Until(() => Open<NewMessageDialog>());
+                Find<TextEdit>(dialog, "txtTo").Text = "Admin";
+                Find<TextEdit>(dialog, "txtSubject").Text = "Call back";
+                Find<RichTextboxControl>(dialog, "txtMessage").RichEdit.Text = "Please call Mrs Rivera back.";
+                Click(dialog, "Send");
+                Until(() => !dialog.Visible);
+                Assert.Equal("Call back", Shown(list));
+                DevExpress.Utils.Menu.DXPopupMenu menu = null;
+                tree.PopupMenuShowing += (s, e) => { menu = e.Menu; e.Allow = false; };
+                var grid = Find<DevExpress.XtraGrid.GridControl>(list);
+                ((BaseGridView)grid.MainView).PopupMenuShowing += (s, e) => { menu = e.Menu; e.Allow = false; };
+                When<NewFolderDialog>(d => { Find<TextEdit>(d).Text = "Labs"; Click(d, "OK"); });
+                ClickNode(tree, "Inbox", true);
+                Choose(menu, "New Folder...");
+                ClickNode(tree, "Inbox");
+                var row = grid.GetCellDisplayRectangle(0, 0, false).Location + new System.Drawing.Size(5, 5);
+                Press(grid, row, true);
+                Choose(menu, "Move To", "Labs");
+                Assert.Equal("", Shown(list));
+                ClickNode(tree, "Labs");
+                Assert.Equal("Call back", Shown(list));
+                Assert.NotNull(Scalar("ModMessages", "SELECT um.FolderID FROM dbo.Tol_UserMessage um JOIN dbo.Tol_Message m ON m.ID = um.MessageID WHERE m.Subject = 'Call back'"));
+                ClickNode(tree, "Inbox");
+                Assert.Equal("", Shown(list));
+                ClickNode(tree, "Labs");
+                Press(grid, row, true);
+                Choose(menu, "Move Back InBox");
+                Assert.Equal("", Shown(list));
+                ClickNode(tree, "Inbox");
+                Assert.Equal("Call back", Shown(list));
             });
+        }
+
+        // The subjects the open Messages window's grid shows.
+        static string Shown(MessageListForm list)
+        {
+            var view = (BaseGridView)Find<DevExpress.XtraGrid.GridControl>(list).MainView;
+            return string.Join(",", Enumerable.Range(0, view.RowCount).Select(view.GetRow).OfType<SimpleMessage>().Select(m => m.Subject).OrderBy(s => s));
+        }
+
+        // A mouse button's down and up messages at the point of the control.
+        static void Press(Control control, System.Drawing.Point point, bool right = false)
+        {
+            foreach (int msg in right ? new[] { 0x204, 0x205 } : new[] { 0x201, 0x202 })
+                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] {
+                    Message.Create(control.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : msg == 0x204 ? 2 : 0), (IntPtr)(point.Y << 16 | point.X)) });
+        }
+
+        // A click (or right click) on the tree's node with the text.
+        static void ClickNode(TreeView tree, string text, bool right = false)
+        {
+            Func<TreeNodeCollection, IEnumerable<TreeNode>> all = null;
+            all = nodes => nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(all(n.Nodes)));
+            var node = all(tree.Nodes).First(n => n.Text == text);
+            Press(tree, new System.Drawing.Point(node.Bounds.X + 3, node.Bounds.Y + node.Bounds.Height / 2), right);
+        }
+
+        // The item along the captions of the menu a right click had the screen build (caught, not shown) is clicked.
+        static void Choose(DevExpress.Utils.Menu.DXMenuItem item, params string[] captions)
+        {
+            foreach (var caption in captions)
+                item = ((DevExpress.Utils.Menu.DXSubMenuItem)item).Items.First(i => i.Caption == caption);
+            item.PerformClick();
         }
 
         [Fact]
@@ -392,6 +463,57 @@ namespace MelriRel.Tests
                 form.GetItem("Custom Fields").PerformClick();
                 Assert.Equal(2, Scalar("ModFields", "SELECT COUNT(*) FROM dbo.Con_CustomTabField f JOIN dbo.Con_CustomTab t ON t.ID = f.TabID WHERE f.Name IN ('Insurance ID', 'First visit') AND t.Name = 'Patient Fields' AND t.EntityTypeID = 1 AND t.DisplayWayID = 2"));
             });
+        }
+
+        [Fact]
+        public void LoggingSettings_SaveFileAndEmailSettingsInTheClientsLogConfig_ShownOnReopening()
+        {
+            // The Log.config the client ships beside it (the working folder here, as in the client's own output).
+            string shipped = File.ReadAllText(LoggingSettingHelper.LogConfigFileName);
+            try
+            {
+                RunAsAdmin("ModLogging", form =>
+                {
+                    When<LoggingSettingDialog>(d =>
+                    {
+                        Assert.Equal("File", Find<ComboBoxEdit>(d, "cmbTargetType").Text);
+                        AnswerBox();
+                        Click(d, "OK");
+                        Assert.Equal("Please set the log file name.", LastBox);
+                        Find<TextEdit>(d, "txtFileName").Text = "client.log";
+                        // An error box, if saving fails, is closed so that the test goes on to fail.
+                        AnswerBox();
+                        Click(d, "OK");
+                        if (d.Visible) d.Close();
+                    });
+                    form.GetItem("Logging Settings...").PerformClick();
+                    When<LoggingSettingDialog>(d =>
+                    {
+                        Assert.Equal("client.log", Find<TextEdit>(d, "txtFileName").Text);
+                        Find<ComboBoxEdit>(d, "cmbTargetType").SelectedItem = "Email";
+                        Find<TextEdit>(d, "txtSmtpServer").Text = "smtp.clinic.org";
+                        Find<TextEdit>(d, "txtSmtpPort").Text = "2525";
+                        Find<TextEdit>(d, "txtFrom").Text = "client@clinic.org";
+                        Find<TextEdit>(d, "txtTo").Text = "it@clinic.org";
+                        Click(d, "OK");
+                        if (d.Visible) d.Close();
+                    });
+                    form.GetItem("Logging Settings...").PerformClick();
+                    string shown = null;
+                    When<LoggingSettingDialog>(d =>
+                    {
+                        shown = string.Join("|", Find<ComboBoxEdit>(d, "cmbTargetType").Text, Find<TextEdit>(d, "txtFileName").Text,
+                            Find<TextEdit>(d, "txtSmtpServer").Text, Find<TextEdit>(d, "txtSmtpPort").Text, Find<TextEdit>(d, "txtFrom").Text, Find<TextEdit>(d, "txtTo").Text);
+                        d.Close();
+                    });
+                    form.GetItem("Logging Settings...").PerformClick();
+                    Assert.Equal("Email|client.log|smtp.clinic.org|2525|client@clinic.org|it@clinic.org", shown);
+                });
+                var saved = System.Xml.Linq.XDocument.Load(LoggingSettingHelper.LogConfigFileName).Root;
+                Assert.Equal(LoggingSettingHelper.GetFlatFilePath("client.log", "Logs"), saved.Descendants("add").Single(a => (string)a.Attribute("name") == "FlatFile TraceListener").Attribute("fileName").Value);
+                Assert.Equal("Email", saved.Descendants("add").Single(a => a.Attribute("logCategory") != null).Attribute("logCategory").Value);
+            }
+            finally { File.WriteAllText(LoggingSettingHelper.LogConfigFileName, shipped); }
         }
 
         static T Until<T>(Func<T> get) where T : class

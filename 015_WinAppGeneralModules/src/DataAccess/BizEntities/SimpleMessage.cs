@@ -50,12 +50,12 @@ namespace WinApp.GeneralModules.DataAccess.BizEntities
         }
     }
 
-    // The mailbox lists of the current user, each box loaded on first use.
+    // The mailbox lists of the current user, each box loaded on first use and again when reloaded.
     public class SimpleMessageDictionary : Dictionary<MessageBoxType, List<SimpleMessage>>
     {
-        public void Enlist(MessageBoxType boxType)
+        public void Enlist(MessageBoxType boxType, bool reload = false)
         {
-            if (ContainsKey(boxType)) return;
+            if (ContainsKey(boxType) && !reload) return;
             this[boxType] = boxType == MessageBoxType.Sent
                 ? Accessor.MessageDAO.GetSentList(false, null).ToList()
                 : Accessor.MessageDAO.GetBoxList(boxType, App.UserGID).ToList();

@@ -159,8 +159,8 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
 
         protected void BindGridDataSource(MessageBoxType boxType, int? folderID, bool refreshDataSource, bool keepFocusedRowHandle = true)
         {
-            // Enlist the box before it is indexed below.
-            _messages.Enlist(boxType);
+            // Enlist the box before it is indexed below; a refresh reads it again from the database.
+            _messages.Enlist(boxType, refreshDataSource);
 
             if (refreshDataSource)
             {

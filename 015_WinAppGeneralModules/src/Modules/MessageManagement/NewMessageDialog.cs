@@ -464,6 +464,7 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
         {
             if (Save() == OperationResult.Success)
             {
+                L.Get<WinApp.GeneralModules.Interfaces.IMessageService>().RefreshMessage(true);
                 this.DialogResult = DialogResult.OK;
                 this.Close();
             }
