@@ -182,7 +182,13 @@ namespace DevExpress.XtraTreeList
         public object GetRowCellValue(TreeListNode node, Columns.TreeListColumn column) { return Read(node?.Tag, column?.FieldName); }
         public TreeListNode FindNodeByKeyID(object key) { return AllNodes(Nodes).FirstOrDefault(n => Equals(Read(n.Tag, KeyFieldName)?.ToString(), key?.ToString())); }
         public void SetFocusedNode(TreeListNode node) { FocusedNode = node; }
-        public void DeleteNode(TreeListNode node) { node?.Remove(); }
+        // Bound: the node's record and its children's leave the bound list too, so a rebind does not bring them back.
+        public void DeleteNode(TreeListNode node)
+        {
+            if (node == null) return;
+            foreach (var n in new[] { node }.Concat(AllNodes(node.Nodes)).ToList()) (_dataSource as System.Collections.IList)?.Remove(n.Tag);
+            node.Remove();
+        }
         public int FocusedRowIndex
         {
             get { return AllNodes(Nodes).ToList().IndexOf(FocusedNode); }

@@ -1,6 +1,7 @@
 // Settings → HL7 Connection in the client, logged in as Admin on a practice of the SQL Server stand-in: the connection screen
 // refuses an empty name, saves a connection with a segment and the mapping its Sequence Mapping cell opens, and a segment group with a segment under it, shows
-// each one's type in the Segment Type column and the segment nested under its group, and shows them again when reopened.
+// each one's type in the Segment Type column and the segment nested under its group, and shows them again when reopened; reopened,
+// the segment PID deleted (clicked, Delete, Yes) stays out of the list when a segment is added, and OK takes it and its mapping out of the database.
 using System;
 using System.IO;
 using System.Linq;
@@ -31,6 +32,14 @@ namespace MelriRel.Tests
 
         static void Ok(Form dialog) => dialog.Controls.Find("btnOK", true).OfType<SimpleButton>().First().PerformClick();
 
+        // A left click at the point of the tree: the pointer there, the button messages to the tree.
+        static void Click(Control tree, Point cell)
+        {
+            Cursor.Position = tree.PointToScreen(cell);
+            foreach (int message in new[] { 0x201, 0x202 })
+                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { Message.Create(tree.Handle, message, (IntPtr)1, (IntPtr)(cell.Y << 16 | cell.X)) });
+        }
+
         // The Segment Type cell of each row as the tree draws it.
         static string Types(InternalSegmentControl segments) => string.Join(",", Field<InternalSegmentTreeList>(segments, "treeListSegment").Nodes.Cast<TreeNode>().Select(n => typeof(DevExpress.XtraTreeList.TreeList)
             .GetMethod("GetDisplayText", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<InternalSegmentTreeList>(segments, "treeListSegment"), new object[] { n, Field<TreeListColumn>(segments, "colSegmentType") })))
@@ -47,7 +56,7 @@ namespace MelriRel.Tests
             File.WriteAllText(PracticeDBHelper.PracticeDBConnectionPath, Database("FormPracticeList"));
             ConfigureMembership(Database("FormPracticeList"));
 
-            string shown = string.Empty, reopened = null, types = null;
+            string shown = string.Empty, reopened = null, types = null, rebound = null;
             int step = 0;
             ClientTests.OnUiThread(() =>
             {
@@ -61,8 +70,11 @@ namespace MelriRel.Tests
                         // The client's messages (a refused name) are read and closed.
                         foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                         {
-                            shown += string.Join(string.Empty, box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))) + "|";
-                            box.Close();
+                            var text = string.Join(string.Empty, box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
+                            shown += text + "|";
+                            // The delete is confirmed with Yes.
+                            if (text == WinApp.Resources.StringResources.DO_YOU_WANT_TO_DELETE_THE_INFO) box.DialogResult = DialogResult.Yes;
+                            else box.Close();
                         }
                         var login = Application.OpenForms.OfType<LoginDialog>().FirstOrDefault();
                         if (login != null)
@@ -78,7 +90,7 @@ namespace MelriRel.Tests
                         {
                             // The segment added after the group ORDER goes under it.
                             var parent = Field<ComboBox>(segmentDialog, "_cboParent");
-                            Field<TextBox>(segmentDialog, "_txtCode").Text = segmentDialog.Text == "Segment Group" ? "ORDER" : parent.Items.Count > 1 ? "OBR" : "PID";
+                            Field<TextBox>(segmentDialog, "_txtCode").Text = segmentDialog.Text == "Segment Group" ? "ORDER" : parent.Items.Count < 2 ? "PID" : step == 3 ? "OBX" : "OBR";
                             parent.SelectedIndex = parent.Items.Count - 1;
                             Ok(segmentDialog);
                             return;
@@ -91,13 +103,14 @@ namespace MelriRel.Tests
                             return;
                         }
                         var detail = Application.OpenForms.OfType<HL7ConnectionDetailForm>().FirstOrDefault();
-                        if (detail == null || !detail.Visible || step == 1) return;
+                        if (detail == null || !detail.Visible || step % 2 == 1) return;
                         if (step == 2)
                         {
                             // The saved connection shown again.
                             var segment = Field<HL7Connection>(Field<InternalSegmentControl>(detail, "_segments"), "_entity").Segments.Single(x => x.Code == "PID");
                             reopened = Field<TextBox>(detail, "_txtName").Text + "|" + segment.Code + "|" + segment.SequenceMappings.Single().InternalFieldID + "|" + Types(Field<InternalSegmentControl>(detail, "_segments"));
-                            detail.Close();
+                            step = 3;
+                            detail.BeginInvoke((Action)(() => Delete(detail)));
                             return;
                         }
                         step = 1;
@@ -118,30 +131,44 @@ namespace MelriRel.Tests
                         // on the cell, the button messages to the tree).
                         var tree = Field<InternalSegmentTreeList>(segments, "treeListSegment");
                         var column = Field<TreeListColumn>(segments, "colSequenceMapping");
-                        var cell = new Point(tree.Columns.Where(c => c.Visible && c.VisibleIndex < column.VisibleIndex).Sum(c => c.Width) + 10, tree.Nodes[0].Bounds.Y + 5);
-                        Cursor.Position = tree.PointToScreen(cell);
-                        var wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
-                        foreach (int message in new[] { 0x201, 0x202 })
-                            wndProc.Invoke(tree, new object[] { Message.Create(tree.Handle, message, (IntPtr)1, (IntPtr)(cell.Y << 16 | cell.X)) });
+                        Click(tree, new Point(tree.Columns.Where(c => c.Visible && c.VisibleIndex < column.VisibleIndex).Sum(c => c.Width) + 10, tree.Nodes[0].Bounds.Y + 5));
                         Field<SimpleButton>(segments, "btnAddSegmentGroup").PerformClick();
                         Field<SimpleButton>(segments, "btnAddSegment").PerformClick();
                         types = Types(segments);
                         Ok(detail);
                     }
+                    void Delete(HL7ConnectionDetailForm detail)
+                    {
+                        // PID (the first row) clicked, Delete, Yes; then OBX added under ORDER, which binds the list again.
+                        var segments = Field<InternalSegmentControl>(detail, "_segments");
+                        var tree = Field<InternalSegmentTreeList>(segments, "treeListSegment");
+                        Click(tree, new Point(tree.Nodes[0].Bounds.X + 5, tree.Nodes[0].Bounds.Y + 5));
+                        Field<SimpleButton>(segments, "btnDeleteSegment").PerformClick();
+                        Field<SimpleButton>(segments, "btnAddSegment").PerformClick();
+                        rebound = string.Join(",", tree.Nodes.Cast<TreeNode>().Select(n => ((HL7ConnectionSegment)n.Tag).Code));
+                        Ok(detail);
+                        // A refused save leaves the form open.
+                        if (detail.Visible) detail.Close();
+                    }
                     timer.Start();
                     form.Show();
                     Application.DoEvents();
                     form.GetItem("HL7 Connection...").PerformClick();
-                    var saved = new DataContextWrapper(false).HL7Connections.Single();
+                    // Reopened on the context that reads it, so its OK saves the changes.
+                    var dc = new DataContextWrapper(false);
                     step = 2;
-                    using (var again = new HL7ConnectionDetailForm(new DataContextWrapper(false), saved))
+                    using (var again = new HL7ConnectionDetailForm(dc, dc.HL7Connections.Single()))
                         again.ShowDialog(form);
                     form.Close();
                 }
             });
-            Assert.Equal("Please enter the name.|", shown);
+            var rows = new DataContextWrapper(false);
+            Assert.Equal("Please enter the name.|" + WinApp.Resources.StringResources.DO_YOU_WANT_TO_DELETE_THE_INFO + "|", shown);
             Assert.Equal("Segment,SegmentGroup>ORDER", types);
             Assert.Equal("Front desk|PID|" + PatientFieldID.LastName.ID + "|Segment,SegmentGroup>ORDER", reopened);
+            Assert.Equal("ORDER", rebound);
+            Assert.Equal("OBR,OBX,ORDER", string.Join(",", rows.GetEntities<HL7ConnectionSegment>().Select(x => x.Code).ToList().OrderBy(x => x)));
+            Assert.Empty(rows.GetEntities<HL7SegmentSequenceMapping>().ToList());
         }
     }
 }

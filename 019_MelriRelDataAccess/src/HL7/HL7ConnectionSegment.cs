@@ -25,7 +25,7 @@ namespace MelriRel.DataAccess.Entities
         [Column]
         public int? ParentSegmentID { get; set; }
 
-        [Association(Name = "HL7Connection_HL7ConnectionSegment", Storage = "_Connection", ThisKey = "ConnectionID", OtherKey = "ID", IsForeignKey = true)]
+        [Association(Name = "HL7Connection_HL7ConnectionSegment", Storage = "_Connection", ThisKey = "ConnectionID", OtherKey = "ID", IsForeignKey = true, DeleteOnNull = true)]
         public HL7Connection Connection
         {
             get { return _Connection.Entity; }

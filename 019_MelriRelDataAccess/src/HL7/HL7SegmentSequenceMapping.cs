@@ -25,7 +25,7 @@ namespace MelriRel.DataAccess.Entities
         [Column]
         public string InternalFieldID { get; set; }
 
-        [Association(Name = "HL7ConnectionSegment_HL7SegmentSequenceMapping", Storage = "_Segment", ThisKey = "SegmentID", OtherKey = "ID", IsForeignKey = true)]
+        [Association(Name = "HL7ConnectionSegment_HL7SegmentSequenceMapping", Storage = "_Segment", ThisKey = "SegmentID", OtherKey = "ID", IsForeignKey = true, DeleteOnNull = true)]
         public HL7ConnectionSegment Segment
         {
             get { return _Segment.Entity; }

@@ -15,7 +15,7 @@ namespace MelriRel.DataAccess.Entities
         [Column]
         public int SequenceMappingID { get; set; }
 
-        [Association(Name = "HL7SegmentSequenceMapping_HL7SequenceMappingCrossReference", Storage = "_SequenceMapping", ThisKey = "SequenceMappingID", OtherKey = "ID", IsForeignKey = true)]
+        [Association(Name = "HL7SegmentSequenceMapping_HL7SequenceMappingCrossReference", Storage = "_SequenceMapping", ThisKey = "SequenceMappingID", OtherKey = "ID", IsForeignKey = true, DeleteOnNull = true)]
         public HL7SegmentSequenceMapping SequenceMapping
         {
             get { return _SequenceMapping.Entity; }
