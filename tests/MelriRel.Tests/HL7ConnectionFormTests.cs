@@ -1,7 +1,8 @@
 // Settings → HL7 Connection in the client, logged in as Admin on a practice of the SQL Server stand-in: the connection screen
 // refuses an empty name, saves a connection with a segment and the mapping its Sequence Mapping cell opens, and a segment group with a segment under it, shows
 // each one's type in the Segment Type column and the segment nested under its group, and shows them again when reopened; reopened,
-// the segment PID deleted (clicked, Delete, Yes) stays out of the list when a segment is added, and OK takes it and its mapping out of the database.
+// PID's mapping removed in its Sequence Mapping dialog and the segment OBR deleted (clicked, Delete, Yes), OBR stays out of the list when a
+// segment is added, and OK takes OBR, the mapping and its cross reference out of the database.
 using System;
 using System.IO;
 using System.Linq;
@@ -98,7 +99,11 @@ namespace MelriRel.Tests
                         var mappings = Application.OpenForms.OfType<SegmentSequenceMappingDialog>().FirstOrDefault();
                         if (mappings != null)
                         {
-                            Field<System.Data.Linq.EntitySet<HL7SegmentSequenceMapping>>(mappings, "_mappings").Add(new HL7SegmentSequenceMapping { Sequence = "5-1", InternalFieldID = PatientFieldID.LastName.ID.ToString() });
+                            var rows = Field<System.Data.Linq.EntitySet<HL7SegmentSequenceMapping>>(mappings, "_mappings");
+                            if (step == 3)
+                                rows.Clear();
+                            else
+                                rows.Add(new HL7SegmentSequenceMapping { Sequence = "5-1", InternalFieldID = PatientFieldID.LastName.ID.ToString(), CrossReferences = { new HL7SequenceMappingCrossReference { ExternalValue = "M", InternalValue = "Male" } } });
                             Ok(mappings);
                             return;
                         }
@@ -139,10 +144,14 @@ namespace MelriRel.Tests
                     }
                     void Delete(HL7ConnectionDetailForm detail)
                     {
-                        // PID (the first row) clicked, Delete, Yes; then OBX added under ORDER, which binds the list again.
+                        // PID's Sequence Mapping cell clicked (its mapping is removed there); OBR (under ORDER) clicked, Delete, Yes; then OBX
+                        // added under ORDER, which binds the list again.
                         var segments = Field<InternalSegmentControl>(detail, "_segments");
                         var tree = Field<InternalSegmentTreeList>(segments, "treeListSegment");
-                        Click(tree, new Point(tree.Nodes[0].Bounds.X + 5, tree.Nodes[0].Bounds.Y + 5));
+                        var column = Field<TreeListColumn>(segments, "colSequenceMapping");
+                        Click(tree, new Point(tree.Columns.Where(c => c.Visible && c.VisibleIndex < column.VisibleIndex).Sum(c => c.Width) + 10, tree.Nodes[0].Bounds.Y + 5));
+                        var obr = tree.Nodes[1].Nodes[0];
+                        Click(tree, new Point(obr.Bounds.X + 5, obr.Bounds.Y + 5));
                         Field<SimpleButton>(segments, "btnDeleteSegment").PerformClick();
                         Field<SimpleButton>(segments, "btnAddSegment").PerformClick();
                         rebound = string.Join(",", tree.Nodes.Cast<TreeNode>().Select(n => ((HL7ConnectionSegment)n.Tag).Code));
@@ -162,13 +171,14 @@ namespace MelriRel.Tests
                     form.Close();
                 }
             });
-            var rows = new DataContextWrapper(false);
+            var saved = new DataContextWrapper(false);
             Assert.Equal("Please enter the name.|" + WinApp.Resources.StringResources.DO_YOU_WANT_TO_DELETE_THE_INFO + "|", shown);
             Assert.Equal("Segment,SegmentGroup>ORDER", types);
             Assert.Equal("Front desk|PID|" + PatientFieldID.LastName.ID + "|Segment,SegmentGroup>ORDER", reopened);
-            Assert.Equal("ORDER", rebound);
-            Assert.Equal("OBR,OBX,ORDER", string.Join(",", rows.GetEntities<HL7ConnectionSegment>().Select(x => x.Code).ToList().OrderBy(x => x)));
-            Assert.Empty(rows.GetEntities<HL7SegmentSequenceMapping>().ToList());
+            Assert.Equal("PID,ORDER", rebound);
+            Assert.Equal("OBX,ORDER,PID", string.Join(",", saved.GetEntities<HL7ConnectionSegment>().Select(x => x.Code).ToList().OrderBy(x => x)));
+            Assert.Empty(saved.GetEntities<HL7SegmentSequenceMapping>().ToList());
+            Assert.Empty(saved.GetEntities<HL7SequenceMappingCrossReference>().ToList());
         }
     }
 }

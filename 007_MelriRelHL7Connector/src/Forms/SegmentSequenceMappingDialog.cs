@@ -67,11 +67,11 @@ namespace MelriRel.HL7Connector.Forms
             return base.DoValidation(out errorText);
         }
 
-        // Mappings added in the grid join the segment, removed ones leave it; the caller submits.
+        // Mappings added in the grid join the segment, removed ones leave it with their cross references; the caller submits.
         protected override OperationResult DoSave(object data = null)
         {
             foreach (var removed in _segment.SequenceMappings.Where(x => !_mappings.Contains(x)).ToList())
-                _segment.SequenceMappings.Remove(removed);
+                MelriRel.BussinessManager.HL7.HL7ConnectionMgr.DeleteSegmentSequenceMapping(removed);
             foreach (var mapping in _mappings.Where(x => x.Segment != _segment).ToList())
                 mapping.Segment = _segment;
             return OperationResult.Success;
