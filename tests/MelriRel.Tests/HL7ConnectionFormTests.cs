@@ -101,7 +101,7 @@ namespace MelriRel.Tests
                         {
                             var rows = Field<System.Data.Linq.EntitySet<HL7SegmentSequenceMapping>>(mappings, "_mappings");
                             if (step == 3)
-                                rows.Clear();
+                                Click(mappings.Controls.Find("Remove", true).Single(), new Point(5, 5)); // the navigator's -, on the focused (only) row
                             else
                                 rows.Add(new HL7SegmentSequenceMapping { Sequence = "5-1", InternalFieldID = PatientFieldID.LastName.ID.ToString(), CrossReferences = { new HL7SequenceMappingCrossReference { ExternalValue = "M", InternalValue = "Male" } } });
                             Ok(mappings);

@@ -16,7 +16,7 @@ namespace MelriRel.HL7Connector.Forms
     {
         private readonly HL7ConnectionSegment _segment;
         private readonly EntitySet<HL7SegmentSequenceMapping> _mappings;
-        private readonly BaseGrid grdMain = new BaseGrid { Dock = DockStyle.Fill };
+        private readonly BaseGrid grdMain = new BaseGrid { Dock = DockStyle.Fill, UseEmbeddedNavigator = true };
         private readonly BaseGridView grvMain = new BaseGridView();
 
         public SegmentSequenceMappingDialog(HL7ConnectionSegment segment, HL7MessageType messageType, HL7Destination destination, bool isTextLab)
@@ -29,7 +29,7 @@ namespace MelriRel.HL7Connector.Forms
             Size = new System.Drawing.Size(720, 420);
             grdMain.MainView = grvMain;
             grvMain.GridControl = grdMain;
-            // Mappings are typed in the grid; its last (new-item) row adds one.
+            // Mappings are typed in the grid; its last (new-item) row adds one, its navigator's - removes the focused one.
             grvMain.OptionsBehavior.Editable = true;
             grvMain.OptionsBehavior.ReadOnly = false;
             grvMain.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Bottom;
