@@ -910,6 +910,9 @@ namespace DevExpress.XtraEditors
         }
 
         private TimeSpan TimeOfValue() { return DateTime.MinValue.TimeOfDay; }
+        // Beside the one drop button that DevExpress's box has, the picker lays its check box (to clear the date), so it writes in a
+        // narrow face (Mono finds Nimbus Sans Narrow) at the editor's size: the whole date shows in a box as narrow (86 px).
+        protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); if (Picker?.ShowCheckBox == true) Picker.Font = new Font("Arial Narrow", Font.Size, Font.Style); }
         private DateTimePicker Picker => Editor as DateTimePicker;
         public override string EditorTypeName => "DateEdit";
         protected override RepositoryItem CreateDefaultRepositoryItem() { return new RepositoryItemDateEdit(); }

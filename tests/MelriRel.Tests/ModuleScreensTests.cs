@@ -117,6 +117,7 @@ namespace MelriRel.Tests
         {
             int patientID = 0;
             string reopenedBy = null, reopenedResource = null;
+            int dateRoom = -1; // the pixels left beside the start date's whole text
             // The start hour typed into each appointment form: two new ones, then the first moved.
             var starts = new Queue<double>(new[] { 9.0, 10.0, 11.0 });
             var resources = new Queue<string>(new[] { "Ultrasound", "ECG Machine", "ECG Machine" });
@@ -149,12 +150,16 @@ namespace MelriRel.Tests
                 Assert.Equal(day.AddHours(11), Scalar(practice, "SELECT StartTime FROM Tol_Schedule WHERE ModifiedDate > CreatedDate"));
                 Assert.Equal("Admin", reopenedBy);
                 Assert.Equal("Ultrasound", reopenedResource);
+                Assert.True(dateRoom >= 0, "the start date's box is short of " + -dateRoom + " px");
                 Assert.Equal("2", Scalar(practice, "SELECT COUNT(*) FROM Tol_Schedule s JOIN Tol_ScheduleResource r ON r.ID = s.ResourceID WHERE r.Name = 'ECG Machine'").ToString());
             }, dialog =>
             {
                 if (!(dialog is UserDefinedAppointmentForm) || starts.Count == 0) return;
                 var start = day.AddHours(starts.Dequeue());
                 var times = All<TimeEdit>(dialog).OrderBy(t => t.Top).ToList();
+                // Mono's picker draws the date from past its check box (23 px) to 2 px before its drop button.
+                var date = Find<DateTimePicker>(All<DateEdit>(dialog).First(d => !(d is TimeEdit)));
+                dateRoom = date.Width - 25 - SystemInformation.VerticalScrollBarWidth - TextRenderer.MeasureText(date.Text, date.Font).Width;
                 if (starts.Count > 0)
                 {
                     // The patient's code typed into the picker, then Tab to the next box.
