@@ -57,13 +57,16 @@ namespace DevExpress.XtraGrid
         private object _dataSource;
         private bool _syncing, _adding;
 
-        // Focus can't leave the grid while its row is refused, so OK and Apply are not reached.
-        protected override void OnValidating(CancelEventArgs e) { base.OnValidating(e); e.Cancel |= (MainView as ColumnView)?.RowInvalid == true; }
+        // Focus can't leave the grid while its row is refused, so OK and Apply are not reached, unless UpdateCurrentRow's question
+        // (ExceptionMode.DisplayError) is answered No, which drops the row's edits.
+        protected override void OnValidating(CancelEventArgs e) { base.OnValidating(e); e.Cancel |= (MainView as ColumnView)?.UpdateCurrentRow() == false; }
 
         // Enter in a cell's editor posts its value and closes it, Escape closes it unposted (the DataGridView's own Enter moved the row
         // with the editor left open); after Enter on a row added from the new-item row, the new-item row is focused for the next row.
         protected override bool ProcessDialogKey(Keys keyData)
         {
+            // Escape on a refused row, its editor closed, drops the row's edits (CancelUpdateCurrentRow), as DevExpress does.
+            if (keyData == Keys.Escape && MainView is ColumnView r && !r.IsEditing && r.RowInvalid) { r.CancelUpdateCurrentRow(); return true; }
             if (!(MainView is ColumnView v) || !v.IsEditing || (keyData != Keys.Enter && keyData != Keys.Escape)) return base.ProcessDialogKey(keyData);
             bool added = _added != null && v.GetFocusedRow() == _added;
             if (keyData == Keys.Enter) v.CloseEditor(); else v.HideEditor();
@@ -366,8 +369,10 @@ namespace DevExpress.XtraEditors
         public bool Visible { get { return _visible; } set { Control.Visible = _visible = value; } }
         public bool Enabled { get { return _enabled; } set { Control.Enabled = _enabled = value; } }
         public string Hint { get; set; }
-        // The button drawn for it on the navigator's strip.
-        internal readonly Button Control = new Button();
+        // The button drawn for it on the navigator's strip. It takes no focus, as the navigator is the grid's own: a click on it
+        // doesn't leave the grid, so - removes a refused row.
+        internal readonly Button Control = new NavigatorButtonControl();
+        private class NavigatorButtonControl : Button { public NavigatorButtonControl() { SetStyle(ControlStyles.Selectable, false); } }
     }
 
     public class NavigatorButtons
@@ -950,6 +955,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 CloseEditor();
                 // A row refused by ValidateRow keeps the focus until it is mended, as in DevExpress.
                 if (RowInvalid) return;
+                _oldValues.Clear();
+                _newRow = null;
                 int prev = _focusedRowHandle;
                 _focusedRowHandle = v;
                 GridControl?.SelectRowFromView(v);
@@ -958,6 +965,10 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         internal bool RowInvalid { get; private set; }
+        // The focused row's values from before its edits since it was last valid, and the row added from the new-item row, which
+        // CancelUpdateCurrentRow gives back or removes.
+        private readonly Dictionary<GridColumn, object> _oldValues = new Dictionary<GridColumn, object>();
+        private object _newRow;
         internal void SetFocusedRowFromGrid(int rowHandle) { FocusedRowHandle = rowHandle; }
         internal void RaiseSelectionChanged() { SelectionChanged?.Invoke(this, new SelectionChangedEventArgs()); }
 
@@ -1046,6 +1057,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             var row = GetRow(rowHandle);
             if (row == null || column == null) return;
+            if (rowHandle == _focusedRowHandle && !_oldValues.ContainsKey(column)) _oldValues[column] = GetCellValueCore(row, column);
             if (column.IsUnbound)
             {
                 var e = new CustomColumnDataEventArgs(column, IndexInSource(row), value, false, row);
@@ -1075,7 +1087,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 var ie = new InvalidRowExceptionEventArgs(vr.ErrorText, row) { ExceptionMode = ExceptionMode.DisplayError };
                 InvalidRowException?.Invoke(this, ie);
             }
-            else RowUpdated?.Invoke(this, new RowObjectEventArgs(rowHandle, row));
+            else { _oldValues.Clear(); RowUpdated?.Invoke(this, new RowObjectEventArgs(rowHandle, row)); }
         }
 
         public void SetFocusedRowCellValue(GridColumn column, object value) { SetRowCellValue(_focusedRowHandle, column, value); }
@@ -1094,7 +1106,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public void ClearColumnErrors() { _columnErrors.Clear(); GridControl?.ShowColumnErrors(this); }
 
         public bool PostEditor() { if (_activeEditor != null) SetRowCellValue(_focusedRowHandle, _editColumn, _activeEditor.EditValue); return true; }
-        // A refused focused row is validated again as it is left: DisplayError shows its error, and the row isn't left.
+        // A refused focused row is validated again as it is left: DisplayError shows its error and asks whether to correct it; Yes (or
+        // NoAction) keeps the row, No drops its edits and lets it be left.
         public bool UpdateCurrentRow()
         {
             var row = GetRow(_focusedRowHandle);
@@ -1104,8 +1117,10 @@ namespace DevExpress.XtraGrid.Views.Base
             if (!(RowInvalid = !vr.Valid)) return true;
             var ie = new InvalidRowExceptionEventArgs(vr.ErrorText, row) { ExceptionMode = ExceptionMode.DisplayError };
             InvalidRowException?.Invoke(this, ie);
-            if (ie.ExceptionMode == ExceptionMode.DisplayError) MessageBox.Show(GridControl?.FindForm(), ie.ErrorText, ie.WindowCaption ?? "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            return false;
+            if (ie.ExceptionMode != ExceptionMode.DisplayError || MessageBox.Show(GridControl?.FindForm(), ie.ErrorText + "\r\nDo you want to correct the value?",
+                ie.WindowCaption ?? "Error", MessageBoxButtons.YesNo, MessageBoxIcon.Error) != DialogResult.No) return false;
+            CancelUpdateCurrentRow();
+            return true;
         }
         public void CloseEditor() { PostEditor(); HideEditor(); }
 
@@ -1144,7 +1159,17 @@ namespace DevExpress.XtraGrid.Views.Base
             if (later && grid != null && grid.IsHandleCreated) grid.BeginInvoke(remove); else remove();
             HiddenEditor?.Invoke(this, EventArgs.Empty);
         }
-        public void CancelUpdateCurrentRow() { }
+        // Drops the focused row's edits: a row added from the new-item row is removed, another gets its values back.
+        public void CancelUpdateCurrentRow()
+        {
+            var row = GetFocusedRow();
+            if (row != null && row == _newRow) DeleteRow(_focusedRowHandle);
+            else if (row != null) foreach (var old in _oldValues.Where(o => !o.Key.IsUnbound)) DataHelper.SetValue(row, old.Key.FieldName, old.Value);
+            _oldValues.Clear();
+            RowInvalid = false;
+            ClearColumnErrors();
+            GridControl?.Invalidate();
+        }
         public void RefreshRow(int rowHandle) { GridControl?.InvalidateRow(Math.Max(0, Math.Min(rowHandle, (GridControl?.RowCount ?? 1) - 1))); }
 
         public void AddNewRow()
@@ -1160,6 +1185,7 @@ namespace DevExpress.XtraGrid.Views.Base
             int handle = _rows.IndexOf(row);
             // Focus moves to the new row before InitNewRow, as DevExpress focuses its new-item row first.
             FocusedRowHandle = handle;
+            _newRow = row;
             InitNewRow?.Invoke(this, new InitNewRowEventArgs(handle));
         }
 
@@ -1168,6 +1194,7 @@ namespace DevExpress.XtraGrid.Views.Base
             var row = GetRow(rowHandle);
             if (row == null) return;
             RowInvalid = false;
+            _columnErrors.Clear();
             object src = GridControl?.DataSource;
             if (src is IListSource ls) src = ls.GetList();
             if (row is System.Data.DataRowView drv) drv.Delete();

@@ -659,7 +659,7 @@ namespace MelriRel.Tests
                     // The third field has no name: OK says so and keeps the dialog; named, it is kept.
                     AnswerBox();
                     Click(dialog, "OK");
-                    Assert.Equal("Name is required.", LastBox);
+                    Assert.StartsWith("Name is required.", LastBox);
                     Assert.Equal(0, Scalar("ModFields", "SELECT COUNT(*) FROM dbo.Con_CustomTabField"));
                     cell("Name", 2);
                     TypeKeys(dialog, "Referral\r");

@@ -101,7 +101,7 @@ namespace WinApp.Editors.Tests
             bool editing = false, editingAfterEnter = true, hasChanges = false;
             string posted = null, refusedError = null, mendedError = null;
             string[] added = null;
-            int groups = -1, okWhileRefused = -1, okMended = -1;
+            int groups = -1, okWhileRefused = -1, okMended = -1, okAfterEscape = -1, rowsAfterEscape = -1;
             UiTest.Run(() =>
             {
                 using (var form = new GridForm())
@@ -147,6 +147,13 @@ namespace WinApp.Editors.Tests
                     mendedError = form.Grid.Rows[3].Cells[name].ErrorText;
                     Click(ok, ok.ClientRectangle);
                     okMended = clicks;
+                    // A row added from the new-item row and left empty is refused by OK; Escape removes it, and OK is reached.
+                    Click(form.Grid, form.Grid.GetCellDisplayRectangle(name, drugs.Count, false));
+                    Click(ok, ok.ClientRectangle);
+                    Type(form, "\x1b");
+                    rowsAfterEscape = drugs.Count;
+                    Click(ok, ok.ClientRectangle);
+                    okAfterEscape = clicks;
                     view.Columns["Code"].GroupIndex = 0;
                     groups = view.GroupCount;
                 }
@@ -162,6 +169,8 @@ namespace WinApp.Editors.Tests
             Assert.Equal("Name is required.", refusedError);
             Assert.Equal(string.Empty, mendedError);
             Assert.Equal(1, okMended);
+            Assert.Equal(6, rowsAfterEscape);
+            Assert.Equal(2, okAfterEscape);
             Assert.Equal(1, groups);
         }
 
