@@ -65,13 +65,22 @@ namespace DevExpress.XtraGrid
         // with the editor left open); after Enter on a row added from the new-item row, the new-item row is focused for the next row.
         protected override bool ProcessDialogKey(Keys keyData)
         {
-            // Escape on a refused row, its editor closed, drops the row's edits (CancelUpdateCurrentRow), as DevExpress does.
-            if (keyData == Keys.Escape && MainView is ColumnView r && !r.IsEditing && r.RowInvalid) { r.CancelUpdateCurrentRow(); return true; }
             if (!(MainView is ColumnView v) || !v.IsEditing || (keyData != Keys.Enter && keyData != Keys.Escape)) return base.ProcessDialogKey(keyData);
             bool added = _added != null && v.GetFocusedRow() == _added;
             if (keyData == Keys.Enter) v.CloseEditor(); else v.HideEditor();
             Focus();
             if (keyData == Keys.Enter && added && !v.RowInvalid && RowCount > v.RowCount) CurrentCell = Rows[v.RowCount].Cells[CurrentCell?.ColumnIndex ?? 0];
+            return true;
+        }
+
+        // Escape on a refused row drops the row's edits (CancelUpdateCurrentRow; an added row is removed), as DevExpress does. It is taken
+        // before the form's keys: a dialog's Escape closes it if Validate() passes, and Mono's ContainerControl.Validate always passes.
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData != Keys.Escape || !(MainView is ColumnView v) || !v.RowInvalid) return base.ProcessCmdKey(ref msg, keyData);
+            v.HideEditor();
+            v.CancelUpdateCurrentRow();
+            Focus();
             return true;
         }
 
