@@ -46,7 +46,7 @@ namespace MelriRel
         protected override OperationResult DoSave(object data = null)
         {
             _designer.MainGridView.PostEditor();
-            // A field refused by the grid's validation (e.g. one without a name) keeps the dialog open.
+            // A field refused by the grid's validation (e.g. one without a name) keeps the dialog open, unless No to the grid's question drops it.
             if (!_designer.MainGridView.UpdateCurrentRow()) return OperationResult.Failed;
             // One submit saves the tab with its fields (SaveOrUpdate's TransactionScope fails under Mono: "Transaction failed").
             CustomTabDAO.SaveOrUpdateCore(new GMDataContextWrapper(), _tab, _tab.CustomTabFields.ToList());

@@ -254,8 +254,8 @@ namespace WinApp.GeneralModules.Modules.CustomFieldManagement
 
         private void grvMain_InvalidRowException(object sender, DevExpress.XtraGrid.Views.Base.InvalidRowExceptionEventArgs e)
         {
-            // DisplayError shows the validation text and keeps the invalid row focused until it is
-            // corrected.
+            // DisplayError shows the validation text and asks whether to correct it: Yes keeps the
+            // invalid row focused, No drops the row's changes.
             e.ExceptionMode = DevExpress.XtraEditors.Controls.ExceptionMode.DisplayError;
         }
 
