@@ -13,7 +13,7 @@ if [ ! -f "$data/PG_VERSION" ]; then
   as_pg "$bin/initdb" -D "$data" -A trust -U postgres >/dev/null
   fresh=1
 fi
-as_pg "$bin/pg_ctl" -D "$data" -o "-p $port -k /tmp -c listen_addresses=''" -l "$data/postgres.log" -w start >/dev/null
+as_pg "$bin/pg_ctl" -D "$data" -o "-p $port -k /tmp -c listen_addresses='' -c max_connections=300" -l "$data/postgres.log" -w start >/dev/null
 [ -n "${fresh:-}" ] && psql -h /tmp -p "$port" -U postgres -d template1 -q -v ON_ERROR_STOP=1 -f "$here/template.sql"
 export MELRIREL_PG="host=/tmp port=$port user=postgres"
 nohup /usr/bin/python3 "$here/sqlserver.py" > "$data/sqlserver.log" 2>&1 &

@@ -18,6 +18,9 @@ using Quartz.Impl;
 using Quartz.Impl.Matchers;
 using Xunit;
 
+// Mono's class loader crashed now and then (SIGSEGV in mono_class_from_typeref_checked) when test classes loaded types in parallel.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace MelriRel.DataExchange.Tests
 {
     public class DataExchangeTests
