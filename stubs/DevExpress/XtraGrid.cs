@@ -106,7 +106,8 @@ namespace DevExpress.XtraGrid
         internal void AddEditor(Control editor, int column, int row)
         {
             _syncing = true;
-            try { Controls.Add(editor); if (row < RowCount && column < Columns.Count) CurrentCell = Rows[row].Cells[column]; }
+            // Over the cell once the current cell has scrolled it into view.
+            try { Controls.Add(editor); if (row < RowCount && column < Columns.Count) { CurrentCell = Rows[row].Cells[column]; editor.Bounds = GetCellDisplayRectangle(column, row, false); } }
             finally { _syncing = false; }
         }
 
