@@ -100,13 +100,12 @@ namespace DevExpress.XtraGrid
             if (!string.IsNullOrEmpty(text) && (MainView as ColumnView)?.ActiveEditor?.Editor is TextBoxBase box) { box.Text = text; box.Select(text.Length, 0); }
         }
 
-        // Adds a cell's editor over its cell, which becomes the current cell (so Enter and the next typed key keep to its column). A look-up
-        // editor (a ListControl) asks for the binding context, and Mono's DataGridView, given its first one, rebinds and moves its current
-        // cell to the first row, which moved the focused row and closed the editor at once.
+        // Adds a cell's editor over its cell (placed once the cell is scrolled into view), which becomes the current cell (so Enter and
+        // the next typed key keep to its column). A look-up editor (a ListControl) asks for the binding context, and Mono's DataGridView,
+        // given its first one, rebinds and moves its current cell to the first row, which moved the focused row and closed the editor at once.
         internal void AddEditor(Control editor, int column, int row)
         {
             _syncing = true;
-            // Over the cell once the current cell has scrolled it into view.
             try { Controls.Add(editor); if (row < RowCount && column < Columns.Count) { CurrentCell = Rows[row].Cells[column]; editor.Bounds = GetCellDisplayRectangle(column, row, false); } }
             finally { _syncing = false; }
         }
@@ -1090,14 +1089,18 @@ namespace DevExpress.XtraGrid.Views.Base
             // The cell's open editor shows the value set, so closing it doesn't write its old value back.
             if (_activeEditor != null && rowHandle == _focusedRowHandle && column == _editColumn) _activeEditor.EditValue = value;
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
+            if (ValidateRowAt(rowHandle, row) == null) { _oldValues.Clear(); RowUpdated?.Invoke(this, new RowObjectEventArgs(rowHandle, row)); }
+        }
+
+        // Raises ValidateRow for the row; a refused row is marked and raises InvalidRowException, whose arguments are returned (null when valid).
+        private InvalidRowExceptionEventArgs ValidateRowAt(int rowHandle, object row)
+        {
             var vr = new ValidateRowEventArgs(rowHandle, row);
             ValidateRow?.Invoke(this, vr);
-            if (RowInvalid = !vr.Valid)
-            {
-                var ie = new InvalidRowExceptionEventArgs(vr.ErrorText, row) { ExceptionMode = ExceptionMode.DisplayError };
-                InvalidRowException?.Invoke(this, ie);
-            }
-            else { _oldValues.Clear(); RowUpdated?.Invoke(this, new RowObjectEventArgs(rowHandle, row)); }
+            if (!(RowInvalid = !vr.Valid)) return null;
+            var ie = new InvalidRowExceptionEventArgs(vr.ErrorText, row) { ExceptionMode = ExceptionMode.DisplayError };
+            InvalidRowException?.Invoke(this, ie);
+            return ie;
         }
 
         public void SetFocusedRowCellValue(GridColumn column, object value) { SetRowCellValue(_focusedRowHandle, column, value); }
@@ -1122,11 +1125,8 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             var row = GetRow(_focusedRowHandle);
             if (!RowInvalid || row == null) return true;
-            var vr = new ValidateRowEventArgs(_focusedRowHandle, row);
-            ValidateRow?.Invoke(this, vr);
-            if (!(RowInvalid = !vr.Valid)) return true;
-            var ie = new InvalidRowExceptionEventArgs(vr.ErrorText, row) { ExceptionMode = ExceptionMode.DisplayError };
-            InvalidRowException?.Invoke(this, ie);
+            var ie = ValidateRowAt(_focusedRowHandle, row);
+            if (ie == null) return true;
             if (ie.ExceptionMode != ExceptionMode.DisplayError || MessageBox.Show(GridControl?.FindForm(), ie.ErrorText + "\r\nDo you want to correct the value?",
                 ie.WindowCaption ?? "Error", MessageBoxButtons.YesNo, MessageBoxIcon.Error) != DialogResult.No) return false;
             CancelUpdateCurrentRow();
@@ -1148,7 +1148,6 @@ namespace DevExpress.XtraGrid.Views.Base
             _editColumn = column;
             _activeEditor = GetCellEditor(_focusedRowHandle, column)?.CreateEditor() ?? new DevExpress.XtraEditors.TextEdit();
             _activeEditor.EditValue = GetRowCellValue(_focusedRowHandle, column);
-            _activeEditor.Bounds = GridControl.GetCellDisplayRectangle(index, _focusedRowHandle, false);
             _activeEditor.KeyDown += (s, k) => { if (k.KeyCode == Keys.Enter) CloseEditor(); else if (k.KeyCode == Keys.Escape) HideEditor(); };
             // Focus moving elsewhere (another row, the dialog's OK) posts the edited value, as DevExpress does. The editor is removed once
             // the focus has moved: removed at once, Mono's focus change would stop at it and not validate the grid, so a refused row reached OK.
