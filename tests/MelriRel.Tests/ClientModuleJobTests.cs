@@ -261,7 +261,7 @@ namespace MelriRel.Tests
         static void Press(Control control, System.Drawing.Point point, bool right = false)
         {
             foreach (int msg in right ? new[] { 0x204, 0x205 } : new[] { 0x201, 0x202 })
-                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] {
+                WndProc.Invoke(control, new object[] {
                     Message.Create(control.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : msg == 0x204 ? 2 : 0), (IntPtr)(point.Y << 16 | point.X)) });
         }
 
@@ -353,7 +353,7 @@ namespace MelriRel.Tests
         {
             Cursor.Position = c.PointToScreen(new System.Drawing.Point(x, y)); // Mono's grid reads it on a double-click
             foreach (int msg in twice ? new[] { 0x201, 0x202, 0x203, 0x202 } : new[] { 0x201, 0x202 })
-                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] {
+                WndProc.Invoke(c, new object[] {
                     System.Windows.Forms.Message.Create(c.Handle, msg, (IntPtr)(msg == 0x202 ? 0 : 1), (IntPtr)(y << 16 | x)) });
         }
 
@@ -554,9 +554,8 @@ namespace MelriRel.Tests
         // A click at the point of the control, as the mouse gives it (WM_MOUSEMOVE, WM_LBUTTONDOWN, WM_LBUTTONUP).
         static void ClickAt(Control c, System.Drawing.Point p)
         {
-            foreach (int msg in new[] { 0x200, 0x201, 0x202 })
-                WndProc.Invoke(c, new object[] {
-                    Message.Create(c.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)(p.Y << 16 | p.X)) });
+            WndProc.Invoke(c, new object[] { Message.Create(c.Handle, 0x200, IntPtr.Zero, (IntPtr)(p.Y << 16 | p.X)) });
+            Press(c, p);
             Application.DoEvents();
         }
 
