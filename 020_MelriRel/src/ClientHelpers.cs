@@ -90,10 +90,14 @@ namespace MelriRel
         }
     }
 
-    // The client's workflow task screens are not in the repository: a workflow step is named by its description and opens no screen.
+    // The client's workflow task screens are not in the repository: a task is named by the description of the first step giving it, and opens no screen.
     public class WorkflowHelper : IWorkflowHelper
     {
-        public List<IDName> GetTasks() => new List<IDName>();
+        public List<IDName> GetTasks()
+        {
+            using (var dc = new WinApp.GeneralModules.DataAccess.GMDataContext())
+                return dc.WorkflowTasks.OrderBy(t => t.ID).AsEnumerable().GroupBy(t => t.TaskID).Select(g => new IDName(g.Key, g.First().Description)).ToList();
+        }
         public Form GetTaskForm(int entityID, int taskID) => null;
     }
 }

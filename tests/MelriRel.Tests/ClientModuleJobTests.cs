@@ -514,6 +514,7 @@ namespace MelriRel.Tests
                         patients.FocusedRowHandle = Enumerable.Range(0, patients.RowCount).First(h => ((IDNameCode)patients.GetRow(h)).Name == "Stone, Ben");
                         When<WorkflowInstanceDialog>(dialog =>
                         {
+                            Assert.Equal(new[] { "Verify insurance", "Schedule first visit" }, Enumerable.Range(0, 2).Select(h => Field<BaseGridView>(dialog, "grvTask").GetRowCellDisplayText(h, Field<GridColumn>(dialog, "colTaskName"))));
                             // Every step needs someone: the dialog says so and starts nothing.
                             AnswerBox();
                             Click(dialog, "Save && Start");
