@@ -1259,6 +1259,14 @@ namespace DevExpress.XtraEditors
         public XtraForm() { Font = DesignFont; }
         public override Font Font { get { return base.Font; } set { base.Font = Substitute(value); } }
 
+        // A form centred on a smaller parent is kept inside the screen's working area, as .NET keeps it (Mono doesn't).
+        protected override void OnShown(EventArgs e)
+        {
+            var area = Screen.FromControl(this).WorkingArea;
+            if (StartPosition == FormStartPosition.CenterParent && TopLevel) Location = new Point(Math.Max(area.X, Math.Min(Left, area.Right - Width)), Math.Max(area.Y, Math.Min(Top, area.Bottom - Height)));
+            base.OnShown(e);
+        }
+
         // DevExpress draws in Tahoma 8.25, whose 6x13 metrics the designs are laid out in. Without Tahoma the substitute is
         // taken at the largest size with those metrics (and a Tahoma font asked for is shrunk alike), so designs are not
         // rescaled (Mono rescales nested and inherited containers twice or not at all, cutting labels and pushing fields

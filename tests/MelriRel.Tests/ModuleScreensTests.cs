@@ -118,6 +118,7 @@ namespace MelriRel.Tests
             int patientID = 0;
             string reopenedBy = null, reopenedResource = null;
             int dateRoom = -1; // the pixels left beside the start date's whole text
+            var workflows = System.Drawing.Rectangle.Empty;
             // The start hour typed into each appointment form: two new ones, then the first moved.
             var starts = new Queue<double>(new[] { 9.0, 10.0, 11.0 });
             var resources = new Queue<string>(new[] { "Ultrasound", "ECG Machine", "ECG Machine" });
@@ -151,6 +152,7 @@ namespace MelriRel.Tests
                 Assert.Equal("Admin", reopenedBy);
                 Assert.Equal("Ultrasound", reopenedResource);
                 Assert.True(dateRoom >= 0, "the start date's box is short of " + -dateRoom + " px");
+                Assert.True(workflows.Width > 0 && Screen.PrimaryScreen.WorkingArea.Contains(workflows), workflows.ToString());
                 Assert.Equal("2", Scalar(practice, "SELECT COUNT(*) FROM Tol_Schedule s JOIN Tol_ScheduleResource r ON r.ID = s.ResourceID WHERE r.Name = 'ECG Machine'").ToString());
             }, dialog =>
             {
@@ -167,6 +169,10 @@ namespace MelriRel.Tests
                     Find<TextBox>(entity).Focus();
                     Find<TextBox>(entity).Text = "P001";
                     times[0].Focus();
+                    // The Workflow button's dialog, larger than the form, opens whole on the screen.
+                    var shown = new System.Windows.Forms.Timer { Interval = 300, Enabled = starts.Count == 2 };
+                    shown.Tick += (s, e) => Application.OpenForms.OfType<WinApp.GeneralModules.Modules.WorkflowManagement.MultiWorkflowInstanceDialog>().ToList().ForEach(w => { shown.Stop(); workflows = w.Bounds; w.Close(); });
+                    if (shown.Enabled) All<SimpleButton>(dialog).First(b => b.Text == "Workflow").PerformClick();
                 }
                 else reopenedBy = Find<Label>(dialog, "lblCreateByContent").Text;
                 // The Resource box lists the schedule's resources; the pick is the list's own selection.
