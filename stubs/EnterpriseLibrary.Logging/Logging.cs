@@ -1,8 +1,14 @@
 // Stands in for Enterprise Library Logging (and Logging.Database): the loggingConfiguration section's trace listeners,
-// and Logger.Write, which appends to the configured rolling flat files.
+// and Logger.Write, which writes an entry to the listeners its category's source names: a rolling flat file, a mail by
+// SMTP, or a row through the WriteLog and AddCategory procedures (Logging.sql makes them).
 using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Mail;
 using System.Xml.Linq;
 using Microsoft.Practices.EnterpriseLibrary.Common.Configuration;
 using Microsoft.Practices.EnterpriseLibrary.Logging.Configuration;
@@ -22,6 +28,8 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging.Configuration
         public TraceListenerData() { }
         internal TraceListenerData(XElement e) { Element = e; }
         public string Formatter { get { return Get("formatter"); } set { Set("formatter", value); } }
+        // Writes one entry (its time, category and text) to the listener's target; config holds the connection strings.
+        internal virtual void Write(System.Configuration.Configuration config, DateTime time, string category, string text) { }
         protected void SetTypes(string listenerType, string dataType)
         {
             Set("type", listenerType);
@@ -54,6 +62,19 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging.Configuration
         public RollInterval RollInterval { get { return GetEnum("rollInterval", RollInterval.None); } set { Set("rollInterval", value); } }
         public int RollSizeKB { get { return GetInt("rollSizeKB", 0); } set { Set("rollSizeKB", value); } }
         public string TimeStampPattern { get { return Get("timeStampPattern"); } set { Set("timeStampPattern", value); } }
+
+        private static readonly object Sync = new object();
+
+        internal override void Write(System.Configuration.Configuration config, DateTime time, string category, string text)
+        {
+            if (string.IsNullOrEmpty(FileName)) return;
+            lock (Sync)
+            {
+                var dir = Path.GetDirectoryName(Path.GetFullPath(FileName));
+                if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
+                File.AppendAllText(FileName, string.Format("{0:yyyy-MM-dd HH:mm:ss} [{1}] {2}{3}", time, category, text, Environment.NewLine));
+            }
+        }
     }
 
     public class EmailTraceListenerData : TraceListenerData
@@ -71,6 +92,15 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging.Configuration
         public string SmtpPassword { get { return Get("password"); } set { Set("password", value); } }
         public string FromAddress { get { return Get("fromAddress"); } set { Set("fromAddress", value); } }
         public string ToAddress { get { return Get("toAddress"); } set { Set("toAddress", value); } }
+
+        internal override void Write(System.Configuration.Configuration config, DateTime time, string category, string text)
+        {
+            using (var smtp = new SmtpClient(SmtpServer, SmtpPort))
+            {
+                if (Authenticate) smtp.Credentials = new NetworkCredential(SmtpUsername, SmtpPassword);
+                smtp.Send(FromAddress, ToAddress, "[" + category + "] " + time.ToString("yyyy-MM-dd HH:mm:ss"), text);
+            }
+        }
     }
 
     public class LoggingSettings : XmlConfigurationSection
@@ -86,6 +116,13 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging.Configuration
                 if (child == null) { child = new XElement("listeners"); Xml.Add(child); }
                 return new NameTypeConfigurationElementCollection<TraceListenerData, CustomTraceListenerData>(child, TraceListenerData.From);
             }
+        }
+
+        // The listeners that the category's source (categorySources) names.
+        internal IEnumerable<TraceListenerData> ListenersOf(string category)
+        {
+            return Xml.Elements("categorySources").Elements("add").Where(c => (string)c.Attribute("name") == category).Elements("listeners").Elements("add")
+                .Select(l => TraceListeners.Get((string)l.Attribute("name"))).Where(l => l != null).ToList();
         }
 
         // The logging settings of the selected configuration source.
@@ -109,6 +146,25 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging.Database.Configuration
         public string DatabaseInstanceName { get { return Get("databaseInstanceName"); } set { Set("databaseInstanceName", value); } }
         public string WriteLogStoredProcName { get { return Get("writeLogStoredProcName"); } set { Set("writeLogStoredProcName", value); } }
         public string AddCategoryStoredProcName { get { return Get("addCategoryStoredProcName"); } set { Set("addCategoryStoredProcName", value); } }
+
+        // WriteLog keeps the entry and gives its LogId; AddCategory files it under its category.
+        internal override void Write(System.Configuration.Configuration config, DateTime time, string category, string text)
+        {
+            using (var conn = new SqlConnection(config.ConnectionStrings.ConnectionStrings[DatabaseInstanceName].ConnectionString))
+            {
+                conn.Open();
+                var write = new SqlCommand(WriteLogStoredProcName, conn) { CommandType = CommandType.StoredProcedure };
+                write.Parameters.AddWithValue("@Timestamp", time);
+                write.Parameters.AddWithValue("@Message", text);
+                var logId = write.Parameters.Add("@LogId", SqlDbType.Int);
+                logId.Direction = ParameterDirection.Output;
+                write.ExecuteNonQuery();
+                var add = new SqlCommand(AddCategoryStoredProcName, conn) { CommandType = CommandType.StoredProcedure };
+                add.Parameters.AddWithValue("@CategoryName", category);
+                add.Parameters.AddWithValue("@LogId", logId.Value);
+                add.ExecuteNonQuery();
+            }
+        }
     }
 }
 
@@ -116,23 +172,18 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
 {
     public static class Logger
     {
-        private static readonly object Sync = new object();
-
-        // Appends the message to every rolling flat file listener of the logging settings.
+        // Writes the message to each listener of its category; a listener that fails is traced and the others still
+        // get the entry, so logging never throws at its caller.
         public static void Write(object message, string category)
         {
-            var settings = LoggingSettings.GetLoggingSettings();
+            var config = ConfigurationSourceSection.OpenSelectedConfiguration();
+            var settings = config.GetSection(LoggingSettings.SectionName) as LoggingSettings;
             if (settings == null) return;
-            foreach (var listener in settings.TraceListeners.OfType<RollingFlatFileTraceListenerData>())
+            var time = DateTime.Now;
+            foreach (var listener in settings.ListenersOf(category))
             {
-                if (string.IsNullOrEmpty(listener.FileName)) continue;
-                var line = string.Format("{0:yyyy-MM-dd HH:mm:ss} [{1}] {2}{3}", DateTime.Now, category, message, Environment.NewLine);
-                lock (Sync)
-                {
-                    var dir = Path.GetDirectoryName(Path.GetFullPath(listener.FileName));
-                    if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
-                    File.AppendAllText(listener.FileName, line);
-                }
+                try { listener.Write(config, time, category, Convert.ToString(message)); }
+                catch (Exception e) { System.Diagnostics.Trace.TraceError("Logging to " + listener.Name + " failed: " + e.Message); }
             }
         }
     }

@@ -142,6 +142,7 @@ namespace WinApp.Editors.Forms {
                 databaseTraceListenerData.WriteLogStoredProcName = "WriteLog";
                 databaseTraceListenerData.AddCategoryStoredProcName = "AddCategory";
                 databaseTraceListenerData.DatabaseInstanceName = LoggingSettingHelper.LoggingConnectionString;
+                loggingSettings.TraceListeners.Add(databaseTraceListenerData);
             }
 
             if(!string.IsNullOrEmpty(databaseTraceListenerData.DatabaseInstanceName)) {
