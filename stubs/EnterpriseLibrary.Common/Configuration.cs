@@ -115,9 +115,11 @@ namespace Microsoft.Practices.EnterpriseLibrary.Common.Configuration
 
         protected override string SectionElementName => SectionName;
 
+        // Read from the program's config file: under Mono, once System.Web's configuration (Membership) has been read,
+        // ConfigurationManager.GetSection answers from it without the program's own sections.
         public static ConfigurationSourceSection GetConfigurationSourceSection()
         {
-            return ConfigurationManager.GetSection(SectionName) as ConfigurationSourceSection;
+            return ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).GetSection(SectionName) as ConfigurationSourceSection;
         }
 
         public string SelectedSource { get { return (string)Xml.Attribute("selectedSource"); } set { Xml.SetAttributeValue("selectedSource", value); } }

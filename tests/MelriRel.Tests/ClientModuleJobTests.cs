@@ -684,11 +684,24 @@ namespace MelriRel.Tests
             });
         }
 
+        // File, then Email to an SMTP server of the test, then Database on a logging database made by the stand-in's Logging.sql: each
+        // saved in Log.config, and an error that the client handles reaches the chosen target only.
         [Fact]
-        public void LoggingSettings_SaveFileAndEmailSettingsInTheClientsLogConfig_ShownOnReopening()
+        public void LoggingSettings_SaveFileEmailAndDatabaseSettingsInTheClientsLogConfig_HandledErrorsReachTheChosenTarget()
         {
             // The Log.config the client ships beside it (the working folder here, as in the client's own output).
             string shipped = File.ReadAllText(LoggingSettingHelper.LogConfigFileName);
+            Create("ModLoggingLog", "Logging.sql");
+            // An SMTP server on a free local port: it answers each command with 250 and keeps the mails' data.
+            var smtp = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            smtp.Start();
+            string port = ((System.Net.IPEndPoint)smtp.LocalEndpoint).Port.ToString(), mails = "";
+            System.Threading.Tasks.Task.Run(() => { while (true) using (var c = smtp.AcceptTcpClient()) {
+                var r = new StreamReader(c.GetStream()); var w = new StreamWriter(c.GetStream()) { AutoFlush = true, NewLine = "\r\n" };
+                w.WriteLine("220 ready");
+                for (string l; (l = r.ReadLine()) != null && l != "QUIT"; w.WriteLine("250 ok"))
+                    if (l == "DATA") { w.WriteLine("354 go on"); for (string d; (d = r.ReadLine()) != "."; ) mails += d + "\n"; }
+                w.WriteLine("221 bye"); } });
             try
             {
                 RunAsAdmin("ModLogging", form =>
@@ -710,8 +723,8 @@ namespace MelriRel.Tests
                     {
                         Assert.Equal("client.log", Find<TextEdit>(d, "txtFileName").Text);
                         Find<ComboBoxEdit>(d, "cmbTargetType").SelectedItem = "Email";
-                        Find<TextEdit>(d, "txtSmtpServer").Text = "smtp.clinic.org";
-                        Find<TextEdit>(d, "txtSmtpPort").Text = "2525";
+                        Find<TextEdit>(d, "txtSmtpServer").Text = "127.0.0.1";
+                        Find<TextEdit>(d, "txtSmtpPort").Text = port;
                         Find<TextEdit>(d, "txtFrom").Text = "client@clinic.org";
                         Find<TextEdit>(d, "txtTo").Text = "it@clinic.org";
                         Click(d, "OK");
@@ -726,13 +739,31 @@ namespace MelriRel.Tests
                         d.Close();
                     });
                     form.GetItem("Logging Settings...").PerformClick();
-                    Assert.Equal("Email|client.log|smtp.clinic.org|2525|client@clinic.org|it@clinic.org", shown);
+                    Assert.Equal("Email|client.log|127.0.0.1|" + port + "|client@clinic.org|it@clinic.org", shown);
+                    string mailed = "Mailed error " + Guid.NewGuid(), log = LoggingSettingHelper.GetFlatFilePath("client.log", "Logs");
+                    new InvalidOperationException(mailed).HandleCatched();
+                    Until(() => mails.Contains(mailed));
+                    Assert.DoesNotContain(mailed, File.Exists(log) ? File.ReadAllText(log) : "");
+                    When<LoggingSettingDialog>(d =>
+                    {
+                        Find<ComboBoxEdit>(d, "cmbTargetType").SelectedItem = "Database";
+                        var db = Find<DatabaseLoggingSettingControl>(d);
+                        Find<TextEdit>(db, "txtServer").Text = Server;
+                        Find<TextEdit>(db, "txtUserName").Text = "sa";
+                        Find<TextEdit>(db, "txtPassword").Text = "stand-in";
+                        Find<TextEdit>(db, "txtDatabase").Text = "ModLoggingLog";
+                        Click(d, "OK");
+                        if (d.Visible) d.Close();
+                    });
+                    form.GetItem("Logging Settings...").PerformClick();
+                    new InvalidOperationException("Stored error").HandleCatched();
                 });
+                Assert.Equal(1, Scalar("ModLoggingLog", "SELECT COUNT(*) FROM dbo.Log l JOIN dbo.CategoryLog c ON c.LogId = l.LogId WHERE c.CategoryName = 'Database' AND l.Message LIKE 'System.InvalidOperationException: Stored error%'"));
                 var saved = System.Xml.Linq.XDocument.Load(LoggingSettingHelper.LogConfigFileName).Root;
-                Assert.Equal(LoggingSettingHelper.GetFlatFilePath("client.log", "Logs"), saved.Descendants("add").Single(a => (string)a.Attribute("name") == "FlatFile TraceListener").Attribute("fileName").Value);
-                Assert.Equal("Email", saved.Descendants("add").Single(a => a.Attribute("logCategory") != null).Attribute("logCategory").Value);
+                Assert.Equal(LoggingSettingHelper.GetFlatFilePath("client.log", "Logs"), saved.Descendants("add").First(a => (string)a.Attribute("name") == "FlatFile TraceListener").Attribute("fileName").Value);
+                Assert.Equal("Database", saved.Descendants("add").Single(a => a.Attribute("logCategory") != null).Attribute("logCategory").Value);
             }
-            finally { File.WriteAllText(LoggingSettingHelper.LogConfigFileName, shipped); }
+            finally { File.WriteAllText(LoggingSettingHelper.LogConfigFileName, shipped); smtp.Stop(); }
         }
 
         static T Until<T>(Func<T> get) where T : class
