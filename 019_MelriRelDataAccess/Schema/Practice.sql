@@ -2324,6 +2324,7 @@ CREATE TABLE dbo.HL7SequenceMappingCrossReference (
 GO
 CREATE TABLE dbo.HL7SystemDataType (
   ID int IDENTITY(1,1) NOT NULL,
+  DataType nvarchar(max) NULL,
   Sequence int NOT NULL,
   Description nvarchar(max) NULL,
   PRIMARY KEY (ID))
@@ -2333,6 +2334,7 @@ CREATE TABLE dbo.HL7SystemField (
   SegmentCode nvarchar(max) NULL,
   Sequence int NOT NULL,
   Description nvarchar(max) NULL,
+  DataType nvarchar(max) NULL,
   PRIMARY KEY (ID))
 GO
 CREATE TABLE dbo.HL7SystemSegment (

@@ -2,8 +2,11 @@
 using System.Data.Linq;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.Enums;
+using MelriRel.DataAccess.FieldIDs;
 using WinApp.Editors;
 using WinApp.Editors.Controls;
 using WinApp.Editors.DXUtil.Extensions;
@@ -33,14 +36,38 @@ namespace MelriRel.HL7Connector.Forms
             grvMain.OptionsBehavior.Editable = true;
             grvMain.OptionsBehavior.ReadOnly = false;
             grvMain.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Bottom;
-            grvMain.Columns.AddVisible("Sequence", "Sequence");
-            grvMain.Columns.AddVisible("InternalFieldID", "Internal Field");
+            // The Sequence cell's ... picks from the segment's sequence tree, the Internal Field cell's from the internal field tree
+            // (a double-click on a row); both cells can still be typed. The Internal Field cell shows the field's name.
+            var sequences = new HL7SequencePopupContainerControl { Size = new System.Drawing.Size(480, 300) };
+            var fields = new InternalFieldPopupContainerControl { Size = new System.Drawing.Size(400, 300) };
+            sequences.TreeList.SetDataSource(messageType?.Version?.ToString(), segment.Code, null);
+            fields.TreeList.SetDataSource(null);
+            sequences.NodeDoubleClick += (s, e) => Pick(sequences, e.Field.ID);
+            fields.TreeList.FieldSelected += (s, e) => Pick(fields, e.FieldID.ID.ToString());
+            grvMain.Columns.AddVisible("Sequence", "Sequence").ColumnEdit = new RepositoryItemPopupContainerEdit { PopupControl = sequences };
+            grvMain.Columns.AddVisible("InternalFieldID", "Internal Field").ColumnEdit = new RepositoryItemPopupContainerEdit { PopupControl = fields };
+            grvMain.CustomColumnDisplayText += (s, e) => { if (e.Column.FieldName == "InternalFieldID") e.DisplayText = FieldID.GetWelnenixHL7FieldIDs().FirstOrDefault(x => x.ID.ToString() == e.Value as string)?.ToString() ?? e.DisplayText; };
             grvMain.Columns.AddVisible("ConditionalExpression", "Conditional Expression");
             grvMain.Columns.AddVisible("SortOrder", "Sort Order");
+            // The focused mapping's cross references; they are saved with the connection on its OK.
+            var btnCrossReferences = new SimpleButton { Text = "Cross References...", Dock = DockStyle.Bottom };
+            btnCrossReferences.Click += (s, e) =>
+            {
+                if (grvMain.GetFocusedRow() is HL7SegmentSequenceMapping mapping)
+                    using (var dialog = CrossReferenceDialog.CreateInstance(mapping, Destination))
+                        dialog.ShowDialog(this);
+            };
+            Controls.Add(btnCrossReferences);
             Controls.Add(grdMain);
             grdMain.BringToFront();
             _mappings = segment.SequenceMappings.OrderBy(x => x.SortOrder).ToList().ToEntitySet();
             grdMain.DataSource = _mappings;
+        }
+
+        private static void Pick(PopupContainerControl popup, string value)
+        {
+            popup.OwnerEdit.EditValue = value;
+            popup.OwnerEdit.ClosePopup();
         }
 
         public HL7MessageType MessageType { get; }

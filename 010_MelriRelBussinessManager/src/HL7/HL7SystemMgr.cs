@@ -25,10 +25,12 @@ namespace MelriRel.BussinessManager.HL7
                 .OrderBy(x => x.Sequence).ToList();
         }
 
-        // The fields of a segment as tree rows (the OBX-2 value type does not change the stored field list).
+        // The fields of a segment as tree rows, each followed by the components of its data type (the OBX-2 value type does not change the stored field list).
         public static IList<HL7HierarchicalSystemField> GetHerarchicalSystemField(string version, string segmentCode, string obx2Value)
         {
-            return GetSystemSequence(version, null, segmentCode).Select(x => new HL7HierarchicalSystemField(x)).ToList();
+            var components = new DataContextWrapper(false).GetEntities<HL7SystemDataType>().OrderBy(x => x.Sequence).ToList();
+            return GetSystemSequence(version, null, segmentCode).SelectMany(x => new[] { new HL7HierarchicalSystemField(x) }
+                .SelectMany(f => new[] { f }.Concat(components.Where(c => x.DataType != null && c.DataType == x.DataType).Select(c => new HL7HierarchicalSystemField(f, c))))).ToList();
         }
     }
 }

@@ -17,6 +17,10 @@ namespace MelriRel.DataAccess.Entities
 
         [Column]
         public string Description { get; set; }
+
+        // The data type (e.g. XPN) whose components the field has.
+        [Column]
+        public string DataType { get; set; }
     }
 
     [Table(Name = "dbo.HL7SystemDataType")]
@@ -24,6 +28,10 @@ namespace MelriRel.DataAccess.Entities
     {
         [Column(IsPrimaryKey = true, IsDbGenerated = true)]
         public int ID { get; set; }
+
+        // The data type this row is a component of.
+        [Column]
+        public string DataType { get; set; }
 
         [Column]
         public int Sequence { get; set; }
