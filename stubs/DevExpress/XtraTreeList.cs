@@ -108,6 +108,7 @@ namespace DevExpress.XtraTreeList
             int x = 0;
             var node = (TreeListNode)e.Node;
             var color = (e.State & TreeNodeStates.Selected) != 0 && Focused ? SystemColors.HighlightText : ForeColor;
+            if (color == SystemColors.HighlightText) e.Graphics.FillRectangle(SystemBrushes.Highlight, e.Bounds.X, e.Bounds.Y, ClientSize.Width - e.Bounds.X, e.Bounds.Height);
             foreach (var column in VisibleColumns)
             {
                 var cell = new Rectangle(x, e.Bounds.Y, column.Width, e.Bounds.Height);

@@ -45,12 +45,14 @@ namespace MelriRel.HL7Connector.Forms
             sequences.NodeDoubleClick += (s, e) => Pick(sequences, e.Field.ID);
             fields.TreeList.FieldSelected += (s, e) => Pick(fields, e.FieldID.ID.ToString());
             grvMain.Columns.AddVisible("Sequence", "Sequence").ColumnEdit = new RepositoryItemPopupContainerEdit { PopupControl = sequences };
-            grvMain.Columns.AddVisible("InternalFieldID", "Internal Field").ColumnEdit = new RepositoryItemPopupContainerEdit { PopupControl = fields };
+            var colInternalField = grvMain.Columns.AddVisible("InternalFieldID", "Internal Field");
+            colInternalField.ColumnEdit = new RepositoryItemPopupContainerEdit { PopupControl = fields };
+            colInternalField.Width = 220;
             grvMain.CustomColumnDisplayText += (s, e) => { if (e.Column.FieldName == "InternalFieldID") e.DisplayText = FieldID.GetWelnenixHL7FieldIDs().FirstOrDefault(x => x.ID.ToString() == e.Value as string)?.ToString() ?? e.DisplayText; };
             grvMain.Columns.AddVisible("ConditionalExpression", "Conditional Expression");
             grvMain.Columns.AddVisible("SortOrder", "Sort Order");
             // The focused mapping's cross references; they are saved with the connection on its OK.
-            var btnCrossReferences = new SimpleButton { Text = "Cross References...", Dock = DockStyle.Bottom };
+            var btnCrossReferences = new SimpleButton { Text = "Cross References...", Dock = DockStyle.Top };
             btnCrossReferences.Click += (s, e) =>
             {
                 if (grvMain.GetFocusedRow() is HL7SegmentSequenceMapping mapping)
@@ -64,10 +66,11 @@ namespace MelriRel.HL7Connector.Forms
             grdMain.DataSource = _mappings;
         }
 
-        private static void Pick(PopupContainerControl popup, string value)
+        private void Pick(PopupContainerControl popup, string value)
         {
             popup.OwnerEdit.EditValue = value;
             popup.OwnerEdit.ClosePopup();
+            grvMain.CloseEditor();
         }
 
         public HL7MessageType MessageType { get; }

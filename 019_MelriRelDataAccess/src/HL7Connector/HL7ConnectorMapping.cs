@@ -15,11 +15,11 @@ namespace MelriRel.DataAccess.Entities
     public partial class HL7SequenceMappingCrossReference
     {
         // The value in the HL7 message.
-        [Column] public string ExternalValue { get; set; }
+        [Column(DbType = "NVarChar(MAX)")] public string ExternalValue { get; set; }
         // The value in the practice database.
-        [Column] public string InternalValue { get; set; }
+        [Column(DbType = "NVarChar(MAX)")] public string InternalValue { get; set; }
         // On import, the internal field the internal value is looked up by (e.g. a lab name), as "120" or "120_7".
-        [Column] public string InternalFieldIDForImporting { get; set; }
+        [Column(DbType = "NVarChar(MAX)")] public string InternalFieldIDForImporting { get; set; }
 
         public bool ExistExternal(string externalValue) => Same(ExternalValue, externalValue);
 
