@@ -1,5 +1,6 @@
 // Settings → HL7 Connection in the client, logged in as Admin on a practice of the SQL Server stand-in: the connection screen
-// refuses an empty name, saves a connection with a segment and the mapping its Sequence Mapping cell opens, and a segment group with a segment under it, shows
+// refuses an empty name, saves a connection with a segment and the mapping its Sequence Mapping cell opens (sequence and internal field picked
+// in the dialog's trees, a parent sequence refused; a cross reference typed in its CrossReferenceDialog, a second removed there), and a segment group with a segment under it, shows
 // each one's type in the Segment Type column and the segment nested under its group, and shows them again when reopened; reopened,
 // PID's mapping removed in its Sequence Mapping dialog and the segment OBR deleted (clicked, Delete, Yes), OBR stays out of the list when a
 // segment is added, and OK takes OBR, the mapping and its cross reference out of the database.
@@ -33,12 +34,37 @@ namespace MelriRel.Tests
 
         static void Ok(Form dialog) => dialog.Controls.Find("btnOK", true).OfType<SimpleButton>().First().PerformClick();
 
-        // A left click at the point of the tree: the pointer there, the button messages to the tree.
-        static void Click(Control tree, Point cell)
+        // A left click (twice: a double-click) at the point of the tree: the pointer there, the button messages to the tree.
+        static void Click(Control tree, Point cell, bool twice = false)
         {
             Cursor.Position = tree.PointToScreen(cell);
-            foreach (int message in new[] { 0x201, 0x202 })
+            foreach (int message in twice ? new[] { 0x201, 0x202, 0x203, 0x202 } : new[] { 0x201, 0x202 })
                 typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { Message.Create(tree.Handle, message, (IntPtr)1, (IntPtr)(cell.Y << 16 | cell.X)) });
+        }
+
+        // The grid cell's editor, opened by a click on the cell (on the new-item row it opens once the row is added).
+        static BaseEdit Edit(Control grid, string caption, int row)
+        {
+            var cells = (DataGridView)grid;
+            var cell = cells.GetCellDisplayRectangle(cells.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == caption).Index, row, false);
+            Click(grid, new Point(cell.X + 5, cell.Y + 5));
+            Application.DoEvents();
+            return ((DevExpress.XtraGrid.Views.Base.ColumnView)((DevExpress.XtraGrid.GridControl)grid).MainView).ActiveEditor;
+        }
+
+        // The nodes double-clicked one after another in the tree of the cell's popup, opened by the cell editor's drop button.
+        static void Pick(Control grid, string caption, int row, params string[] nodes)
+        {
+            var edit = (PopupContainerEdit)Edit(grid, caption, row);
+            Click(edit.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Button>()).First(), new Point(5, 5));
+            var popup = edit.Properties.PopupControl;
+            var tree = popup.Controls.OfType<InternalFieldTreeList>().FirstOrDefault() ?? (TreeView)Field<DevExpress.XtraTreeList.TreeList>(((HL7SequencePopupContainerControl)popup).TreeList, "treeList");
+            foreach (var text in nodes)
+            {
+                var node = tree.Nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeNode>())).First(n => n.Text == text);
+                node.EnsureVisible(); // scrolled to, as by the wheel
+                Click(tree, new Point(node.Bounds.X + 3, node.Bounds.Y + 3), twice: true);
+            }
         }
 
         // The Segment Type cell of each row as the tree draws it.
@@ -57,8 +83,11 @@ namespace MelriRel.Tests
             File.WriteAllText(PracticeDBHelper.PracticeDBConnectionPath, Database("FormPracticeList"));
             ConfigureMembership(Database("FormPracticeList"));
 
+            Run("FormClinic", "INSERT INTO dbo.HL7SystemField (SegmentCode, Sequence, Description, DataType) VALUES ('PID', 3, 'Patient Identifier List', 'CX'), ('PID', 5, 'Patient Name', 'XPN'); " +
+                "INSERT INTO dbo.HL7SystemDataType (DataType, Sequence, Description) VALUES ('XPN', 1, 'Family Name'), ('XPN', 2, 'Given Name')");
             string shown = string.Empty, reopened = null, types = null, rebound = null;
             int step = 0;
+            var handled = new System.Collections.Generic.HashSet<Form>(); // a dialog's clicks run once, not again in the ticks of the dialogs they open
             ClientTests.OnUiThread(() =>
             {
                 using (var form = new MainForm())
@@ -96,15 +125,36 @@ namespace MelriRel.Tests
                             Ok(segmentDialog);
                             return;
                         }
-                        var mappings = Application.OpenForms.OfType<SegmentSequenceMappingDialog>().FirstOrDefault();
-                        if (mappings != null)
+                        var crossReferences = Application.OpenForms.OfType<CrossReferenceDialog>().FirstOrDefault();
+                        if (crossReferences != null && handled.Add(crossReferences))
                         {
-                            var rows = Field<System.Data.Linq.EntitySet<HL7SegmentSequenceMapping>>(mappings, "_mappings");
+                            // Two cross references typed on the grid's new-item row, the second then removed by the navigator's -.
+                            var grid = Field<WinApp.Editors.Controls.BaseGrid>(crossReferences, "grdMain");
+                            foreach (var (row, caption, value) in new[] { (0, "Internal", "Rivera-Lopez"), (0, "External", "RIVERA"), (1, "Internal", "Doe"), (1, "External", "DOE") })
+                                Edit(grid, caption, row).EditValue = value;
+                            Click(crossReferences.Controls.Find("Remove", true).Single(), new Point(5, 5));
+                            Ok(crossReferences);
+                            return;
+                        }
+                        var mappings = Application.OpenForms.OfType<SegmentSequenceMappingDialog>().FirstOrDefault();
+                        if (mappings != null && handled.Add(mappings))
+                        {
                             if (step == 3)
+                            {
                                 Click(mappings.Controls.Find("Remove", true).Single(), new Point(5, 5)); // the navigator's -, on the focused (only) row
-                            else
-                                rows.Add(new HL7SegmentSequenceMapping { Sequence = "5-1", InternalFieldID = PatientFieldID.LastName.ID.ToString(), CrossReferences = { new HL7SequenceMappingCrossReference { ExternalValue = "M", InternalValue = "Male" } } });
-                            Ok(mappings);
+                                Ok(mappings);
+                                return;
+                            }
+                            // Outside the tick (the boxes and dialogs this opens need the timer again): PID-5 (a parent) is refused, then opened;
+                            // its 5-1 is picked, and Last Name under Demographic; then the mapping's cross references.
+                            mappings.BeginInvoke((Action)(() =>
+                            {
+                                var grid = Field<WinApp.Editors.Controls.BaseGrid>(mappings, "grdMain");
+                                Pick(grid, "Sequence", 0, "PID-5", "PID-5-1");
+                                Pick(grid, "Internal Field", 0, "Demographic", "Last Name");
+                                Click(mappings.Controls.OfType<SimpleButton>().Single(b => b.Text == "Cross References..."), new Point(5, 5));
+                                Ok(mappings);
+                            }));
                             return;
                         }
                         var detail = Application.OpenForms.OfType<HL7ConnectionDetailForm>().FirstOrDefault();
@@ -113,7 +163,8 @@ namespace MelriRel.Tests
                         {
                             // The saved connection shown again.
                             var segment = Field<HL7Connection>(Field<InternalSegmentControl>(detail, "_segments"), "_entity").Segments.Single(x => x.Code == "PID");
-                            reopened = Field<TextBox>(detail, "_txtName").Text + "|" + segment.Code + "|" + segment.SequenceMappings.Single().InternalFieldID + "|" + Types(Field<InternalSegmentControl>(detail, "_segments"));
+                            var mapping = segment.SequenceMappings.Single();
+                            reopened = Field<TextBox>(detail, "_txtName").Text + "|" + segment.Code + "|" + mapping.Sequence + "|" + mapping.InternalFieldID + "|" + string.Join(",", mapping.CrossReferences.Select(x => x.ExternalValue + ">" + x.InternalValue)) + "|" + Types(Field<InternalSegmentControl>(detail, "_segments"));
                             step = 3;
                             detail.BeginInvoke((Action)(() => Delete(detail)));
                             return;
@@ -172,9 +223,9 @@ namespace MelriRel.Tests
                 }
             });
             var saved = new DataContextWrapper(false);
-            Assert.Equal("Please enter the name.|" + WinApp.Resources.StringResources.DO_YOU_WANT_TO_DELETE_THE_INFO + "|", shown);
+            Assert.Equal("Please enter the name.|The sequence has children, it can't be selected.|" + WinApp.Resources.StringResources.DO_YOU_WANT_TO_DELETE_THE_INFO + "|", shown);
             Assert.Equal("Segment,SegmentGroup>ORDER", types);
-            Assert.Equal("Front desk|PID|" + PatientFieldID.LastName.ID + "|Segment,SegmentGroup>ORDER", reopened);
+            Assert.Equal("Front desk|PID|5-1|" + PatientFieldID.LastName.ID + "|RIVERA>Rivera-Lopez|Segment,SegmentGroup>ORDER", reopened);
             Assert.Equal("PID,ORDER", rebound);
             Assert.Equal("OBX,ORDER,PID", string.Join(",", saved.GetEntities<HL7ConnectionSegment>().Select(x => x.Code).ToList().OrderBy(x => x)));
             Assert.Empty(saved.GetEntities<HL7SegmentSequenceMapping>().ToList());
