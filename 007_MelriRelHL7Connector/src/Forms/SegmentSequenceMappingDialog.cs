@@ -36,7 +36,7 @@ namespace MelriRel.HL7Connector.Forms
             grvMain.OptionsBehavior.Editable = true;
             grvMain.OptionsBehavior.ReadOnly = false;
             grvMain.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Bottom;
-            // The Sequence cell's ... picks from the segment's sequence tree, the Internal Field cell's from the internal field tree
+            // The Sequence cell's drop button picks from the segment's sequence tree, the Internal Field cell's from the internal field tree
             // (a double-click on a row); both cells can still be typed. The Internal Field cell shows the field's name.
             var sequences = new HL7SequencePopupContainerControl { Size = new System.Drawing.Size(480, 300) };
             var fields = new InternalFieldPopupContainerControl { Size = new System.Drawing.Size(400, 300) };
