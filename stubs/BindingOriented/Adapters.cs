@@ -37,8 +37,9 @@ namespace BindingOriented.Adapters
 
         public void SetValue(string name, object value)
         {
-            // Mono's Binding gives an empty value as DBNull, which .NET gives a Nullable property as null.
-            if (value == DBNull.Value && Nullable.GetUnderlyingType(Properties()[name].PropertyType) != null) value = null;
+            // Mono's Binding gives an empty value as DBNull, which .NET gives a Nullable or reference-type property as null.
+            var type = Properties()[name].PropertyType;
+            if (value == DBNull.Value && (!type.IsValueType || Nullable.GetUnderlyingType(type) != null)) value = null;
             _written.Add(name);
             if (_editing)
             {

@@ -250,6 +250,8 @@ namespace MelriRel.Tests
                     assigned.ClosePopup();
                     Assert.Equal(subject == "Call the lab" ? "Admin, Nurse" : "Admin", assigned.Text);
                     var apply = All<SimpleButton>(detail).First(b => b.Name == "btnApply");
+                    // The first task with its subject box empty (Mono binds it as DBNull) is refused with the form's own message; typed, it saves.
+                    if (subject == "Call the lab") { txt.EditValue = null; txt.DataBindings[0].WriteValue(); apply.PerformClick(); Assert.Equal("ValidationResultDialog:Subject is required.", asked); asked = null; txt.EditValue = subject; txt.DataBindings[0].WriteValue(); }
                     apply.PerformClick();
                     // The second task is marked done once saved.
                     if (subject == "Order supplies") { status.EditValue = 3; apply.PerformClick(); }
@@ -324,7 +326,7 @@ namespace MelriRel.Tests
                 All<SimpleButton>(reopened).First(b => b.Name == "btnCancel").PerformClick();
                 Pump();
                 Assert.True(reopened.IsDisposed && asked == null, asked);
-            }, dialog => { asked = dialog.GetType().Name; dialog.DialogResult = DialogResult.No; });
+            }, dialog => { asked = dialog.GetType().Name + ":" + Find<MemoEdit>(dialog, "txtOtherValidationDetail")?.Text; dialog.DialogResult = DialogResult.No; });
         }
 
         // Dashboard: the client offers the modules whose controls 015 holds, and a layout naming one shows its control; the
