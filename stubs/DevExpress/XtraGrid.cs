@@ -1039,9 +1039,12 @@ namespace DevExpress.XtraGrid.Views.Base
             return text;
         }
 
+        // A column whose FieldName is a property of the row shows and sets that property, also with an UnboundType, as in DevExpress.
+        private static bool IsUnbound(object row, GridColumn column) { return column.IsUnbound && TypeDescriptor.GetProperties(row).Find(column.FieldName, true) == null; }
+
         private object GetCellValueCore(object row, GridColumn column)
         {
-            if (column.IsUnbound)
+            if (IsUnbound(row, column))
             {
                 var e = new CustomColumnDataEventArgs(column, IndexInSource(row), null, true, row);
                 CustomUnboundColumnData?.Invoke(this, e);
@@ -1067,7 +1070,7 @@ namespace DevExpress.XtraGrid.Views.Base
             var row = GetRow(rowHandle);
             if (row == null || column == null) return;
             if (rowHandle == _focusedRowHandle && !_oldValues.ContainsKey(column)) _oldValues[column] = GetCellValueCore(row, column);
-            if (column.IsUnbound)
+            if (IsUnbound(row, column))
             {
                 var e = new CustomColumnDataEventArgs(column, IndexInSource(row), value, false, row);
                 CustomUnboundColumnData?.Invoke(this, e);
@@ -1173,7 +1176,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             var row = GetFocusedRow();
             if (row != null && row == _newRow) DeleteRow(_focusedRowHandle);
-            else if (row != null) foreach (var old in _oldValues.Where(o => !o.Key.IsUnbound)) DataHelper.SetValue(row, old.Key.FieldName, old.Value);
+            else if (row != null) foreach (var old in _oldValues.Where(o => !IsUnbound(row, o.Key))) DataHelper.SetValue(row, old.Key.FieldName, old.Value);
             _oldValues.Clear();
             RowInvalid = false;
             ClearColumnErrors();

@@ -677,6 +677,11 @@ namespace MelriRel.Tests
                     Click(dialog, "OK");
                 });
                 form.GetItem("Custom Fields").PerformClick();
+                // Reopened, the fields are listed with their types.
+                string[] types = null;
+                When<CustomFieldDialog>(dialog => { var v = dialog.Designer.MainGridView; types = Enumerable.Range(0, v.RowCount).Select(h => v.GetRowCellDisplayText(h, "DataType")).ToArray(); Click(dialog, "Cancel"); });
+                form.GetItem("Custom Fields").PerformClick();
+                Assert.Equal(new[] { "Multi Selection Combo Box", "Combo Box", "Text" }, types);
                 Assert.Equal("Allergies:10;Visit reason:9;Referral:1", string.Join(";", Enumerable.Range(1, 3).Select(id => Scalar("ModFields", "SELECT f.Name + ':' + CAST(f.DataTypeID AS varchar(5)) " +
                     "FROM dbo.Con_CustomTabField f JOIN dbo.Con_CustomTab t ON t.ID = f.TabID WHERE t.Name = 'Patient Fields' AND t.EntityTypeID = 1 AND f.ID = " + id))));
                 Assert.Equal("Allergies:Peanuts;Allergies:Penicillin;Visit reason:Follow-up;Visit reason:Check-up", string.Join(";", Enumerable.Range(1, 4).Select(id => Scalar("ModFields",
