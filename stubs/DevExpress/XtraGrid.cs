@@ -962,8 +962,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (value < 0 && value != GridControlConst.NewItemRowHandle) v = value == GridControlConst.InvalidRowHandle ? GridControlConst.InvalidRowHandle : v;
                 if (v == _focusedRowHandle) return;
                 CloseEditor();
-                // A row refused by ValidateRow keeps the focus until it is mended, as in DevExpress.
-                if (RowInvalid) return;
+                // A row refused by ValidateRow (an added row is validated as it is left) keeps the focus until it is mended, as in DevExpress.
+                if (RowInvalid || !UpdateCurrentRow()) return;
                 _oldValues.Clear();
                 _newRow = null;
                 int prev = _focusedRowHandle;
@@ -1122,12 +1122,12 @@ namespace DevExpress.XtraGrid.Views.Base
         public void ClearColumnErrors() { _columnErrors.Clear(); GridControl?.ShowColumnErrors(this); }
 
         public bool PostEditor() { if (_activeEditor != null) SetRowCellValue(_focusedRowHandle, _editColumn, _activeEditor.EditValue); return true; }
-        // A refused focused row is validated again as it is left: DisplayError shows its error and asks whether to correct it; Yes (or
-        // NoAction) keeps the row, No drops its edits and lets it be left.
+        // A refused focused row, or one added by AddNewRow and not yet posted, is validated as it is left: DisplayError shows its error
+        // and asks whether to correct it; Yes (or NoAction) keeps the row, No drops its edits and lets it be left.
         public bool UpdateCurrentRow()
         {
             var row = GetRow(_focusedRowHandle);
-            if (!RowInvalid || row == null) return true;
+            if (!RowInvalid && row != _newRow || row == null) return true;
             var ie = ValidateRowAt(_focusedRowHandle, row);
             if (ie == null) return true;
             if (ie.ExceptionMode != ExceptionMode.DisplayError || MessageBox.Show(GridControl?.FindForm(), ie.ErrorText + "\r\nDo you want to correct the value?",
@@ -1190,7 +1190,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (src is IListSource ls) src = ls.GetList();
             var list = src as IList;
             var type = DataHelper.GetElementType(src);
-            if (list == null || type == null || type.IsAbstract || RowInvalid) return;
+            if (list == null || type == null || type.IsAbstract || RowInvalid || !UpdateCurrentRow()) return;
             var row = src is System.Data.DataView dv ? dv.AddNew() : Activator.CreateInstance(type);
             if (!(src is System.Data.DataView)) list.Add(row);
             RefreshData();

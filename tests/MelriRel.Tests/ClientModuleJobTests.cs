@@ -574,11 +574,24 @@ namespace MelriRel.Tests
                     var view = (DevExpress.XtraGrid.Views.Base.ColumnView)grid.MainView;
                     Func<string[]> names = () => Enumerable.Range(0, view.RowCount).Select(h => (string)view.GetRowCellValue(h, "Name")).ToArray();
                     if (remove == null)
+                    {
                         foreach (var name in new[] { "Alpha", "Beta", "Gamma" })
                         {
                             ClickAt(Find<Button>(dialog, "Append"), new System.Drawing.Point(5, 5));
                             view.SetFocusedRowCellValue("Name", name);
                         }
+                        // A row added by + and left without a name is refused, its cell saying why: a click on another row leaves the
+                        // focus on it, and so do + again and OK; - drops it.
+                        foreach (bool ok in new[] { false, true })
+                        {
+                            ClickAt(Find<Button>(dialog, "Append"), new System.Drawing.Point(5, 5));
+                            if (ok) { ClickAt(Find<Button>(dialog, "Append"), new System.Drawing.Point(5, 5)); ClickAt(FindText(dialog, "OK"), new System.Drawing.Point(5, 5)); }
+                            else ClickAt(grid, Center(grid.GetCellDisplayRectangle(0, Array.IndexOf(names(), "Alpha"), false)));
+                            Assert.True(dialog.Visible && view.GetFocusedRowCellValue("Name") == null);
+                            Assert.NotEmpty(grid.Rows[view.FocusedRowHandle].Cells[0].ErrorText);
+                            ClickAt(Find<Button>(dialog, "Remove"), new System.Drawing.Point(5, 5));
+                        }
+                    }
                     var cell = grid.GetCellDisplayRectangle(0, Array.IndexOf(names(), remove ?? "Beta"), false);
                     ClickAt(grid, new System.Drawing.Point(cell.X + 5, cell.Y + 5));
                     ClickAt(Find<Button>(dialog, "Remove"), new System.Drawing.Point(5, 5));
