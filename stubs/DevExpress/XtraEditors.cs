@@ -700,7 +700,7 @@ namespace DevExpress.XtraEditors
             IsUpdatingGuard(() =>
             {
                 Combo.Items.Clear();
-                foreach (var r in _rows) Combo.Items.Add(Properties.GetRowDisplayText(r));
+                foreach (var r in _rows) Combo.Items.Add(Properties.GetRowDisplayText(r) ?? string.Empty);
             });
             UpdateEditorFromValue();
         }

@@ -130,7 +130,8 @@ namespace MelriRel.Tests
                 dc.SubmitChanges();
                 patientID = patient.ID;
                 Scalar(practice, "INSERT INTO Tol_ScheduleResource (CreatedDate, ModifiedDate, Name, Inactive, IsPublic, IsSendReminder) " +
-                    "VALUES (GETDATE(), GETDATE(), 'Ultrasound', 0, 1, 0), (GETDATE(), GETDATE(), 'ECG Machine', 0, 1, 0)");
+                    "VALUES (GETDATE(), GETDATE(), 'Ultrasound', 0, 1, 0), (GETDATE(), GETDATE(), 'ECG Machine', 0, 1, 0) " +
+                    "INSERT INTO Tol_ScheduleRoom (CreatedDate, ModifiedDate, Name, Inactive) VALUES (GETDATE(), GETDATE(), NULL, 0)"); // a room without a name
 
                 form.GetItem("Schedule").PerformClick();
                 var scheduler = Find<SchedulerControl>(form.MdiChildren.OfType<ScheduleForm>().Single());
