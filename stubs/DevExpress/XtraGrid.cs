@@ -116,6 +116,7 @@ namespace DevExpress.XtraGrid
         {
             if (view != MainView || view.FocusedRowHandle < 0 || view.FocusedRowHandle >= RowCount) return;
             foreach (DataGridViewCell cell in Rows[view.FocusedRowHandle].Cells) cell.ErrorText = view.GetColumnError(GridColumnAt(cell.ColumnIndex));
+            InvalidateRow(view.FocusedRowHandle); // Mono's cell doesn't repaint for its error text
         }
 
         public GridControl()
