@@ -116,6 +116,7 @@ namespace DevExpress.XtraGrid
         {
             if (view != MainView || view.FocusedRowHandle < 0 || view.FocusedRowHandle >= RowCount) return;
             foreach (DataGridViewCell cell in Rows[view.FocusedRowHandle].Cells) cell.ErrorText = view.GetColumnError(GridColumnAt(cell.ColumnIndex));
+            InvalidateRow(view.FocusedRowHandle); // Mono's cell doesn't repaint for its error text
         }
 
         public GridControl()
@@ -962,8 +963,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (value < 0 && value != GridControlConst.NewItemRowHandle) v = value == GridControlConst.InvalidRowHandle ? GridControlConst.InvalidRowHandle : v;
                 if (v == _focusedRowHandle) return;
                 CloseEditor();
-                // A row refused by ValidateRow keeps the focus until it is mended, as in DevExpress.
-                if (RowInvalid) return;
+                // A row refused by ValidateRow (an added row is validated as it is left) keeps the focus until it is mended, as in DevExpress.
+                if (RowInvalid || !UpdateCurrentRow()) return;
                 _oldValues.Clear();
                 _newRow = null;
                 int prev = _focusedRowHandle;
@@ -1039,9 +1040,12 @@ namespace DevExpress.XtraGrid.Views.Base
             return text;
         }
 
+        // A column whose FieldName is a property of the row shows and sets that property, also with an UnboundType, as in DevExpress.
+        private static bool IsUnbound(object row, GridColumn column) { return column.IsUnbound && TypeDescriptor.GetProperties(row).Find(column.FieldName, true) == null; }
+
         private object GetCellValueCore(object row, GridColumn column)
         {
-            if (column.IsUnbound)
+            if (IsUnbound(row, column))
             {
                 var e = new CustomColumnDataEventArgs(column, IndexInSource(row), null, true, row);
                 CustomUnboundColumnData?.Invoke(this, e);
@@ -1067,7 +1071,7 @@ namespace DevExpress.XtraGrid.Views.Base
             var row = GetRow(rowHandle);
             if (row == null || column == null) return;
             if (rowHandle == _focusedRowHandle && !_oldValues.ContainsKey(column)) _oldValues[column] = GetCellValueCore(row, column);
-            if (column.IsUnbound)
+            if (IsUnbound(row, column))
             {
                 var e = new CustomColumnDataEventArgs(column, IndexInSource(row), value, false, row);
                 CustomUnboundColumnData?.Invoke(this, e);
@@ -1119,12 +1123,12 @@ namespace DevExpress.XtraGrid.Views.Base
         public void ClearColumnErrors() { _columnErrors.Clear(); GridControl?.ShowColumnErrors(this); }
 
         public bool PostEditor() { if (_activeEditor != null) SetRowCellValue(_focusedRowHandle, _editColumn, _activeEditor.EditValue); return true; }
-        // A refused focused row is validated again as it is left: DisplayError shows its error and asks whether to correct it; Yes (or
-        // NoAction) keeps the row, No drops its edits and lets it be left.
+        // A refused focused row, or one added by AddNewRow and not yet posted, is validated as it is left: DisplayError shows its error
+        // and asks whether to correct it; Yes (or NoAction) keeps the row, No drops its edits and lets it be left.
         public bool UpdateCurrentRow()
         {
             var row = GetRow(_focusedRowHandle);
-            if (!RowInvalid || row == null) return true;
+            if (!RowInvalid && row != _newRow || row == null) return true;
             var ie = ValidateRowAt(_focusedRowHandle, row);
             if (ie == null) return true;
             if (ie.ExceptionMode != ExceptionMode.DisplayError || MessageBox.Show(GridControl?.FindForm(), ie.ErrorText + "\r\nDo you want to correct the value?",
@@ -1173,7 +1177,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             var row = GetFocusedRow();
             if (row != null && row == _newRow) DeleteRow(_focusedRowHandle);
-            else if (row != null) foreach (var old in _oldValues.Where(o => !o.Key.IsUnbound)) DataHelper.SetValue(row, old.Key.FieldName, old.Value);
+            else if (row != null) foreach (var old in _oldValues.Where(o => !IsUnbound(row, o.Key))) DataHelper.SetValue(row, old.Key.FieldName, old.Value);
             _oldValues.Clear();
             RowInvalid = false;
             ClearColumnErrors();
@@ -1187,7 +1191,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (src is IListSource ls) src = ls.GetList();
             var list = src as IList;
             var type = DataHelper.GetElementType(src);
-            if (list == null || type == null || type.IsAbstract || RowInvalid) return;
+            if (list == null || type == null || type.IsAbstract || RowInvalid || !UpdateCurrentRow()) return;
             var row = src is System.Data.DataView dv ? dv.AddNew() : Activator.CreateInstance(type);
             if (!(src is System.Data.DataView)) list.Add(row);
             RefreshData();

@@ -575,11 +575,24 @@ namespace MelriRel.Tests
                     var view = (DevExpress.XtraGrid.Views.Base.ColumnView)grid.MainView;
                     Func<string[]> names = () => Enumerable.Range(0, view.RowCount).Select(h => (string)view.GetRowCellValue(h, "Name")).ToArray();
                     if (remove == null)
+                    {
                         foreach (var name in new[] { "Alpha", "Beta", "Gamma" })
                         {
                             ClickAt(Find<Button>(dialog, "Append"), new System.Drawing.Point(5, 5));
                             view.SetFocusedRowCellValue("Name", name);
                         }
+                        // A row added by + and left without a name is refused, its cell saying why: a click on another row leaves the
+                        // focus on it, and so do + again and OK; - drops it.
+                        foreach (bool ok in new[] { false, true })
+                        {
+                            ClickAt(Find<Button>(dialog, "Append"), new System.Drawing.Point(5, 5));
+                            if (ok) { ClickAt(Find<Button>(dialog, "Append"), new System.Drawing.Point(5, 5)); ClickAt(FindText(dialog, "OK"), new System.Drawing.Point(5, 5)); }
+                            else ClickAt(grid, Center(grid.GetCellDisplayRectangle(0, Array.IndexOf(names(), "Alpha"), false)));
+                            Assert.True(dialog.Visible && view.GetFocusedRowCellValue("Name") == null);
+                            Assert.NotEmpty(grid.Rows[view.FocusedRowHandle].Cells[0].ErrorText);
+                            ClickAt(Find<Button>(dialog, "Remove"), new System.Drawing.Point(5, 5));
+                        }
+                    }
                     var cell = grid.GetCellDisplayRectangle(0, Array.IndexOf(names(), remove ?? "Beta"), false);
                     ClickAt(grid, new System.Drawing.Point(cell.X + 5, cell.Y + 5));
                     ClickAt(Find<Button>(dialog, "Remove"), new System.Drawing.Point(5, 5));
@@ -678,6 +691,11 @@ namespace MelriRel.Tests
                     Click(dialog, "OK");
                 });
                 form.GetItem("Custom Fields").PerformClick();
+                // Reopened, the fields are listed with their types.
+                string[] types = null;
+                When<CustomFieldDialog>(dialog => { var v = dialog.Designer.MainGridView; types = Enumerable.Range(0, v.RowCount).Select(h => v.GetRowCellDisplayText(h, "DataType")).ToArray(); Click(dialog, "Cancel"); });
+                form.GetItem("Custom Fields").PerformClick();
+                Assert.Equal(new[] { "Multi Selection Combo Box", "Combo Box", "Text" }, types);
                 Assert.Equal("Allergies:10;Visit reason:9;Referral:1", string.Join(";", Enumerable.Range(1, 3).Select(id => Scalar("ModFields", "SELECT f.Name + ':' + CAST(f.DataTypeID AS varchar(5)) " +
                     "FROM dbo.Con_CustomTabField f JOIN dbo.Con_CustomTab t ON t.ID = f.TabID WHERE t.Name = 'Patient Fields' AND t.EntityTypeID = 1 AND f.ID = " + id))));
                 Assert.Equal("Allergies:Peanuts;Allergies:Penicillin;Visit reason:Follow-up;Visit reason:Check-up", string.Join(";", Enumerable.Range(1, 4).Select(id => Scalar("ModFields",
