@@ -29,8 +29,11 @@ namespace MelriRel.BussinessManager.HL7
         public static IList<HL7HierarchicalSystemField> GetHerarchicalSystemField(string version, string segmentCode, string obx2Value)
         {
             var components = new DataContextWrapper(false).GetEntities<HL7SystemDataType>().OrderBy(x => x.Sequence).ToList();
-            return GetSystemSequence(version, null, segmentCode).SelectMany(x => new[] { new HL7HierarchicalSystemField(x) }
-                .SelectMany(f => new[] { f }.Concat(components.Where(c => x.DataType != null && c.DataType == x.DataType).Select(c => new HL7HierarchicalSystemField(f, c))))).ToList();
+            return GetSystemSequence(version, null, segmentCode).SelectMany(x =>
+            {
+                var field = new HL7HierarchicalSystemField(x);
+                return new[] { field }.Concat(components.Where(c => x.DataType != null && c.DataType == x.DataType).Select(c => new HL7HierarchicalSystemField(field, c)));
+            }).ToList();
         }
     }
 }
