@@ -660,8 +660,18 @@ namespace DevExpress.XtraEditors
         protected override void OnComboSelectionChanged()
         {
             SetValueFromEditor(Combo.SelectedItem);
-            SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
             SelectedValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        // The selection changes by a pick in the list or by code setting the value; both raise
+        // SelectedIndexChanged once the index differs.
+        private int _raisedIndex = -1;
+        protected override void OnEditValueChanged()
+        {
+            base.OnEditValueChanged();
+            if (SelectedIndex == _raisedIndex) return;
+            _raisedIndex = SelectedIndex;
+            SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
         }
 
         protected override void OnComboTextTyped(string text) { SetValueFromEditor(text); }

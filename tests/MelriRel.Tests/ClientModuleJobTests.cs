@@ -753,12 +753,12 @@ namespace MelriRel.Tests
                     string shown = null;
                     When<LoggingSettingDialog>(d =>
                     {
-                        shown = string.Join("|", Find<ComboBoxEdit>(d, "cmbTargetType").Text, Find<TextEdit>(d, "txtFileName").Text,
+                        shown = string.Join("|", Find<ComboBoxEdit>(d, "cmbTargetType").Text, Find<DevExpress.XtraTab.XtraTabControl>(d, "tcLogging").SelectedTabPage.Name, Find<TextEdit>(d, "txtFileName").Text,
                             Find<TextEdit>(d, "txtSmtpServer").Text, Find<TextEdit>(d, "txtSmtpPort").Text, Find<TextEdit>(d, "txtFrom").Text, Find<TextEdit>(d, "txtTo").Text);
                         d.Close();
                     });
                     form.GetItem("Logging Settings...").PerformClick();
-                    Assert.Equal("Email|client.log|127.0.0.1|" + port + "|client@clinic.org|it@clinic.org", shown);
+                    Assert.Equal("Email|tpEmail|client.log|127.0.0.1|" + port + "|client@clinic.org|it@clinic.org", shown);
                     string mailed = "Mailed error " + Guid.NewGuid(), log = LoggingSettingHelper.GetFlatFilePath("client.log", "Logs");
                     new InvalidOperationException(mailed).HandleCatched();
                     Until(() => mails.Contains(mailed));

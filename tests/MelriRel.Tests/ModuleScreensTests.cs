@@ -242,7 +242,10 @@ namespace MelriRel.Tests
                     txt.EditValue = subject;
                     txt.DataBindings[0].WriteValue();
                     var status = Find<LookUpEdit>(detail, "lkpStatus");
-                    status.EditValue = 1;
+                    var priority = Find<LookUpEdit>(detail, "lkpPriority");
+                    // The first task keeps the Status and Priority a new task shows; the second's are picked (Waiting on someone else, High).
+                    if (subject == "Call the lab") Assert.Equal("Not Started|Normal", status.Text + "|" + priority.Text);
+                    else { status.EditValue = 4; priority.EditValue = 3; priority.DataBindings[0].WriteValue(); }
                     // Assigned To's popup: the first task's users ticked by a click on each check box (the second's: Admin).
                     var assigned = Find<PopupContainerEdit>(detail, "pceAssignedTo");
                     assigned.ShowPopup();
@@ -264,8 +267,8 @@ namespace MelriRel.Tests
                     if (subject == "Order supplies") { status.EditValue = 3; apply.PerformClick(); }
                     detail.Dispose();
                 }
-                Assert.Equal("Order supplies|3|Admin;Call the lab|1|Admin", string.Join(";", Enumerable.Range(0, 2).Select(i => Scalar(practice,
-                    "SELECT t.Subject + '|' + CAST(t.StatusID AS varchar(5)) + '|' + u.UserName FROM Tol_Task t JOIN Tol_TaskUser tu ON tu.TaskID = t.ID " +
+                Assert.Equal("Order supplies|3|3|Admin;Call the lab|1|2|Admin", string.Join(";", Enumerable.Range(0, 2).Select(i => Scalar(practice,
+                    "SELECT t.Subject + '|' + CAST(t.StatusID AS varchar(5)) + '|' + CAST(t.PriorityID AS varchar(5)) + '|' + u.UserName FROM Tol_Task t JOIN Tol_TaskUser tu ON tu.TaskID = t.ID " +
                     "JOIN aspnet_Users u ON u.UserId = tu.UserId WHERE t.CreatorID = u.UserId ORDER BY t.StatusID DESC OFFSET " + i + " ROWS FETCH NEXT 1 ROWS ONLY"))));
                 Assert.Equal("2", Scalar(practice, "SELECT COUNT(*) FROM Tol_TaskUser tu JOIN Tol_Task t ON t.ID = tu.TaskID WHERE t.Subject = 'Call the lab'").ToString());
                 All<Button>(list).First(b => b.Text == "Refresh").PerformClick();

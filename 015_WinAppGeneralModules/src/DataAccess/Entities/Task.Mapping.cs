@@ -76,6 +76,8 @@ namespace WinApp.GeneralModules.DataAccess.Entities
         {
             _TaskUsers = new EntitySet<TaskUser>(e => e.Task = this, e => e.Task = null);
 
+            StatusID = (int)Enums.TaskStatus.NotStarted;
+            PriorityID = (int)Enums.TaskPriority.Normal;
             CreatedDate = System.DateTime.Now;
             CreatorID = App.UserGID;
         }
