@@ -664,14 +664,11 @@ namespace DevExpress.XtraEditors
         }
 
         // The selection changes by a pick in the list or by code setting the value; both raise
-        // SelectedIndexChanged once the index differs.
-        private int _raisedIndex = -1;
+        // SelectedIndexChanged when the new value's index differs from the old one's.
         protected override void OnEditValueChanged()
         {
             base.OnEditValueChanged();
-            if (SelectedIndex == _raisedIndex) return;
-            _raisedIndex = SelectedIndex;
-            SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
+            if (Properties.Items.IndexOf(OldEditValue) != SelectedIndex) SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
         }
 
         protected override void OnComboTextTyped(string text) { SetValueFromEditor(text); }

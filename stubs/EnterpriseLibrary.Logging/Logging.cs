@@ -124,12 +124,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging.Configuration
             return Xml.Elements("categorySources").Elements("add").Where(c => (string)c.Attribute("name") == category).Elements("listeners").Elements("add")
                 .Select(l => TraceListeners.Get((string)l.Attribute("name"))).Where(l => l != null).ToList();
         }
-
-        // The logging settings of the selected configuration source.
-        public static LoggingSettings GetLoggingSettings()
-        {
-            return ConfigurationSourceSection.OpenSelectedConfiguration().GetSection(SectionName) as LoggingSettings;
-        }
     }
 }
 
