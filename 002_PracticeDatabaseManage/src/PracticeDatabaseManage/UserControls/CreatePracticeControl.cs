@@ -137,6 +137,7 @@ namespace PracticeDatabaseManage.UserControls
                     // steps use the final name.
                     CheckDatabaseExist(connMaster);
                     CreateDatabase(connMaster);
+                    SetProgress(CreatePracticeDBStep.CreateDatabaseOwner);
                 }
                 SqlConnection.ClearAllPools();
                 SqlConnectionStringBuilder connectionStrBuilder2 = new SqlConnectionStringBuilder(connectionStrBuilder.ConnectionString);
