@@ -201,6 +201,7 @@ namespace QRDAGenerator
       catch (Exception ex)
       {
         ex.ToString();
+        throw;
       }
       finally
       {

@@ -91,12 +91,12 @@ namespace QRDAGenerator.Tests
     }
 
     [Fact]
-    public void ModelTheTransformCannotRead_GivesAnEmptyString()
+    public void ModelTheTransformCannotRead_Throws()
     {
       var q = PatientModel();
       q.patientRoleObj.patientFamilyName = "Smith\u0001";
 
-      Assert.Equal(string.Empty, q.GenerateQRDA1());
+      Assert.Throws<System.Xml.XmlException>(() => q.GenerateQRDA1());
     }
   }
 }
