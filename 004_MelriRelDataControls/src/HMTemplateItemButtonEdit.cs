@@ -40,7 +40,8 @@ namespace MelriRel.DataControls
 
         protected override INameCodeEntity DoGetEntity(string code)
         {
-            return PrintLayoutDAO.GetSingleByCode(code);
+            return MelriRel.BussinessManager.Guides.HMItemNameMgr.GetList(new MelriRel.DataAccess.DataContextWrapper(false))
+                        .FirstOrDefault(p => p.Code == code) as INameCodeEntity;
         }
 
         protected override string FormCaption
