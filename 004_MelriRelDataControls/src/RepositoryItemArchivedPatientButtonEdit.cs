@@ -17,7 +17,7 @@ namespace MelriRel.DataControls
         /// </summary>
         static RepositoryItemArchivedPatientButtonEdit()
         {
-            EditorHelper.RegisterEditor(EditorName, typeof(PatientButtonEdit), typeof(RepositoryItemPatientButtonEdit));
+            EditorHelper.RegisterEditor(EditorName, typeof(ArchivedPatient), typeof(RepositoryItemArchivedPatientButtonEdit));
         }
         #endregion
 
