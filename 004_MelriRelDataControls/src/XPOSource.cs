@@ -84,7 +84,8 @@ namespace MelriRel.DataControls
                         (
                             _patientDictionary,
                             BelneTorProvider.CreateMyProviderFromString(ConfigHelper.ConnString, AutoCreateOption.None, out objectsToDisposeOnDisconnect)
-                        )
+                        ),
+                        objectsToDisposeOnDisconnect
                     );
                 }
                 else

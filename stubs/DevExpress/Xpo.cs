@@ -209,7 +209,9 @@ namespace DevExpress.Xpo
         }
 
         public Session() { }
-        public Session(IDataLayer layer) { DataLayer = layer; }
+        private readonly IDisposable[] _disposeOnDisconnect = new IDisposable[0];
+
+        public Session(IDataLayer layer, params IDisposable[] disposeOnDisconnect) { DataLayer = layer; _disposeOnDisconnect = disposeOnDisconnect ?? _disposeOnDisconnect; }
         public string ConnectionString { get; set; }
         public IDataLayer DataLayer { get; private set; }
         public XPDictionary Dictionary => DataLayer?.Dictionary;
@@ -226,6 +228,7 @@ namespace DevExpress.Xpo
         protected override void Dispose(bool disposing)
         {
             if (disposing && DataLayer is IDisposable d) d.Dispose();
+            if (disposing) foreach (var o in _disposeOnDisconnect) o?.Dispose();
             IsConnected = false;
             base.Dispose(disposing);
         }
