@@ -159,7 +159,7 @@ namespace MelriRel.DataExchange.CCDADataExchanger
             //Effective times less than 8 character, assign 1 for day and month
             if (encounter.effectiveTimeHigh.Length > 12)
             {
-                patientCE.ClinicalEncounterDateFrom = ConvertDateTime(encounter.effectiveTimeHigh);
+                patientCE.ClinicalEncounterDateFrom = ConvertDateTime(encounter.effectiveTimeLow);
                 patientCE.ClinicalEncounterDateTo = ConvertDateTime(encounter.effectiveTimeHigh);
             }
             else
@@ -1830,7 +1830,7 @@ namespace MelriRel.DataExchange.CCDADataExchanger
             // Matches an amount, whitespace, a letter-only unit, then any text that ends in "day".
             // For example, "10 cigarettes per day" gives amount 10 and unit "cigarettes". A
             // description without a trailing "day", or with a decimal amount, does not match.
-            var pattern = @"(?<amount>\d+)\s+(?<unit>[a-zA-Z]+)(.+?)day$";
+            var pattern = @"(?<![\d.])(?<amount>\d+)\s+(?<unit>[a-zA-Z]+)(.+?)day$";
             if (Regex.IsMatch(description, pattern))
             {
                 var match = Regex.Match(description, pattern);
