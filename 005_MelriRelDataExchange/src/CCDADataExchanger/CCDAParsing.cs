@@ -472,17 +472,17 @@ namespace MelriRel.DataExchange.CCDADataExchanger
     public List<PatientClinicalEncounter> ParsePCE_Encounters()
     {
       _ccda.encounterListObj = FilterRuleInfo.FilterEntities(_ccda.encounterListObj);
+      var liCcdaEncounter = _ccda.encounterListObj;
+      if (liCcdaEncounter == null)
+      {
+        return null;
+      }
 
       var liEncounterCPTCodes = GetEncounterDisgnosisCodes(CodeSystemType.CPT);
       var liEncounterSNOMEDCodes = GetEncounterDisgnosisCodes(CodeSystemType.SNOMEDCT);
       var liEncounterLOINCCodes = GetEncounterDisgnosisCodes(CodeSystemType.LOINC);
       var procedureCodes = ProcedureCodeMgr.GetListByCode(_dc, liEncounterCPTCodes,
         liEncounterSNOMEDCodes, liEncounterLOINCCodes);
-      var liCcdaEncounter = _ccda.encounterListObj;
-      if (liCcdaEncounter == null)
-      {
-        return null;
-      }
 
       return
         liCcdaEncounter.ToList().Select(x => x.ToPatientClinicalEncounter(_dc, procedureCodes, _ccda.careTeamObj, _createdProviders))
@@ -809,7 +809,7 @@ namespace MelriRel.DataExchange.CCDADataExchanger
       // FilterRuleInfo is not applied.
       if (recordCount.HasValue)
       {
-        _ccda.resultListObj = importingLabResults.Take(recordCount.Value).ToList();
+        _ccda.resultListObj = importingLabResults?.Take(recordCount.Value).ToList();
       }
       else
       {
@@ -999,13 +999,13 @@ namespace MelriRel.DataExchange.CCDADataExchanger
     {
       _ccda.encounterDiagnosisListObj =
         FilterRuleInfo.FilterEntities(_ccda.encounterDiagnosisListObj);
-      var liProcedureCode = GetProcedureCodes();
-      var liDiagnosisCode = GetDiagnosisCodes();
       var liEncounterDiagnosis = _ccda.encounterDiagnosisListObj;
       if (liEncounterDiagnosis == null)
       {
         return null;
       }
+      var liProcedureCode = GetProcedureCodes();
+      var liDiagnosisCode = GetDiagnosisCodes();
       // Diagnoses without a value code are skipped before conversion.
       return
         liEncounterDiagnosis.Where(x => !StringHelper.IsBlank(x.valueCode)).ToList()
@@ -1069,16 +1069,16 @@ namespace MelriRel.DataExchange.CCDADataExchanger
     public List<PatientProblem> ParsePatientProblems_Procedure(int patientID = 0)
     {
       _ccda.procedureListObj = FilterRuleInfo.FilterEntities(_ccda.procedureListObj);
-      var liProCptCodes = GetProcedureList(CodeSystemType.CPT);
-      var liProSnomedCodes = GetProcedureList(CodeSystemType.SNOMEDCT);
-      var liProLoincCodes = GetProcedureList(CodeSystemType.LOINC);
-      var liProcedureCode = ProcedureCodeMgr.GetListByCode(_dc, liProCptCodes,
-        liProSnomedCodes, liProLoincCodes);
       var liProcedure = _ccda.procedureListObj;
       if (liProcedure == null)
       {
         return null;
       }
+      var liProCptCodes = GetProcedureList(CodeSystemType.CPT);
+      var liProSnomedCodes = GetProcedureList(CodeSystemType.SNOMEDCT);
+      var liProLoincCodes = GetProcedureList(CodeSystemType.LOINC);
+      var liProcedureCode = ProcedureCodeMgr.GetListByCode(_dc, liProCptCodes,
+        liProSnomedCodes, liProLoincCodes);
 
       return
         liProcedure.Where(x => x != null)
