@@ -34,7 +34,7 @@ namespace MelriRel.DataExchange.CCDADataExchanger
                 healthStatus.value = "Severely ill";
                 healthStatus.code = "271593001";
             }
-            else if (healthConcern.value.ToLower().Contains("disabled"))
+            else if (healthConcern.value.ToLower().Contains("disabled") && !healthConcern.value.ToLower().Contains("severely"))
             {
                 healthStatus.value = "Disabled";
                 healthStatus.code = "21134002";
