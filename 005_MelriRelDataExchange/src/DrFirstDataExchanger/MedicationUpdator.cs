@@ -86,11 +86,12 @@ namespace MelriRel.DataExchange.DrFirstDataExchanger
             using (var dc = L.Get<IDataContextWrapperFactory>().Create(connectionString, true))
             {
                 var pm = drFirstMedication.GetPatientMedication(dc);
+                var deletedPatientID = pm?.PatientID ?? 0;
                 // A deleted medication ends handling here, and nothing is written to the Rcopia
                 // tracking tables for it.
                 if (TryDelete(dc, drFirstMedication, pm))
                 {
-                    patientID = pm.PatientID;
+                    patientID = deletedPatientID;
                     return true;
                 }
 
