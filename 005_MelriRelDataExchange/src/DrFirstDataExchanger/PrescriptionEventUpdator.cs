@@ -58,6 +58,7 @@ namespace MelriRel.DataExchange.DrFirstDataExchanger
                     && Enum.TryParse<PrintOptions>(drFirstPrescription.Status, out prescriptionEventStatus))
                 {
                     pm.PrintOptionID = (int)prescriptionEventStatus;
+                    dc.SubmitChanges();
                 }
 
                 patientID = pm?.PatientID ?? 0;
