@@ -30,10 +30,9 @@ namespace MelriRel.DataExchange.FHIRExchanger.Enities
         {
             if (token !=null)
             {
-                // Expires 60 minutes before ExpiresIn, which is read as minutes here. Example:
-                // ExpiresIn 120 expires after 60 minutes; values of 60 or less expire at once or
-                // in the past.
-                var offSet = DateTimeOffset.Now.AddMinutes(token.ExpiresIn - 60);
+                // Expires 60 seconds before ExpiresIn, which is read as seconds here. Example:
+                // ExpiresIn 3600 expires after 3540 seconds; values of 60 or less are used as given.
+                var offSet = DateTimeOffset.Now.AddSeconds(token.ExpiresIn > 60 ? token.ExpiresIn - 60 : token.ExpiresIn);
                 MemoryCache.Default.Set(TokenKey, Create(token.Token), offSet);
             }           
         }
