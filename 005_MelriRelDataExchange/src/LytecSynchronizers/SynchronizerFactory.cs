@@ -89,6 +89,13 @@ namespace MelriRel.DataExchange.LytecSynchronizers
             if (orderedEntityTypes.Any(x => current == x))
                 return;
             orderedEntityTypes.Add(current);
+            SynchronizerFactory.EnlistDependencyEntityTypes(current, orderedEntityTypes);
+        }
+
+        private static void EnlistDependencyEntityTypes(
+          LytecEntityType current,
+          List<LytecEntityType> orderedEntityTypes)
+        {
             IReadOnlyList<LytecEntityType> dependencySyncTypes = current.DependencySyncTypes;
             if (dependencySyncTypes == null || dependencySyncTypes.Count == 0)
                 return;
@@ -97,8 +104,10 @@ namespace MelriRel.DataExchange.LytecSynchronizers
                 // A dependency that is already listed is not moved. It could therefore stay after
                 // its dependent if it was enlisted earlier in an unrelated position.
                 if (!orderedEntityTypes.Any(x => x == dependency))
+                {
                     orderedEntityTypes.Insert(orderedEntityTypes.IndexOf(current), dependency);
-                SynchronizerFactory.EnlistRecursiveDependencyEntityTypes(dependency, orderedEntityTypes);
+                    SynchronizerFactory.EnlistDependencyEntityTypes(dependency, orderedEntityTypes);
+                }
             }
         }
     }
