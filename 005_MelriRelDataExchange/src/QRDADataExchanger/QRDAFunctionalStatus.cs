@@ -50,11 +50,10 @@ namespace MelriRel.DataExchange.QRDADataExchanger
         {
             var qrdaComment = new Functionalstatus();
 
-            // When the value set has no OID, a fixed value set OID is used and the text falls back
-            // to the quality data element; otherwise the text is built from the title and the
-            // assessment name.
+            // When the value set has no OID, a fixed value set OID is used and the text is built
+            // from the title and the assessment name; otherwise the text is the quality data element.
             qrdaComment.valueSet = string.IsNullOrEmpty(currentValueSet.ValueSetOID) ? "2.16.840.1.113883.3.464.1003.118.12.1031" : currentValueSet.ValueSetOID;
-            qrdaComment.text = string.IsNullOrEmpty(currentValueSet.ValueSetOID) ? currentValueSet.QualityDataElement : GetText(EntryTitle, item.Name);
+            qrdaComment.text = string.IsNullOrEmpty(currentValueSet.ValueSetOID) ? GetText(EntryTitle, item.Name) : currentValueSet.QualityDataElement;
 
             qrdaComment.id = strID;
             qrdaComment.loincCode = strCode;
