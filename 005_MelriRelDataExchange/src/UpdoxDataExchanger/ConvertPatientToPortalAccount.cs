@@ -161,7 +161,7 @@ namespace MelriRel.DataExchange.UpdoxDataExchanger
             // The office phone has its punctuation and spaces removed. Anything longer than 10
             // digits is dropped to an empty string, so "1 (555) 123-4567" (11 digits) is sent as
             // "".
-            var phone = contract.InsuranceCompany?.PersOrg.GetOfficePhone();
+            var phone = contract.InsuranceCompany?.PersOrg.GetOfficePhone() ?? "";
             phone = phone.Replace("(", "").Replace(" ", "").Replace(")", "").Replace("-", "");
             if (phone.Length > 10)
                 phone = "";
@@ -169,7 +169,7 @@ namespace MelriRel.DataExchange.UpdoxDataExchanger
             var plan = new PatientInsuranceLimited
             {
                 policyGroupId = contract.GroupName,
-                companyName = contract.InsuranceCompany.Name,
+                companyName = contract.InsuranceCompany?.Name,
                 companyPhoneNumber = phone,
                 policyId = contract.ContractNumber,
                 type = type
