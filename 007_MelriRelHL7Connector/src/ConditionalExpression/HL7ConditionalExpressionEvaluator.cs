@@ -43,6 +43,7 @@ namespace MelriRel.HL7Connector.ConditionalExpression
 			HL7ConditionalExpressionLexerErrorListener lexerErrorListener = new HL7ConditionalExpressionLexerErrorListener();
 			Lexer.AddErrorListener(lexerErrorListener);
 
+			Parser.Reset();
 			((HL7ConditionalExpressionParser)Parser).prog();
 
 			List<string> result = new List<string>();
