@@ -157,9 +157,9 @@ namespace MelriRel.HL7Connector.ConditionalExpression
             {
                 Visit(context.ifTrue);
             }
-            else
+            else if(context.ifFalse != null)
             {
-                Visit(context.ifTrue);
+                Visit(context.ifFalse);
             }
             // A fresh non-null object is returned, so the result of an if statement can be told
             // apart from the null that other statements return.
