@@ -348,7 +348,8 @@ namespace MelriRel.HL7Connector.Core
             // Only adds clones when there are more entities than existing repetitions, so a field
             // already repeated more times than needed is left as is; the extra repetitions are not
             // written below.
-            for (int i = 0; i < entities.Count - repeatedFields.Count; i++)
+            int missingCount = entities.Count - repeatedFields.Count;
+            for (int i = 0; i < missingCount; i++)
             {
                 Field repeatedField = field.Segment.Fields.CloneEmptyRepeatedField(field, HL7Lib.Base.RepeatStyle.Clone);
                 repeatedFields.Add(repeatedField);
