@@ -20,7 +20,7 @@ namespace MelriRel.HL7Connector.Core
     public class HL7File : IHL7File
     {
         public string TempPath { get; }
-        public Guid FileID => Guid.NewGuid();
+        public Guid FileID { get; } = Guid.NewGuid();
         public string OriginPath { get; }
         private readonly string _message = string.Empty;
         private readonly bool _tupleInitialized = false;
