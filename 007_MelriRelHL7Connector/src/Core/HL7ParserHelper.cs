@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 using HL7Lib;
@@ -171,11 +172,24 @@ namespace MelriRel.HL7Connector.Core
                 var splittedMessages = SlimMessage.GetSplittedMessages(HL7Message.RemoveStartingControlChars(File.ReadAllText(path)));
                 if (splittedMessages.Count > 1)
                 {
-                    foreach (var splittedMessage in splittedMessages)
+                    var writtenPaths = new List<string>();
+                    try
                     {
-                        // Each part gets a new path and keeps the source's last write time, so the
-                        // parts sort with the source.
-                        WriteAllText(SlimMessage.GetSplittedPath(path), splittedMessage.Message.ToString().Trim(), File.GetLastWriteTime(path), logger);
+                        foreach (var splittedMessage in splittedMessages)
+                        {
+                            // Each part gets a new path and keeps the source's last write time, so the
+                            // parts sort with the source.
+                            var splittedPath = SlimMessage.GetSplittedPath(path);
+                            writtenPaths.Add(splittedPath);
+                            WriteAllText(splittedPath, splittedMessage.Message.ToString().Trim(), File.GetLastWriteTime(path), logger);
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        // Removes the parts already written and keeps the original file.
+                        foreach (var writtenPath in writtenPaths)
+                            IOHelper.DeleteFile(writtenPath);
+                        return;
                     }
 
                     // Deletes the original file
@@ -196,6 +210,7 @@ namespace MelriRel.HL7Connector.Core
             {
                 if (logger != null)
                     logger.LogException(e);
+                throw;
             }
         } 
 
