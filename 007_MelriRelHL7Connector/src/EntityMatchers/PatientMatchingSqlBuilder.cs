@@ -50,12 +50,12 @@ namespace MelriRel.HL7Connector.EntityMatchers
                     // Any outcome of filtering other than a match (Item2 false) falls through to
                     // the empty list below, even when negationIfFiltered is set, so negation only
                     // inverts a filter that was actually applied. Here the matched IDs are
-                    // subtracted from all patient IDs, and the result is materialized into an
-                    // array before the next query uses it.
-                    int[] ids = ((IGetSequenceNumber)dc).GetEntities<vPatientList>().Select(x => x.ID).Except(patients.Item1.Select(x => x.ID)).ToArray();
-                    // The second query reloads ID and name for the non-matching IDs. The array
-                    // from the previous step is sent back to the database through Contains, so its
-                    // size grows with the number of non-matching patients.
+                    // subtracted from all patient IDs, and the result stays a query that the
+                    // next query builds on.
+                    IQueryable<int> ids = ((IGetSequenceNumber)dc).GetEntities<vPatientList>().Select(x => x.ID).Except(patients.Item1.Select(x => x.ID));
+                    // The second query reloads ID and name for the non-matching IDs. The query
+                    // from the previous step is composed into it through Contains, so both run
+                    // together as a single database query.
                     return ((IGetSequenceNumber)dc).GetEntities<vPatientList>().Where(x => ids.Contains(x.ID)).Select(x => new IDName{ID = x.ID, Name = x.Name }).ToList();
                 }
                 else
@@ -268,8 +268,8 @@ namespace MelriRel.HL7Connector.EntityMatchers
                     {
                         // Only this exact pattern is accepted, for example "03/14/1980 00:00:00".
                         // Time is dropped with .Date, so only the calendar day is compared with
-                        // Birthday. A null provider means the current culture is used for parsing.
-                        DateTime dt1 = DateTime.ParseExact(v.Value, "MM/dd/yyyy HH:mm:ss", null).Date;
+                        // Birthday. The invariant culture is used for parsing.
+                        DateTime dt1 = DateTime.ParseExact(v.Value, "MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture).Date;
 
                         if (op == CompareOp.Equal)
                         {
