@@ -231,6 +231,7 @@ namespace MelriRel.HL7Connector.Forms
             this.colRepeating,
             this.colSequenceMapping,
             this.colConditionalExpression,
+            this.colFindParentLabResultExpression,
             this.colID,
             this.colSortOrder});
             this.treeListSegment.Dock = System.Windows.Forms.DockStyle.Fill;
