@@ -65,6 +65,7 @@ namespace MelriRel.HL7Connector.Jobs
             {
                 StopTimer();
                 UpdateConnectionString(connectionString);
+                _preHL7Interval = null;
                 StartTimer();
                 ScheduleJob();
             }
