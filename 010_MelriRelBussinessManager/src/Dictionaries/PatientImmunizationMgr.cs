@@ -125,7 +125,7 @@ namespace MelriRel.BussinessManager.Dictionaries
                          p1 = p1,
                          p2 = p2
                      }
-                ).Where(e => e.p2.ID == patientImmunizationID).Select(e => e.p1).ToList();
+                ).Where(e => e.p2.ID == patientImmunizationID && (e.p1.ID == e.p2.ID || e.p2.GroupID != Guid.Empty)).Select(e => e.p1).ToList();
         }
 
 
