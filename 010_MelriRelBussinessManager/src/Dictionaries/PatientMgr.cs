@@ -29,7 +29,7 @@ public class PatientMgr : BasePatientMgr
     /// </summary>
     public static System.Tuple<MelriRel.DataAccess.Entities.Patient, System.Collections.Generic.IList<string>> GetRealSingle(MelriRel.DataAccess.IDataContextWrapper dc, int id, System.Nullable<System.DateTime> startDate, System.Nullable<System.DateTime> endDate)
     {
-        // Only an id of exactly 0 short-circuits. The caller then receives a null tuple, not a
+        // Only an id of exactly 0 short-circuits before the query. The caller then receives a null tuple, not a
         // tuple holding a null patient.
         if (id == 0)
         {
@@ -39,6 +39,10 @@ public class PatientMgr : BasePatientMgr
         System.Collections.Generic.IList<string> visibleBands = new System.Collections.Generic.List<string>();
 
         MelriRel.DataAccess.Entities.Patient patient = GetSingle(dc, id, false);
+        if (patient == null)
+        {
+            return null;
+        }
 
         // Each call replaces the collection with a new set of non-deleted rows and adds the band
         // name to visibleBands only if that set is non-empty. After these calls visibleBands
