@@ -168,7 +168,7 @@ namespace MelriRel.BussinessManager.Dictionaries
             if (headerFooter.IsDifferenctFirstPage)
             {
                 InsertHeaderCore(firstSection, HeaderFooterType.FirstPage, headerFooter.FirstPageHeader);
-                InsertHeaderCore(firstSection, HeaderFooterType.Primary, headerFooter.OddPageHeader);
+                if (!headerFooter.IsDifferentOddEvenPage) InsertHeaderCore(firstSection, HeaderFooterType.Primary, headerFooter.OddPageHeader);
             }
 
             if (headerFooter.IsDifferentOddEvenPage)
@@ -215,7 +215,7 @@ namespace MelriRel.BussinessManager.Dictionaries
             if (headerFooter.IsDifferenctFirstPage)
             {
                 InsertFooterCore(firstSection, HeaderFooterType.FirstPage, headerFooter.FirstPageFooter);
-                InsertFooterCore(firstSection, HeaderFooterType.Primary, headerFooter.OddPageFooter);
+                if (!headerFooter.IsDifferentOddEvenPage) InsertFooterCore(firstSection, HeaderFooterType.Primary, headerFooter.OddPageFooter);
             }
 
             if (headerFooter.IsDifferentOddEvenPage)
