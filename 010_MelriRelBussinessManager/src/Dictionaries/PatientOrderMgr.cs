@@ -264,7 +264,7 @@ namespace MelriRel.BussinessManager.Dictionaries
             var order = GetSingle<PatientOrder>(dc, orderID);
             if (order.Patient != null)
             {
-                // Order custom fields are deleted explicitly only when the order has a patient.
+                // Order custom fields are deleted explicitly before the order.
                 dc.DeleteAllOnSubmit(order.PatientOrderCustomFields.AsQueryable());
                 dc.DeleteOnSubmit(order);
                 dc.MainAuditedTable = MainAuditedTable.CreateInstance(order, AuditAction.Delete);
@@ -272,6 +272,7 @@ namespace MelriRel.BussinessManager.Dictionaries
             }
             else
             {
+                dc.DeleteAllOnSubmit(order.PatientOrderCustomFields.AsQueryable());
                 dc.DeleteOnSubmit(order);
                 dc.MainAuditedTable = MainAuditedTable.CreateInstance(order, AuditAction.Delete);
             }
