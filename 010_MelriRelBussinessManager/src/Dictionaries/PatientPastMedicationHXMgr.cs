@@ -76,7 +76,7 @@ namespace MelriRel.BussinessManager.Dictionaries
         {
             // Captured before any submit, because the database assigns the new record's ID during
             // SubmitChanges.
-            bool isNew = sourcePastIllness.ID == 0;
+            bool isNew = sourcePastIllness.ID <= 0;
 
             PatientPastIllness dbPastIllness = GetMappedDBPatientPastIllness(dc, sourcePastIllness, patientID);
 
@@ -182,7 +182,7 @@ namespace MelriRel.BussinessManager.Dictionaries
 
         public PatientPastSurgery SaveOrUpdate(IDataContextWrapper dc, int patientID, PatientPastSurgery sourcePastSurgery, IList<CustomFieldData> datas)
         {
-            bool isNew = sourcePastSurgery.ID == 0;
+            bool isNew = sourcePastSurgery.ID <= 0;
             PatientPastSurgery dbPastSurgery = GetMappedDBPatientPastSurgery(dc, sourcePastSurgery, patientID);
 
 
