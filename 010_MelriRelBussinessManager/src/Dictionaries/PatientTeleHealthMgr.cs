@@ -110,7 +110,7 @@ namespace MelriRel.BussinessManager.Dictionaries
                     SaveTeleHealthNotes(entity, dbTeleHealth);
                     SaveTeleHealthAttachment(dc, entity, dbTeleHealth);
                     SaveTeleHealthParticipates(dc, entity, dbTeleHealth);
-                    dc.MainAuditedTable = Doddle.Linq.Audit.LinqToSql.MainAuditedTable.CreateInstance(entity);
+                    dc.MainAuditedTable = new Doddle.Linq.Audit.LinqToSql.MainAuditedTable() { TableType = typeof(PatientTeleHealth), Action = Doddle.Linq.Audit.AuditAction.Update, Entity = dbTeleHealth };
                 }
                 else
                 {
