@@ -43,16 +43,20 @@ namespace MelriRel.BussinessManager.Dictionaries
         /// </summary>
         public static bool SaveOrUpdateHL7(IDataContextWrapper dc, IList<PatientTextLabResult> textLabs, int patientID, IHL7File hl7File)
         {
+            var list = new List<PatientTextLabResult>();
             for (int index = 0; index < textLabs.Count; index++)
             {
                 PatientTextLabResult existTextLabResult;
                 PatientTextLabKey.CreateInstance(textLabs[index], patientID).ExistsDuplicate(dc, out existTextLabResult);
+                if (existTextLabResult != null)
+                {
+                    continue;
+                }
 
                 textLabs[index].TextLabCategory = TextLabCategoryDAO.GetSingle(dc, textLabs[index].TextLabCategoryID.GetValueOrDefault());
                 textLabs[index].LabFacility = LabFacilityDAO.GetSingle(dc, textLabs[index].LabFacilityID.GetValueOrDefault());
+                list.Add(textLabs[index]);
             }
-
-            var list = textLabs;
 
             TransactionHelper.ExecuteTransactionScope(() =>
                                                           {
