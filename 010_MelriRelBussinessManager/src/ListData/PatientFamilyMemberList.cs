@@ -67,7 +67,7 @@ namespace MelriRel.BussinessManager.ListData
                     pm.Birthday = item.Birthday;
                     pm.Name = item.Name;
                 }
-                pm.Age = AgeRangeFormatDAO.GetAgePeriodByDOB(item.Birthday, WinApp.Enums.AgeRangeFormatTypes.PatientDetailFemalePregnacName).GetFormatedText();
+                pm.Age = AgeRangeFormatDAO.GetAgePeriodByDOB(pm.Birthday, WinApp.Enums.AgeRangeFormatTypes.PatientDetailFemalePregnacName).GetFormatedText();
                 pm.RelationshipID = item.RelationshipID;
 
                 result.Add(pm);
@@ -110,7 +110,7 @@ namespace MelriRel.BussinessManager.ListData
                     pm.Birthday = item.Birthday;
                     pm.Name = item.Name;
                 }
-                pm.Age = AgeRangeFormatDAO.GetAgePeriodByDOB(item.Birthday, WinApp.Enums.AgeRangeFormatTypes.PatientDetailFemalePregnacName).GetFormatedText();
+                pm.Age = AgeRangeFormatDAO.GetAgePeriodByDOB(pm.Birthday, WinApp.Enums.AgeRangeFormatTypes.PatientDetailFemalePregnacName).GetFormatedText();
                 pm.RelationshipID = item.RelationshipID;
 
                 result.Add(pm);
