@@ -91,9 +91,10 @@ namespace MelriRel.BussinessManager.PatientNotes.Commands
             if (length > 0)
             {
                 // A single space replaces the word, so the text on either side stays separated.
+                DocumentLogPosition selectionEnd = interval.NormalizedEnd.LogPosition;
                 this.ActivePieceTable.ReplaceText(start.LogPosition, length, " ");
-                base.DocumentModel.Selection.Start = end.LogPosition;
-                base.DocumentModel.Selection.End = end.LogPosition;
+                base.DocumentModel.Selection.Start = start.LogPosition + 1;
+                base.DocumentModel.Selection.End = selectionEnd - length + 1;
             }
         }
 
