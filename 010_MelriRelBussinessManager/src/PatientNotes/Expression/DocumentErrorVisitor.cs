@@ -350,6 +350,7 @@ namespace MelriRel.BussinessManager.PatientNotes.Expression
         }
         public override object VisitInsertCustomTab([NotNull] NoteExpressionParser.InsertCustomTabContext context)
         {
+            DocumentData.AddContextRange(_doc, context, context.START_INSERT_CUSTOMTAB(), context.END_INSERT_CUSTOMTAB());
             return base.VisitInsertCustomTab(context);
         }
         public override object VisitInsertAllCarePlan([NotNull] NoteExpressionParser.InsertAllCarePlanContext context)
