@@ -101,7 +101,7 @@ namespace MelriRel.BussinessManager.PatientNotes.Expression
                 if (parent.GetType() == typeof(NoteExpressionParser.ProgramContext))
                 {
                     NoteExpressionParser.ProgramContext program = parent as NoteExpressionParser.ProgramContext;
-                    return new RuleContextRange(doc, context, program.StartToken, program.EndToken);
+                    return new RuleContextRange(doc, program, program.StartToken, program.EndToken);
                 }
 
                 if (parent is IScopeRuleContext)
