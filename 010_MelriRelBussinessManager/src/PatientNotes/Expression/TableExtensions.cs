@@ -58,8 +58,9 @@ namespace MelriRel.BussinessManager.PatientNotes.Expression
 
         public static void DeleteEmptyRows(this Table table, Document doc)
         {
-            foreach (var row in table.Rows)
+            for (int rowIndex = table.Rows.Count - 1; rowIndex >= 0; rowIndex--)
             {
+                var row = table.Rows[rowIndex];
                 if (IsEmptyRow(row, doc))
                     row.Delete();
             }
