@@ -326,7 +326,7 @@ namespace MelriRel.BussinessManager.PatientNotes.Expression
             var contexts = CollectionHelper.Yield(context).ToList();
             contexts.AddRange(GetNestedRuleContexts(context));
             var resultContexts = contexts
-                .Select(x => GetContextDocumentRange(context))
+                .Select(x => GetContextDocumentRange(x))
                 .ToList().Where(x => x != null);
 
             List<TEntity> entities = new List<TEntity>();
