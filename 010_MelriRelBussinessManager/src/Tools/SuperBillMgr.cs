@@ -520,7 +520,7 @@ namespace MelriRel.BussinessManager.Tools
                     paras.Add(new SqlParameter("@Diagnosis10", GetDiagnosisICD10(dc, diagnosCodes, 9)));
                     paras.Add(new SqlParameter("@Diagnosis11", GetDiagnosisICD10(dc, diagnosCodes, 10)));
                     paras.Add(new SqlParameter("@Diagnosis12", GetDiagnosisICD10(dc, diagnosCodes, 11)));
-                    paras.Add(new SqlParameter("@DetailNote", entity.Notes));
+                    paras.Add(new SqlParameter("@DetailNote", entity.Notes ?? DBNull.Value.ToString()));
 
                     var sql = @"INSERT INTO [dbo].[Pending Transaction]
                                                ([Post],[Transaction Status],[Chart Number],[Billing],[Provider],[Date From],
