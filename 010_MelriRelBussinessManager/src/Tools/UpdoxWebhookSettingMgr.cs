@@ -37,11 +37,12 @@ namespace MelriRel.BussinessManager.Tools
             Guard.ArgumentNotNull(closeSetting, nameof(closeSetting));
             Guard.ArgumentNotNull(summarySetting, nameof(summarySetting));
 
-            // Each call replaces dc.MainAuditedTable, so by submit time it holds the entry for
-            // summarySetting.
+            // Each call replaces dc.MainAuditedTable, so each setting is submitted before the
+            // next one is prepared.
             SaveOrUpdateCore(dc, closeSetting);
+            dc.SubmitChanges();
             SaveOrUpdateCore(dc, summarySetting);
-            // Both settings go in one SubmitChanges.
+            // Each setting goes in its own SubmitChanges.
             dc.SubmitChanges();
         }
 
