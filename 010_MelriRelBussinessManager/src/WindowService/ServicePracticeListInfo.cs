@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Runtime.Serialization;
 using MelriRel.DataAccess.SchedulerJob;
 using WinApp.DataAccess;
 using WinApp.DataAccess.Connection;
@@ -25,7 +26,13 @@ namespace MelriRel.BussinessManager.WindowService
         #region Fields
 
         [NonSerialized]
-        private readonly List<ServicePracticeInfo> _practices = new List<ServicePracticeInfo>();
+        private List<ServicePracticeInfo> _practices = new List<ServicePracticeInfo>();
+
+        [OnDeserialized]
+        private void OnDeserialized(StreamingContext context)
+        {
+            _practices = new List<ServicePracticeInfo>();
+        }
 
         #endregion Fields
 
@@ -199,7 +206,7 @@ namespace MelriRel.BussinessManager.WindowService
             builder.Append(x => x.ID);
             builder.Append(x => x.Server);
             builder.Append(x => x.Database);
-            builder.Append(x => x.UDL);
+            builder.Append(x => x.MaskUDL);
             return builder.ToString();
         }
 
