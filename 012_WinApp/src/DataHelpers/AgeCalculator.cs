@@ -53,11 +53,24 @@ namespace WinApp.DataHelpers
             {
                 _tsAge = _dtNow.Subtract(_dtDob);
             }
+            else
+            {
+                _tsAge = TimeSpan.Zero;
+            }
 
-            // Treats the elapsed span as a date counted from year 1, so Year - 1 gives whole years
-            // and Month - 1 gives the extra months. For example, 400 days gives day 5 of month 2
-            // in year 2, which means 1 year and 1 month.
-            _dtAge = new DateTime(_tsAge.Ticks);
+            // Counts whole calendar months from birthday up to ageDate and holds them as a date
+            // counted from year 1, so Year - 1 gives whole years and Month - 1 gives the extra
+            // months. For example, 13 months gives month 2 in year 2, which means 1 year and 1 month.
+            int totalMonths = (_dtNow.Year - _dtDob.Year) * 12 + (_dtNow.Month - _dtDob.Month);
+            while (totalMonths > 0 && _dtDob.AddYears(totalMonths / 12).AddMonths(totalMonths % 12) > _dtNow)
+            {
+                totalMonths--;
+            }
+            if (totalMonths < 0)
+            {
+                totalMonths = 0;
+            }
+            _dtAge = new DateTime(1, 1, 1).AddMonths(totalMonths);
 
             // Must run before GetMonthDiff, because GetAgeInMonths reads the _intAgeYear field
             // that this call sets.
