@@ -273,7 +273,7 @@ namespace WinApp.DataHelpers {
             {
                 // A MAX size is reported as int.MaxValue so that length checks against it always
                 // pass.
-                if (typeParts == "NVARCHAR(MAX)" || typeParts == "VARCHAR(MAX)")
+                if (typeParts.Contains("NVARCHAR(MAX)") || typeParts.Contains("VARCHAR(MAX)"))
                 {
                     return new ColumnNameLength
                     {
