@@ -362,7 +362,7 @@ namespace WinApp.DataHelpers
             // Entries are removed in list order, so "@@" and "--" go only as pairs; single '@' and
             // '-' stay. The empty entry from the trailing split is skipped, because Replace throws
             // on an empty search string.
-            var Chars = "@@,+,',--,%,^,&,?,(,),<,>,[,],{,},/,\\,;,:,\",\"\"".Split(',');
+            var Chars = "@@,+,',--,%,^,&,?,*,|,(,),<,>,[,],{,},/,\\,;,:,\",\"\"".Split(',');
             for (int i = 0; i < Chars.Length; i++)
                 if (Chars[i].Length > 0)
                     temp = temp.Replace(Chars[i], "");
