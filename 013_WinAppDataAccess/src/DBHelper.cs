@@ -143,7 +143,7 @@ namespace WinApp.DataAccess
             {
                 // Opens the file read-only for the duration of the command. It is closed when the
                 // command finishes or fails.
-                using (Stream stream = new FileStream(filePath, FileMode.Open))
+                using (Stream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
                 {
                     using (var reader = new StreamReader(stream))
                     {
@@ -195,9 +195,8 @@ namespace WinApp.DataAccess
                             {
                                 readLengh = textReader.Read(outByte, 0, outByte.Length);
                                 var bytes = Encoding.Default.GetBytes(outByte, 0, readLengh);
-                                // Writes readLengh bytes, which matches the encoded length only
-                                // when every char encodes to a single byte.
-                                stream.Write(bytes, 0,readLengh);
+                                // Writes every encoded byte of the chunk.
+                                stream.Write(bytes, 0, bytes.Length);
 
                             } while (readLengh > 0);
 
@@ -368,11 +367,10 @@ namespace WinApp.DataAccess
             using (var sqlConn = new SqlConnection(DbConnectionExt.BuildConnectionString(conn.ServerName, "master")))
             {
                 var sbSql = new StringBuilder();
-                // All disks are joined into a single DISK literal, such as N'a.bak, b.bak', and
-                // not into separate DISK clauses.
-                string disksStr = String.Join(", ", parameter.listDisks.ToArray());
+                // Each disk gets its own DISK clause, such as DISK = N'a.bak', DISK = N'b.bak'.
+                string disksStr = String.Join(", ", Array.ConvertAll(parameter.listDisks.ToArray(), d => "DISK = N'" + ReplaceSingleMarks(d) + "'"));
                 sbSql.Append(string.Format("BACKUP DATABASE {0} ", QuoteName(conn.DatabaseName)));
-                sbSql.Append(string.Format(" TO DISK = N'{0}' ", ReplaceSingleMarks(disksStr)));
+                sbSql.Append(string.Format(" TO {0} ", disksStr));
                 sbSql.Append(string.Format(" WITH NAME=N'{0}' ", ReplaceSingleMarks(parameter.backupSetName)));
 
                 #region general
@@ -406,8 +404,8 @@ namespace WinApp.DataAccess
                 {
                     var nullDate = DateTime.MinValue;
                     var currentTime = DateTime.Today;
-                    // An EXPIREDATE is added only when the date is set and earlier than today.
-                    if (parameter.backupExpireOn != nullDate && parameter.backupExpireOn < currentTime)
+                    // An EXPIREDATE is added only when the date is set and later than today.
+                    if (parameter.backupExpireOn != nullDate && parameter.backupExpireOn > currentTime)
                     {
                         // The date is formatted with the current culture.
                         sbSql.Append(string.Format(" ,EXPIREDATE = N'{0}' ", parameter.backupExpireOn));
@@ -487,7 +485,7 @@ namespace WinApp.DataAccess
 
                                 ";
                     string sql = verifyCommand.Replace("{database}", ReplaceSingleMarks(conn.DatabaseName));
-                    sql = sql.Replace("{disks}", "DISK = N'" + ReplaceSingleMarks(disksStr) + "'");
+                    sql = sql.Replace("{disks}", disksStr);
                     sbSql.AppendLine(sql);
                 }
 
