@@ -100,25 +100,29 @@ namespace WinApp.DataAccess.DataTablers
 
         public static object ExecuteScalar(string sqlCommand)
         {
-            SqlConnection conn = new SqlConnection(ConfigHelper.ConnString);
-            SqlCommand comm = new SqlCommand(sqlCommand, conn);
-            // Unlike Fill, ExecuteScalar needs the connection to be opened explicitly.
-            comm.Connection.Open();
-            // Returns the first column of the first row. The result is null when there are no rows
-            // and DBNull.Value when the value is SQL NULL.
-            return comm.ExecuteScalar();
+            using (SqlConnection conn = new SqlConnection(ConfigHelper.ConnString))
+            {
+                SqlCommand comm = new SqlCommand(sqlCommand, conn);
+                // Unlike Fill, ExecuteScalar needs the connection to be opened explicitly.
+                comm.Connection.Open();
+                // Returns the first column of the first row. The result is null when there are no rows
+                // and DBNull.Value when the value is SQL NULL.
+                return comm.ExecuteScalar();
+            }
         }
 
         public static object ExecuteScalar(string sqlCommand, IList<SqlParameter> parameters)
         {
-            SqlConnection conn = new SqlConnection(ConfigHelper.ConnString);
-            SqlCommand comm = new SqlCommand(sqlCommand, conn);
-            foreach (SqlParameter para in parameters)
+            using (SqlConnection conn = new SqlConnection(ConfigHelper.ConnString))
             {
-                comm.Parameters.Add(para);
+                SqlCommand comm = new SqlCommand(sqlCommand, conn);
+                foreach (SqlParameter para in parameters)
+                {
+                    comm.Parameters.Add(para);
+                }
+                comm.Connection.Open();
+                return comm.ExecuteScalar();
             }
-            comm.Connection.Open();
-            return comm.ExecuteScalar();
         }
 
 
