@@ -107,12 +107,14 @@ namespace WinApp.DataAccess.Tooler
         public static string Generate(string prefix)
         {
             // The prefix is followed by the tick count and cut to 10 characters. For example, "PT"
-            // keeps the first 8 of the 18 tick digits, and a prefix of 10 or more characters comes
+            // keeps the last 8 of the 18 tick digits, and a prefix of 10 or more characters comes
             // back cut to 10.
-            string code = prefix + DateTime.Now.Ticks.ToString();
+            string ticks = DateTime.Now.Ticks.ToString();
+            string code = prefix + ticks;
             if (code.Length > 10)
             {
-                code = code.Substring(0, 10);
+                int keep = Math.Max(0, 10 - (code.Length - ticks.Length));
+                code = code.Substring(0, 10 - keep) + ticks.Substring(ticks.Length - keep);
             }
             return code; 
         }
