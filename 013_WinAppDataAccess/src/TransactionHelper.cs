@@ -63,7 +63,7 @@ namespace WinApp.DataAccess
                 return;
             
             TransactionOptions transOptions = new TransactionOptions();
-            transOptions.Timeout = TimeSpan.MaxValue;
+            transOptions.Timeout = TimeSpan.FromSeconds(timeout);
             transOptions.IsolationLevel = System.Transactions.IsolationLevel.ReadCommitted;
             
             using (TransactionScope tran = new TransactionScope(TransactionScopeOption.Required,transOptions))
