@@ -346,7 +346,7 @@ namespace WinApp.Editors.Controls
 
         /// <summary>
         /// On leave, typed text is looked up as a code. Clearing the text (old value present, new
-        /// null) is not looked up and keeps Tag. The finally block always removes the change
+        /// blank) is not looked up and clears Tag. The finally block always removes the change
         /// handler that Enter added.
         /// </summary>
         private void BaseButtonEdit_Leave(object sender, EventArgs e)
@@ -365,10 +365,16 @@ namespace WinApp.Editors.Controls
                     return;
                 }
 
-                // An emptied value does not raise EntitySelected here; Delete or the clear button
-                // does that.
-                if (_oldEditValue != null && _newEditValue == null)
+                // An emptied value clears the entity the same way Delete or the clear button does.
+                if (_oldEditValue != null && StringHelper.IsBlank(_newEditValue?.ToString()))
                 {
+                    SetValues(null);
+                    _isEditValueValueChanged = false;
+                    if (EntitySelected != null)
+                    {
+                        HasChanges = true;
+                        EntitySelected(this, null);
+                    }
                     return;
                 }
 
