@@ -60,7 +60,11 @@ namespace WinApp.Editors.Controls
 
                 foreach (var x in Views.OfType<GridView>())
                 {
-                    x.FocusedRowHandle = dictFocusRows[x];
+                    int focusedRowHandle;
+                    if (dictFocusRows.TryGetValue(x, out focusedRowHandle))
+                    {
+                        x.FocusedRowHandle = focusedRowHandle;
+                    }
                 }
             }
         }
