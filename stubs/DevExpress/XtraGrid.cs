@@ -1891,7 +1891,17 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public GridViewInfo(GridView view) { View = view; }
         public GridView View { get; }
         public GridPainter Painter { get; } = new GridPainter();
+        public GridViewRects ViewRects => new GridViewRects(View);
         protected bool IsPrinting => false;
+    }
+
+    public class GridViewRects
+    {
+        // The indicator's automatic width when the view leaves IndicatorWidth at -1.
+        const int AutoIndicatorWidth = 12;
+        readonly GridView _view;
+        public GridViewRects(GridView view) { _view = view; }
+        public int IndicatorWidth => _view.IndicatorWidth >= 0 ? _view.IndicatorWidth : AutoIndicatorWidth;
     }
 
     public class FooterCellInfoArgs : ObjectInfoArgs

@@ -97,7 +97,7 @@ namespace WinApp.Editors.Controls
             FooterCellInfoArgs elem = new FooterCellInfoArgs(e.Cache);
             elem.Appearance.Assign(grv.PaintAppearance.FooterPanel);
 
-            Rectangle r = new Rectangle(e.Bounds.X, e.Bounds.Y, grv.IndicatorWidth, e.Bounds.Height);
+            Rectangle r = new Rectangle(e.Bounds.X, e.Bounds.Y, info.ViewRects.IndicatorWidth, e.Bounds.Height);
             // Shrinks the cell by 3 pixels on each side, so a 40x20 area becomes 34x14.
             r.Inflate(-3, -3);
 
