@@ -85,7 +85,7 @@ namespace WinApp.Editors.Controls
 		/// </summary>
 		protected override void OnSelectionChanged()
 		{
-			bool bold = (_richTextBox.SelectionFont.Style | FontStyle.Italic) == FontStyle.Italic;
+			bool bold = (_richTextBox.SelectionFont.Style & FontStyle.Italic) == FontStyle.Italic;
 			_barCheckItem.Checked = bold;
 		}
 	}
@@ -130,7 +130,7 @@ namespace WinApp.Editors.Controls
 		/// </summary>
 		protected override void OnSelectionChanged()
 		{
-			bool bold = (_richTextBox.SelectionFont.Style | FontStyle.Bold) == FontStyle.Bold;
+			bool bold = (_richTextBox.SelectionFont.Style & FontStyle.Bold) == FontStyle.Bold;
 			_barCheckItem.Checked = bold;
 		}
 	}
@@ -174,7 +174,7 @@ namespace WinApp.Editors.Controls
 		/// </summary>
 		protected override void OnSelectionChanged()
 		{
-			bool underline = (_richTextBox.SelectionFont.Style | FontStyle.Underline) == FontStyle.Underline;
+			bool underline = (_richTextBox.SelectionFont.Style & FontStyle.Underline) == FontStyle.Underline;
 			_barCheckItem.Checked = underline;
 		}
 	}
