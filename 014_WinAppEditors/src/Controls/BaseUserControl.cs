@@ -22,7 +22,7 @@ namespace WinApp.Editors.Controls
         /// Indicates whether the control visible has been set to true. Set Visible property unable to determine that, since
         /// it is set to true at default, even if it is never used.
         /// </summary>
-        public bool _Visible { get; private set; } = true;
+        public bool _Visible { get; private set; } = false;
 
         public BaseUserControl()
         {
