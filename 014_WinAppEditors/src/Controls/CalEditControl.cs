@@ -28,7 +28,7 @@ namespace WinApp.Editors.Controls
             }
             set
             {
-                this.popupContainerText.EditValue = (value.HasValue ?value.Value.ToString():string.Empty);
+                this.popupContainerText.EditValue = (value.HasValue ?value.Value.ToString(System.Globalization.CultureInfo.InvariantCulture):string.Empty);
             }
         }
 
