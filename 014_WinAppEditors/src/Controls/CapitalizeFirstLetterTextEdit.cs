@@ -25,16 +25,17 @@ namespace WinApp.Editors.Controls
         #region Handler
         private void CapitalizeFirstLetterTextEdit_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
         {
-            if (this.EditValue == null)
+            if (e.NewValue == null)
                 return;
 
-            if (string.IsNullOrEmpty(this.Text)) return;
+            string newText = e.NewValue.ToString();
+            if (string.IsNullOrEmpty(newText)) return;
 
-            // The handler is detached while setting Text, since that assignment raises
-            // EditValueChanging again and would recurse.
+            // The handler is detached while setting the new value so that it
+            // cannot be re-entered.
             this.EditValueChanging -= new DevExpress.XtraEditors.Controls.ChangingEventHandler(CapitalizeFirstLetterTextEdit_EditValueChanging);
             // ToTitleCase on one character follows the current culture's casing rules.
-            this.Text = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(this.Text.Substring(0, 1)) + this.Text.Substring(1, this.Text.Length - 1);
+            e.NewValue = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(newText.Substring(0, 1)) + newText.Substring(1, newText.Length - 1);
             this.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(CapitalizeFirstLetterTextEdit_EditValueChanging);
             // Caret goes to the end because replacing Text resets it.
             this.SelectionStart = this.Text.Length;
