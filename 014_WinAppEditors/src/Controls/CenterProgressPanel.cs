@@ -116,7 +116,7 @@ namespace WinApp.Editors.Controls
 
             if (_centerControl is Form)
             {
-                Rectangle client = RectangleToScreen(_centerControl.ClientRectangle);
+                Rectangle client = _centerControl.RectangleToScreen(_centerControl.ClientRectangle);
                 int diff = client.Top - _centerControl.Top;
 
                 return new Point(
