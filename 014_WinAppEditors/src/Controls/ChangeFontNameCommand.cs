@@ -15,8 +15,8 @@ namespace WinApp.Editors.Controls
 
         protected override Font ExecuteCore(Font currentFont)
         {
-            // Keeps the size, but the new font has regular style, so bold or italic is dropped.
-            return new Font(_fontFamilyName, currentFont.Size);
+            // Keeps the size and style (bold, italic, underline) of the current font.
+            return new Font(_fontFamilyName, currentFont.Size, currentFont.Style);
         }
     }
 }
