@@ -15,8 +15,8 @@ namespace WinApp.Editors.Controls
 
         protected override Font ExecuteCore(Font currentFont)
         {
-            // Keeps the font family but drops the style. The size is in points.
-            return new Font(currentFont.FontFamily, _fontSize);
+            // Keeps the font family and the style. The size is in points.
+            return new Font(currentFont.FontFamily, _fontSize, currentFont.Style);
         }
     }
 }
