@@ -1011,6 +1011,11 @@ namespace DevExpress.XtraGrid.Views.Base
             return GetCellValueCore(row, column);
         }
 
+        public object GetListSourceRowCellValue(int listSourceRowIndex, string fieldName)
+        {
+            return DataHelper.GetValue(GridControl?.GetSourceRows().ElementAtOrDefault(listSourceRowIndex), fieldName);
+        }
+
         public object GetRowCellValue(int rowHandle, string fieldName)
         {
             var col = Columns.ColumnByFieldName(fieldName);

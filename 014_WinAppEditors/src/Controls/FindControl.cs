@@ -367,7 +367,7 @@ namespace WinApp.Editors.Controls
             if (e.Column == column && e.IsGetData)
             {
                 // Rows whose ID is not in the category items get no value and sort as empty.
-                int id = this.grvMain.GetRowCellValue(e.ListSourceRowIndex, "ID").GetInt();
+                int id = this.grvMain.GetListSourceRowCellValue(e.ListSourceRowIndex, "ID").GetInt();
 
                 var result = this.lkpCommonList.CategoryItems?.FirstOrDefault(c => c.ID == id);
                 if (result != null)
