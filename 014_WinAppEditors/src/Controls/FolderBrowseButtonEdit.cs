@@ -44,7 +44,10 @@ namespace WinApp.Editors.Controls
             if (!editValue.StartsWith("/") && !editValue.StartsWith(@"\"))
             {
                 // A drive-letter path is shared only when its root drive is a network drive.
-                var info = new DriveInfo(Path.GetPathRoot(editValue));
+                string root = Path.GetPathRoot(editValue);
+                if (String.IsNullOrEmpty(root))
+                    return false;
+                var info = new DriveInfo(root);
                 return info.DriveType == DriveType.Network;
             }
             // Any path starting with a slash or backslash is treated as a network path.
