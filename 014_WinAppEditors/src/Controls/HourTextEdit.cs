@@ -50,9 +50,11 @@ namespace WinApp.Editors.Controls
 
             if (hour < 0 || hour > 24) throw new ArgumentOutOfRangeException("hour", "Hour should be between 0-24." );
 
-            // Values 1 to 12 are AM and 13 to 24 become PM, e.g. 15 gives "3 PM" and 24 gives "12
-            // PM".
-            if (hour <= 12) this.EditValue = $"{hour} AM";
+            // Values 1 to 11 are AM and 12 to 23 are PM, e.g. 15 gives "3 PM" and 12 gives "12
+            // PM"; 24 is midnight and gives "12 AM".
+            if (hour < 12) this.EditValue = $"{hour} AM";
+            else if (hour == 12) this.EditValue = "12 PM";
+            else if (hour == 24) this.EditValue = "12 AM";
             else this.EditValue = $"{hour - 12} PM";
         }
 
@@ -66,8 +68,8 @@ namespace WinApp.Editors.Controls
             // the second part.
             string[] rtn = this.EditValue.ToString().Split(' ');
             int hour = int.Parse(rtn[0]);
-            if (rtn[1] == "PM") return hour + 12;
-            else return hour;
+            if (rtn[1] == "PM") return hour == 12 ? 12 : hour + 12;
+            else return hour == 12 ? 24 : hour;
         }
     }
 
