@@ -17,13 +17,13 @@ namespace WinApp.Editors.Controls
         }
 
         /// <summary>
-        /// Passing true enables the control and makes the field editable; passing false disables it
-        /// and sets the field read-only.
+        /// Passing true disables the control and sets the field read-only; passing false enables it
+        /// and makes the field editable.
         /// </summary>
         public void Disable(bool isDisabled)
         {
-            this.Enabled = isDisabled;
-            this.pceUser.Properties.ReadOnly = !isDisabled;
+            this.Enabled = !isDisabled;
+            this.pceUser.Properties.ReadOnly = isDisabled;
         }
 
         public bool CanFocus { get { return this.pceUser.CanFocus; } }
