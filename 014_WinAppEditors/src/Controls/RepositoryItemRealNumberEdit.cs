@@ -46,7 +46,7 @@ namespace WinApp.Editors.Controls
 		public override AppearanceObject Appearance {
 			get {
 				AppearanceObject res = new AppearanceObject();
-				base.Appearance.AssignInternal(res);
+				res.AssignInternal(base.Appearance);
 				res.TextOptions.HAlignment = HorzAlignment.Far;
 				return res;
 			}
