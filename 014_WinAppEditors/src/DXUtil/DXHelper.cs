@@ -192,16 +192,16 @@ namespace WinApp.Editors.DXUtil {
             string pdfBase64 = string.Empty;
 
             string pdfFileName = string.Empty;
-            // EndsWith is case-sensitive, so a ".PDF" file is sent to conversion rather than
-            // merged as a PDF.
-            List<string> lifileWithOutPdf = fileNames.Where(p => !p.EndsWith(PdfExtension)).ToList();
+            // EndsWith ignores case, so a ".PDF" file is merged as a PDF rather than sent to
+            // conversion.
+            List<string> lifileWithOutPdf = fileNames.Where(p => !p.EndsWith(PdfExtension, StringComparison.OrdinalIgnoreCase)).ToList();
             if (lifileWithOutPdf.Count > 0) {
                 // All non-PDF files become one PDF, which is always placed before the PDF inputs.
                 // The mixed input order is therefore not kept.
                 pdfFileName = ExportFilesWithoutPdfExtension(lifileWithOutPdf, tempFolder);
             }
 
-            List<string> fileNamesToCombine = fileNames.Where(p => p.EndsWith(PdfExtension)).ToList();
+            List<string> fileNamesToCombine = fileNames.Where(p => p.EndsWith(PdfExtension, StringComparison.OrdinalIgnoreCase)).ToList();
 
             if (fileNamesToCombine.Count == 0) {
                 // Without PDF inputs the converted file is used directly. With an empty list and
