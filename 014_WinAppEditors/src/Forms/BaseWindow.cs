@@ -44,9 +44,8 @@ namespace WinApp.Editors.Forms
 
             // HasChanges may be true from the local flag alone; the prompt is shown only when a
             // component really reports changes.
-            var anyChanges = this
-                .Descendants<IHasChangesGetterComponent>()
-                .Any(c => c.HasChanges);
+            var anyChanges = GetChangedComponent<IHasChangesGetterComponent>()
+                .Any(c => c != null && c.HasChanges);
             if (!anyChanges)
                 return;
 
@@ -184,7 +183,6 @@ namespace WinApp.Editors.Forms
 
         protected virtual bool DoValidation(out string errorText)
         {
-            HasChanges = false;
             errorText = string.Empty;
             return true;
         }
@@ -246,9 +244,8 @@ namespace WinApp.Editors.Forms
 
             try
             {
-                // The base DoValidation clears HasChanges before saving, so a subclass that
-                // overrides it without calling base keeps its own change flag until
-                // DoAfterSaveSuccessfully resets it.
+                // The base DoValidation leaves HasChanges as it is, so change flags are kept
+                // until DoAfterSaveSuccessfully resets them.
                 if (DoValidation(out var errorText))
                 {
                     result = DoSave(data);
