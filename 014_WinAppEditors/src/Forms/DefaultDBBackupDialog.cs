@@ -83,11 +83,12 @@ namespace WinApp.Editors.Forms {
             // The view is read-only, so the radio column is toggled here rather than by the
             // editor.
             if ( hi.InRowCell && hi.Column.FieldName == "UnboundChecked" ) {
-                if ( hi.RowHandle == this._prevCheckedRowHandle ) return;
-                this._checkedRow = view.GetRow(hi.RowHandle);
+                var clickedRow = view.GetRow(hi.RowHandle);
+                if ( clickedRow == this._checkedRow ) return;
+                this._checkedRow = clickedRow;
 
                 // Both the old and new rows are repainted so exactly one radio shows checked.
-                view.RefreshRow(this._prevCheckedRowHandle);
+                view.RefreshData();
                 _prevCheckedRowHandle = hi.RowHandle;
                 view.RefreshRow(this._prevCheckedRowHandle);
             }
