@@ -98,6 +98,7 @@ namespace WinApp.GeneralModules.Controls
             e.Effect = DragDropEffects.Move;
             var idxDrag = FindTabPageIndex((T)e.Data.GetData(typeof(T)));
             var idxDrop = FindTabPageIndex(hInfo.Page);
+            if (idxDrag < 0) { e.Effect = DragDropEffects.None; return; }
             if (idxDrag == idxDrop) return;
             
             var dragPage = TabPages[idxDrag];
