@@ -100,26 +100,29 @@ namespace WinApp.GeneralModules.Controls
 
             var oldID = MultimediaData.OriginalMultimediaID;
 
-            // The old media is deleted only once a change is known, before either new path is
-            // taken.
+            // The old media is deleted only once a change is known and the new value is in place.
             if (!HasChanges) return oldID;
-
-            //删除原来的非公用多媒体
-            if (oldID != null && oldID > 0)
-                MultimediaDAO.DeleteNonCommonMultimedia(oldID.Value);
 
             // A picked library item already exists, so nothing is written and its ID is returned
             // as is.
             if (MultimediaData.UpdatedMultimediaID > 0)
+            {
+                //删除原来的非公用多媒体
+                if (oldID != null && oldID > 0)
+                    MultimediaDAO.DeleteNonCommonMultimedia(oldID.Value);
                 return MultimediaData.UpdatedMultimediaID;
+            }
 
-            // On a null result the state is left pointing at the old, now deleted ID, but
-            // HasChanges is still cleared below.
+            // On a null result the old media and the pending change are kept.
             var result = MultimediaPersister.Instance.Save(dc, EditValue.ToString(), multimediaTypeID, null, null, null, "", true);
             if (result != null)
+            {
                 SetDataOnSaved(result.MultimediaID, result.NewPath);
 
-            HasChanges = false;
+                //删除原来的非公用多媒体
+                if (oldID != null && oldID > 0)
+                    MultimediaDAO.DeleteNonCommonMultimedia(oldID.Value);
+            }
 
             return result?.MultimediaID;
         }
