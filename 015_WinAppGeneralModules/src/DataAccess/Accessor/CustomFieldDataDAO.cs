@@ -161,7 +161,6 @@ namespace WinApp.GeneralModules.DataAccess.Accessor
                     join right in dc.CustomTabFields
                     on left.FieldID equals right.ID
                     where right.DataTypeID == dataTypeID
-                    && left.Data == "11"
                     select new { DataTypeID = right.DataTypeID, Data = left.Data };
             var r = q.ToList();
             // The comparison trims both sides and ignores case under the current culture, and a
