@@ -278,6 +278,11 @@ namespace WinApp.GeneralModules.DataAccess.Accessor
                         field.Map(dbField, dc);
                         dbTab.CustomTabFields.Add(dbField);
                         pairFields.Add(new PairField(field, dbField));
+
+                        if (onFieldCreated != null)
+                        {
+                            onFieldCreated(dbField);
+                        }
                     }
                 }
 
@@ -308,9 +313,8 @@ namespace WinApp.GeneralModules.DataAccess.Accessor
         private static CustomTab GetDBMapped(IGMDataContextWrapper dc, CustomTab tab)
 		{
 			CustomTab dbTab = null;
-			// Only ID 0 creates a new entity; a negative ID is looked up and yields null, which
-			// Map then receives.
-			if (tab.ID == 0)
+			// An ID of 0 or below creates a new entity, matching how the save logic treats it as new.
+			if (tab.ID <= 0)
 			{
 				dbTab = new CustomTab();
 			}
