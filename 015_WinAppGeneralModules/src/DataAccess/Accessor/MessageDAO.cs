@@ -158,7 +158,7 @@ namespace WinApp.GeneralModules.DataAccess.Accessor
             {
                 // The results are materialized before the using block disposes the context.
                 // Returning the query instead would fail when it is enumerated later.
-                return GetList(dc, userID, false).Where(um => um.BoxTypeID == (int)MessageBoxType.Inbox && um.IsRead == false && um.SentOn < lastRetrievedTime).ToList();
+                return GetList(dc, userID, false).Where(um => um.BoxTypeID == (int)MessageBoxType.Inbox && um.IsRead == false && um.SentOn > lastRetrievedTime).ToList();
             }
         }
 
