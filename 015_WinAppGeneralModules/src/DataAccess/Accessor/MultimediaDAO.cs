@@ -120,8 +120,12 @@ namespace WinApp.GeneralModules.DataAccess.Accessor
 
             using (var dc = UICommon.L.Get<IGMDataContextWrapperFactory>().Create(false))
             {
-                // Null if no row has this ID, and the next line would then throw.
+                // Null if no row has this ID, in which case there is nothing to update.
                 Multimedia multimedia = GetSingle(dc, multimeidaID);
+                if (multimedia == null)
+                {
+                    return;
+                }
                 multimedia.IsNeedSignoff = isSignoff;
                 multimedia.Signoff = signoff;
 
@@ -195,9 +199,8 @@ namespace WinApp.GeneralModules.DataAccess.Accessor
                 using (var dc = new GMDataContext())
                 {
                     // Both deletes run as one command; the TypeID filter keeps common attachments,
-                    // but the content delete has no such filter and removes content for a common
-                    // ID too.
-                    dc.ExecuteCommand("Delete From " + dc.Mapping.GetTable(typeof(Multimedia)).TableName + " Where ID = {0} And TypeID != {1};Delete from " + dc.Mapping.GetTable(typeof(MultimediaContent)).TableName + " where MultimediaID = {0}", multimediaID, MultimediaType.Common.ID);
+                    // and the content delete skips any ID that is still a common attachment.
+                    dc.ExecuteCommand("Delete From " + dc.Mapping.GetTable(typeof(Multimedia)).TableName + " Where ID = {0} And TypeID != {1};Delete from " + dc.Mapping.GetTable(typeof(MultimediaContent)).TableName + " where MultimediaID = {0} And Not Exists (Select 1 From " + dc.Mapping.GetTable(typeof(Multimedia)).TableName + " Where ID = {0} And TypeID = {1})", multimediaID, MultimediaType.Common.ID);
                 }
             }
         }
