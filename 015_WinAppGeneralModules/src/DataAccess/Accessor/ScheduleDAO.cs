@@ -64,15 +64,15 @@ namespace WinApp.GeneralModules.DataAccess.Accessor
         {
             IQueryable<Schedule> query = dc.Schedules;
 
-            // Both bounds are cut to midnight, so with an end of 5 May 14:00 only starts up to 5
-            // May 00:00 match.
+            // The start is cut to midnight and the end day is included whole, so with an end of
+            // 5 May 14:00 all starts on 5 May match.
             query = query.Where(x => x.StartTime >= startTime_Start.Date);
 
             // If the end is not after the start, the upper bound is dropped and all later
             // appointments match.
             if (startTime_End > startTime_Start)
             {
-                query = query.Where(x => x.StartTime <= startTime_End.Date);
+                query = query.Where(x => x.StartTime < startTime_End.Date.AddDays(1));
             }
 
             return query;
