@@ -109,11 +109,8 @@ namespace WinApp.GeneralModules.DataAccess.BizEntities
       }
       else
       {
-        // Other types are decoded and written as text, not as raw bytes.
-        using (StreamWriter sfWriter = new StreamWriter(localFile, false))
-        {
-          sfWriter.Write(Content.FromBase64String());
-        }
+        // Other types are decoded and written as raw bytes.
+        File.WriteAllBytes(localFile, Convert.FromBase64String(Content));
       }
       return localFile;
     }
