@@ -17,8 +17,8 @@ namespace WinApp.GeneralModules.DataAccess.Entities
         protected override void PrepareAuditableTables(IAuditableDataContext dc)
         {
             string tableName = TableHelper.GetTableNameWithoutSchema(typeof(Setting));
-            // This registers the lowercase "value" while CustomizeProperties uses "Value".
-            AudMemoryData.AddAuditableTableResult(dc, tableName, "value", "varchar");
+            // This registers "Value", the same name that CustomizeProperties uses.
+            AudMemoryData.AddAuditableTableResult(dc, tableName, "Value", "varchar");
         }
 
         protected override void CustomizeProperties(IAuditableDataContext dc)
