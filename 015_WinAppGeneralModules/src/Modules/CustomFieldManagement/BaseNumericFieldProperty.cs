@@ -22,8 +22,8 @@ namespace WinApp.GeneralModules.Modules.CustomFieldManagement
         }
 
         /// <summary>
-        /// An error is added when Range Start is less than or equal to Range End. For example, 1 to
-        /// 10 is flagged and 10 to 1 passes.
+        /// An error is added when Range Start is greater than or equal to Range End. For example, 10 to
+        /// 1 is flagged and 1 to 10 passes.
         /// </summary>
         protected sealed override ModelStateDictionary DoValidationCore(CustomTabField field)
         {
@@ -32,9 +32,9 @@ namespace WinApp.GeneralModules.Modules.CustomFieldManagement
             decimal from = NumericHelper.GetInt(field.RangeStart);
             decimal to = NumericHelper.GetInt(field.RangeEnd);
 
-            if (from <= to) 
+            if (from >= to) 
                 state.AddModelError("Range", 
-                    new SimpleException("Range End must be less than Range Start!"));
+                    new SimpleException("Range End must be greater than Range Start!"));
 
             return state;
         }
