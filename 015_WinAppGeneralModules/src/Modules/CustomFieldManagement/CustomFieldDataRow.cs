@@ -101,7 +101,7 @@ namespace WinApp.GeneralModules.Modules.CustomFieldManagement
 
             // Checked after the delete, so clearing the cell removes the old media and stores
             // null.
-            if (this[col.ColumnName] == null)
+            if (this[col.ColumnName] == null || IsNull(col.ColumnName))
                 return null;
 
             //Return the new multimedia id
