@@ -72,7 +72,7 @@ namespace WinApp.GeneralModules.Modules.CustomFieldManagement
 
         protected void InitializeComponent()
         {
-            if (!DesignMode && Menus == null || Menus.Count == 0)
+            if (!DesignMode && Menus == null || (Menus?.Count ?? 0) == 0)
                 return;
 
             var firstLevelMenus = from m in Menus
