@@ -291,6 +291,10 @@ namespace WinApp.GeneralModules.Modules.CustomFieldManagement
             foreach (var template in templates)
             {
                 var customFieldService = L.Get<ICustomFieldService>();
+                if (template.CustomControl == null)
+                {
+                    continue;
+                }
                 var baseProperty = customFieldService.GetPropertyByControlType(template.CustomControl.GetType());
                 if (baseProperty == null || baseProperty.DataTypeID == default(DataAccess.Enums.CustomFieldDataTypeID))
                 {
