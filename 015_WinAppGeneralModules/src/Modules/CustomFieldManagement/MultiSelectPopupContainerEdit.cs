@@ -175,7 +175,7 @@ namespace WinApp.GeneralModules.Modules.CustomFieldManagement
             var multiItem = item as RepositoryItemMultiSelectPopupContainerEdit;
             if (multiItem != null)
             {
-                multiItem.Field = this.Field;
+                this.Field = multiItem.Field;
             }
         }
 
