@@ -107,9 +107,10 @@ namespace WinApp.GeneralModules.Modules.CustomFieldManagement
 
             ri.CustomDisplayText += (sender, e) =>
             {
-                var doc = new RichEditDocumentServer {HtmlText = e.Value?.ToString()};
-
-                e.DisplayText = doc.Text;
+                using (var doc = new RichEditDocumentServer {HtmlText = e.Value?.ToString()})
+                {
+                    e.DisplayText = doc.Text;
+                }
             };
 
             // The rich text control is created lazily on the first popup and then reused. It is
