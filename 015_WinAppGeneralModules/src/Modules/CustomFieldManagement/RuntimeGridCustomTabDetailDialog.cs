@@ -95,7 +95,7 @@ namespace WinApp.GeneralModules.Modules.CustomFieldManagement
             var customFields = this.ucDesigner.MainGrid.DataSource as IList<CustomTabField>;
             // Works on a copy of the grid's list and assigns the copy back below, so the grid gets
             // a new DataSource instance rather than an in-place edit.
-            var existingCustomFields = customFields == null ? null : customFields.ToList();
+            var existingCustomFields = customFields == null ? new List<CustomTabField>() : customFields.ToList();
 
             if (node.Checked)
             {
