@@ -64,6 +64,10 @@ namespace WinApp.GeneralModules.Modules.CustomFieldManagement.ToolBox
                 return;
             }
             var list = _templateControl.CustomField.FieldListDatas;
+            if (list == null)
+            {
+                return;
+            }
             // ID 0 marks unsaved choices. They are dropped here and re-added from the editor list,
             // so repeated reads don't duplicate them. Walking backwards keeps RemoveAt from
             // skipping entries.
