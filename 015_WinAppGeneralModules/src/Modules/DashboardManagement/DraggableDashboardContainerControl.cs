@@ -382,7 +382,7 @@ namespace WinApp.GeneralModules.Modules.DashboardManagement
             MaximizedChild = maximize ? child : null;
 
             var maximizedItem = ucDashboardContainer.GetItemByControl(child);
-            foreach (LayoutControlItem item in ucDashboardContainer.Root.Items)
+            foreach (BaseLayoutItem item in ucDashboardContainer.Root.Items)
             {
                 if (item == maximizedItem) item.Visibility = LayoutVisibility.Always;
                 else if (maximize) item.Visibility = LayoutVisibility.Never;
