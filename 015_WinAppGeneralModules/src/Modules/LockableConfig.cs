@@ -66,11 +66,11 @@ namespace WinApp.GeneralModules.Modules
         {
             var lockableEntity = lockableConfig?.LockableEntity;
 
-            // The lock is released under the current App.UserName whenever LockedByOther is true
+            // The lock is released under the current App.UserName whenever LockedByOther is false
             // on this entity.
             if (lockableEntity != null
                 && lockableConfig.EntityID > 0
-                && lockableEntity.LockedByOther)
+                && !lockableEntity.LockedByOther)
             {
                 EntityAccessLockDAO.UnLock(lockableConfig.EntityID
                     , lockableConfig.EntityType
