@@ -54,9 +54,9 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
         
         private void MessageAlertControl_ButtonClick(object sender, AlertButtonClickEventArgs e)
         {
-            // Only a button named "View" opens the message. The buttons created here are named
-            // "Open" and "Delete", so by themselves they only hide the pop-up.
-            if (e.Button.Name == "View")
+            // Only the button named "Open" opens the message; the "Delete" button only hides the
+            // pop-up.
+            if (e.Button.Name == "Open")
             {
                 OpenMessageBox?.Invoke(Msg, Msg.MessageID);
             }
