@@ -97,6 +97,7 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
                 int rightWidth = right.Width;
                 pnlButton.Controls.Add(right);
                 pnlButton.Width = rightWidth;
+                pnlButton.Visible = true;
             }
 
             txtMessage = CreateMessageControl();
