@@ -37,6 +37,7 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
             txtTO.Text = entity.To;
             txtCC.Text = entity.Cc;
             txtBcc.Text = entity.Bcc;
+            deSentOn.EditValue = entity.SentOn ?? DateTime.Now;
 
             // beEntity is created in DoInit_Common, so loading must come after initialisation.
             MessageHelper.SetEntityButtonEditValue(beEntity, lblEntityName, dc, entity.EntityID);
