@@ -29,7 +29,7 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
         public static BaseButtonEdit CreateEntityControl(LabelTextEdit lblEntityName, CheckEdit chkCCDA, Action<int> action)
         {
             BaseButtonEdit beEntity = null;
-            if (Entry.Instance.EntityDetailHelper.EntityButtonEdit != null)
+            if (Entry.Instance.EntityDetailHelper != null && Entry.Instance.EntityDetailHelper.EntityButtonEdit != null)
             {
                 beEntity = Entry.Instance.EntityDetailHelper.EntityButtonEdit();
                 beEntity.Location = new Point(56, 109);
