@@ -405,7 +405,7 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
                 e.Menu.Items.Add(new DXMenuItem("Change Folder...", GetChangeFolderEventHandler(node.IDName?.ID)));
                 e.Menu.Items.Add(new DXMenuItem("Delete Folder...", GetDeleteFolderEventHandler(node.IDName)));
             }
-            else if (node.MessageBoxType == MessageBoxType.Inbox)
+            else if (node?.MessageBoxType == MessageBoxType.Inbox)
             {
                 e.Menu.Items.Add(new DXMenuItem("New Folder...", GetChangeFolderEventHandler(null)));
             }
