@@ -32,7 +32,7 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
             // running first.
             _dc = L.Get<IGMDataContextWrapperFactory>().Create(true);
 
-            if (_userMessageFolderID != null && _userMessageFolderID.HasValue)
+            if (_userMessageFolderID != null && _userMessageFolderID > 0)
             {
                 // The rename path in DoSave updates this loaded folder instead of creating a new
                 // one.
