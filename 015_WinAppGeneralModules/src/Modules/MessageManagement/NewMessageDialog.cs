@@ -283,6 +283,7 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
             {
                 MainWaitForm.HidenWaitForm(this);
                 ExceptionHelper.HandleUI(this, ex);
+                return OperationResult.Invalid;
             }
             finally
             {
