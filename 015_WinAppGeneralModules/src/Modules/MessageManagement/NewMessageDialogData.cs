@@ -17,13 +17,13 @@ namespace WinApp.GeneralModules.Modules.MessageManagement {
 		public IList<IDNameCode> Patients { get; private set; } = new List<IDNameCode>();
 
 		/// <summary>
-		/// Loads every recipient source once per dialog; Patients is null when no entity detail
-		/// helper is available, which GetAllRecipients would then fail on.
+		/// Loads every recipient source once per dialog; Patients is empty when no entity detail
+		/// helper is available or it returns no patient list.
 		/// </summary>
 		public static NewMessageDialogData CreateInstance(IGMDataContextWrapper dc) {
 			var data = new NewMessageDialogData {
 				Users = L.Get<IUserDataHelper>().GetUserNames(dc),
-				Patients = Entry.Instance.EntityDetailHelper?.GetPatientDirect(dc)?.ToList(),
+				Patients = Entry.Instance.EntityDetailHelper?.GetPatientDirect(dc)?.ToList() ?? new List<IDNameCode>(),
 				Providers = L.Get<IProviderHelper>().GetProviderNames(dc),
 				ReferringPhysicians = L.Get<IProviderHelper>().GetDirectEmailReferringPhysicianNames(),
 				UserGroups = L.Get<IUserDataHelper>().GetUserGroups(dc),
