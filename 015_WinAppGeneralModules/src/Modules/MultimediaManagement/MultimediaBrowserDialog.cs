@@ -159,16 +159,9 @@ namespace WinApp.GeneralModules.Modules.MultimediaManagement
             }
             else if (chkImport.Checked || chkScan.Checked)
             {
-                // The import button fills FileNameWithPath and the scan button does not, so the
-                // text box is read only while FileNameWithPath is still empty.
-                if (string.IsNullOrEmpty(FileNameWithPath))
-                {
-                    myMultimediaCredential.Folder = chkImport.Checked ? txtImportFile.Text : txtScanFile.Text;
-                }
-                else
-                {
-                    myMultimediaCredential.Folder = FileNameWithPath;
-                }
+                // The text box of the active source always holds the current path, so it is read
+                // rather than FileNameWithPath, which may still hold an earlier choice.
+                myMultimediaCredential.Folder = chkImport.Checked ? txtImportFile.Text : txtScanFile.Text;
             }
 
             bool temp;
@@ -254,6 +247,7 @@ namespace WinApp.GeneralModules.Modules.MultimediaManagement
                 {
                     return false;
                 }
+                MultimediaID = null;
                 FileNameWithPath = txtImportFile.Text.Trim();
             }
             else
@@ -262,6 +256,7 @@ namespace WinApp.GeneralModules.Modules.MultimediaManagement
                 {
                     return false;
                 }
+                MultimediaID = null;
                 FileNameWithPath = txtScanFile.Text.Trim();
             }
 
