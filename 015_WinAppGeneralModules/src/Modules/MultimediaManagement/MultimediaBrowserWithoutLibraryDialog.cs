@@ -44,9 +44,9 @@ namespace WinApp.GeneralModules.Modules.MultimediaManagement
         private void btnScan_Click(object sender, EventArgs e)
         {
             this.FileNameWithPath = MultimediaScanner.ShowScanDialog(this, MultimediaCredential);
-            // The box shows the short name, but FileNameWithPath keeps the full path returned by
-            // the scanner.
-            txtScanFile.Text = TimestampFileName.GetShortFileName(this.FileNameWithPath, true);
+            // The box shows the full path returned by the scanner, as its validation checks that
+            // the file exists.
+            txtScanFile.Text = this.FileNameWithPath;
         }
 
         private void chkMultimediaSourceType_CheckedChanged(object sender, EventArgs e)
@@ -103,8 +103,8 @@ namespace WinApp.GeneralModules.Modules.MultimediaManagement
                 {
                     return false;
                 }
-                // In scan mode FileNameWithPath is overwritten with the trimmed box text, which is
-                // the short name set in btnScan_Click.
+                // In scan mode FileNameWithPath is the trimmed box text, the full path set in
+                // btnScan_Click.
                 this.FileNameWithPath = txtScanFile.Text.Trim();
             }
             return true;
