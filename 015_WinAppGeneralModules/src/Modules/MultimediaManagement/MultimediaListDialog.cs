@@ -79,6 +79,7 @@ namespace WinApp.GeneralModules.Modules.MultimediaManagement
         public MultimediaListDialog(int catID): this()
         {
             lkpCategory.EditValue = catID;
+            _catId = catID;
         }
 
         public MultimediaListDialog(int catID, bool isEdit) : this()
@@ -126,7 +127,7 @@ namespace WinApp.GeneralModules.Modules.MultimediaManagement
             _dc = new GMDataContextWrapper(new GMDataContext(_isPermissionAndAudit));
             _multimediaStorageFolder = MultimediaCredential.CreateInstance(_dc);
             // Assigning the category fires EditValueChanged, which reloads the grid. _catId stays
-            // 0 unless the (catID, isEdit) constructor set it, and 0 leaves the grid empty and
+            // 0 unless a category-ID constructor set it, and 0 leaves the grid empty and
             // read-only.
             lkpCategory.EditValue = _catId;
         }
