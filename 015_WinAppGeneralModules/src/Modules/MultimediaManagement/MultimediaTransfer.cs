@@ -176,6 +176,8 @@ namespace WinApp.GeneralModules.Modules.MultimediaManagement
                                      where x.MessageID == messageID
                                      select x.MultiMediaID).ToList())
                 TryCopyFromMessageAttachmentTempToStorageSettingCore(mediaID, dc);
+
+            dc.SubmitChanges();
         }
 
         private static bool TryCopyFromMessageAttachmentTempToStorageSettingCore(int mediaID, IGMDataContextWrapper dc)
