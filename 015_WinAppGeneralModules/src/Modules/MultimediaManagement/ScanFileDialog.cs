@@ -102,11 +102,12 @@ namespace WinApp.GeneralModules.Modules.MultimediaManagement
             // The timestamped name is the one used on disk. The typed name is kept as
             // SafeFileName.
             var internalFileName = TimestampFileName.GenerateFileName(input);
+            var originalFolder = _folderToSave.Folder;
             try
             {
-                // The shared credential's Folder is replaced by the full file path, which then
-                // becomes FullPathFileName.
-                _folderToSave.Folder = _folderToSave.Folder + "\\" + internalFileName;
+                // The shared credential's Folder is set to the full file path for the write, which
+                // then becomes FullPathFileName; the folder is restored afterwards.
+                _folderToSave.Folder = originalFolder + "\\" + internalFileName;
                 this._imageScanner.SaveFile(_folderToSave);
                 this.FullPathFileName = _folderToSave.Folder;
             }
@@ -114,6 +115,10 @@ namespace WinApp.GeneralModules.Modules.MultimediaManagement
             {
                 Messager.ShowError(this, ex);
                 return OperationResult.Failed_with_known_error_message;
+            }
+            finally
+            {
+                _folderToSave.Folder = originalFolder;
             }
 
             // These results are set only after the file is written. A failed write leaves them
