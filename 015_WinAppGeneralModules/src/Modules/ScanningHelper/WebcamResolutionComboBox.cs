@@ -45,7 +45,7 @@ namespace WinApp.GeneralModules.Modules.ScanningHelper
         public bool HasValue()
         {
             var resolution = SelectedResolution;
-            return (Text != null) && resolution.IsEmpty();
+            return (Text != null) && !resolution.IsEmpty();
         }
 
         public void Initialize(List<CamResolution> webcamResolutions, ScanSetting setting)
