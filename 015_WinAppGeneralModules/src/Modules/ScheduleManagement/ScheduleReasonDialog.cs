@@ -163,17 +163,18 @@ namespace WinApp.GeneralModules.Modules.ScheduleManagement
             if (e.Button == this.grdMain.EmbeddedNavigator.Buttons.Remove && !this.grvMain.IsNewItemRow(this.grvMain.FocusedRowHandle))
             {
                 var entity = this.grvMain.GetRow(this.grvMain.FocusedRowHandle) as ScheduleReason;
+                if (entity != null && entity.HasAttached(this._dc))
+                {
+                    // The event is marked handled before throwing, so the navigator does not
+                    // also remove the linked row.
+                    e.Handled = true;
+                    throw new DeleteAttachedEntityException(entity.Name, entity.ID,"Cannot delete because it is linked.");
+                }
+
                 // Only rows with an ID of 0 are deleted here. Any other row falls through to the
                 // navigator's default Remove handling.
                 if (entity != null && entity.ID == 0)
                 {
-                    if (entity.HasAttached(this._dc))
-                    {
-                        // The event is marked handled before throwing, so the navigator does not
-                        // also remove the linked row.
-                        e.Handled = true;
-                        throw new DeleteAttachedEntityException(entity.Name, entity.ID,"Cannot delete because it is linked.");
-                    }
 
                     this.grvMain.DeleteRow(this.grvMain.FocusedRowHandle);
                     // Removed here, so the navigator does not remove the next row as well.
