@@ -298,7 +298,9 @@ namespace WinApp.GeneralModules.Modules.ScheduleManagement
             colID,
             colName,
             colShowRooms,
-            colStartNewClinicalEncounter});
+            colStartNewClinicalEncounter,
+            colColor,
+            colUnboundColor});
             grvMain.DetailHeight = 458;
             grvMain.FixedLineWidth = 3;
             grvMain.GridControl = grdMain;
