@@ -225,8 +225,10 @@ namespace WinApp.GeneralModules.Modules.ScheduleManagement
         /// </summary>
         private void btnWorkflow_Click(object sender, EventArgs e)
         {
-            if (!((IScheduleCustomEntityControl) _entityControl).NullableEntityID.HasValue ||
-                ((IScheduleCustomEntityControl) _entityControl).NullableEntityID <= 0)
+            var selectedEntityID = (_entityControl as IScheduleCustomEntityControl)?.NullableEntityID;
+
+            if (!selectedEntityID.HasValue ||
+                selectedEntityID <= 0)
             {
                 Messager.ShowOk(this, "Please select the " + Entry.Instance.EntityDetailHelper.EntityTypeName);
                 return;
