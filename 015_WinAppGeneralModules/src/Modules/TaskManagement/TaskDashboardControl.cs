@@ -42,6 +42,11 @@ namespace WinApp.GeneralModules.Modules.TaskManagement
         protected int? EntityID;
 
         /// <summary>
+        /// When true, the status selector is hidden and its checked statuses do not narrow the list.
+        /// </summary>
+        private bool ignoreStatusFilter;
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="TaskDashboardControl"/> class.
         /// </summary>
         public TaskDashboardControl()
@@ -68,6 +73,7 @@ namespace WinApp.GeneralModules.Modules.TaskManagement
             // "All" is checked before the toggles are hidden, so the list is not left limited to
             // the current user with no visible way to change it. Checking it raises
             // CheckedChanged, which refreshes the grid.
+            this.ignoreStatusFilter = true;
             rgAssignedToAll.Checked = true;
             rgAssignedToAll.Visible = false;
             rgAssignedToMe.Visible = false;
@@ -237,7 +243,7 @@ namespace WinApp.GeneralModules.Modules.TaskManagement
             var taskStatusIDs = this.cboStatus.GetCheckedIDs();
             // When no status is checked, the status filter is skipped and tasks of every status
             // are shown.
-            if (taskStatusIDs.Count > 0)
+            if (!this.ignoreStatusFilter && taskStatusIDs.Count > 0)
             {
                 taskList = taskList.Where(p => taskStatusIDs.Contains(p.StatusID)).ToList();
             }
