@@ -88,10 +88,9 @@ namespace WinApp.GeneralModules.Modules.TaskManagement
         {
             var control = this._entityControl as IScheduleCustomEntityControl;
 
-            // Only a non-null value is copied into the hidden lookup. Clearing the custom control
-            // leaves lkpEntity unchanged, but DoValidation still copies the control's
-            // NullableEntityID onto the entity.
-            if (control != null && this._entityControl.EditValue != null)
+            // The control's value, null included, is copied into the hidden lookup, and
+            // DoValidation also copies the control's NullableEntityID onto the entity.
+            if (control != null)
             {
                 this.lkpEntity.EditValue = control.NullableEntityID;
             }
@@ -385,7 +384,7 @@ namespace WinApp.GeneralModules.Modules.TaskManagement
                     // When every task of the instance is Completed, the instance is closed and
                     // saved. Otherwise only the owner of the next task by OrderNo is notified, and
                     // only if that step has exactly one task. The step status set above is saved
-                    // only in the first branch.
+                    // in both branches.
                     if (!workflowInstance.WorkflowInstanceTasks.Any(
                         t => t.StatusID != (int)TaskStatus.Completed))
                     {
@@ -395,6 +394,7 @@ namespace WinApp.GeneralModules.Modules.TaskManagement
                     }
                     else
                     {
+                        _dc.GMDataContext.SubmitChanges();
                         var orderNo = _entity.WorkflowInstanceTask.OrderNo;
                         // FirstOrDefault takes the first match in collection order, not the lowest
                         // higher OrderNo, so this depends on the order in which
