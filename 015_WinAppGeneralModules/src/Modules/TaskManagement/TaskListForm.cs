@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using WinApp.Editors.EditorEx;
@@ -344,19 +345,19 @@ namespace WinApp.GeneralModules.Modules.TaskManagement
             {
                 // The upper bound is exclusive and compares by date only. With an end of 10 Mar, a
                 // task due on 10 Mar is not shown.
-                filterString = $"[DueDate]<#{to.Value:d}#";
+                filterString = $"[DueDate]<#{to.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}#";
                 filterDisplayText = $"Due Date is less than {to:d}";
             }
             else if (to == null)
             {
-                filterString = $"[DueDate]>=#{from.Value:d}#";
+                filterString = $"[DueDate]>=#{from.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}#";
                 filterDisplayText = $"Due Date is greater than or equal to {from:d}";
             }
             else
             {
                 // The start is inclusive and the end exclusive, so from 1 Mar to 10 Mar covers 1
                 // Mar through 9 Mar.
-                filterString = $"[DueDate]>=#{from.Value:d}# AND [DueDate]<#{to.Value:d}#";
+                filterString = $"[DueDate]>=#{from.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}# AND [DueDate]<#{to.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}#";
                 filterDisplayText = $"Due Date is between {from:d} and {to:d}";
             }
 
