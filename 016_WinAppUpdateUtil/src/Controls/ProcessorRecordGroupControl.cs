@@ -127,11 +127,14 @@ namespace WinApp.UpdateUtil.Controls
                 }
                 // This blocks the thread raising Success for 300 ms before the next file is taken.
                 Thread.Sleep(300);
-                var mp = ProcessInternal(souce, proxyData);
-                if (mp != null)
+                ControlHelper.Invoke(this, new Action(() =>
                 {
-                    mp.Start();
-                }
+                    var mp = ProcessInternal(souce, proxyData);
+                    if (mp != null)
+                    {
+                        mp.Start();
+                    }
+                }));
             };
 
             processor.Failed += (sender, se) =>
