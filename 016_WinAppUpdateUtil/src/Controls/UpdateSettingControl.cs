@@ -164,15 +164,16 @@ namespace WinApp.UpdateUtil.Controls
         {
             try
             {
-                // The setting is copied on the worker thread before the first Invoke; the copy,
+                // The setting is copied on the UI thread in the first Invoke; the copy,
                 // not the control, is what the reader and writer use.
-                var updateSetting = new UpdateSettingData(this.UpdateSetting);
-                updateSetting.ProxyData = proxyData;
-                // Invoke blocks the worker until the UI thread returns, but returning early on a
-                // failed validation only leaves the delegate; the worker still goes on to the
-                // connection test.
+                UpdateSettingData updateSetting = null;
+                bool isValid = false;
+                // Invoke blocks the worker until the UI thread returns; a failed validation
+                // leaves isValid false, so the worker stops before the connection test.
                 this.Invoke(() =>
                 {
+                    updateSetting = new UpdateSettingData(this.UpdateSetting);
+                    updateSetting.ProxyData = proxyData;
                     string error;
                     if (!validationFunc(out error))
                     {
@@ -180,8 +181,10 @@ namespace WinApp.UpdateUtil.Controls
                         return;
                     }
 
+                    isValid = true;
                     pnlProgress.Visible = true;
                 });
+                if (!isValid) return;
 
                 // AutoUpdate reads the remote version and, for scripts kept in a folder, also the
                 // DB version file; CreateDirectoryAndWrite tests directory creation under
