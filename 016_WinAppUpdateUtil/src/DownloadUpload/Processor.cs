@@ -123,7 +123,14 @@ namespace WinApp.UpdateUtil.DownloadUpload
             {
                 if (Rate != 0)
                 {
-                    return TimeSpan.FromSeconds(MissingTransfer / Rate);
+                    try
+                    {
+                        return TimeSpan.FromSeconds(MissingTransfer / Rate);
+                    }
+                    catch (OverflowException)
+                    {
+                        return TimeSpan.MaxValue;
+                    }
                 }
                 return TimeSpan.MaxValue;
             }
@@ -224,6 +231,7 @@ namespace WinApp.UpdateUtil.DownloadUpload
             {
                 SetState(ProcessorState.Pausing);
                 _mainThread.Abort();
+                _mainThread.Join();
                 _mainThread = null;
                 // Clearing Transfered means a resumed transfer starts counting from zero.
                 Transfered = 0;
