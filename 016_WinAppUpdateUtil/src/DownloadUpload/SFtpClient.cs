@@ -77,7 +77,7 @@ namespace WinApp.UpdateUtil.DownloadUpload
         {
             var callback = GetCallback(fileTransferCallback);
             // The stream is opened for reading so that its length can be passed with the upload.
-            using (var localFileStream = new FileStream(localPath, FileMode.Open))
+            using (var localFileStream = new FileStream(localPath, FileMode.Open, FileAccess.Read))
             {
                 ulong length = (ulong)new FileInfo(localPath).Length;
                 _sftpClient.UploadFile(localFileStream, remotePath, transferred => callback(transferred, length));
