@@ -53,6 +53,18 @@ namespace MelriRel.DataExchange.Tests
         }
 
         [Fact]
+        public void DocumentWithoutEncounterAndProcedureSections_ImportsNoneOfThem()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "ccda-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(path, new CCDA { patientRoleObj = new PatientRole { mrn = "1" } }.GenerateCCDA());
+            var parsing = CCDAParsing.CreateFromXmlFile(null, path);
+
+            Assert.Null(parsing.ParsePCE_Encounters());
+            Assert.Null(parsing.ParsePatientProblem_EncounterDiagnosises());
+            Assert.Null(parsing.ParsePatientProblems_Procedure());
+        }
+
+        [Fact]
         public void SocialHistory_SkipsDrugAndAlcoholRowsWithoutStatus_AndTakesSmokingCodesFromTheList()
         {
             var patient = new Patient();
