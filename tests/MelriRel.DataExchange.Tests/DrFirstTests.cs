@@ -1,14 +1,23 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using CommonServiceLocator;
+using MelriRel.DataAccess;
+using MelriRel.DataAccess.BizEntities.DrFirstEntities;
 using MelriRel.DataAccess.BizEntities.DrFirstXmls;
 using MelriRel.DataAccess.Entities;
 using MelriRel.DataAccess.Enums;
 using MelriRel.DataExchange.DrFirstDataExchanger;
+using Ninject;
+using WinApp.DataAccess.Connection;
+using WinApp.UICommon;
 using Xunit;
+using static MelriRel.TestSupport.StandInDatabase;
 
 namespace MelriRel.DataExchange.Tests
 {
+    [Collection("ServiceLocator")]
     public class DrFirstTests
     {
         [Fact]
@@ -78,6 +87,36 @@ namespace MelriRel.DataExchange.Tests
             var ids = meds.GetRcopiaEntityIDs();
             Assert.Equal(new long[] { 901, 902 }, ids.Select(x => x.RcopiaID));
             Assert.Equal(new[] { true, false }, ids.Select(x => x.IsValid));
+        }
+
+        private class PrescriptionEventHandler : PrescriptionEventUpdator
+        {
+            public PrescriptionEventHandler() : base(false) { }
+            public bool Handle(string connectionString, DrFirstPrescription prescription, out int patientID) =>
+                HandleDrFirstEntity(connectionString, new List<long>(), null, prescription, out patientID);
+        }
+
+        // On a fresh practice database (019's Schema scripts) on the SQL Server stand-in (stubs/SqlServer).
+        [Fact]
+        public void PrescriptionEvent_StoresItsPrintOptionOnTheMedication()
+        {
+            string practice = Create("DrFirstEventTest", "Membership.sql", "Practice.sql");
+            ConfigHelper.ConnString = practice;
+            var kernel = new StandardKernel();
+            kernel.Bind<IDataContextWrapperFactory>().To<DataContextWrapperFactory>();
+            ServiceLocator.SetLocatorProvider(() => new NinjectServiceLocator(kernel));
+            var patient = new Patient { PersOrg = new PersOrg { FirstName = "Ann", LastName = "Smith", IsPerson = true, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+            var pm = new PatientMedication { TypeID = 1, Name = "Lipitor", StartDate = new DateTime(2026, 3, 1) };
+            patient.PatientMedications.Add(pm);
+            var dc = new DataContextWrapper(new MelriRelDataContext(practice, false));
+            dc.InsertOnSubmit(patient);
+            dc.SubmitChanges();
+
+            Assert.True(new PrescriptionEventHandler().Handle(practice, new DrFirstPrescription { ExternalID_X = pm.ID, Status = "Faxed" }, out var patientID));
+
+            Assert.Equal(patient.ID, patientID);
+            var stored = new DataContextWrapper(new MelriRelDataContext(practice, false)).GetEntities<PatientMedication>().Single(x => x.ID == pm.ID);
+            Assert.Equal((int)PrintOptions.Faxed, stored.PrintOptionID);
         }
     }
 }
