@@ -48,6 +48,18 @@ namespace MelriRel.DataExchange.Tests
         }
 
         [Fact]
+        public void Encounter_Import_StartsAtTheLowTime_AndADecimalAmountPerDayIsNotRead()
+        {
+            var encounter = new BelneTor.CCDA.Encounter { effectiveTimeLow = "20250310090000", effectiveTimeHigh = "20250312100000" }
+                .ToPatientClinicalEncounter(null, new List<ProcedureCode>(), new List<BelneTor.CCDA.AssignedPerson>(), new List<Provider>());
+            var decimalAmount = new BelneTor.CCDA.SocialHistory { valueDisplayName = "1.5 packs per day", effectiveTimeLow = "20200101" }.ToPatientSmoking(null);
+
+            Assert.Equal(new DateTime(2025, 3, 10), encounter.ClinicalEncounterDateFrom);
+            Assert.Equal(new DateTime(2025, 3, 12), encounter.ClinicalEncounterDateTo);
+            Assert.Null(decimalAmount.AmountPerDay);
+        }
+
+        [Fact]
         public void FamilyHistory_Import_DatesConditionsFromTheAge_AndTheExportCarriesStatusAndSex()
         {
             var history = new BelneTor.CCDA.FamilyMemberHistory
