@@ -23,6 +23,18 @@ namespace MelriRel.DataControls.Tests
             }
         }
 
+        private class TypedHMItem : HMTemplateItemButtonEdit
+        {
+            public void Load() => OnLoaded();
+
+            public void Type(string code)
+            {
+                OnEnter(EventArgs.Empty);
+                EditValue = code;
+                OnLeave(EventArgs.Empty);
+            }
+        }
+
         [Fact]
         public void TypedPharmacyCodeAndNameResolveToTheStoredPharmacy()
         {
@@ -46,6 +58,23 @@ namespace MelriRel.DataControls.Tests
             Assert.Equal(pharmacy.ID.ToString(), prop.GetDataByText(dc, null, " MainStreet  Pharmacy"));
             Assert.Equal(string.Empty, prop.GetDataByText(dc, null, "Other Pharmacy"));
             Assert.Equal("Main Street Pharmacy", prop.GetDisplayText(dc, pharmacy.ID.ToString()));
+        }
+
+        [Fact]
+        public void TypedHealthMaintenanceItemCodeResolvesToTheStoredItem()
+        {
+            ConfigHelper.ConnString = Create("DataControlsHMTest", "Membership.sql", "Practice.sql");
+            var dc = new DataContextWrapper(false);
+            var item = new HMItemName { Code = "HM1", Name = "Flu shot", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
+            dc.InsertOnSubmit(item);
+            dc.SubmitChanges();
+
+            using (var edit = new TypedHMItem())
+            {
+                edit.Load();
+                edit.Type("HM1");
+                Assert.Equal(item.ID, edit.EntityID);
+            }
         }
     }
 }
