@@ -59,15 +59,7 @@ namespace MelriRel.HL7Connector.Core
             get { return _hl7OriginalPath; }
         }
 
-        public Guid FileID
-        {
-            // Each read returns a new Guid, so two reads never match and the value cannot identify
-            // the file.
-            get
-            {
-                return Guid.NewGuid();
-            }
-        }
+        public Guid FileID { get; } = Guid.NewGuid();
 
         #region Message
 
