@@ -40,12 +40,11 @@ namespace MelriRel.HL7Connector.EntityMatchers
                 {
                     // Schedules the rules did not match: every schedule ID minus the matched IDs.
                     // With schedules 1, 2, 3 and a match on 2, the IDs are 1 and 3.
-                    int[] ids =
-                        dc.GetEntities<vScheduleList>().Select(x => x.ID).Except(schedulers.Item1.Select(x => x.ID))
-                            .ToArray();
+                    IQueryable<int> ids =
+                        dc.GetEntities<vScheduleList>().Select(x => x.ID).Except(schedulers.Item1.Select(x => x.ID));
 
                     // The view is queried a second time to turn the leftover IDs into ID/name
-                    // pairs, and ids.Contains becomes an IN list in the query.
+                    // pairs, and ids.Contains becomes a subquery of that one database query.
                     return dc.GetEntities<vScheduleList>().Where(x => ids.Contains(x.ID)).Select(x => new IDName
                     {
                         ID = x.ID,
