@@ -70,5 +70,18 @@ namespace WinApp.UpdateUtil.Tests
             Assert.Equal(ProcessorState.Success, uploader.State);
             Assert.Equal(content, File.ReadAllBytes(Path.Combine(remote, "uploaded.msp")));
         }
+
+        // The first progress report measures the rate from DateTime.MinValue, so it is tiny; the rate timer reads Left then.
+        [Fact]
+        public void A_processor_gives_the_time_left_after_its_first_progress_report()
+        {
+            var setting = FolderSetting(TempDir.Create());
+            var download = ResourceLocation.CreateInstance(setting, UriHelper.CombineAndEncode(setting.RemoteUrlWithProtocol, "1.2.0.0.msp"));
+            var processor = new DownloadProcessorManager().Add(download, setting.ProxyData, false);
+            processor.FileSize = 10000000;
+            processor.Transfered = 1000;
+
+            Assert.Equal(System.TimeSpan.MaxValue, processor.Left);
+        }
     }
 }
