@@ -736,6 +736,12 @@ namespace MelriRel.BussinessManager.PatientNotes.Expression
             return base.VisitNewAmendment(context);
         }
 
+        public override object VisitInsertPractice([NotNull] NoteExpressionParser.InsertPracticeContext context)
+        {
+            DocumentData.AddContextRange(_doc, context, context.START_INSERT_PRACTICE(), context.END_INSERT_PRACTICE());
+            return base.VisitInsertPractice(context);
+        }
+
         public override object VisitInsertAmendment([NotNull] NoteExpressionParser.InsertAmendmentContext context)
         {
             DocumentData.AddContextRange(_doc, context, context.START_INSERT_AMENDMENT(), context.END_INSERT_AMENDMENT());
