@@ -56,6 +56,17 @@ namespace MelriRel.BussinessManager.Tests
             Assert.Equal("Hi\r\nWeight { Weight : 70} kg\r\n{ Age : 5}", doc.Text);
         }
 
+        [Fact]
+        public void ErrorVisitorDeletesInsertScopeMarkers()
+        {
+            var doc = Template("<InsertCustomTab>Tab</InsertCustomTab>\r\n<InsertPractice>Clinic</InsertPractice>");
+            var visitor = new DocumentErrorVisitor(new VisitorData(doc, null, new List<SlimCustomTab>(), true), new NullNoteLetterPatient()).VisitTree();
+
+            visitor.DeleteInsertCommandRanges();
+
+            Assert.Equal("Tab\r\nClinic", doc.Text);
+        }
+
         private class NoCustomTabs : ISlimCustomTabFactory
         {
             public IList<SlimCustomTab> GetList(IGMDataContextWrapper dc, int entityTypeID) => new List<SlimCustomTab>();
