@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CommonServiceLocator;
 using DevExpress.XtraRichEdit.API.Native;
+using MelriRel.BussinessManager.Dictionaries;
 using MelriRel.BussinessManager.PatientNotes.Expression;
 using MelriRel.DataAccess.BizEntities;
 using MelriRel.DataAccess.Entities;
@@ -65,6 +66,30 @@ namespace MelriRel.BussinessManager.Tests
             visitor.DeleteInsertCommandRanges();
 
             Assert.Equal("Tab\r\nClinic", doc.Text);
+        }
+
+        [Fact]
+        public void NewNoteWithDifferentFirstAndOddEvenPagesTakesEachHeaderAndFooterOnce()
+        {
+            string Rtf(string text) => @"{\rtf1\ansi " + text + "}";
+            var preference = new UserPreferenceHeaderFooter
+            {
+                HasHeader = true, HasFooter = true, IsDifferenctFirstPage = true, IsDifferentOddEvenPage = true,
+                FirstPageHeader = Rtf("First"), OddPageHeader = Rtf("Odd"), EvenPageHeader = Rtf("Even"),
+                FirstPageFooter = Rtf("Page one"), OddPageFooter = Rtf("Odd page"), EvenPageFooter = Rtf("Even page")
+            };
+            var doc = new Document();
+
+            PatientNoteMgr.Instance.InsertHeaderFooter(preference, new PatientNote(), doc);
+
+            var section = doc.Sections[0];
+            string Text(SubDocument part) => part.GetText(part.Range).Trim();
+            Assert.Equal("First", Text(section.BeginUpdateHeader(HeaderFooterType.FirstPage)));
+            Assert.Equal("Odd", Text(section.BeginUpdateHeader(HeaderFooterType.Primary)));
+            Assert.Equal("Even", Text(section.BeginUpdateHeader(HeaderFooterType.Even)));
+            Assert.Equal("Page one", Text(section.BeginUpdateFooter(HeaderFooterType.FirstPage)));
+            Assert.Equal("Odd page", Text(section.BeginUpdateFooter(HeaderFooterType.Primary)));
+            Assert.Equal("Even page", Text(section.BeginUpdateFooter(HeaderFooterType.Even)));
         }
 
         private class NoCustomTabs : ISlimCustomTabFactory
