@@ -28,8 +28,8 @@ namespace MelriRel.DataAccess.BizEntities
         // Whether the patient already has a text lab result with this key (not deleted).
         public bool ExistsDuplicate(IGetSequenceNumber dc, out PatientTextLabResult existing)
         {
-            existing = dc.GetEntities<PatientTextLabResult>().FirstOrDefault(x => x.PatientID == PatientID && !x.IsDeleted
-                && x.TextLabCategoryID == TextLabCategoryID && x.LabFacilityID == LabFacilityID && x.OnDate == OnDate && x.Content == Content);
+            existing = dc.GetEntities<PatientTextLabResult>().Where(x => x.PatientID == PatientID && !x.IsDeleted).AsEnumerable()
+                .FirstOrDefault(x => x.TextLabCategoryID == TextLabCategoryID && x.LabFacilityID == LabFacilityID && x.OnDate == OnDate && x.Content == Content);
             return existing != null;
         }
     }
