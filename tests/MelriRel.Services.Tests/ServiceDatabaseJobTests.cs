@@ -272,6 +272,36 @@ namespace MelriRel.Services.Tests
             });
         }
 
+        // A text-lab report sent a second time is not stored again.
+        [Fact]
+        public void HL7Service_StoresAResentTextLabReportOnce()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "hl7txt-" + Guid.NewGuid().ToString("N"));
+            foreach (var d in new[] { "in", "archive", "error" }) Directory.CreateDirectory(Path.Combine(dir, d));
+            WithHL7Service("ServiceHL7TextLab", practice =>
+            {
+                DBHelper.ExecuteNonQuery(practice, "INSERT INTO dbo.Gui_TextLabCategory (Name, Inactive, CreatedDate, ModifiedDate) VALUES ('Pathology', 0, GETDATE(), GETDATE())");
+                var lab = new HL7Connection { Name = "lab", MessageType = "ORU", Version = "2.5", Destination = (int)HL7Destination.Importing,
+                    IncomingDirectory = Path.Combine(dir, "in"), ArchiveDirectory = Path.Combine(dir, "archive"), ErrorDirectory = Path.Combine(dir, "error") };
+                lab.EntityMatchings.Add(new HL7ConnectionEntityMatching { Type = (int)HL7EntityMatchingType.Patient, Sequence = "PID-3-1", InternalFieldID = ExcelPatientFieldID.Code.ID });
+                lab.TextLabConditions.Add(new HL7ConnectionTextLabCondition { Value = "PATH" });
+                Segment(lab, "OBR", 0, true, ("4-2", TextLabResultFieldID.TextLabCategoryName), ("7", TextLabResultFieldID.ReceivedDate));
+                Segment(lab, "OBX", 1, true, ("5", TextLabResultFieldID.DescriptionText));
+                HL7ConnectionXml.SaveOrUpdate(new DataContextWrapper(false, practice), new List<HL7Connection> { lab }, null, false);
+            }, practice =>
+            {
+                foreach (var name in new[] { "text.hl7", "resent.hl7" })
+                {
+                    File.WriteAllText(Path.Combine(dir, name), string.Join("\r", @"MSH|^~\&|LAB|ACME|MELRIREL|CLINIC|20260107110000||ORU^R01^ORU_R01|LAB2|P|2.5", "PID|1||MRN3001^^^CLINIC^MR||Rivera^Ana",
+                        "OBR|1||ORD56|PATH^Pathology|||20260107090000", "OBX|1|TX|PATH^Report||Benign tissue.||||||F"));
+                    File.Move(Path.Combine(dir, name), Path.Combine(dir, "in", name));
+                    for (var i = 0; i < 60 && !File.Exists(Path.Combine(dir, "archive", name)); i++) Thread.Sleep(500);
+                    Assert.True(File.Exists(Path.Combine(dir, "archive", name)), name);
+                }
+                Assert.Equal(1, Scalar(practice, "SELECT COUNT(*) FROM dbo.Dic_PatientTextLabResult"));
+            });
+        }
+
         // The export job writes two appointments (SIU^S12), a patient's two immunizations (one VXU^V04) and a problem
         // (syndromic ADT^A01), each field in its HL7 form and MSH-9/MSH-12 from the connection's MSH mappings.
         [Fact]
