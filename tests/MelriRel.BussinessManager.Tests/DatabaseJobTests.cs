@@ -133,6 +133,39 @@ namespace MelriRel.BussinessManager.Tests
         }
 
         [Fact]
+        public void FamilyMemberLinkedToAPatientTakesThatPatientsAge()
+        {
+            ConfigHelper.ConnString = Practice.Value;
+            var dc = Context();
+            Func<string, DateTime?, Patient> patient = (name, birthday) => new Patient { Birthday = birthday, PersOrg = new PersOrg { FirstName = name, LastName = "Hale", Name = "Hale, " + name, IsPerson = true, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+            Patient kim = patient("Kim", DateTime.Today.AddYears(-30)), ray = patient("Ray", DateTime.Today.AddYears(-61));
+            dc.InsertOnSubmit(kim);
+            dc.InsertOnSubmit(ray);
+            dc.SubmitChanges();
+            dc.InsertOnSubmit(new PatientFamilyMember { PatientID = kim.ID, RelationshipID = Code("FTH"), ReferencedPatientID = ray.ID, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now });
+            dc.SubmitChanges();
+
+            Assert.Equal(new[] { "61 yrs" }, PatientFamilyMemberList.GetList2(Context(), kim.ID).Select(x => x.Age));
+        }
+
+        [Fact]
+        public void UngroupedImmunizationIsAGroupOfItsOwn()
+        {
+            var dc = Context();
+            var patient = new Patient { PersOrg = new PersOrg { FirstName = "Lia", LastName = "Moss", IsPerson = true, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+            dc.InsertOnSubmit(patient);
+            dc.SubmitChanges();
+            var series = Guid.NewGuid();
+            var shots = new[] { Guid.Empty, Guid.Empty, series, series }.Select(g => new PatientImmunization { PatientID = patient.ID, GroupID = g, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now }).ToList();
+            foreach (var shot in shots)
+                dc.InsertOnSubmit(shot);
+            dc.SubmitChanges();
+
+            Assert.Equal(new[] { shots[0].ID }, PatientImmunizationMgr.GetSameGroupList(Context(), shots[0].ID).Select(x => x.ID));
+            Assert.Equal(new[] { shots[2].ID, shots[3].ID }, PatientImmunizationMgr.GetSameGroupList(Context(), shots[3].ID).Select(x => x.ID).OrderBy(x => x));
+        }
+
+        [Fact]
         public void LytecTriggerIsSavedAndReadBackWithItsRecurrence()
         {
             var trigger = new SchedulerTrigger { UseType = (int)ScheduleUseType.Lytec, EnableType = (int)ScheduleEnableType.Lytec, StartDate = new DateTime(2026, 3, 2),
