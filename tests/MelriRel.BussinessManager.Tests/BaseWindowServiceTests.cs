@@ -90,6 +90,15 @@ namespace MelriRel.BussinessManager.Tests
         }
 
         [Fact]
+        public void PracticeListIsWrittenToTheLogWithoutItsPassword()
+        {
+            var text = new ServicePracticeListInfo { ID = Guid.NewGuid(), Server = "127.0.0.1,1", Database = "PracticeList", UDL = DeadUdl }.ToString();
+
+            Assert.Contains("Initial Catalog=PracticeList", text);
+            Assert.DoesNotContain("secret", text);
+        }
+
+        [Fact]
         public void PracticeListFileAddsOncePerServerAndDatabaseUpdatesAndDeletes()
         {
             File.Delete(ListFile);
