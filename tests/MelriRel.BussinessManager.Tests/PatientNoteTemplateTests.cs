@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using CommonServiceLocator;
+using DevExpress.XtraRichEdit;
 using DevExpress.XtraRichEdit.API.Native;
 using MelriRel.BussinessManager.Dictionaries;
+using MelriRel.BussinessManager.PatientNotes.Commands;
 using MelriRel.BussinessManager.PatientNotes.Expression;
 using MelriRel.DataAccess.BizEntities;
 using MelriRel.DataAccess.Entities;
@@ -90,6 +92,20 @@ namespace MelriRel.BussinessManager.Tests
             Assert.Equal("Page one", Text(section.BeginUpdateFooter(HeaderFooterType.FirstPage)));
             Assert.Equal("Odd page", Text(section.BeginUpdateFooter(HeaderFooterType.Primary)));
             Assert.Equal("Even page", Text(section.BeginUpdateFooter(HeaderFooterType.Even)));
+        }
+
+        [Fact]
+        public void QuickWordReplacesTheTypedWordAndTheSelectionAfterIt()
+        {
+            var richEdit = new RichEditControl();
+            var doc = richEdit.Document;
+            doc.Text = "Weight wt old";
+            doc.Selection = doc.CreateRange(9, 4);
+
+            new DeletePreWordCommand(richEdit).Execute();
+            doc.InsertText(doc.CaretPosition, "{Weight}");
+
+            Assert.Equal("Weight  {Weight}", doc.Text);
         }
 
         private class NoCustomTabs : ISlimCustomTabFactory
