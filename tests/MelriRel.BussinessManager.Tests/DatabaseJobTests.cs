@@ -166,6 +166,23 @@ namespace MelriRel.BussinessManager.Tests
         }
 
         [Fact]
+        public void TeleHealthVisitSentAgainIsAuditedAsAnUpdateOfTheStoredVisit()
+        {
+            ConfigHelper.ConnString = Practice.Value;
+            var dc = Context();
+            var patient = new Patient { PersOrg = new PersOrg { FirstName = "Eve", LastName = "Ng", IsPerson = true, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+            dc.InsertOnSubmit(patient);
+            dc.SubmitChanges();
+            PatientTeleHealthMgr.Instance.SaveOrUpdate(Context(), new PatientTeleHealth { UpdoxCallID = "CALL-7", Description = "Video visit" }, patient.ID);
+            var stored = Context().GetEntities<PatientTeleHealth>().Single(x => x.UpdoxCallID == "CALL-7");
+
+            PatientTeleHealthMgr.Instance.SaveOrUpdate(Context(), new PatientTeleHealth { UpdoxCallID = "CALL-7", Description = "Follow-up video visit" }, patient.ID);
+
+            var record = Context().DataContext.AuditRecords.Where(r => r.EntityTable == "Dic_PatientTeleHealth").OrderByDescending(r => r.ID).First();
+            Assert.Equal(new object[] { (byte)2, stored.ID.ToString() }, new object[] { record.Action, record.EntityTableKey });
+        }
+
+        [Fact]
         public void LytecTriggerIsSavedAndReadBackWithItsRecurrence()
         {
             var trigger = new SchedulerTrigger { UseType = (int)ScheduleUseType.Lytec, EnableType = (int)ScheduleEnableType.Lytec, StartDate = new DateTime(2026, 3, 2),
