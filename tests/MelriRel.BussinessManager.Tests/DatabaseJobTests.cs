@@ -183,6 +183,21 @@ namespace MelriRel.BussinessManager.Tests
         }
 
         [Fact]
+        public void OrderWithoutAPatientIsDeletedWithItsCustomFields()
+        {
+            ConfigHelper.ConnString = Practice.Value;
+            var dc = Context();
+            var order = new PatientOrder { CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
+            order.PatientOrderCustomFields.Add(new PatientOrderCustomField { CustomTabFieldID = 1, Value = "STAT", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now });
+            dc.InsertOnSubmit(order);
+            dc.SubmitChanges();
+
+            PatientOrderMgr.Instance.DeleteOrder(order.ID);
+
+            Assert.Empty(Context().GetEntities<PatientOrderCustomField>().Where(x => x.PatientOrderID == order.ID));
+        }
+
+        [Fact]
         public void LytecTriggerIsSavedAndReadBackWithItsRecurrence()
         {
             var trigger = new SchedulerTrigger { UseType = (int)ScheduleUseType.Lytec, EnableType = (int)ScheduleEnableType.Lytec, StartDate = new DateTime(2026, 3, 2),
