@@ -36,13 +36,14 @@ namespace WinApp.DataAccess.Connection
                     {
                         cfa = WebConfigurationManager.OpenWebConfiguration("~");
                     }
-                    // Only the first connection string entry is used. With no entries, the getter
-                    // returns null.
+                    // Only the first connection string entry of the file itself is used, or else the
+                    // first inherited one. With no entries, the getter returns null.
                     if (cfa.ConnectionStrings.ConnectionStrings.Count > 0)
                     {
+                        var settings = cfa.ConnectionStrings.ConnectionStrings.Cast<ConnectionStringSettings>().FirstOrDefault(c => c.ElementInformation.IsPresent) ?? cfa.ConnectionStrings.ConnectionStrings[0];
                         // The connect timeout is forced to 5 seconds, overriding any value in the
                         // file.
-                        _connString = new SqlConnectionStringBuilder { ConnectionString = cfa.ConnectionStrings.ConnectionStrings[0].ConnectionString, ConnectTimeout = 5 }.ConnectionString;
+                        _connString = new SqlConnectionStringBuilder { ConnectionString = settings.ConnectionString, ConnectTimeout = 5 }.ConnectionString;
                     }
                 }
                 return _connString;
