@@ -350,12 +350,12 @@ namespace WinApp.Editors.DXUtil {
             int pageSize = 1;
             try {
                 string pdfFileName = string.Empty;
-                List<string> lifileWithOutPdf = fileNames.Where(p => !p.EndsWith(PdfExtension)).ToList();
+                List<string> lifileWithOutPdf = fileNames.Where(p => !p.EndsWith(PdfExtension, StringComparison.OrdinalIgnoreCase)).ToList();
                 if (lifileWithOutPdf.Count > 0) {
                     pdfFileName = ExportFilesWithoutPdfExtension(lifileWithOutPdf, tempFolder);
                 }
 
-                List<string> fileNamesToCombine = fileNames.Where(p => p.EndsWith(PdfExtension)).ToList();
+                List<string> fileNamesToCombine = fileNames.Where(p => p.EndsWith(PdfExtension, StringComparison.OrdinalIgnoreCase)).ToList();
                 if (!string.IsNullOrEmpty(pdfFileName)) {
                     fileNamesToCombine.Add(pdfFileName);
                 }
