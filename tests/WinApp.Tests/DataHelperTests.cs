@@ -17,6 +17,18 @@ namespace WinApp.Tests
             Assert.Throws<Exception>(() => new AgeCalculator().CalculateAge(DateTime.Now.AddDays(2), DateTime.Now));
         }
 
+        [Fact]
+        public void AgeCalculator_CountsCalendarMonthsAndStartsEachCallAfresh()
+        {
+            var calculator = new AgeCalculator();
+            var month = calculator.CalculateAge(new DateTime(2021, 2, 1), new DateTime(2021, 3, 1));
+
+            Assert.Equal(new[] { 0, 1, 0 }, new[] { month.Year, month.Month, month.Day });
+            Assert.Equal(0, calculator.CalculateAgeInYears(new DateTime(2019, 3, 1), new DateTime(2020, 2, 29)));
+            var birthday = calculator.CalculateAge(new DateTime(2021, 5, 1), new DateTime(2021, 5, 1));
+            Assert.Equal(new[] { 0, 0, 0 }, new[] { birthday.Year, birthday.Month, birthday.Day });
+        }
+
         [Theory]
         [InlineData("ClientID", "Client ID")]
         [InlineData("PatientFirstName", "Patient First Name")]
