@@ -77,6 +77,40 @@ namespace WinApp.Editors.Tests
             Assert.Equal(saves, window.Saves);
         }
 
+        private class FailingSaveWindow : BaseWindow
+        {
+            public OperationResult SaveNow() => ISave();
+
+            protected override OperationResult DoSave(object data = null) => OperationResult.Fail;
+        }
+
+        [Fact]
+        public void ClosingAfterAFailedSaveStillAsks()
+        {
+            FailingSaveWindow window = null;
+            OperationResult result = OperationResult.NoAction;
+            bool openAfterClose = false;
+            var boxes = UiTest.Run(() =>
+            {
+                window = new FailingSaveWindow();
+                window.Show();
+                UiTest.Pump();
+                window.HasChanges = true;
+                result = window.SaveNow();
+                window.Close();
+                UiTest.Pump();
+                openAfterClose = window.Visible && !window.IsDisposed;
+                if (!window.IsDisposed)
+                {
+                    window.HasChanges = false;
+                    window.Close();
+                }
+            }, DialogResult.Cancel);
+            Assert.Equal(OperationResult.Fail, result);
+            Assert.Single(boxes);
+            Assert.True(openAfterClose);
+        }
+
         private class CustomerDetailForm : DetailForm
         {
             public int Saves;
