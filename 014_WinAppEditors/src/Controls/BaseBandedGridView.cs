@@ -89,7 +89,7 @@ namespace WinApp.Editors.Controls {
             GridViewInfo vi = view.GetViewInfo() as GridViewInfo;
             FooterCellInfoArgs args = new FooterCellInfoArgs(e.Cache);
             args.Appearance.Assign(view.PaintAppearance.FooterPanel);
-            Rectangle r = new Rectangle(e.Bounds.X, e.Bounds.Y, view.IndicatorWidth, e.Bounds.Height);
+            Rectangle r = new Rectangle(e.Bounds.X, e.Bounds.Y, vi.ViewRects.IndicatorWidth, e.Bounds.Height);
             // Shrinks the box by 3 pixels on each side; a 40 x 20 area becomes 34 x 14.
             r.Inflate(-3, -3);
             args.Bounds = r;
