@@ -58,7 +58,7 @@ namespace WinApp.Editors.Controls
 			get
 			{
 				var appearanceObject = new AppearanceObject();
-				base.Appearance.AssignInternal(appearanceObject);
+				appearanceObject.AssignInternal(base.Appearance);
 				appearanceObject.TextOptions.HAlignment = HorzAlignment.Far;
 				return appearanceObject;
 			}
