@@ -78,8 +78,10 @@ namespace WinApp.GeneralModules.Modules.CustomFieldManagement
 
             // Converting through a document server strips the markup. For example,
             // "<html><body>Hi</body></html>" displays as "Hi".
-            var doc = new RichEditDocumentServer { HtmlText = editValue };
-            return doc.Text;
+            using (var doc = new RichEditDocumentServer { HtmlText = editValue })
+            {
+                return doc.Text;
+            }
         }
 
         public override string GetDisplayText(Control control)
