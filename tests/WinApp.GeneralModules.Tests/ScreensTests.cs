@@ -20,6 +20,7 @@ using Xunit;
 
 namespace WinApp.GeneralModules.Tests
 {
+    [Collection("Default connection")]
     public class ScreensTests
     {
         // The dashboard's modules come from the client; this one offers none.
