@@ -24,7 +24,7 @@ namespace WinApp.GeneralModules.Modules.MultimediaManagement
             using (var dlg = ScanFileDialog.CreateScanFileDialog(credential))
             {
                 if (dlg?.ShowDialog(owner) == DialogResult.OK)
-                    return credential + @"\" + dlg.NameInDisk;
+                    return credential.Folder + @"\" + dlg.NameInDisk;
             }
 
             return null;
