@@ -619,6 +619,15 @@ namespace MelriRel.Tests
                 When<ScheduleReasonDialog>(d => shown = edit(d, null));
                 form.GetItem("Schedule Reasons").PerformClick();
                 Assert.Equal("Alpha,Gamma", Scalar("ModRooms", "SELECT STRING_AGG(Name, ',') WITHIN GROUP (ORDER BY Name) FROM dbo.Tol_ScheduleReason"));
+                // A saved reason an appointment uses isn't removed either.
+                Run("ModRooms", "INSERT INTO dbo.Tol_Schedule (Subject, StartTime, EndTime, AllDay, Type, CustomFieldTypeID, IsFromLyte, CustomFieldReasonID) " +
+                    "SELECT 'Visit', GETDATE(), GETDATE(), 0, 0, 1, 0, ID FROM dbo.Tol_ScheduleReason WHERE Name = 'Gamma'");
+                AnswerBox();
+                When<ScheduleReasonDialog>(d => shown = edit(d, "Gamma"));
+                form.GetItem("Schedule Reasons").PerformClick();
+                Assert.Equal("The record can't be deleted.", LastBox);
+                Assert.Equal(new[] { "Alpha", "Gamma" }, shown.OrderBy(n => n));
+                Assert.Equal("Alpha,Gamma", Scalar("ModRooms", "SELECT STRING_AGG(Name, ',') WITHIN GROUP (ORDER BY Name) FROM dbo.Tol_ScheduleReason"));
             });
         }
 
