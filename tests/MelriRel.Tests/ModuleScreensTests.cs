@@ -336,6 +336,21 @@ namespace MelriRel.Tests
                 All<SimpleButton>(reopened).First(b => b.Name == "btnCancel").PerformClick();
                 Pump();
                 Assert.True(reopened.IsDisposed && asked == null, asked);
+                // In a day-first locale the list's Due Date end keeps "Call the lab", due 20 March, under an end of 25 March and
+                // leaves it out under 10 March.
+                var culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+                try
+                {
+                    Scalar(practice, "UPDATE Tol_Task SET DueDate = '2026-03-20' WHERE Subject = 'Call the lab'");
+                    All<Button>(list).First(b => b.Text == "Refresh").PerformClick();
+                    foreach (var end in new[] { 25, 10 })
+                    {
+                        Find<DateEdit>(list, "deDueEnd").EditValue = new DateTime(2026, 3, end);
+                        Assert.Equal(end == 25 ? 1 : 0, ((DevExpress.XtraGrid.Views.Base.ColumnView)grid.MainView).RowCount);
+                    }
+                }
+                finally { Thread.CurrentThread.CurrentCulture = culture; }
             }, dialog => { asked = dialog.GetType().Name + ":" + Find<MemoEdit>(dialog, "txtOtherValidationDetail")?.Text; dialog.DialogResult = DialogResult.No; });
         }
 
