@@ -301,7 +301,9 @@ namespace MelriRel.Tests
                 Click(guide, "Save");
                 Until(() => !guide.Visible);
                 Assert.Equal((int)MessagePriorities.Normal, Scalar("ModGuides", "SELECT PriorityID FROM dbo.Tol_MessageTemplate"));
-                // Reopened by a double-click on its row, its subject and body replaced (the Code box left as the user moves on), saved and stamped.
+                // Reopened by a double-click on its row, its subject and body replaced (the Code box left as the user moves on), saved and stamped;
+                // its stored send date, a later one, stays.
+                Run("ModGuides", "UPDATE dbo.Tol_MessageTemplate SET SentOn = '2031-05-04'");
                 var saved = (DateTime)Scalar("ModGuides", "SELECT ModifiedDate FROM dbo.Tol_MessageTemplate");
                 Func<MessageGuideDetailForm> reopen = () =>
                 {
@@ -321,6 +323,7 @@ namespace MelriRel.Tests
                 Until(() => !guide.Visible);
                 Assert.Equal("Book your follow-up", Scalar("ModGuides", "SELECT Subject FROM dbo.Tol_MessageTemplate"));
                 Assert.True((DateTime)Scalar("ModGuides", "SELECT ModifiedDate FROM dbo.Tol_MessageTemplate") > saved);
+                Assert.Equal(new DateTime(2031, 5, 4), Scalar("ModGuides", "SELECT SentOn FROM dbo.Tol_MessageTemplate"));
                 guide = reopen();
                 Assert.Equal("Book your follow-up", Field<TextEdit>(Find<MessageGuideDetailHeaderBase>(guide), "txtSubject", typeof(MessageGuideDetailHeaderBase)).Text);
                 // Left unchanged, it closes on Cancel without asking.
