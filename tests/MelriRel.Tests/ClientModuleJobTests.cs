@@ -31,6 +31,7 @@ using WinApp.GeneralModules.Interfaces;
 using WinApp.GeneralModules.Modules.MessageManagement;
 using WinApp.GeneralModules.Modules.MultimediaManagement;
 using WinApp.GeneralModules.Modules.ScheduleManagement;
+using WinApp.GeneralModules.Modules.TaskManagement;
 using WinApp.UICommon;
 using Xunit;
 using static MelriRel.TestSupport.StandInDatabase;
@@ -552,6 +553,16 @@ namespace MelriRel.Tests
                     "SELECT t.Description + ':' + a.UserName FROM dbo.Tol_Task t JOIN dbo.Tol_TaskUser u ON u.TaskID = t.ID JOIN dbo.aspnet_Users a ON a.UserId = u.UserID " +
                     "WHERE t.EntityID = " + patient + " ORDER BY t.ID OFFSET " + i + " ROWS FETCH NEXT 1 ROWS ONLY"))));
                 Assert.Equal("Schedule first visit - Patient: Stone, Ben", Scalar("ModFlows", "SELECT Subject FROM dbo.Tol_Task WHERE Description = 'Schedule first visit'"));
+                // The second step's task marked Completed while the first is still open: its step is saved as completed too.
+                using (var detail = new TaskDetailForm((int)Scalar("ModFlows", "SELECT ID FROM dbo.Tol_Task WHERE Description = 'Schedule first visit'")))
+                {
+                    detail.Show();
+                    Application.DoEvents();
+                    Find<LookUpEdit>(detail, "lkpStatus").EditValue = 3;
+                    Find<SimpleButton>(detail, "btnApply").PerformClick();
+                }
+                Assert.Equal("Verify insurance:1,Schedule first visit:3", string.Join(",", Enumerable.Range(0, 2).Select(i => Scalar("ModFlows",
+                    "SELECT Description + ':' + ISNULL(CAST(StatusID AS varchar(5)), '') FROM dbo.Tol_WorkflowInstanceTask ORDER BY OrderNo OFFSET " + i + " ROWS FETCH NEXT 1 ROWS ONLY"))));
             });
         }
 
