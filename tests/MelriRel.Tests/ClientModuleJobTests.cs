@@ -636,12 +636,23 @@ namespace MelriRel.Tests
                 // A saved reason an appointment uses isn't removed either.
                 Run("ModRooms", "INSERT INTO dbo.Tol_Schedule (Subject, StartTime, EndTime, AllDay, Type, CustomFieldTypeID, IsFromLyte, CustomFieldReasonID) " +
                     "SELECT 'Visit', GETDATE(), GETDATE(), 0, 0, 1, 0, ID FROM dbo.Tol_ScheduleReason WHERE Name = 'Gamma'");
+                LastBox = null;
                 AnswerBox();
                 When<ScheduleReasonDialog>(d => shown = edit(d, "Gamma"));
                 form.GetItem("Schedule Reasons").PerformClick();
                 Assert.Equal("The record can't be deleted.", LastBox);
                 Assert.Equal(new[] { "Alpha", "Gamma" }, shown.OrderBy(n => n));
                 Assert.Equal("Alpha,Gamma", Scalar("ModRooms", "SELECT STRING_AGG(Name, ',') WITHIN GROUP (ORDER BY Name) FROM dbo.Tol_ScheduleReason"));
+                // The status dialog shows a status's stored colour in its Color column.
+                Run("ModRooms", "INSERT INTO dbo.Tol_ScheduleStatus (CreatedDate, ModifiedDate, Name, Color, Inactive, IsShowRooms) VALUES (GETDATE(), GETDATE(), 'Arrived', '#FF8000', 0, 0)");
+                object colour = null;
+                When<ScheduleStatusDialog>(d =>
+                {
+                    colour = ((DevExpress.XtraGrid.Views.Base.ColumnView)Find<DevExpress.XtraGrid.GridControl>(d, "grdMain").MainView).GetRowCellValue(0, "UnboundColor");
+                    Click(d, "Cancel");
+                });
+                form.GetItem("Schedule Statuses").PerformClick();
+                Assert.Equal(System.Drawing.ColorTranslator.FromHtml("#FF8000"), colour);
             });
         }
 
