@@ -64,9 +64,6 @@ namespace MelriRel.HL7Connector.Forms
         /// </summary>
         protected override bool DoValidation(out string errorText)
         {
-            // Cleared first, so a failed row leaves HasChanges false.
-            HasChanges = false;
-
             for (int i = 0; i < grvMain.DataRowCount; i++)
             {
                 ValidateRowEventArgs ee = new ValidateRowEventArgs(i, grvMain.GetRow(i));
@@ -81,6 +78,9 @@ namespace MelriRel.HL7Connector.Forms
                     return false;
                 }
             } //for
+
+            // Cleared once every row is valid, so a refused row keeps its edits for the save prompt.
+            HasChanges = false;
 
             return base.DoValidation(out errorText);
         }
