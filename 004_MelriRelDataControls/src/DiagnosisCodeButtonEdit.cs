@@ -213,8 +213,7 @@ namespace MelriRel.DataControls
                 return null;
             }
 
-            var themap = L.Get<IHealthLanguageHelper>().GetHealthLanguageForm();
-            return themap;
+            return L.Get<IHealthLanguageHelper>().GetHealthLanguageForm();
         }
 
         /// <summary>

@@ -104,8 +104,7 @@ namespace MelriRel.DataControls.GeneralModuleHelpers
         /// </summary>
         public DataTypeMenuBase CreateDataTypeMenu(IContainer container, BarManager barManager, bool isSystemReview)
         {
-            var menu = new MelriRelDataTypeMenu(container, isSystemReview) {Name = "pmDataTypeMenu", Manager = barManager};
-            return menu;
+            return new MelriRelDataTypeMenu(container, isSystemReview) {Name = "pmDataTypeMenu", Manager = barManager};
         }
 
         public DataTypeMenuBase CreateDataTypeMenu(IContainer container, BarManager barManager)

@@ -50,8 +50,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers {
       }
 
       sql += $" GROUP  BY {pkColumnWithTable}";
-      var result = new EntityTypeSelectSqlWithWhere(fieldID.EntityType, sql);
-      return result;
+      return new EntityTypeSelectSqlWithWhere(fieldID.EntityType, sql);
     }
   }
 }

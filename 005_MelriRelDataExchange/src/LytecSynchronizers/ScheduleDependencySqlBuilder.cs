@@ -48,9 +48,7 @@ namespace MelriRel.DataExchange.LytecSynchronizers {
       // No space is added before GROUP BY here; it depends on the trailing space left by the WHERE
       // clause or the date filter.
       sql += $@"GROUP  BY {pkColumnWithTable}";
-      var result =
-        new EntityTypeSelectSqlWithWhere(fieldID.EntityType, sql);
-      return result;
+      return new EntityTypeSelectSqlWithWhere(fieldID.EntityType, sql);
     }
   }
 }

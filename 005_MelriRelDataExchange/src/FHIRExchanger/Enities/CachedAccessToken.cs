@@ -18,12 +18,7 @@ namespace MelriRel.DataExchange.FHIRExchanger.Enities
 
         public static CachedAccessToken GetCached()
         {
-            var result = MemoryCache.Default.Get(TokenKey) as CachedAccessToken;
-            if (result != null)
-            {
-                return result;
-            }
-            return null;
+            return MemoryCache.Default.Get(TokenKey) as CachedAccessToken;
         }
 
         public static void Caching(TokenResponse token)
