@@ -52,11 +52,11 @@ namespace MelriRel.HL7Connector.EntityMatchers
                     // inverts a filter that was actually applied. Here the matched IDs are
                     // subtracted from all patient IDs, and the result stays a query that the
                     // next query builds on.
-                    IQueryable<int> ids = ((IGetSequenceNumber)dc).GetEntities<vPatientList>().Select(x => x.ID).Except(patients.Item1.Select(x => x.ID));
+                    IQueryable<int> ids = dc.GetEntities<vPatientList>().Select(x => x.ID).Except(patients.Item1.Select(x => x.ID));
                     // The second query reloads ID and name for the non-matching IDs. The query
                     // from the previous step is composed into it through Contains, so both run
                     // together as a single database query.
-                    return ((IGetSequenceNumber)dc).GetEntities<vPatientList>().Where(x => ids.Contains(x.ID)).Select(x => new IDName{ID = x.ID, Name = x.Name }).ToList();
+                    return dc.GetEntities<vPatientList>().Where(x => ids.Contains(x.ID)).Select(x => new IDName{ID = x.ID, Name = x.Name }).ToList();
                 }
                 else
                 {
