@@ -148,10 +148,7 @@ namespace WinApp.UpdateUtil.DownloadUpload
                 || state == ProcessorState.Working;
         }
 
-        /// <summary>
-        /// The name reads inverted: this returns true while the processor is not yet finished.
-        /// </summary>
-        public bool IsAllProcessDone()
+        public bool IsAllProcessUnfinished()
         {
             return _allState != AllProcessorState.Finish;
         }
@@ -203,11 +200,11 @@ namespace WinApp.UpdateUtil.DownloadUpload
 
         public void WaitForAllProcessDone()
         {
-            if (!this.IsAllProcessDone() && _mainThread != null && _mainThread.IsAlive)
+            if (!this.IsAllProcessUnfinished() && _mainThread != null && _mainThread.IsAlive)
                 _mainThread.Join(TimeSpan.FromSeconds(1));
 
             // Loops until SetAllState(Finish) is called; it never returns if nothing does.
-            while (this.IsAllProcessDone())
+            while (this.IsAllProcessUnfinished())
             {
                 Thread.Sleep(100);
             }
