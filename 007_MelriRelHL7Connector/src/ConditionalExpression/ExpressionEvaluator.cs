@@ -21,10 +21,7 @@ namespace MelriRel.HL7Connector.ConditionalExpression
     /// </summary>
     public abstract class ExpressionEvaluator
     {
-        /// <summary>
-        /// Lexer token types are fixed by the grammar, so this value must stay in step with it.
-        /// </summary>
-        private const int FieldFullNameTokenType = 43;
+        private const int FieldFullNameTokenType = HL7ConditionalExpressionLexer.INTERNALFIELDFULLNAME;
 
         protected readonly string _conditionalExpression;
         protected readonly ConditionalExpressionData _data;

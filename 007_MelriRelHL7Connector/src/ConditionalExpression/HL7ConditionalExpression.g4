@@ -2,7 +2,6 @@
 // and HL7ConditionalExpressionParser.cs by the ANTLR 4 C# target (Antlr4.CodeGenerator 4.6.6) with -listener
 // -visitor, so that the contexts dispatch to the listener and visitor files shipped with the first commit
 // (the copies the tool writes again are not kept). prog().n is the INode tree the evaluator runs.
-// Token type 43 is INTERNALFIELDFULLNAME (ExpressionEvaluator.FieldFullNameTokenType): keep the token order.
 //
 // Keywords are upper case. Statements:
 //   IF <condition> THEN ... [ELSE ...] ENDIF
