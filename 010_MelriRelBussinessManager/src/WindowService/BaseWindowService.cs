@@ -184,11 +184,11 @@ namespace MelriRel.BussinessManager.WindowService
         {
             foreach (var praciceListInfo in ServicePracticeListInfo.GetDeletedOld(this._prePracticeListInfos, servicePracticeList))
             {
-                var tmp = _prePracticeListInfos.FirstOrDefault(x => x.ID == praciceListInfo.ID);
-                if (tmp != null)
+                var preListInfo = _prePracticeListInfos.FirstOrDefault(x => x.ID == praciceListInfo.ID);
+                if (preListInfo != null)
                 {
                     _logger?.Debug("OnPracticeListBroken :" + praciceListInfo?.ToString(), null);
-                    this._prePracticeListInfos.Remove(tmp);
+                    this._prePracticeListInfos.Remove(preListInfo);
                     OnPracticeListBrokenOrDeleted(praciceListInfo);
                 }
             }
@@ -200,28 +200,28 @@ namespace MelriRel.BussinessManager.WindowService
             lock (s_lock)
             {
                 IReadOnlyList<ServicePracticeInfo> practices = servicePracticeListInfo.GetPracticeInfos(_logger);
-                var tmp = _prePracticeListInfos.FirstOrDefault(x => x.ID == servicePracticeListInfo.ID);
+                var preListInfo = _prePracticeListInfos.FirstOrDefault(x => x.ID == servicePracticeListInfo.ID);
 
-                if (tmp != null)
+                if (preListInfo != null)
                 {
                     // Deleted practices are handled before the remaining ones are updated.
-                    DeletePracticeInfos(tmp, practices);
+                    DeletePracticeInfos(preListInfo, practices);
 
                     foreach (var practice in practices)
                     {
                         if (practice.IsBroken(_logger))
                         {
-                            var tmp1 = tmp.Practices.FirstOrDefault(x => x.PracticeID == practice.PracticeID);
-                            if (tmp1 != null)
+                            var prePractice = preListInfo.Practices.FirstOrDefault(x => x.PracticeID == practice.PracticeID);
+                            if (prePractice != null)
                             {
                                 _logger?.Debug("OnPracticeBroken :" + servicePracticeListInfo?.ToString(), null);
-                                tmp.RemovePractice(tmp1);
+                                preListInfo.RemovePractice(prePractice);
                                 OnPracticeBrokenOrDeleted(practice);
                             }
                         }
                         else
                         {
-                            HandleActivePractice(tmp, practice);
+                            HandleActivePractice(preListInfo, practice);
                         }
                     }
                 }
@@ -241,10 +241,10 @@ namespace MelriRel.BussinessManager.WindowService
         {
             foreach (var practice in ServicePracticeInfo.GetDeleted(pre.Practices, practices))
             {
-                var tmp = pre.Practices.FirstOrDefault(x => x.PracticeID == practice.PracticeID);
-                if (tmp != null)
+                var prePractice = pre.Practices.FirstOrDefault(x => x.PracticeID == practice.PracticeID);
+                if (prePractice != null)
                 {
-                    pre.RemovePractice(tmp);
+                    pre.RemovePractice(prePractice);
                 }
                 // Unlike list deletion, this hook fires even when the practice is not found in the
                 // baseline.
@@ -254,14 +254,14 @@ namespace MelriRel.BussinessManager.WindowService
         }
         private void HandleActivePractice(ServicePracticeListInfo pre, ServicePracticeInfo practice)
         {
-            var tmp = pre.Practices.FirstOrDefault(x => x.PracticeID == practice.PracticeID);
-            if (tmp != null)
+            var prePractice = pre.Practices.FirstOrDefault(x => x.PracticeID == practice.PracticeID);
+            if (prePractice != null)
             {
-                if (tmp.IsConnectionStringChanged(practice))
+                if (prePractice.IsConnectionStringChanged(practice))
                 {
                     // The baseline is updated before the hook, so the next pass does not report
                     // the same change again.
-                    tmp.PracticeConnectionString = practice.PracticeConnectionString;
+                    prePractice.PracticeConnectionString = practice.PracticeConnectionString;
 
                     OnPracticeConnectionStringUpdated(practice);
                     _logger?.Debug("PracticeConnectionStringUpdated :" + practice?.ToString(), null);

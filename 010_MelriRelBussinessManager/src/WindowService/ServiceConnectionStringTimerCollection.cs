@@ -58,20 +58,20 @@ namespace MelriRel.BussinessManager.WindowService
         {
             lock (s_lock)
             {
-                var tmp = this.FirstOrDefault(x => x.PracticeListID == practiceInfo.PracticeListID && x.PracticeID == practiceInfo.PracticeID);
+                var timer = this.FirstOrDefault(x => x.PracticeListID == practiceInfo.PracticeListID && x.PracticeID == practiceInfo.PracticeID);
 
-                if (tmp != null)
+                if (timer != null)
                 {
-                    tmp.PracticeConnectionString = practiceInfo.PracticeConnectionString;
+                    timer.PracticeConnectionString = practiceInfo.PracticeConnectionString;
                 }
                 else
                 {
-                    tmp = new ServiceConnectionStringTimer(practiceInfo);
-                    tmp.Interval = intervalSeconds * 1000;
-                    this.Add(tmp);
+                    timer = new ServiceConnectionStringTimer(practiceInfo);
+                    timer.Interval = intervalSeconds * 1000;
+                    this.Add(timer);
                 }
 
-                return tmp;
+                return timer;
             }
         }
     }
