@@ -138,8 +138,7 @@ namespace MelriRel.BussinessManager.PatientNotes.Expression
         {
             // The tables of all fetch ranges are flattened without removing duplicates. A table
             // reached from several fetch ranges appears once for each range.
-            var tmp1 = DocumentData.FetchFieldRanges.SelectMany(x => x.Tables).ToList();
-            Document.DeleteEmptyGridColumns(tmp1);
+            Document.DeleteEmptyGridColumns(DocumentData.FetchFieldRanges.SelectMany(x => x.Tables).ToList());
         }
 
         /// <summary>
@@ -148,8 +147,7 @@ namespace MelriRel.BussinessManager.PatientNotes.Expression
         /// </summary>
         public void DeleteEmptyGridRows()
         {
-            var tmp1 = DocumentData.FetchFieldRanges.SelectMany(x => x.Tables).ToList();
-            Document.DeleteEmptyGridRows(tmp1);
+            Document.DeleteEmptyGridRows(DocumentData.FetchFieldRanges.SelectMany(x => x.Tables).ToList());
         }
 
         public override object VisitScope([NotNull] NoteExpressionParser.ScopeContext context)
