@@ -12,7 +12,6 @@ using Doddle.Linq.Audit;
 using Doddle.Linq.Audit.LinqToSql;
 using System.Data.Linq;
 using WinApp.Objects;
-using WinApp.GeneralModules.DataAccess;
 
 namespace MelriRel.BussinessManager.Dictionaries
 {
@@ -87,7 +86,7 @@ namespace MelriRel.BussinessManager.Dictionaries
                         () =>
                         {
                             // One patient entity is shared by every complaint in the batch.
-                            Patient patient = PatientDAO.GetSingle((IGMDataContextWrapper)dc, patientID, false);
+                            Patient patient = PatientDAO.GetSingle(dc, patientID, false);
 
                             foreach (var patientCC in ccs)
                             {
@@ -205,7 +204,7 @@ namespace MelriRel.BussinessManager.Dictionaries
 
             dbCC.Patient = patient;
 
-            sourceCC.Map(dbCC, (IGMDataContextWrapper)dc);
+            sourceCC.Map(dbCC, dc);
 
             return dbCC;
         }
@@ -225,7 +224,7 @@ namespace MelriRel.BussinessManager.Dictionaries
                 dbPatientCCReview = PatientChiefComplaintReviewDAO.GetSingle(dc, review.ID);
             }
 
-            review.Map(dbPatientCCReview, (IGMDataContextWrapper)dc);
+            review.Map(dbPatientCCReview, dc);
 
             return dbPatientCCReview;
         }

@@ -61,9 +61,9 @@ namespace MelriRel.BussinessManager.Dictionaries
 
             // Patient is reassigned on every call, for new and loaded encounters alike, before the
             // mapping runs.
-            dbEntity.Patient = PatientDAO.GetSingle((IGMDataContextWrapper)dc, patientID, false);
+            dbEntity.Patient = PatientDAO.GetSingle(dc, patientID, false);
 
-            encounter.Map(dbEntity, (IGMDataContextWrapper)dc);
+            encounter.Map(dbEntity, dc);
 
             return dbEntity;
         }

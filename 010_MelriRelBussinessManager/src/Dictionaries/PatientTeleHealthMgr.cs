@@ -9,7 +9,6 @@ using WinApp.DataHelpers;
 using System.Xml.Linq;
 using System;
 using System.Data.Linq;
-using WinApp.GeneralModules.DataAccess;
 
 namespace MelriRel.BussinessManager.Dictionaries
 {
@@ -105,7 +104,7 @@ namespace MelriRel.BussinessManager.Dictionaries
 
                 if (dbTeleHealth != null)
                 {
-                    entity.Map(dbTeleHealth, (IGMDataContextWrapper)dc);
+                    entity.Map(dbTeleHealth, dc);
 
                     SaveTeleHealthNotes(entity, dbTeleHealth);
                     SaveTeleHealthAttachment(dc, entity, dbTeleHealth);
@@ -116,7 +115,7 @@ namespace MelriRel.BussinessManager.Dictionaries
                 {
                     // The new visit is tied to the patient loaded from this context, and no
                     // separate insert call is made here.
-                    entity.Patient = PatientDAO.GetSingle((IGMDataContextWrapper)dc, patientID, false);
+                    entity.Patient = PatientDAO.GetSingle(dc, patientID, false);
                     dc.MainAuditedTable = Doddle.Linq.Audit.LinqToSql.MainAuditedTable.CreateInstance(entity);
                 }
                 dc.SubmitChanges();
@@ -150,7 +149,7 @@ namespace MelriRel.BussinessManager.Dictionaries
                 if (attachment != null)
                 {
                     var dbAttachment = new PatientTeleHealthAttachment();
-                    attachment.Map(dbAttachment, (IGMDataContextWrapper)dc);
+                    attachment.Map(dbAttachment, dc);
                     dbTeleHealth.PatientTeleHealthAttachments.Add(dbAttachment);
                 }
             }
@@ -162,7 +161,7 @@ namespace MelriRel.BussinessManager.Dictionaries
                 if (dbAttachment != null)
                 {
                     var attachment = entity.PatientTeleHealthAttachments.FirstOrDefault(x => x.AttachmentID == attachmentID);
-                    attachment?.Map(dbAttachment, (IGMDataContextWrapper)dc);
+                    attachment?.Map(dbAttachment, dc);
                 }
             }
 
@@ -187,7 +186,7 @@ namespace MelriRel.BussinessManager.Dictionaries
                 if (participant != null)
                 {
                     var dbParticipant = new PatientTeleHealthParticipant();
-                    participant.Map(dbParticipant, (IGMDataContextWrapper)dc);
+                    participant.Map(dbParticipant, dc);
                     dbTeleHealth.PatientTeleHealthParticipants.Add(dbParticipant);
                 }
             }
@@ -198,7 +197,7 @@ namespace MelriRel.BussinessManager.Dictionaries
                 if (dbParticipant != null)
                 {
                     var participant = entity.PatientTeleHealthParticipants.ToList().FirstOrDefault(x => GetParticipantID(x) == participate);
-                    participant?.Map(dbParticipant, (IGMDataContextWrapper)dc);
+                    participant?.Map(dbParticipant, dc);
                 }
             }
 
