@@ -122,21 +122,21 @@ namespace MelriRel.BussinessManager.ListData
 
         public static List<PatientListWithoutXPO> GetListByDeleted(bool isDeleted)
         {
-            List<PatientListWithoutXPO> temp = new List<PatientListWithoutXPO>();
+            List<PatientListWithoutXPO> result = new List<PatientListWithoutXPO>();
 
             MelriRelDataContext dc = new MelriRelDataContext(false);
-            var result1 = PatientDAO.GetListByDeleted(dc, isDeleted);
+            var patients = PatientDAO.GetListByDeleted(dc, isDeleted);
 
             // Languages are loaded once and matched in memory, which avoids one query per patient.
             var preferredLangs = dc.PreferredLanguages.ToList();
-            foreach (var item in result1)
+            foreach (var item in patients)
             {
                 PatientListWithoutXPO p = GetPatientList(item, preferredLangs);
               
-                temp.Add(p);
+                result.Add(p);
             }
 
-            return temp;
+            return result;
         }
 
         private static PatientListWithoutXPO GetPatientList(Patient entity, IList<PreferredLanguage> languages)
