@@ -107,11 +107,11 @@ namespace MelriRel.BussinessManager.PatientNotes.Expression
                     ValidateResults.AddRange(results);
                     // Errors from this validation are placed at the assignment token's line and
                     // column.
-                    IList<NoteErrorInfo> temp = NoteErrorInfo.CreateInstances(results.ModelState,
+                    IList<NoteErrorInfo> errors = NoteErrorInfo.CreateInstances(results.ModelState,
                         assignValueField.Token.Symbol.Line, assignValueField.Token.Symbol.Column);
-                    _errorInfos.AddRange(temp);
+                    _errorInfos.AddRange(errors);
 
-                    if (temp.Count > 0)
+                    if (errors.Count > 0)
                     {
                         noteEntity.OnPropertyWrittenFailure();
                         noteEntity.EntityWritten = false;
