@@ -855,13 +855,11 @@ namespace MelriRel.BussinessManager.PatientNotes.Expression
                 {
                     field = EmbeddedSystemFetchValueField.CreateInstance(field);
                     // The range covers only the GET_FIELD_VALUE token, not the whole rule context.
-                    var range1 = new FetchValueFieldRange(context.GET_FIELD_VALUE().CreateDocumentRange(Document), field);
-                    DocumentData.FetchFieldRanges.Add(range1);
+                    DocumentData.FetchFieldRanges.Add(new FetchValueFieldRange(context.GET_FIELD_VALUE().CreateDocumentRange(Document), field));
                     return null;
                 }
 
-                var range = new FetchValueFieldRange(context.GET_FIELD_VALUE().CreateDocumentRange(Document), field);
-                DocumentData.FetchFieldRanges.Add(range);
+                DocumentData.FetchFieldRanges.Add(new FetchValueFieldRange(context.GET_FIELD_VALUE().CreateDocumentRange(Document), field));
                 return null;
             }
 
