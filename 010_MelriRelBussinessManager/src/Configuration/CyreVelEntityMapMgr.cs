@@ -72,16 +72,16 @@ namespace MelriRel.BussinessManager.Configuration
 
         private static void DeleteDuplicateOrOrphan(IDataContextWrapper dc, string psID, int entityID, Type entityType)
         {
-            var entitiesForDeleting1 = dc.GetEntities<CyreVelEntityMap>().Where(x => x.EntityType == entityType.Name && x.EntityID == entityID);
-            if (entitiesForDeleting1.Any())
+            var mapsOfEntity = dc.GetEntities<CyreVelEntityMap>().Where(x => x.EntityType == entityType.Name && x.EntityID == entityID);
+            if (mapsOfEntity.Any())
             {
-                dc.DeleteAllOnSubmit(entitiesForDeleting1);
+                dc.DeleteAllOnSubmit(mapsOfEntity);
             }
 
-            var entitiesForDeleting2 = dc.GetEntities<CyreVelEntityMap>().Where(x => x.PsID == psID && x.EntityType == entityType.Name);
-            if (entitiesForDeleting2.Any())
+            var mapsOfPsID = dc.GetEntities<CyreVelEntityMap>().Where(x => x.PsID == psID && x.EntityType == entityType.Name);
+            if (mapsOfPsID.Any())
             {
-                dc.DeleteAllOnSubmit(entitiesForDeleting2);
+                dc.DeleteAllOnSubmit(mapsOfPsID);
             }
         }
 
