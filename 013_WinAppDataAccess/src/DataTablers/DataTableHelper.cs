@@ -149,8 +149,7 @@ namespace WinApp.DataAccess.DataTablers
         /// </summary>
         public static string GetTabelNameWithouSchema<T1>()
         {
-            string fullname = string.Empty;
-            fullname = typeof(T1).GetCustomAttributes(true).OfType<TableAttribute>().FirstOrDefault()?.Name;
+            string fullname = typeof(T1).GetCustomAttributes(true).OfType<TableAttribute>().FirstOrDefault()?.Name;
 
             //get last '.' index in the full name
             int? lastPointIndex = fullname?.LastIndexOf('.');
