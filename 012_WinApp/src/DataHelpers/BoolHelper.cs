@@ -15,8 +15,7 @@ namespace WinApp.DataHelpers
 
             if (obj is bool)
             {
-                bool blnTemp = (bool)obj;
-                return blnTemp;
+                return (bool)obj;
             }
 
             try

@@ -128,8 +128,7 @@ namespace WinApp.DataHelpers
             // Any conversion failure, such as non-numeric text, is swallowed and reported as null.
             try
             {
-                var result = Convert.ToDouble(obj);
-                return result;
+                return Convert.ToDouble(obj);
             }
             catch
             {

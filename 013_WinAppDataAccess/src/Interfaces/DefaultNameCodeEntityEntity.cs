@@ -42,8 +42,7 @@ namespace WinApp.DataAccess.Interfaces
         /// </summary>
         public ModelStateDictionary Validate(IGetSequenceNumber dc)
         {
-            ModelStateDictionary state = new ModelStateDictionary();
-            return state;
+            return new ModelStateDictionary();
         }
     }
 }

@@ -301,9 +301,7 @@ namespace WinApp.Editors.DXUtil {
                 coverSheetFilePath, filePath
             };
 
-            string resultFilePath = GetCombinePDFs(tempFolder, fileList.ToArray());
-
-            return resultFilePath;
+            return GetCombinePDFs(tempFolder, fileList.ToArray());
         }
 
         private static string GetCoverSheetStream(string tempFolder, string coverSheet) {
