@@ -85,8 +85,8 @@ namespace WinApp.Editors.Controls
 		/// </summary>
 		protected override void OnSelectionChanged()
 		{
-			bool bold = (_richTextBox.SelectionFont.Style & FontStyle.Italic) == FontStyle.Italic;
-			_barCheckItem.Checked = bold;
+			bool italic = (_richTextBox.SelectionFont.Style & FontStyle.Italic) == FontStyle.Italic;
+			_barCheckItem.Checked = italic;
 		}
 	}
 
