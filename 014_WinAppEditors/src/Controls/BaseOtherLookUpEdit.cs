@@ -92,7 +92,7 @@ namespace WinApp.Editors.Controls
                 if (typeof(T) == typeof(NameCode))
                 {
                     var ddlItem = DataSource as System.Collections.Generic.List<NameCode>;
-                    DXLookUpEditExtensions.BindDDL(this, (object)ddlItem, "Code", "Name", Caption, ShowCodeColumn, "");
+                    DXLookUpEditExtensions.BindDDL(this, ddlItem, "Code", "Name", Caption, ShowCodeColumn, "");
 
                 }
                 else if (typeof(T) == typeof(IDNameCode))
@@ -100,7 +100,7 @@ namespace WinApp.Editors.Controls
                     var ddlItem = DataSource as System.Collections.Generic.List<IDNameCode>;
                     // Binds with ID as the value member and Name as the display text, and adds
                     // Code as an extra column.
-                    DXLookUpEditExtensions.BindDDL(this, (object)ddlItem, "ID", "Name", Caption, ShowCodeColumn, "Code");
+                    DXLookUpEditExtensions.BindDDL(this, ddlItem, "ID", "Name", Caption, ShowCodeColumn, "Code");
 
                 }
             }
