@@ -253,7 +253,7 @@ namespace WinApp.GeneralModules.Controls
                 }
                 else if (currentSotrageType != orginialStorageSettings.StorageType)
                 {
-                    if (currentSotrageType + orginialStorageSettings.StorageType == 1 + 3) //Local->Server, Server->Local
+                    if (currentSotrageType + orginialStorageSettings.StorageType == (int)MultimediaStorageType.SharedServer + (int)MultimediaStorageType.LocalComputer) //Local->Server, Server->Local
                     {
                         if (orginialStorageSettings.StorageType == (int)MultimediaStorageType.LocalComputer)  //From Local To Server
                         {
