@@ -376,7 +376,7 @@ namespace WinApp.GeneralModules.Modules.DashboardManagement
         /// </summary>
         public void MaximizeChild(BaseDashboardModuleControl child)
         {
-            if (child == null || child == null) return;
+            if (child == null) return;
 
             var maximize = (MaximizedChild == null);
             MaximizedChild = maximize ? child : null;
