@@ -61,7 +61,7 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
                 OpenMessageBox?.Invoke(Msg, Msg.MessageID);
             }
 
-            ((AlertClickEventArgs)e).AlertForm.Hide();
+            e.AlertForm.Hide();
         }
 
         public void ShowMessage(Form owner)

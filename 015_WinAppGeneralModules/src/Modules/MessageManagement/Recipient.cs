@@ -47,7 +47,7 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
 			{
 				// Names match after trimming and ignoring case, and only the first match counts,
 				// so a duplicate name in users always resolves to the earlier entry.
-				GuidName found = users.FirstOrDefault(u => string.Compare(((GuidName)u).Name, r.Trim(), StringComparison.OrdinalIgnoreCase) == 0);
+				GuidName found = users.FirstOrDefault(u => string.Compare(u.Name, r.Trim(), StringComparison.OrdinalIgnoreCase) == 0);
 				// Unknown names are dropped silently, and a name repeated in recipients is added
 				// again.
 				if(found != null)
