@@ -196,10 +196,10 @@ namespace WinApp.GeneralModules.Modules.MultimediaManagement
             switch (mc.StorageType)
             {
                 case Enums.MultimediaStorageType.LocalComputer:
-                    string sourcePath2 = Path.Combine(mc.Folder, media.NameInDisk);
+                    string targetPath = Path.Combine(mc.Folder, media.NameInDisk);
                     // An existing file in storage is kept, not replaced.
-                    if (!File.Exists(sourcePath2))
-                        File.Copy(sourcePath, sourcePath2, false);
+                    if (!File.Exists(targetPath))
+                        File.Copy(sourcePath, targetPath, false);
                     break;
                 case Enums.MultimediaStorageType.Database:
                     if (media.MultimediaContent == null) media.MultimediaContent = new MultimediaContent() {IsCompressed = true};
