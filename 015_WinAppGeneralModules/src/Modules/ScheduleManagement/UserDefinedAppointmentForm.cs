@@ -237,7 +237,7 @@ namespace WinApp.GeneralModules.Modules.ScheduleManagement
             using (var dlgWorkflowInstance = MultiWorkflowInstanceDialog.CreateInstance(
                 this.Controller.CustomFieldWorkflowInstanceIDs,
                 NumericHelper.GetInt(this.gkpReason.EditValue),
-                ((IScheduleCustomEntityControl)_entityControl).NullableEntityID.Value))
+                selectedEntityID.Value))
             {
                 dlgWorkflowInstance.WorkflowInstanceSaved += this.DlgWorkflowInstance_WorkflowInstanceSaved;
                 dlgWorkflowInstance.ShowDialog(this);
