@@ -115,10 +115,10 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
 
         private bool DeleteMessage(SimpleMessage message)
         {
-            // A message whose BoxTypeID is already 2, the value set below on moving it to the
+            // A message whose BoxTypeID is already Deleted, the value set below on moving it to the
             // deleted box, asks for confirmation first. Declining leaves everything unchanged and
             // returns false.
-            if (message.BoxTypeID == 2 &&
+            if (message.BoxTypeID == (int)MessageBoxType.Deleted &&
                  L.Get<IMessagerWrapper>().ShowConfirm(this, StringResources.DO_YOU_WANT_TO_DELETE_THE_INFO) != DialogResult.Yes)
                 return false;
 
@@ -126,7 +126,7 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
             // grid then needs no reload.
             grvMessage.DeleteRows();
             _messages.MoveToDeletedBox(message);
-            message.BoxTypeID = 2;
+            message.BoxTypeID = (int)MessageBoxType.Deleted;
             da_accessor.MessageDAO.DeleteMessage(message.MessageID);
 
             // With refreshDataSource false this only reselects the focused row and updates menus
@@ -236,10 +236,10 @@ namespace WinApp.GeneralModules.Modules.MessageManagement
             SimpleMessage msg = view.GetRow(e.RowHandle) as SimpleMessage;
 
             // A null or read row keeps the default style. Unread rows are bold, and unread rows
-            // with PriorityID 1 also get a red background.
+            // with Urgent priority also get a red background.
             if (msg?.IsRead ?? true) return;
             e.Appearance.Font = new System.Drawing.Font(e.Appearance.Font, System.Drawing.FontStyle.Bold);
-            if (msg.PriorityID == 1)
+            if (msg.PriorityID == (int)MessagePriorities.Urgent)
                 e.Appearance.BackColor = System.Drawing.Color.Red;
         }
 

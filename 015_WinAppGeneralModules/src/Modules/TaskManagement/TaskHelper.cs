@@ -19,7 +19,7 @@ namespace WinApp.GeneralModules.Modules.TaskManagement
         public static void SendMessage(IGMDataContextWrapper dc, List<Guid> userIDs, Task task, bool isNewTask)
         {
             var msg = new Message();
-            msg.PriorityID = 3;
+            msg.PriorityID = (int)MessagePriorities.Normal;
             if (isNewTask)
             {
                 msg.Subject = "New Task:" + task.Subject;
