@@ -148,8 +148,7 @@ namespace WinApp.GeneralModules.Modules.MultimediaManagement
             string multimediaNameInDisk = "";
             if (chkMultimediaLibrary.Checked)
             {
-                var row = grvMultimedia.GetFocusedRow();
-                var multimedia = row as Multimedia;
+                var multimedia = grvMultimedia.GetFocusedRow() as Multimedia;
                 if (multimedia != null)
                 {
                     myMultimediaCredential =
@@ -164,8 +163,7 @@ namespace WinApp.GeneralModules.Modules.MultimediaManagement
                 myMultimediaCredential.Folder = chkImport.Checked ? txtImportFile.Text : txtScanFile.Text;
             }
 
-            bool temp;
-            myMultimediaCredential?.OpenFile(this, multimediaNameInDisk, null, out temp);
+            myMultimediaCredential?.OpenFile(this, multimediaNameInDisk, null, out _);
         }
 
         private void chkMultimediaSourceType_CheckedChanged(object sender, EventArgs e)
