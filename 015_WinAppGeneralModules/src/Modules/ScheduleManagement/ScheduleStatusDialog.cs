@@ -187,10 +187,10 @@ namespace WinApp.GeneralModules.Modules.ScheduleManagement
             }
             else
             {
-                row.Color = null2Str(e.Value);
+                row.Color = ToHtmlColor(e.Value);
             }
         }
-        private static string null2Str(object val)
+        private static string ToHtmlColor(object val)
         {
             // Null stays null, so a cleared colour stores no value. Any other value must be a
             // Color, or the cast throws.
