@@ -138,20 +138,20 @@ namespace WinApp.GeneralModules.Modules.ScheduleManagement
                 // The new item row has nothing stored, so the grid removes it without checks.
                 if (!grvMain.IsNewItemRow(grvMain.FocusedRowHandle))
                 {
-                    var entA = grvMain.GetRow(grvMain.FocusedRowHandle) as ScheduleStatus;
-                    if (entA != null)
+                    var status = grvMain.GetRow(grvMain.FocusedRowHandle) as ScheduleStatus;
+                    if (status != null)
                     {
                         // Rows with ID 0 skip the attachment check and are removed by the grid.
-                        if (entA.ID == 0)
+                        if (status.ID == 0)
                         {
                             return;
                         }
-                        if (entA.HasAttached(_dc))
+                        if (status.HasAttached(_dc))
                         {
                             // Handled stops the grid from removing the row. The exception then
                             // reports that the status is still in use.
                             e.Handled = true;
-                            throw new DeleteAttachedEntityException(entA.Name, entA.ID, "");
+                            throw new DeleteAttachedEntityException(status.Name, status.ID, "");
                         }
                     }
                 }
