@@ -131,7 +131,7 @@ namespace WinApp.GeneralModules.Modules.TaskManagement
             }
             else
             {
-                this.cboStatus.CheckItems(3.ToString());
+                this.cboStatus.CheckItems(((int)DataAccess.Enums.TaskStatus.Completed).ToString());
             }
 
             this.RefreshData(DashboardData.Empty);
