@@ -19,6 +19,16 @@ namespace WinApp.DataAccess.Connection
 
         private static string _connString;
 
+        /// <summary>
+        /// The first connection string entry of the configuration file itself, or else the first
+        /// inherited one (from machine.config when the file has no &lt;clear/&gt;).
+        /// </summary>
+        public static ConnectionStringSettings GetFirstConnectionString(Configuration config)
+        {
+            var entries = config.ConnectionStrings.ConnectionStrings;
+            return entries.Cast<ConnectionStringSettings>().FirstOrDefault(c => c.ElementInformation.IsPresent) ?? entries[0];
+        }
+
         public static string ConnString
         {
             get
@@ -40,7 +50,7 @@ namespace WinApp.DataAccess.Connection
                     // first inherited one. With no entries, the getter returns null.
                     if (cfa.ConnectionStrings.ConnectionStrings.Count > 0)
                     {
-                        var settings = cfa.ConnectionStrings.ConnectionStrings.Cast<ConnectionStringSettings>().FirstOrDefault(c => c.ElementInformation.IsPresent) ?? cfa.ConnectionStrings.ConnectionStrings[0];
+                        var settings = GetFirstConnectionString(cfa);
                         // The connect timeout is forced to 5 seconds, overriding any value in the
                         // file.
                         _connString = new SqlConnectionStringBuilder { ConnectionString = settings.ConnectionString, ConnectTimeout = 5 }.ConnectionString;

@@ -57,15 +57,7 @@ namespace WinApp.Editors.Forms
 
             // Assumes the config file has at least one connection string. The first entry defined in
             // this file is replaced under its own name and provider, so only the connection string changes.
-            ConnectionStringSettings oldSettings = config.ConnectionStrings.ConnectionStrings[0];
-            foreach (ConnectionStringSettings settings in config.ConnectionStrings.ConnectionStrings)
-            {
-                if (settings.ElementInformation.IsPresent)
-                {
-                    oldSettings = settings;
-                    break;
-                }
-            }
+            ConnectionStringSettings oldSettings = ConfigHelper.GetFirstConnectionString(config);
             ConnectionStringSettings newConnectionStringSettings = new ConnectionStringSettings(oldSettings.Name,
                 connString, oldSettings.ProviderName);
 
