@@ -87,10 +87,8 @@ namespace WinApp.Editors.Forms {
                 if ( clickedRow == this._checkedRow ) return;
                 this._checkedRow = clickedRow;
 
-                // Both the old and new rows are repainted so exactly one radio shows checked.
+                // Every row is repainted so exactly one radio shows checked.
                 view.RefreshData();
-                _prevCheckedRowHandle = hi.RowHandle;
-                view.RefreshRow(this._prevCheckedRowHandle);
             }
         }
 
