@@ -31,12 +31,8 @@ namespace WinApp.Editors.Controls
             string newText = e.NewValue.ToString();
             if (string.IsNullOrEmpty(newText)) return;
 
-            // The handler is detached while setting the new value so that it
-            // cannot be re-entered.
-            this.EditValueChanging -= new DevExpress.XtraEditors.Controls.ChangingEventHandler(CapitalizeFirstLetterTextEdit_EditValueChanging);
             // ToTitleCase on one character follows the current culture's casing rules.
             e.NewValue = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(newText.Substring(0, 1)) + newText.Substring(1, newText.Length - 1);
-            this.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(CapitalizeFirstLetterTextEdit_EditValueChanging);
             // Caret goes to the end because replacing Text resets it.
             this.SelectionStart = this.Text.Length;
         }
