@@ -345,24 +345,30 @@ namespace WinApp.GeneralModules.Modules.TaskManagement
             {
                 // The upper bound is exclusive and compares by date only. With an end of 10 Mar, a
                 // task due on 10 Mar is not shown.
-                filterString = $"[DueDate]<#{to.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}#";
+                filterString = $"[DueDate]<#{FilterDate(to.Value)}#";
                 filterDisplayText = $"Due Date is less than {to:d}";
             }
             else if (to == null)
             {
-                filterString = $"[DueDate]>=#{from.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}#";
+                filterString = $"[DueDate]>=#{FilterDate(from.Value)}#";
                 filterDisplayText = $"Due Date is greater than or equal to {from:d}";
             }
             else
             {
                 // The start is inclusive and the end exclusive, so from 1 Mar to 10 Mar covers 1
                 // Mar through 9 Mar.
-                filterString = $"[DueDate]>=#{from.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}# AND [DueDate]<#{to.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}#";
+                filterString = $"[DueDate]>=#{FilterDate(from.Value)}# AND [DueDate]<#{FilterDate(to.Value)}#";
                 filterDisplayText = $"Due Date is between {from:d} and {to:d}";
             }
 
             var filterInfo = new ColumnFilterInfo(filterString, filterDisplayText);
             grvMain.Columns["DueDate"].FilterInfo = filterInfo;
+        }
+
+        // A filter's date literal, written the same in every culture.
+        private static string FilterDate(DateTime date)
+        {
+            return date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
         }
 
         private void SetStatusFilter()
