@@ -266,7 +266,7 @@ namespace PracticeDatabaseManage.UserControls
             AspNetDBHelper.SetMembershipProviderConnectionString(_practiceDBInfo.UDLWithSecurityInfo);
             MembershipUser u = Membership.GetUser(DataSettingKey.Admin_User_Name);
             // Only succeeds while the admin still has the default password. If the user is missing
-            // or the change fails, nothing is thrown and the step still counts.
+            // or the change fails, the creation stops and is reported as failed.
             if (u != null && L.Get<IMembershipWrapper>().ChangePassword(u, DataSettingKey.Admin_User_Default_Password, _adminUserPassword))
             {
                 u.Email = DataSettingKey.Admin_Email;
@@ -283,6 +283,7 @@ namespace PracticeDatabaseManage.UserControls
             else
             {
                 SetStatus("The password has not been set.");
+                throw new SimpleException("The password has not been set.");
             }
             SetProgress(CreatePracticeDBStep.SetAdminPassword);
         }
