@@ -89,6 +89,33 @@ namespace MelriRel.DataExchange.Tests
             Assert.Equal(new[] { true, false }, ids.Select(x => x.IsValid));
         }
 
+        // An allergy download whose saving fails, as when the practice database stops answering.
+        private class AllergySaveFailing : AllergyUpdator
+        {
+            public AllergySaveFailing() : base(false) { }
+            protected override bool HandleDrFirstEntity(string connectionString, IList<long> handledRcopiaIDs, DateTime? xmlLastUpdatedDate, DrFirstRequestAllergy allergy, out int patientID) =>
+                throw new TimeoutException("The practice database did not answer.");
+            public void Handle(string connectionString, string xml) => HandleResponseXml(xml, connectionString);
+        }
+
+        [Fact]
+        public void AllergyDownload_WhoseEntryFailsToSave_KeepsTheLastUpdateDate_SoTheEntryIsAskedForAgain()
+        {
+            string practice = Create("DrFirstFailedSaveTest", "Membership.sql", "Practice.sql");
+            var kernel = new StandardKernel();
+            kernel.Bind<IDataContextWrapperFactory>().To<DataContextWrapperFactory>();
+            ServiceLocator.SetLocatorProvider(() => new NinjectServiceLocator(kernel));
+            const string xml = @"<RCExtResponse version=""2.19""><ServerName>engine</ServerName><Response>
+  <LastUpdateDate>03/05/2026 14:30:00</LastUpdateDate>
+  <AllergyList><Allergy><RcopiaID>801</RcopiaID><Deleted>n</Deleted><Patient><RcopiaID>5501</RcopiaID><ExternalID>1</ExternalID></Patient>
+    <Allergen><Name>Penicillin</Name></Allergen><Reaction>Hives</Reaction></Allergy></AllergyList></Response></RCExtResponse>";
+
+            Assert.Throws<TimeoutException>(() => new AllergySaveFailing().Handle(practice, xml));
+
+            var dc = new DataContextWrapper(new MelriRelDataContext(practice, false));
+            Assert.Equal(DateTime.MinValue, MelriRel.DataAccess.Accessor.DrFirstTool.RcopiaEntityUpdateHistoryDAO.GetLastUpdatedDate(dc, DrFirstEntityType.Allergy));
+        }
+
         private class PrescriptionEventHandler : PrescriptionEventUpdator
         {
             public PrescriptionEventHandler() : base(false) { }

@@ -18,8 +18,8 @@ using WinApp.UICommon;
 namespace MelriRel.DataExchange.DrFirstDataExchanger
 {
 	/// <summary>
-	/// Base for download updators: deserializes the service response, records the last update date,
-	/// then applies each entity.
+	/// Base for download updators: deserializes the service response, applies each entity, then
+	/// records the last update date.
 	/// </summary>
 	public abstract class BaseEntityUpdator<TRCExtResponse, TUpdateReponse, TDrFirstEntity> : EngineRequester, IEntityUpdator
 		where TRCExtResponse : UpdateRCExtResponseBase<TUpdateReponse, TDrFirstEntity>
@@ -49,11 +49,12 @@ namespace MelriRel.DataExchange.DrFirstDataExchanger
 				return new List<RcopiaEntityID>();//没有数据时返回这个数据
 			}
 
-			// The history date is stored before any entity is applied, so a failure partway
-			// through does not roll it back.
+			// The history date is stored only after every entity is applied, so a failure partway
+			// through leaves it as it was and the next download asks for the same entities again.
+			var entityIDs = HandleResponseEntities(rcExtResponse, connectionString);
 			PreUpdating(connectionString, rcExtResponse.LastUpdateDate_X.Value, this.EntityType);
 
-			return HandleResponseEntities(rcExtResponse, connectionString);
+			return entityIDs;
 		}
 
 		protected virtual IList<RcopiaEntityID> HandleResponseEntities(TRCExtResponse rcExtResponse, string connectionString)
