@@ -38,7 +38,7 @@ namespace MelriRel.DataExchange.QRDADataExchanger
 
 		protected override QRDACodeSystemType GetEntryCodeSystem(PatientMedication entity)
 		{
-			return QRDACodeSystemType.NDC_CODE;
+			return QRDACodeSystemType.RxNorm;
 		}
 
 		public override void GenerateQRDA(QRDA c)
@@ -58,7 +58,7 @@ namespace MelriRel.DataExchange.QRDADataExchanger
 			entryQRDA.code = strCode;
 			entryQRDA.text = GetText(EntryTitle, item.MedicationText);
 			entryQRDA.id = strID;
-			entryQRDA.codeSystem = GetCodeSystemOID(QRDACodeSystemType.NDC_CODE);
+			entryQRDA.codeSystem = GetCodeSystemOID(QRDACodeSystemType.RxNorm);
 			entryQRDA.effectiveTimeLow = item.StartDate.HasValue ? item.StartDate.Value.ToString(DateTimeFormat) : "";
 			// With no stop date the end time equals the start, making the entry a single point;
 			// with no start both may be empty.
