@@ -36,7 +36,7 @@ namespace MelriRel.DataExchange.QRDADataExchanger
 		}
 		protected override QRDACodeSystemType GetEntryCodeSystem(vPatientMedicationList entity)
 		{
-			return QRDACodeSystemType.NDC_CODE;
+			return QRDACodeSystemType.RxNorm;
 		}
 
 		public override void GenerateQRDA(QRDA c)
@@ -54,7 +54,7 @@ namespace MelriRel.DataExchange.QRDADataExchanger
 		{
 			var entryQRDA = new MedicationDispensed();
 			entryQRDA.code = strCode;
-			entryQRDA.codeSystem = GetCodeSystemOID(QRDACodeSystemType.NDC_CODE);
+			entryQRDA.codeSystem = GetCodeSystemOID(QRDACodeSystemType.RxNorm);
 			entryQRDA.text = GetText(EntryTitle, item.MedicationText);
 			entryQRDA.id = strID;
 			entryQRDA.effectiveTimeLow = item.StartDate.HasValue ? item.StartDate.Value.ToString(DateTimeFormat) : "";
