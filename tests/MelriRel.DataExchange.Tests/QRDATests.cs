@@ -118,6 +118,29 @@ namespace MelriRel.DataExchange.Tests
         }
 
         [Fact]
+        public void ActiveAndDispensedMedications_AreCodedInRxNormAndMatchTheMeasuresRxNormValueSet()
+        {
+            var dc = Context();
+            var amlodipine = new Medication { Name = "Amlodipine 5 MG Oral Tablet", RxnormID = 197361, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
+            dc.InsertOnSubmit(amlodipine);
+            dc.InsertOnSubmit(ValueSet("Medication, Active: Antihypertensives", "197361", "RXNORM", "2.16.840.1.113883.3.600.1476", "2.16.840.1.113883.6.88"));
+            dc.InsertOnSubmit(ValueSet("Medication, Dispensed: Antihypertensives", "197361", "RXNORM", "2.16.840.1.113883.3.600.1476", "2.16.840.1.113883.6.88"));
+            dc.SubmitChanges();
+            var patient = new Patient { IsHispanic = HispanicType.Unknown.ID, PersOrg = Person("Di", "Moss") };
+            patient.PatientMedications.Add(new PatientMedication { TypeID = 7, Name = "Amlodipine", MedicationID = amlodipine.ID, StartDate = new DateTime(2025, 2, 1) });
+            patient.PatientMedications.Add(new PatientMedication { TypeID = 7, Name = "Amlodipine", MedicationID = amlodipine.ID, StartDate = new DateTime(2025, 3, 1), IsDispensed = true });
+            dc.InsertOnSubmit(patient);
+            dc.SubmitChanges();
+
+            var entries = Entries(new QRDAGenSample(patient, null, Measure, dc, new DateTime(2025, 1, 1), new DateTime(2025, 12, 31)).GenerateQRDA1());
+
+            var codes = entries.SelectMany(e => e.Descendants(V3 + "manufacturedMaterial")).Select(m => m.Element(V3 + "code")).ToArray();
+            Assert.Equal(2, codes.Length);
+            Assert.All(codes, c => Assert.Equal(new[] { "197361", "2.16.840.1.113883.6.88", "2.16.840.1.113883.3.600.1476" },
+                new[] { (string)c.Attribute("code"), (string)c.Attribute("codeSystem"), (string)c.Attribute(Sdtc + "valueSet") }));
+        }
+
+        [Fact]
         public void GenerateQRDA1_SendsAPatientWithoutEthnicityAsUnknown()
         {
             var dc = Context();
