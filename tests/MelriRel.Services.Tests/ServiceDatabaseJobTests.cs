@@ -110,8 +110,8 @@ namespace MelriRel.Services.Tests
             {
                 File.WriteAllText(Path.Combine(dir, name), string.Join("\r", segments));
                 File.Move(Path.Combine(dir, name), Path.Combine(dir, "in", name));
-                // It leaves the folder for a temp copy before it is parsed: wait until it is archived.
-                for (var i = 0; i < 60 && !File.Exists(Path.Combine(dir, "archive", name)); i++) Thread.Sleep(500);
+                // It leaves the folder for a temp copy before it is parsed: wait until it is archived (or refused).
+                for (var i = 0; i < 60 && !File.Exists(Path.Combine(dir, "archive", name)) && !File.Exists(Path.Combine(dir, "error", name)); i++) Thread.Sleep(500);
             }
             var listFile = App.GetFileOrDirFullPath(ServicePracticeListXmlFileMgr.WindowServiceFileName);
             File.WriteAllText(listFile, new XElement("ServicesDatabases", new XElement("ServicesDatabase", new XAttribute("ID", Guid.NewGuid()),
@@ -126,11 +126,15 @@ namespace MelriRel.Services.Tests
                 "PID|1||MRN1001^^^CLINIC^MR||Rivera^Ana^M||19800214|F|||12 Oak St^^Springfield^IL^62701||555-0100^^^ana@example.org", "PV1|1|O");
             Arrive("s12.hl7", @"MSH|^~\&|SCHEDULER|CLINIC|MELRIREL|CLINIC|20260105094000||SIU^S12^SIU_S12|MSG0002|P|2.5",
                 "SCH|APT7001^SCHEDULER|||||ROUTINE|^Follow-up visit|NORMAL|30|min|^^30^202601200900^202601200930", "PID|1||MRN1001^^^CLINIC^MR||Rivera^Ana^M||19800214|F", "RGS|1");
+            // An update that ends before it starts is refused and leaves the stored appointment as it was.
+            Arrive("s14.hl7", @"MSH|^~\&|SCHEDULER|CLINIC|MELRIREL|CLINIC|20260106094000||SIU^S14^SIU_S14|MSG0003|P|2.5",
+                "SCH|APT7001^SCHEDULER|||||ROUTINE|^Moved visit|NORMAL|30|min|^^30^202601201000^202601200930", "PID|1||MRN1001^^^CLINIC^MR||Rivera^Ana^M||19800214|F", "RGS|1");
             for (var i = 0; i < 60 && !File.Exists(Path.Combine(dir, "error", "broken.hl7")); i++) Thread.Sleep(500);
             service.GetType().GetMethod("OnStop", flags).Invoke(service, null);
             File.Delete(listFile);
 
             Assert.True(File.Exists(Path.Combine(dir, "error", "broken.hl7")));
+            Assert.True(File.Exists(Path.Combine(dir, "error", "s14.hl7")));
             Assert.Empty(Directory.GetFiles(Path.Combine(dir, "in")));
             Assert.Equal(new[] { "a04.hl7", "s12.hl7" }, Array.ConvertAll(Directory.GetFiles(Path.Combine(dir, "archive")), x => Path.GetFileName(x)).OrderBy(x => x));
             Assert.Equal("Rivera|Ana|1980-02-14|2", Scalar(practice, "SELECT p.LastName + '|' + p.FirstName + '|' + CONVERT(nvarchar(10), d.Birthday, 23) + '|' + CONVERT(nvarchar(3), d.Sex) " +

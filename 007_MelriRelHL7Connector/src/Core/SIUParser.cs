@@ -149,11 +149,17 @@ namespace MelriRel.HL7Connector.Core
             ParseCoreResult result = ParseCore(parsingData, traverse);
 
             // Runs before the Written check, so a loaded existing schedule is changed even when
-            // nothing was written to it.
+            // nothing was written to it; a dropped one is refreshed below.
             PurifySchedule(schedule, patient);
 
             if (!result.Written)
+            {
+                // A dropped existing schedule gets its stored values back, so the submit in Save
+                // does not write them.
+                if (s != null)
+                    _dc.Refresh(System.Data.Linq.RefreshMode.OverwriteCurrentValues, schedule);
                 return null;
+            }
 
             ModelStateDictionary validateResult = schedule.Validate(_dc);
             // Schedules with fatal validation errors are logged and dropped; warnings do not block
@@ -163,6 +169,8 @@ namespace MelriRel.HL7Connector.Core
             else
                 return schedule;
 
+            if (s != null)
+                _dc.Refresh(System.Data.Linq.RefreshMode.OverwriteCurrentValues, schedule);
             return null;
         }
 
