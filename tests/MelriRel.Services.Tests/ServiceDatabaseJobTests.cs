@@ -339,6 +339,12 @@ namespace MelriRel.Services.Tests
                 var rxa = Segment(connections[1], "RXA", 0, false, ("3", PatientImmunizationFieldID.InjectionDate), ("15", PatientImmunizationFieldID.LotNumber));
                 rxa.ParentSegment = order;
                 rxa.IsRepeating = false;
+                // A group nested in ORDER: its OBX follows each RXA for that immunization only.
+                var observation = new HL7ConnectionSegment { Code = "OBSERVATION", SegmentType = (int)HL7SegmentType.SegmentGroup, SortOrder = 1, IsRepeating = true, ParentSegment = order };
+                connections[1].Segments.Add(observation);
+                var obx = Segment(connections[1], "OBX", 0, false, ("5", PatientImmunizationFieldID.LotNumber));
+                obx.ParentSegment = observation;
+                obx.IsRepeating = false;
                 Segment(connections[2], "DG1", 2, false, ("3-2", ProblemFieldID.Description)).IsRepeating = false;
                 HL7ConnectionXml.SaveOrUpdate(new DataContextWrapper(false, practice), connections, null, false);
             }, practice =>
@@ -354,7 +360,7 @@ namespace MelriRel.Services.Tests
                 var vxu = Files("VXU_V04").Single();
                 Assert.Contains("|VXU^V04|", vxu);
                 Assert.Contains("|2.5", vxu.Split('\n')[0]);
-                Assert.Contains("RXA|||20260110||||||||||||LOT-A1\nRXA|||20260124||||||||||||LOT-B2", vxu);
+                Assert.Contains("RXA|||20260110||||||||||||LOT-A1\nOBX|||||LOT-A1\nRXA|||20260124||||||||||||LOT-B2\nOBX|||||LOT-B2", vxu);
                 Assert.Contains("DG1|||^Influenza-like illness", Files("ADT_A01").Single());
             });
         }

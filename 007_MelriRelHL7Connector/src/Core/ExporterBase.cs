@@ -165,8 +165,8 @@ namespace MelriRel.HL7Connector.Core
                     }
                     else
                     {
-                        // Recursive
-                        ExportGroup(message, connection, hl7ConnectionSegment, entities);
+                        // Recursive, for this entity only
+                        ExportGroup(message, connection, hl7ConnectionSegment, new GroupEntityCollection<TEntity>(entities.GroupID) { entity });
                     }
                 }
 
