@@ -128,11 +128,6 @@ namespace MelriRel.HL7Connector.EntityMatchers
             }
         }
         
-        /// <summary>
-        /// No Filter override is given here, so this class stays abstract and cannot be
-        /// instantiated as a builder. The same applies to every class below that defines only
-        /// FieldID.
-        /// </summary>
         private class AddressLine1 : ProviderMatchingTextSqlBuilder
         {
             protected override ProviderFieldID FieldID { get { return ProviderFieldID.AddressLine1; } }
