@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Xml.Linq;
 using CommonServiceLocator;
 using MelriRel.BussinessManager.WindowService;
@@ -11,6 +13,7 @@ using WinApp;
 using WinApp.DataAccess;
 using WinApp.UICommon;
 using Xunit;
+using static MelriRel.TestSupport.StandInDatabase;
 
 namespace MelriRel.BussinessManager.Tests
 {
@@ -85,6 +88,36 @@ namespace MelriRel.BussinessManager.Tests
             }
             finally
             {
+                File.Delete(ListFile);
+            }
+        }
+
+        [Fact]
+        public void PracticeTimerRaisesThePracticesAgainAfterATickWhoseListQueryFailed()
+        {
+            // The listed database answers but holds no practice list yet, so the first tick's query throws.
+            string list = Create("PracticeTimerList");
+            File.WriteAllText(ListFile, new XElement("ServicesDatabases", new XElement("ServicesDatabase", new XAttribute("ID", Guid.NewGuid()),
+                new XAttribute("Database", "PracticeTimerList"), new XAttribute("Server", Server), new XAttribute("UDL", list))).ToString());
+            var timer = new ServicePracticeTimer { Interval = 100 };
+            try
+            {
+                var tick = typeof(ServicePracticeTimer).GetMethod("PracticeTimer_Elapsed", BindingFlags.Instance | BindingFlags.NonPublic);
+                Assert.Throws<TargetInvocationException>(() => tick.Invoke(timer, new object[] { timer, null }));
+                Run("PracticeTimerList", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PracticeList.sql")));
+                Run("PracticeTimerList", "INSERT INTO dbo.PracticeDBInfo (PracticeName, UDL, CreatedDate) VALUES ('Clinic', '" + Conn("PracticeTimerClinic") + "', GETDATE())");
+                var got = new ManualResetEventSlim();
+                ServiceGotPracticeInfoArgs args = null;
+                timer.GotPracticeInfo += (s, e) => { args = e; got.Set(); };
+
+                timer.Start();
+
+                Assert.True(got.Wait(20000));
+                Assert.Equal(Conn("PracticeTimerClinic"), Assert.Single(args.ServicePracticeInfos).PracticeConnectionString);
+            }
+            finally
+            {
+                timer.Stop();
                 File.Delete(ListFile);
             }
         }

@@ -42,36 +42,45 @@ namespace MelriRel.BussinessManager.WindowService
             // of starting a second pass. Every exit path must reattach it.
             Elapsed -= PracticeTimer_Elapsed;
 
-            // This may rewrite the file to encrypt plain UDLs, which also triggers the file
-            // watcher.
-            var list = ServicePracticeListXmlFileMgr.GetList(true);
-
-            if (list.Count == 0)
+            try
             {
-                Elapsed += PracticeTimer_Elapsed;
-                return;
-            }
+                // This may rewrite the file to encrypt plain UDLs, which also triggers the file
+                // watcher.
+                var list = ServicePracticeListXmlFileMgr.GetList(true);
 
-            var allPractices = new List<ServicePracticeInfo>();
-
-            foreach (var item in list)
-            {
-                
-                // One unreachable database ends this tick with no event, even for databases
-                // already read.
-                if (!new DbConnectionExt(item.UDL).TestConnection(false, 15))
+                if (list.Count == 0)
                 {
-                    Logger?.Debug("Cannot reach the practice list database " + item.Database + " on " + item.Server + "; retrying in " + Interval / 1000 + " s.", item.Database);
                     Elapsed += PracticeTimer_Elapsed;
                     return;
                 }
 
-                EnlistPracticeDBInfos(item, allPractices);
-            }
+                var allPractices = new List<ServicePracticeInfo>();
 
-            GotPracticeInfo?.Invoke(this, new ServiceGotPracticeInfoArgs(allPractices));
+                foreach (var item in list)
+                {
+                
+                    // One unreachable database ends this tick with no event, even for databases
+                    // already read.
+                    if (!new DbConnectionExt(item.UDL).TestConnection(false, 15))
+                    {
+                        Logger?.Debug("Cannot reach the practice list database " + item.Database + " on " + item.Server + "; retrying in " + Interval / 1000 + " s.", item.Database);
+                        Elapsed += PracticeTimer_Elapsed;
+                        return;
+                    }
+
+                    EnlistPracticeDBInfos(item, allPractices);
+                }
+
+                GotPracticeInfo?.Invoke(this, new ServiceGotPracticeInfoArgs(allPractices));
             
-            Elapsed += PracticeTimer_Elapsed;
+                Elapsed += PracticeTimer_Elapsed;
+            }
+            catch
+            {
+                // A failed read, test or query also ends the tick; the next tick retries.
+                Elapsed += PracticeTimer_Elapsed;
+                throw;
+            }
         }
 
         private static void EnlistPracticeDBInfos(ServicePracticeListInfo item, IList<ServicePracticeInfo> practiceInfos)
