@@ -115,10 +115,10 @@ namespace MelriRel.BussinessManager.Dictionaries
             // this complaint.
             dc.MainAuditedTable = MainAuditedTable.CreateInstance(dbPatientCC);
 
+            Dictionary<PatientChiefComplaintHPI, PatientChiefComplaintHPI> newCCHpis = new Dictionary<PatientChiefComplaintHPI, PatientChiefComplaintHPI>();
+
             try
             {
-                Dictionary<PatientChiefComplaintHPI, PatientChiefComplaintHPI> newCCHpis = new Dictionary<PatientChiefComplaintHPI, PatientChiefComplaintHPI>();
-
                 // Detail rows stored on the complaint but absent from the incoming list are
                 // removed. The comparison uses the entities' own equality.
                 List<PatientChiefComplaintHPI> removeCCHpis = dbPatientCC.PatientChiefComplaintHPIs.Except(ccHPIs).ToList();
@@ -163,17 +163,6 @@ namespace MelriRel.BussinessManager.Dictionaries
                 // Submitting each complaint separately gives new detail rows their IDs before the
                 // copy below.
                 dc.SubmitChanges();
-
-                foreach (var s in newCCHpis)
-                {
-                    // New IDs are written back to the caller's objects. For example, a source
-                    // detail with ID 0 that is saved as 57 becomes 57, so a later save updates it
-                    // instead of inserting it again.
-                    if (s.Key.ID <= 0)
-                    {
-                        s.Key.ID = s.Value.ID;
-                    }
-                }
             }
             catch (ChangeConflictException)
             {
@@ -181,6 +170,17 @@ namespace MelriRel.BussinessManager.Dictionaries
                 // resubmitted once. A second conflict propagates to the caller.
                 dc.ChangeConflicts.ResolveAll(RefreshMode.KeepCurrentValues);
                 dc.SubmitChanges(ConflictMode.FailOnFirstConflict);
+            }
+
+            foreach (var s in newCCHpis)
+            {
+                // New IDs are written back to the caller's objects. For example, a source
+                // detail with ID 0 that is saved as 57 becomes 57, so a later save updates it
+                // instead of inserting it again.
+                if (s.Key.ID <= 0)
+                {
+                    s.Key.ID = s.Value.ID;
+                }
             }
 
             return dbPatientCC;
