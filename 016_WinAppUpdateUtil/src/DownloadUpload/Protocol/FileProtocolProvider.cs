@@ -46,7 +46,7 @@ namespace WinApp.UpdateUtil.DownloadUpload.Protocol
 
         public void DeleteFile(ResourceLocation resourceLocation, ProxyData proxyData)
         {
-            IOHelper.DeleteDirectory(resourceLocation.RemotePath, true);
+            IOHelper.DeleteFile(RemoveSchema(resourceLocation.RemotePath));
         }
 
         /// <summary>
@@ -103,7 +103,7 @@ namespace WinApp.UpdateUtil.DownloadUpload.Protocol
 
         public void DeleteFile(IFtpClient ftpClient, string remoteFile)
         {
-            IOHelper.DeleteDirectory(remoteFile, true);
+            IOHelper.DeleteFile(RemoveSchema(remoteFile));
         }
 
 
