@@ -44,7 +44,7 @@ namespace WinApp.UpdateUtil
             {
                 // Removes the local temp file whether or not the upload or remote delete
                 // succeeded.
-                IOHelper.DeleteDirectory(filePath, true);
+                IOHelper.DeleteFile(filePath);
             }
         }
     }
