@@ -71,6 +71,20 @@ namespace WinApp.UpdateUtil.Tests
             Assert.Equal(content, File.ReadAllBytes(Path.Combine(remote, "uploaded.msp")));
         }
 
+        // Testing the write to a folder source uploads a probe file and deletes it again, on the source and locally.
+        [Fact]
+        public void RemoteWriter_leaves_no_probe_file_behind_in_a_folder_source()
+        {
+            string remote = TempDir.Create();
+            string appData = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
+            int localFiles = Directory.GetFiles(appData, "*.xml").Length;
+
+            new RemoteWriter(FolderSetting(remote)).TestCreateDirectory("");
+
+            Assert.Empty(Directory.GetFiles(remote));
+            Assert.Equal(localFiles, Directory.GetFiles(appData, "*.xml").Length);
+        }
+
         // The first progress report measures the rate from DateTime.MinValue, so it is tiny; the rate timer reads Left then.
         [Fact]
         public void A_processor_gives_the_time_left_after_its_first_progress_report()
