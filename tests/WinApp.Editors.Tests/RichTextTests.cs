@@ -38,5 +38,26 @@ namespace WinApp.Editors.Tests
             });
             Assert.Contains("Plan: <b>rest</b> and fluids", html);
         }
+
+        // Two notes merged into one PDF, the second of them not a readable PDF: the merge fails, and no one-note PDF is given as its result.
+        [Fact]
+        public void CombineMultiplePDFsFailsWhenAnInputIsNotAReadablePdf()
+        {
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pdfmerge-" + System.Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(dir);
+            string note = System.IO.Path.Combine(dir, "note.pdf"), broken = System.IO.Path.Combine(dir, "broken.pdf");
+            using (var stream = new System.IO.FileStream(note, System.IO.FileMode.Create))
+            {
+                var doc = new iTextSharp.text.Document();
+                iTextSharp.text.pdf.PdfWriter.GetInstance(doc, stream);
+                doc.Open();
+                doc.Add(new iTextSharp.text.Paragraph("Visit note"));
+                doc.Close();
+            }
+            System.IO.File.WriteAllText(broken, "Visit note, saved as text");
+
+            Assert.Equal(1, new iTextSharp.text.pdf.PdfReader(System.Convert.FromBase64String(DXHelper.CombineMultiplePDFs(dir, new[] { note }))).NumberOfPages);
+            Assert.ThrowsAny<System.IO.IOException>(() => DXHelper.CombineMultiplePDFs(dir, new[] { note, broken }));
+        }
     }
 }

@@ -394,9 +394,10 @@ namespace WinApp.Editors.DXUtil {
                     }
                 } catch (Exception exc) {
                     if (reader != null) reader.Close();
-                    // Failures are logged, not thrown. The path is still returned, and the file
-                    // holds whatever was written before the failure.
+                    // Failures are logged, then thrown, so a file holding only the pages written
+                    // before the failure is never returned as the merge.
                     ExceptionHelper.HandleCatched(exc);
+                    throw;
                 } finally {
                     doc.Close();
                 }
