@@ -1,6 +1,7 @@
 using WinApp.DataHelpers;
 using WinApp.GeneralModules.DataAccess.Accessor;
 using WinApp.GeneralModules.DataAccess.BizEntities;
+using WinApp.GeneralModules.DataAccess.Enums;
 
 namespace WinApp.GeneralModules.Controls
 {
@@ -26,9 +27,8 @@ namespace WinApp.GeneralModules.Controls
             const int STORAGE_FOLDER = 1;
             const int DATABASE = 2;
 
-            // Throws if the storage type setting row is missing, since Value is read without a
-            // null check.
-            var storageType = NumericHelper.GetInt(SettingDAO.GetSingle("MULTIMEDIA_STORAGE_TYPE").Value);
+            // A missing storage type setting row reads as 0, which falls back to the local computer.
+            var storageType = NumericHelper.GetInt(SettingDAO.GetSingle("MULTIMEDIA_STORAGE_TYPE")?.Value);
             if (storageType == STORAGE_FOLDER)
             {
                 MultimediaCredential credential = null;
@@ -56,7 +56,7 @@ namespace WinApp.GeneralModules.Controls
                 return new OriginalStorageSetting(storageType, null, null);
 
             var directory = MultimediaCredential.GetLocalComputerDirectory();
-            return new OriginalStorageSetting(storageType, directory, null);
+            return new OriginalStorageSetting((int)MultimediaStorageType.LocalComputer, directory, null);
         }
     }
 }
