@@ -498,6 +498,34 @@ namespace MelriRel.Tests
             });
         }
 
+        // A practice without the multimedia storage setting rows keeps its files on this computer; Settings > Multimedia Storage,
+        // OK on Local Computer saves the rows and leaves the imported file where it is.
+        [Fact]
+        public void MultimediaStorage_WithoutTheSettingRows_OkSavesLocalAndKeepsTheFiles()
+        {
+            RunAsAdmin("ModMediaRows", form =>
+            {
+                Run("ModMediaRows", "DELETE FROM dbo.Con_Setting WHERE [Key] LIKE 'MULTIMEDIA_STORAGE%'");
+                string image = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "melrirel-scans")).FullName, "rows.png");
+                using (var bitmap = new System.Drawing.Bitmap(12, 12)) bitmap.Save(image, System.Drawing.Imaging.ImageFormat.Png);
+                Import(form, image, "Wrist X-ray");
+                string stored = Path.Combine(MultimediaCredential.GetLocalComputerDirectory(), MultimediaDAO.GetCommonList(1).Single().NameInDisk);
+                When<MultimediaStorageSettingDialog>(d =>
+                {
+                    Find<CheckEdit>(d, "rdLocal").Checked = true;
+                    // Each box (the move warning, an error) is answered Yes.
+                    var boxes = Timer();
+                    boxes.Tick += (s, e) => { var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm"); if (box != null) box.DialogResult = DialogResult.Yes; };
+                    boxes.Start();
+                    Click(d, "OK");
+                    if (d.Visible) d.Close();
+                });
+                form.GetItem("Multimedia Storage").PerformClick();
+                Assert.Equal("3", Scalar("ModMediaRows", "SELECT Value FROM dbo.Con_Setting WHERE [Key] = 'MULTIMEDIA_STORAGE_TYPE'"));
+                Assert.True(File.Exists(stored));
+            });
+        }
+
         [Fact]
         public void Workflows_StartTheChosenWorkflowForThePickedPatient()
         {

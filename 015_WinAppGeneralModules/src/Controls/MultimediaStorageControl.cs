@@ -202,11 +202,11 @@ namespace WinApp.GeneralModules.Controls
 
             MultimediaCredential newMultimediaCredential = null;
 
-            Setting multimediaStorageType = SettingDAO.GetSingle(this._dc, SettingCodes.MULTIMEDIA_STORAGE_TYPE);
-            Setting folderSetting = SettingDAO.GetSingle(this._dc, SettingCodes.MULTIMEDIA_STORAGE_FOLDER);
-            Setting userName = SettingDAO.GetSingle(this._dc, SettingCodes.MULTIMEDIA_STORAGE_FOLDER_USERNAME);
-            Setting password = SettingDAO.GetSingle(this._dc, SettingCodes.MULTIMEDIA_STORAGE_FOLDER_PASSWORD);
-            Setting domain = SettingDAO.GetSingle(this._dc, SettingCodes.MULTIMEDIA_STORAGE_FOLDER_DOMAIN);
+            Setting multimediaStorageType = GetOrAddSetting(SettingCodes.MULTIMEDIA_STORAGE_TYPE);
+            Setting folderSetting = GetOrAddSetting(SettingCodes.MULTIMEDIA_STORAGE_FOLDER);
+            Setting userName = GetOrAddSetting(SettingCodes.MULTIMEDIA_STORAGE_FOLDER_USERNAME);
+            Setting password = GetOrAddSetting(SettingCodes.MULTIMEDIA_STORAGE_FOLDER_PASSWORD);
+            Setting domain = GetOrAddSetting(SettingCodes.MULTIMEDIA_STORAGE_FOLDER_DOMAIN);
 
             var currentSotrageType = GetCurrentSotrageType();
 
@@ -288,6 +288,19 @@ namespace WinApp.GeneralModules.Controls
             //End
 
             SettingDAO.Save(this._dc); //Save Setting
+        }
+
+        // A setting row that does not exist yet is added to _dc, so the save inserts it.
+        private Setting GetOrAddSetting(string key)
+        {
+            Setting setting = SettingDAO.GetSingle(this._dc, key);
+            if (setting == null)
+            {
+                setting = new Setting();
+                setting.Key = key;
+                SettingDAO.AddWithoutSubmit(this._dc, setting);
+            }
+            return setting;
         }
 
         private void rdStorageType_CheckedChanged(object sender, EventArgs e)
