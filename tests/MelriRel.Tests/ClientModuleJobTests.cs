@@ -498,6 +498,27 @@ namespace MelriRel.Tests
             });
         }
 
+        // Opened for one patient (the type and entity ID), the list shows that patient's media of the picked category only.
+        [Fact]
+        public void Multimedia_OpenedForAPatient_ListsThatPatientsMediaOfTheCategory()
+        {
+            RunAsAdmin("ModMediaPatient", form =>
+            {
+                Run("ModMediaPatient", "INSERT INTO dbo.Com_Multimedia (TypeID, CategoryID, EntityID, ShowName, NameInDisk, IsNeedSignoff, CreatedDate) VALUES " +
+                    "(1, 1, NULL, 'Clinic leaflet', 'a.png', 0, GETDATE()), (101, 1, 7, 'Ann X-ray', 'b.png', 0, GETDATE()), (101, 1, 8, 'Bob X-ray', 'c.png', 0, GETDATE())");
+                string shown = null;
+                When<MultimediaListDialog>(list =>
+                {
+                    Find<LookUpEdit>(list, "lkpCategory").EditValue = 1;
+                    var view = Field<BaseGridView>(list, "grvMain");
+                    shown = string.Join(",", Enumerable.Range(0, view.RowCount).Select(h => ((EntityMedia)view.GetRow(h)).ShowName));
+                    Click(list, "Close");
+                });
+                using (var dialog = new MultimediaListDialog(MelriRel.DataAccess.Enums.BelneTorMultimediaType.Patient, 7)) dialog.ShowDialog(form);
+                Assert.Equal("Ann X-ray", shown);
+            });
+        }
+
         // A practice without the multimedia storage setting rows keeps its files on this computer; Settings > Multimedia Storage,
         // OK on Local Computer saves the rows and leaves the imported file where it is.
         [Fact]

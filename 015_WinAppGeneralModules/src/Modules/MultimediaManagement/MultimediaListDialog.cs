@@ -224,7 +224,7 @@ namespace WinApp.GeneralModules.Modules.MultimediaManagement
             }
 
             List<EntityMedia> list = new List<EntityMedia>();
-            foreach (var media in MultimediaDAO.GetCommonList(catID).ToList())
+            foreach (var media in (_entityID.HasValue ? MultimediaDAO.GetList(_multimediaType.ID, _entityID.Value).Where(mm => mm.CategoryID == catID) : MultimediaDAO.GetCommonList(catID)).ToList())
             {
                 var entityMedia = new EntityMedia(media, _multimediaStorageFolder);
                 list.Add(entityMedia);
